@@ -1,0 +1,95 @@
+using System;
+
+namespace Torlalor.JALNOTEC.AFTSCRMaintenance
+{
+    /// <summary>
+    /// Enum for the Feature Statuses
+    /// </summary>
+    public enum FeatureStatus
+    {
+        /// <summary>
+        /// Feature not active
+        /// </summary>
+        Inactive = 0,
+
+        /// <summary>
+        /// Not allowed due to the engine being on and running
+        /// </summary>
+        ProhibitedEngineRunning = 8,
+
+        /// <summary>
+        /// Aftertreatment Intake NOx Sensor Replacement is complete
+        /// </summary>
+
+        AFTIntakeNOxSensorReplacementComplete = 10,
+
+        /// <summary>
+        /// Aftertreatment Dosing Unit Replacement is complete
+        /// </summary>
+        AFTDosingUnitReplacementComplete = 11,
+
+        /// <summary>
+        /// SCR Catalyst Replacement is complete 
+        /// </summary> 
+        SCRCatalystReplacementComplete = 12,
+
+        /// <summary>
+        /// Aftertreatment Outlet NOx Sensor Replaceement is complete
+        /// </summary> 
+        AFTOutletNOxSensorReplacementComplete = 13,
+
+        /// <summary>
+        /// SCR Component is already replaced(Can't repeat the same procedure as last time if feature is rerun)
+        /// </summary>
+        ProhibitedSameComponentReplace = 14,
+    }
+
+    /// <summary>
+    /// Enum for the ReplacementType Feature 
+    /// </summary>
+    public enum ReplacementType
+    {
+        /// <summary>
+        /// Default State, no selection is made 
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// SCR Catalyst Replacement was selected
+        /// </summary>
+        SCRCatalystReplacement = 5,
+        /// <summary>
+        /// Aftertreatment Dosing Unit Replacement was slected
+        /// </summary>
+        AftertreatmentDosingUnitReplacement = 6,
+        /// <summary>
+        /// Aftertreatment Outlet NOx Sensor Replacement was selected
+        /// </summary>
+        AftertreatmentOutletNoxSensorReplacement = 7,
+        /// <summary>
+        /// Aftertreatment Intake NOx Sensor Replacement was selected
+        /// </summary>
+        AftertreatmentIntakeNoxSensorReplacement = 8,
+    }
+
+
+    /// <summary>
+    /// Enum for the Feature Error Statuses
+    /// </summary>
+    public enum FeatureError
+    {
+        /// <summary>
+        /// No Errors
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Failed to Enforce the Parameter Procedure Data. (Read Parameter)
+        /// </summary>
+        FailedToReadParameterData = 48000,
+
+
+        /// <summary>
+        /// Failed to Enforce the Feature Status Enum  (Read Parameter)
+        /// </summary>
+        FailedToReadFeatureStatusEnum = 48001,
+    }
+}

@@ -1,0 +1,301 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+using System.Reflection;
+using Torlalor.INSITE.CNL.SpecialFeatures;
+using Torlalor.INSITE.CNL.Localization;
+using Torlalor.INSITE.CNL.Help;
+using Torlalor.INSITE.CNL.Factory;
+using ECMSERVICESAPILib;
+using CONMANEVENTSLib;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.CNL.Monitors;
+using Torlalor.INSITE.MessageLogger;
+using Torlalor.INSITE.CNL;
+using System.Resources;
+using C1.Win.C1FlexGrid;
+
+namespace Torlalor.INSITE.EngineStartStopOverride
+{
+    /// <summary>
+    /// COM registration and activation use this class's ProgId and Guid. Changing either breaks
+    /// existing registrations.
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ProgId("Torlalor.EngineStartStopOverrideView.1")]
+    [Guid("54F06AF9-A83D-48B9-9A1A-6FC99688403C")]
+    [System.ComponentModel.DesignerCategory("Form")]
+    public class EngineStartStopOverrideView : ECMPropertyPage, IEngineStartStopOverrideView, IHelpInformation
+    {
+        // FIXED PACKAGE ID
+        public System.Guid GUID
+        {
+            // Returns a fixed package id. It must stay the same across builds, and a new Guid
+            // object is made on each read.
+            get { return new Guid("12B4DF42-0334-40c1-8ECA-22CAD1265EFC"); }
+        }
+        private ILocalizedStringProvider LocalizedStringProvider;
+        private IContextSensitiveHelpProvider helpProvider = null;
+
+        private IEngineStartStopOverrideController controller;
+
+        private System.ComponentModel.IContainer components = null;
+
+        private Torlalor.INSITE.EngineStartStopOverride.View.ESSOShowInstructionDlg esShowInstruEngineStartStopOverrideView;
+
+        private System.Windows.Forms.GroupBox gbxEngineStartStopOverrideState;
+        private System.Windows.Forms.RichTextBox rtbInstructionOEM;
+        private System.Windows.Forms.PictureBox picStatus;
+        private System.Windows.Forms.RichTextBox rtbInstructionDataLink;
+        private System.Windows.Forms.GroupBox gbxCommandStatus;
+        private System.Windows.Forms.Button btnShowInstructions;
+        private System.Windows.Forms.GroupBox gbxInstructions;
+        private System.Windows.Forms.GroupBox gbxButtons;
+        private System.Windows.Forms.Button btnStart;
+        private System.Windows.Forms.Button btnStop;
+        private System.Windows.Forms.Label lblEngineRunningTimeRemaining;
+        private System.Windows.Forms.RichTextBox rtbStatus;
+        private C1.Win.C1FlexGrid.C1FlexGrid gridInfomation;
+        private System.Windows.Forms.Button btnShowadditionalInfo;
+        private CustomPanel pnlParent;
+
+        /// <summary>
+        /// Constructor
+        /// 
+        /// has to be public for COM register to work
+        /// </summary>
+        public EngineStartStopOverrideView()
+            : base()
+        {
+        }
+        protected override void Dispose(bool disposing)
+        {
+        }
+        protected override void Init(string regKeyPath)
+        {
+        }
+
+        /// <summary>
+        /// Sets the helper.
+        /// </summary>
+        /// <param name="pUnkHelper">The helper.</param>
+        protected override void SetHelper(object pUnkHelper)
+        {
+        }
+
+        /// <summary>
+        /// Handles the Load event of the EngineStartStopOverrideView control.
+        /// </summary>
+        /// <param name="o">The o.</param>
+        /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
+        private void EngineStartStopOverrideView_Load(object o, System.EventArgs s)
+        {
+            // The controller gets this view first, then the initial monitor data is loaded, so it
+            // has a view to update.
+            controller.OnLoad(this);
+
+            controller.PopulateMonitorInitialData();
+
+            System.Diagnostics.Debug.WriteLine(System.DateTime.Now.ToString("hh:mm:ss.ffff") + " " + base.DataDescription + " EngineStartStopOverrideView has been initialized");
+        }
+
+        /// <summary>
+        /// Handles the Click event of the btnStart control.
+        /// </summary>
+        /// <param name="o">The o.</param>
+        /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
+        private void btnStart_Click(object o, System.EventArgs s)
+        {
+            // activate the start button without any hardware execution
+            controller.OnStartButtonActivated_Event(EngineStartStopOverrideButton.Start, false);
+        }
+
+        /// <summary>
+        /// Handles the Click event of the btnStop control.
+        /// </summary>
+        /// <param name="o">The o.</param>
+        /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
+        private void btnStop_Click(object o, System.EventArgs s)
+        {
+            // activate the stop button without any hardware execution
+            controller.OnStopButtonActivated_Event(EngineStartStopOverrideButton.Stop, false);
+        }
+
+        /// <summary>
+        /// Called when [show inst button activated_ event].
+        /// </summary>
+        /// <param name="o">The o.</param>
+        /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
+        private void OnShowInstButtonActivated_Event(object o, System.EventArgs s)
+        {
+            // activate the show-instruction button event
+            controller.OnShowInstructionButtonActivated_Event();
+        }
+
+        /// <summary>
+        /// Called when [show additional info button activated_ event].
+        /// </summary>
+        /// <param name="o">The o.</param>
+        /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
+        private void OnShowAdditionalInfoButtonActivated_Event(object o, System.EventArgs s)
+        {
+            // activate the show-additional-info button event
+            controller.OnShowAdditionalInfoButtonActivated_Event();
+        }
+
+        /// <summary>
+        /// Updates the button.
+        /// </summary>
+        /// <param name="button">The button.</param>
+        public void UpdateButton(EngineStartStopOverrideButton button)
+        {
+            // Only enables and focuses the named button. Disabling the other button is left to
+            // other code; any other enum value does nothing.
+            switch (button)
+            {
+                case EngineStartStopOverrideButton.Start:
+                    this.btnStart.Enabled = true;
+                    this.btnStart.Focus();
+                    break;
+                case EngineStartStopOverrideButton.Stop:
+                    this.btnStop.Enabled = true;
+                    this.btnStop.Focus();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Updates the status.
+        /// </summary>
+        /// <param name="statusText">The status text.</param>
+        public void UpdateStatus(String statusText)
+        {
+            this.rtbStatus.Text = statusText;
+        }
+
+        /// <summary>
+        /// Updates the engine running time remaining.
+        /// </summary>
+        /// <param name="engineRunningTimeRemainingValue">The engine running time remaining value.</param>
+        /// <param name="engineRunningTimeRemainingUnit">The engine running time remaining unit.</param>
+        public void UpdateEngineRunningTimeRemaining(String engineRunningTimeRemainingValue, 
+                                                     String engineRunningTimeRemainingUnit)
+        {
+            String ertArray = "";
+            // Value and unit are joined with one space, e.g. "12" and "min" give "12 min". A null
+            // argument adds nothing to the text.
+            ertArray = engineRunningTimeRemainingValue + " " + engineRunningTimeRemainingUnit;
+            this.lblEngineRunningTimeRemaining.Text = ertArray;
+        }
+
+        /// <summary>
+        /// Updates the engine start stop override state.
+        /// </summary>
+        /// <param name="engineStartStopOverrideState">State of the engine start stop override.</param>
+        public void UpdateEngineStartStopOverrideState(String engineStartStopOverrideState)
+        {
+            // create a for loop to go through all rows in column 0
+            C1.Win.C1FlexGrid.Row row;
+
+            // Scans every row and stops at the first whose column 0 equals the state text. When no
+            // row matches, the selection ends up cleared, so no stale state stays highlighted.
+            for (int i = 0; i < gridInfomation.Rows.Count; i++)
+            {
+                row = this.gridInfomation.Rows[i];
+                // Equals is called on the cell value, so a row with an empty cell 0 would throw
+                // before the match is tested. The match is exact and case-sensitive, so the text
+                // must equal the grid's own cell text.
+                if (row[0].Equals(engineStartStopOverrideState))
+                {
+                    // Selects the matching row from column 0 through column 3.
+                    this.gridInfomation.Select(i, 3);
+                    break;
+                }
+                else
+                {
+                    // Runs for each row that is not a match. A later match still selects its row,
+                    // since the loop breaks right after selecting it.
+                    this.gridInfomation.Select(-1, -1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Populates the monitor initial data.
+        /// </summary>
+        public void PopulateMonitorInitialData()
+        {
+            // Marshals onto the UI thread when called from another thread, so controller work that
+            // touches controls runs where WinForms allows it. Any exception is only written to
+            // debug output and never reaches the caller.
+            try
+            {
+                if (this.InvokeRequired)
+                {
+                    // Invoke blocks until the re-entered call finishes on the UI thread; on that
+                    // thread InvokeRequired is false, so the recursion stops after one level.
+                    this.Invoke((MethodInvoker)delegate { this.PopulateMonitorInitialData(); });
+                }
+                else
+                {
+                    this.controller.PopulateMonitorInitialData();
+                }
+            }
+            catch (Exception exc)
+            {
+                Debug.WriteLine(exc.Message);
+            }
+        }
+
+        /// <summary>
+        /// Shows the message.
+        /// </summary>
+        /// <param name="message">The message.</param>
+        public void ShowMessage(string message)
+        {
+            // The message service is cast to the concrete CanlTaskMessenger type. Any other
+            // implementation makes this cast throw InvalidCastException.
+            ICanlTaskMessenger messenger = (CanlTaskMessenger)SystemServices.MessageBoxService;
+            messenger.AddMessage(0, message);
+        }
+
+        /// <summary>
+        /// Uns the load.
+        /// </summary>
+        protected override void UnLoad()
+        {
+            // notify the controller that this view is being unloaded
+            if (this.controller != null)
+            {
+                // The controller is told of the unload before its view reference is cleared, so it
+                // can still reach this view while it shuts down.
+                this.controller.OnUnLoad();
+
+                // clear the reference to the view within the controller
+                // the monitors will delete the controllers.
+                this.controller.SetView(null);
+                // After this the view holds no controller. Handlers that call the controller would
+                // throw if they ran after unload.
+                this.controller = null;
+            }
+        }
+
+        /// <summary>
+        /// Uns the load.
+        /// </summary>
+        private void EngineStartStopOverrideView_UnLoad()
+        {
+            // clear the reference to the view within the controller
+            if (this.controller != null)
+            {
+                // Only the controller's view reference is cleared here. The controller itself is
+                // kept and is not notified.
+                this.controller.SetView(null);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Resources;
+
+namespace Torlalor.INSITE.EngineStartStopOverride
+{
+	/// <summary>
+	/// Running is 0, so a default FeatureState reads as Running.
+	/// </summary>
+	public enum FeatureState
+	{
+		Running,
+		Stop
+	}
+}

@@ -1,0 +1,18 @@
+namespace Torlalor.JALNOTEC.PrelubeControl
+{
+    /// <summary>
+    /// Feature button state
+    /// </summary>
+    public enum FeatureButtonState
+    {
+        /// <summary>
+        /// Stop button to stop feature
+        /// </summary>
+        Stop = 0,
+
+        /// <summary>
+        /// Start button to start feature
+        /// </summary>
+        Start = 1
+    }
+}

@@ -1,0 +1,33 @@
+namespace Torlalor.JALNOTEC.PrelubeControl
+{
+    /// <summary>
+    /// Feature types
+    /// </summary>
+    public enum FeatureType
+    {
+        /// <summary>
+        /// Off
+        /// </summary>
+        Off = 0,
+
+        /// <summary>
+        /// Periodic
+        /// </summary>
+        Periodic = 1,
+
+        /// <summary>
+        /// Pre-start
+        /// </summary>
+        Prestart = 2,
+
+        /// <summary>
+        /// Both
+        /// </summary>
+        Both = 3,
+
+        /// <summary>
+        /// Unknown
+        /// </summary>
+        Unknown = 255
+    }
+}

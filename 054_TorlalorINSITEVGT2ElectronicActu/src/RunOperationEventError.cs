@@ -1,0 +1,14 @@
+namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
+{
+    /// <summary>
+    /// Errors raised while running an operation
+    /// </summary>
+    public enum RunOperationEventError
+    {
+        /// <summary>
+        /// The values are explicit, so reordering members leaves their numbers unchanged.
+        /// </summary>
+        StartOperationFailed = 0,
+        ReadOperationFailed = 1
+    }
+}

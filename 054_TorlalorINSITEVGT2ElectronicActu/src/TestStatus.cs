@@ -1,0 +1,21 @@
+namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
+{
+    /// <summary>
+    /// TestStatus Enum
+    /// ECM User diagnostic Monitor 1522 - Test Status
+    /// </summary>
+    public enum TestStatus
+    {
+        /// <summary>
+        /// Values 0–6 are positional; inserting a member shifts later ones. Unknown stays 255.
+        /// </summary>
+        Inactive,
+        Active,
+        InstallComplete,
+        Fail,
+        ECMProhibited,
+        CalibrationComplete,
+        InstallRequired,
+        Unknown = 255
+    }
+}

@@ -1,0 +1,348 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.MessageLogger;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.DataServicesPreGTIS45;
+
+namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
+{
+	/// <summary>
+	/// This attribute exposes ILoggerEvents as the COM source interface, so COM clients receive
+	/// this class's events through that interface.
+	/// </summary>
+	[ComSourceInterfaces( typeof( ILoggerEvents ) )]
+	class Logger : ILogger
+	{
+		/// <summary>
+		/// Used as the source-file tag for messages from this class.
+		/// </summary>
+		private static readonly string sourceFileName = "Logger.cs";
+
+		#region Event handlers
+		#region public events
+		/// <summary>
+		/// Raised when free disk space runs low
+		/// </summary>
+		public event EventHandler LowDiskSpace
+		{
+			// The accessor discards the handler, so subscribing has no effect and m_lowDiskSpace
+			// is never filled through this event.
+			add { }
+			// The accessor ignores removal, matching the add accessor, which keeps nothing.
+			remove{}
+		}
+		#endregion
+		#endregion
+		#region member variables
+		/// <summary>
+		/// The constructor does not assign this field, so it remains null after construction.
+		/// </summary>
+		Monitor m_monitor;
+
+		/// <summary>
+		/// Tracks whether we are actively logging or not
+		/// </summary>
+		private bool m_running = false;
+
+		/// <summary>
+		/// New file name for logging
+		/// </summary>
+		private string m_fileName = null;
+
+		/// <summary>
+		/// name/value pairs of extra info for insert into the logfile
+		/// </summary>
+		private Dictionary<string,string> m_headerItems;
+
+		/// <summary>
+		/// List of charged ECUs last time we checked.  Used to determine if any ECUs were added since last time we
+		/// checked.
+		/// </summary>
+		private Dictionary<int, DateTime> m_chargedECUs;
+
+		/// <summary>
+		/// Track when we started pausing monitoring
+		/// </summary>
+		private DateTime m_pauseStartTime = DateTime.MinValue;
+
+		/// <summary>
+		/// Last time we resumed monitoring
+		/// </summary>
+		private DateTime m_resumeTime = DateTime.Now;
+
+		/// <summary>
+		/// Track all periods we stopped monitoring
+		/// </summary>
+		private Dictionary<DateTime, TimeSpan> m_pauseDurations;
+
+		/// <summary>
+		/// Logfile being updated
+		/// </summary>
+		private Logfile m_logfile;
+
+		/// <summary>
+		/// The value is in seconds and is only a field default, because AutoWriteFrequency neither
+		/// reads nor writes this field.
+		/// </summary>
+		private int m_autoWriteFrequency = 10;		// Default to saving logfile every 10 seconds
+
+		/// <summary>
+		/// Worker thread that monitors the parameters and writes to the logfile
+		/// </summary>
+		private Thread m_thread = null;
+		/// <summary>
+		/// Nothing shown creates this event, so it remains null until it is assigned.
+		/// </summary>
+		private ManualResetEvent m_threadStopEvent;
+
+		#region Server Side Logging variables
+		/// <summary>
+		/// Flag for server side logging
+		/// </summary>
+		bool m_serverSideLogging;
+
+		/// <summary>
+		/// Directory for server side log files
+		/// </summary>
+		private string m_ServerLogDirectory;
+
+		#endregion
+
+		/// <summary>
+		/// Handlers for the low disk space event
+		/// </summary>
+		private EventHandler m_lowDiskSpace;
+
+        #endregion
+        #region constructors
+
+        /// <summary>
+        /// Constructor sets monitor to monitor as all things in logfiles are pulled from monitor
+        /// </summary>
+        /// <param name="monitor">Monitor to retrive logfile information from</param>
+        public Logger(Monitor monitor)
+		{
+		}
+		#endregion
+        #region public methods (interface)
+
+		/// <summary>
+		/// method to Add Event Description
+		/// </summary>
+		/// <param name="eventId">eventId</param>
+		/// <param name="description">event Description</param>
+		public void AddEventDescription( int eventId, string description )
+		{
+		}
+
+		/// <summary>
+		/// method to Add Event Marker
+		/// </summary>
+		/// <param name="eventId">eventId</param>
+		public void AddEventMarker( int eventId )
+		{
+		}
+
+		/// <summary>
+		/// Boolean to track if logging is active or not
+		/// </summary>
+		public bool IsActive
+		{
+			get
+			{
+				// Reports active even before StartLogging or after StopLogging, so it cannot serve
+				// as a guard against double start or stop.
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Location of the logfile
+		/// </summary>
+		public string LogFilePath
+		{
+			get
+			{
+				// Always null, so a path given to the setter is not returned.
+				return null;
+			}
+			// The value is discarded, so setting a path does not change where anything is written.
+			set
+			{
+			}
+		}
+
+		/// <summary>
+		/// Sets how often the logfile is updated
+		/// </summary>
+		public int AutoWriteFrequency
+		{
+			get
+			{
+				// Returns 0, not the field's 10-second default, so reading the property back after
+				// setting it gives 0.
+				return 0;
+			}
+
+			// The value is discarded, so m_autoWriteFrequency keeps its default.
+			set
+			{
+			}
+		}
+
+		/// <summary>
+		/// Adds a name/value pair to the logfile that is written on startup.
+		/// </summary>
+		/// <param name="itemName"></param>
+		/// <param name="itemValue"></param>
+		public void SetHeaderItem(string itemName,
+						string itemValue)
+		{
+		}
+
+		/// <summary>
+		/// Adds name/value pairs to the logfile that is written on startup.
+		/// </summary>
+		/// <param name="headerItems"></param>
+		public void SetHeaderItems(IDictionary<string, string> headerItems)
+		{
+		}
+
+		/// <summary>
+		/// Makes the logger start updating a logfile
+		/// </summary>
+		public void StartLogging()
+		{
+		}
+
+		/// <summary>
+		/// Makes the logger stop updating a logfile
+		/// </summary>
+		public void StopLogging()
+		{
+		}
+
+		/// <summary>
+		/// Stops logging, saves logfile then start logging again - effectively like pressing
+		/// the save button and then start button, if clearCachedData is true, we clear the logs from memory,
+		/// so that going forward, only the parameters AFTER the save will be stored in the log file.  Past
+		/// parameter values the logger had cached in memory will be lost.
+		/// </summary>
+		/// <param name="clearCachedData"></param>
+		public void SaveLogFile(bool clearCachedData) 
+		{
+		}
+		#endregion
+        #region private methods
+
+		/// <summary>
+		/// Callback used when a new ECU setup is completed
+		/// </summary>
+		private void monitor_SetupCompleted(object sender, System.EventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// Called when the raw value for a parameter is updated.
+		/// </summary>
+		private void monitorPlugin_RawValueUpdated(object sender, RawValueUpdatedEventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// Utility function to add CommonRail value as Raw value to the logfile samples.
+		/// </summary>
+		private void AddCommonRailParameter(int connectionId, int ecuId, DateTime timestamp)
+		{
+		}
+
+		/// <summary>
+		/// Called when parameters are added or delted from the monitor.
+		/// </summary>
+		private void monitor_ParameterChanged(object sender, MonitorUpdatedEventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// background thread for updating logfiles
+		/// </summary>
+		private void PreGtis45LoggerThread()
+		{
+		}
+
+		/// <summary>
+		/// This method adds the charge ecu infomation to the logfile
+		/// </summary>
+		private void AddChargedECUInformation()
+		{
+		}
+
+		/// <summary>
+		/// Called to stop the logging thread
+		/// </summary>
+		private void StopLoggingThread()
+		{
+		}
+		#endregion
+
+		public bool IsFAT
+		{
+			// Write-only, and the value is discarded.
+			set
+			{
+			}
+		}
+
+		public Dictionary<int, List<double>> MatlabInputArray
+		{
+			// Returns null rather than an empty dictionary, so callers must check for null.
+			get
+			{
+				return null;
+			}
+			// The assigned dictionary is not stored, so the getter still returns null afterwards.
+			set
+			{
+			}
+		}
+
+		public List<ParameterStruct> NoxStabilityMatlabArray
+		{
+			// Returns null rather than an empty list, so callers must check for null before
+			// enumerating.
+			get
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// The dictionary is not stored, so nothing from it reaches the logfile.
+		/// </summary>
+		public void SetupPassFailInfo(Dictionary<string, string> passFailInfo)
+		{
+		}
+
+		/// <summary>
+		/// The nested stage dictionaries are not stored, so passing null or an empty dictionary
+		/// makes no difference.
+		/// </summary>
+		public void SetupStageInfo(Dictionary<string, Dictionary<string, string>> stageItems)
+		{
+		}
+
+		public bool IsEHAT
+		{
+			// Write-only, and the value is discarded, as with IsFAT.
+			set
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+
+namespace Nemesis
+{
+    //
+    // Summary:
+    //     ecu supported bus type.
+    [Flags]
+    public enum DeviceTypes
+    {
+        //
+        // Summary:
+        //     ecu supported bus type is None
+        None = 0x0,
+        //
+        // Summary:
+        //     ecu supported bus type is J1939
+        J1939 = 0x6,
+        //
+        // Summary:
+        //     ecu supported bus type is UDS
+        UDS = 0x7,
+        //
+        // Summary:
+        //     ecu supported bus type is CLIP
+        CLIP = 0x1,
+        //
+        // Summary:
+        //     ecu supported bus type is J1939CPP
+        J1939CPP = 0x2,
+        //
+        // Summary:
+        //     ecu supported bus type is TRACE
+        Trace = 0x3,
+        //
+        // Summary:
+        // ecu supported bus type is MON
+        MON = 0x9
+    }
+}

@@ -1,0 +1,23 @@
+namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
+{
+    internal static class TestConstants
+    {
+        /// <summary>
+        /// Passed to the model as its monitor update rate.
+        /// </summary>
+        public const int MonitorUpdateRate = 0;
+        /// <summary>
+        /// Used as the interval of the status polling timer.
+        /// </summary>
+        public const int MonitorPollingRate = 0; // ms
+
+        public const int OperationSuccess = 0;
+        public const int InvalidApplicationState = 65533;
+        public const int InvalidArgs = 1;
+
+        /// <summary>
+        /// Converted to int and passed to the model's Initialize.
+        /// </summary>
+        public const int OperationID = 195;
+    }
+}

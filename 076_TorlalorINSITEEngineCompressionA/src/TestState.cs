@@ -1,0 +1,23 @@
+using Torlalor.INSITE.CNL.Common;
+using Torlalor.INSITE.CNL.Errors;
+using Torlalor.INSITE.CNL.Errors.ExceptionHandling;
+using Torlalor.INSITE.CNL.Localization;
+using Torlalor.INSITE.CNL.SpecialFeatures.Engine;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using ECMTESTAPILib;
+
+namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
+{
+	/// <summary>
+	/// Overall phase of the test run, which StartTest and StopTest on the model return.
+	/// </summary>
+	public enum TestState
+	{
+		Initialize,
+		Precondition,
+		Running,
+		Stopped,
+		OperationFailed,
+		InvalidAppState
+	}
+}

@@ -1,0 +1,66 @@
+using System.Runtime.InteropServices;
+using COLLECTIONLib;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using ECMSERVICESAPILib;
+
+namespace ECMServicesAdapter.MetadataServicesAdapter
+{
+    /// <summary>
+    /// COM clients bind by this ProgId and Guid, so changing either breaks existing registrations.
+    /// Only IUsageDefinitionsOld is exposed to COM.
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ProgId("ECMServices.UsageDefinitions.1")]
+    [Guid("9D5861CC-FA17-425F-B516-006D165CB82A")]
+    public class UsageDefinitionsAdapter : IUsageDefinitionsOld
+    {
+        private IUsageDefinitions adaptee;
+
+        public UsageDefinitionsAdapter(IUsageDefinitions adaptee)
+        {
+        }
+
+        #region IUsageDefinitionsOld Members
+
+        public IUsageDefinitionOld GetUsageDefinition(string usageId, int ModuleType)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// A variant of GetUsageDefinition that also takes a connection and an ECU identifier
+        /// alongside the usage ID and module type.
+        /// </summary>
+        public IUsageDefinitionOld GetUsageDefinition2(int connectionID, string usageId, int ModuleType, int ecuId)
+        {
+            return null;
+        }
+
+        public BSTRCollection GetUsages(int ModuleType)
+        {
+            return null;
+        }
+
+        public BSTRCollection GetUsagesForParameter(int ModuleType, string ParameterID)
+        {
+            return null;
+        }
+
+        public bool ParameterHasUsage(int ModuleType, string usageId, string ParameterID)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Takes a detect type where the other lookups take a module type.
+        /// </summary>
+        public bool ParameterHasUsageFromDetectType(int detectType, string usageId, string ParameterID)
+        {
+            return true;
+        }
+        #endregion
+
+
+    }
+}

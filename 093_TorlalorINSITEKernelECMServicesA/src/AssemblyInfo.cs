@@ -1,0 +1,9 @@
+using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Resources;
+
+[assembly: AssemblyTitle("ECMServicesAPI")]
+[assembly: CLSCompliant(false)]
+[assembly: NeutralResourcesLanguage("en")]
+[assembly: ComVisible(false)]

@@ -1,0 +1,488 @@
+using System;
+using System.Windows.Forms;
+using Torlalor.INSITE.CNL.Errors;
+using Torlalor.INSITE.CNL.Events;
+using Torlalor.INSITE.CNL.Localization;
+using Torlalor.INSITE.CNL.SpecialFeatures;
+using Torlalor.INSITE.CNL.Common;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using ECMTESTAPILib;
+using TestMode = Torlalor.INSITE.CNL.SpecialFeatures.TestMode;
+using Torlalor.INSITE.MessageLogger;
+using System.Collections.Generic;
+using ECMSERVICESAPILib;
+
+namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
+{
+    /// <summary>
+    ///  TestPresenter Class
+    /// </summary>
+    public class TestPresenter : ITestPresenter
+    {
+        #region VIEW AND MODEL REFERENCE FIELDS
+        /// <summary>
+        /// View Interface Reference
+        /// </summary>
+        private ITestView _view;
+
+        /// <summary>
+        /// Model Interface Reference
+        /// </summary>
+        private ITestModel _model;
+        #endregion
+
+        #region UTILITIES INTERFACE OBJECTS FIELDS
+        /// <summary>
+        /// ILocalizedStringProvider Interface Reference for localized strings
+        /// </summary>
+        private ILocalizedStringProvider _localization;
+        #endregion
+        private object _registryKeyPath;
+
+        /// <summary>
+        /// Event publisher interface reference for sending and receiving global INSITE Events
+        /// </summary>
+        private IEventPublisher _eventPublisher;
+
+        /// <summary>
+        /// Error display reference that allows the test to display errors and messages, if needed.
+        /// </summary>
+        private IErrorDisplay _errorDisplay;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public TestPresenter() : this(null) { }
+
+        /// <summary>
+        /// Constructor with parameter
+        /// </summary>
+        /// <param name="testView"></param>
+        public TestPresenter(ITestView testView)
+        {
+            // The view may be null when the parameterless constructor is used; every later call
+            // through _view assumes a view has been supplied before LoadUIPage, StartTest or
+            // Unload run.
+            _view = testView;
+        }
+
+        #region INTERFACE METHODS
+        /// <summary>
+        /// MethodsFor ITestPresenter
+        /// </summary>
+        public void SetModel(ITestModel testModel)
+        {
+            // The model must be set before any handler runs, since StartTest, StopTest and
+            // SetUserInput dereference it without a null check.
+            _model = testModel;
+        }
+
+        /// <summary>
+        /// Load the User Interface page that you created using Special Tests Create Utility
+        /// </summary>
+        public void LoadUIPage()
+        {
+            _view.LoadTestVIPanel(_model.MenuName);
+        }
+
+        /// <summary>
+        /// Interface method Init
+        /// </summary>
+        /// <param name="regKeyPath"></param>
+        /// <param name="errorDisplayValue"></param>
+        /// <param name="kernel"></param>
+        public void Init(string regKeyPath, object errorDisplayValue, object kernel)
+        {
+            // The path is kept as an object, so callers reading it back need a cast to string.
+            _registryKeyPath = regKeyPath;
+            // A value that is not an IErrorDisplay leaves _errorDisplay null, and HandleSnapShot
+            // would then throw when reporting a failed snapshot.
+            _errorDisplay = errorDisplayValue as IErrorDisplay;
+        }
+        #endregion
+
+        #region PRIVATE METHODS
+        /// <summary>
+        /// Gets Test start up conditions from INSITE. This method is called when Test is loaded into INSITE.
+        /// </summary>
+        /// <returns></returns>
+        private bool GetTestStartupConditions()
+        {
+            // Always true, so the INLOCAFT0257 branch in StartTest is never reached as written.
+            return true;
+        }
+
+        /// <summary>
+        /// Converts TestStatusEnum value to String
+        /// </summary>
+        /// <param name="testStatusValue"></param>
+        /// <returns></returns>
+        private String GetTestStateStatusToString(TestStatusEnum testStatusValue)
+        {
+            // Status text here is fixed English rather than going through _localization.
+            String testStatusStr = null;
+            switch (testStatusValue)
+            {
+                case TestStatusEnum.PASS:
+                    testStatusStr = "Pass";
+                    break;
+                case TestStatusEnum.RUNNING:
+                    testStatusStr = "Execution in Progress";
+                    break;
+                case TestStatusEnum.STOPPED:
+                    testStatusStr = "Execution Stopped";
+                    break;
+                case TestStatusEnum.FAIL:
+                    testStatusStr = "Fail";
+                    break;
+                case TestStatusEnum.COMPLETED:
+                    testStatusStr = "Completed";
+                    break;
+                case TestStatusEnum.NOTSTARTED:
+                    testStatusStr = "Not Run";
+                    break;
+                case TestStatusEnum.VOIDED:
+                    testStatusStr = "Voided";
+                    break;
+                case TestStatusEnum.NORESULT:
+                    testStatusStr = "No Result";
+                    break;
+                default:
+                    // Any status not listed yields an empty string, so the view shows a blank
+                    // status instead of throwing.
+                    testStatusStr = "";
+                    break;
+            }
+            return testStatusStr;
+        }
+        #endregion
+
+        #region HANDLERS FOR EVENTS: TestView and TestModel
+
+        /// <summary>
+        /// Start Test Button Handler method. INSITE calls this when the user clicks Run.
+        /// </summary>
+        public void StartTest()
+        {
+            // Register Event Handlers for any INSITE Events created by the Visual Studio project that affects the project flow 
+            _model.ErrorOccurred += new EventHandler<ErrorOccurredEventArgs>(ErrorOccurredHandler);
+            // Handlers are added on every StartTest call; running twice without Unload in between
+            // attaches each handler twice, and one Unload then removes only one copy.
+            _model.RunOperationEventOccurred += new EventHandler<RunOperationEventArgs>(RunOperationEventHandler);
+            _model.TestStatusUpdated += new EventHandler<TestStatusUpdatedEventArgs>(TestPresenter_TestStatusUpdated);
+
+            // Steps run in order: startup conditions, then PreRunAdjustments, then StartTest; each
+            // later step runs only if the earlier one returned true.
+            bool bRet = GetTestStartupConditions();
+            if (bRet)
+            {
+                // handle any pre-operation setup that is specific to each test mode operation
+                bRet = _model.PreRunAdjustments();
+
+                if (bRet)
+                {
+                    // _eventPublisher and _localization are dereferenced here, so both must be
+                    // assigned before StartTest or it throws NullReferenceException.
+                    _eventPublisher.Publish(new ErrorMessageEvent(_localization.GetString("AFTERR9833"), MessageType.StatusLog));
+                    bRet = _model.StartTest();
+                    if(!bRet)
+                    {
+                         _eventPublisher.Publish(new ErrorMessageEvent(_localization.GetString("AFTERR9834"), MessageType.StatusLog));
+                        // After a failed start, CheckForErrors lets the model raise ErrorOccurred,
+                        // which routes to StopTestOperation through the handler attached above.
+                        _model.CheckForErrors();
+                    }
+                }
+                else
+                {
+                    _eventPublisher.Publish(new ErrorMessageEvent(_localization.GetString("AFTERR9835"), MessageType.StatusLog));
+                    _model.CheckForErrors();
+                }
+            }
+            else
+            {
+                _eventPublisher.Publish(new ErrorMessageEvent(_localization.GetString("INLOCAFT0257"), MessageType.StatusLog));
+            }
+        }
+
+        /// <summary>
+        /// This function is responsible for start and stop of the test
+        /// </summary>
+        public void ToggleButton()
+        {
+            _view.ToggleButton();
+        }
+
+        /// <summary>
+        /// Stop Test Button Handler method. This method is called by INSITE when the user clicks Stop.  
+        /// </summary>
+        public void StopTest()
+        {
+            StopTestOperation();                
+        }
+
+        /// <summary>
+        /// Unload Handler. INSITE calls this when the user tries to exit or unload this Test. 
+        /// The method should release and unregister any handlers, objects, references, variables, etc. 
+        /// </summary>
+        public void Unload()
+        {
+            // Unregister Event Handler references
+                _model.ErrorOccurred -= new EventHandler<ErrorOccurredEventArgs>(ErrorOccurredHandler);
+            _model.RunOperationEventOccurred -= new EventHandler<RunOperationEventArgs>(RunOperationEventHandler);
+            // Removing a freshly created delegate over the same method and target matches the one
+            // added in StartTest, so this detaches it the same as the method-group form.
+            _model.TestStatusUpdated -= TestPresenter_TestStatusUpdated;
+
+            // Clears the in-progress state even if no test was started.
+            _view.SetTestInProgress(false);
+        }
+
+        /// <summary>
+        /// Error Event Handler. This is raised from the Model if there was an error during the operation.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ErrorOccurredHandler(object sender, ErrorOccurredEventArgs e)
+        {
+            StopTestOperation();
+        }
+
+        /// <summary>
+        /// Called when the results of RunOperation have been returned.
+        /// Checks the status received in the EventArgs to determine if
+        /// the operation was successful.
+        /// </summary>
+        private void RunOperationEventHandler(object sender, RunOperationEventArgs e)
+        {
+            // Any result from RunOperation ends the test; the error in e is not inspected.
+            StopTestOperation();
+        }
+
+        /// <summary>
+        /// Test Status Updated Event Handler.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void TestPresenter_TestStatusUpdated(object sender, TestStatusUpdatedEventArgs e)
+        {
+            // COMPLETED and FAIL stop the test; RUNNING and all other states leave it running.
+            switch (e.Status)
+            {
+                case TestStatusEnum.RUNNING:
+                    break;
+                case TestStatusEnum.COMPLETED:
+                case TestStatusEnum.FAIL:
+                    StopTestOperation();
+                    break;
+                default:
+                    break;
+            }
+
+            // Only states other than RUNNING, COMPLETED and FAIL are written to the view, so a
+            // stop caused by the first switch is not shown as text here.
+            switch (e.Status)
+            {
+                case TestStatusEnum.RUNNING:
+                case TestStatusEnum.COMPLETED:
+                case TestStatusEnum.FAIL:
+                    break;
+                default:
+                    _view.UpdateReceivedData(0, 0, GetTestStateStatusToString(e.Status));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Handler for monitor update
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnMonitorUpdate(object sender, MonitorUpdatedEventArgs e)
+        {
+            String message;
+
+            int row;
+            string[] data;
+
+            // Updates with no model, no args or an empty parameter id are dropped before any view
+            // call.
+            if (_model == null || e == null || string.IsNullOrEmpty(e.ParameterId))
+                return;
+
+            switch (e.ParameterId)
+            {
+                case TestTokens.TestTimer:
+                    message = _localization.GetString("TestTimer");
+                    row = TestConstants.RowOf_TestTimer;
+                    data = new[] { message };
+                    _view.SetParameterReceivedList(row, ref data);
+                    break;
+                case TestTokens.TestMode:
+                    message = _localization.GetString("TestMode");
+                    row = TestConstants.RowOf_TestMode;
+                    data = new[] { message };
+                    _view.SetParameterReceivedList(row, ref data);
+                    break;
+                case TestTokens.AftDEFDoserPumpFrequency:
+
+                    // The localized string must contain a {0} placeholder for e.Value, or the
+                    // reading is not shown; a malformed format string throws FormatException.
+                    message = string.Format(_localization.GetString("SnapshotAftDEFDoserPumpFrequency"), e.Value);
+                    row = TestConstants.RowOf_AftDEFDoserPumpFrequency;
+                    data = new[] { message };
+                    _view.SetParameterReceivedList(row, ref data);
+                    break;
+
+                case TestTokens.TestTime:
+                    message = _localization.GetString("TestTime");
+                    row = TestConstants.RowOf_TestTime;
+                    data = new[] { message };
+                    _view.SetParameterReceivedList(row, ref data);
+                    break;
+
+                case TestTokens.AftDieselExhaustFluidPressureSensorVoltage:
+                    message = string.Format(_localization.GetString("AftDieselExhaustFluidPressureSensorVoltage"), e.Value);
+                    row = TestConstants.RowOf_AftDEFPressureSensorVoltage;
+                    data = new[] { message };
+                    _view.SetParameterReceivedList(row, ref data);
+                    break;
+
+                case TestTokens.AftDEFPressurePeakValue:
+                    // Peak and average rows show only the localized label, without e.Value.
+                    message = _localization.GetString("AftDEFPressurePeakValue");
+                    row = TestConstants.RowOf_AftDEFPressurePeakValue;
+                    data = new[] { message };
+                    _view.SetParameterReceivedList(row, ref data);
+                    break;
+
+                case TestTokens.AftDEFPressureAverageValue:
+                    message = _localization.GetString("AftDEFPressureAverageValue");
+                    row = TestConstants.RowOf_AftDEFPressureAverageValue;
+                    data = new[] { message };
+                    _view.SetParameterReceivedList(row, ref data);
+                    break;
+            }
+        }
+        #endregion
+
+        #region TestModel and TestView initiated events
+        /// <summary>
+        /// SnapShot Handler
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void HandleSnapShot(object sender, System.EventArgs e)
+        {
+            #region Example: Start the snapshot operation in the Model
+            // _errorDisplay is not checked, so a failed snapshot with no error display throws
+            // here.
+            if (_model == null)
+                return;
+            if (!_model.SnapShot())
+                _errorDisplay.AddErrorMsg(new ErrorType(_localization.GetString("INLOCAFT0213"), (ushort)164), new System.Diagnostics.StackTrace(true));
+            #endregion
+        }
+
+        /// <summary>
+        /// Monitor Parameters Handler
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void HandleMonitorParameterData(object sender, FuncArgs e)
+        {
+            #region Example: Start the Monitor Parameters operation in the Model and update the parameter list
+            // The parameter list must be an IList<string>; anything else is ignored without error.
+            if (_model == null || e.Wparam == null || !(e.Wparam is IList<string>))
+                return;
+
+            if (!_model.MonitorParameterData((IList<string>)e.Wparam))
+                return;
+
+            // The display map is optional and only applied after monitoring started successfully.
+            if (e.Lparam != null && (e.Lparam is Dictionary<string, ParameterDisplayInfo>))
+                _model.UpdateParameterList((Dictionary<string, ParameterDisplayInfo>)e.Lparam);
+            #endregion
+        }
+
+        /// <summary>
+        /// Snapshot Parameters Handler
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void HandleSnapshotParameterData(object sender, FuncArgs e)
+        {
+            #region Example: Start the Snapshot Parameters operation in the Model and update the parameter list
+            // Unlike the monitor handler, nothing is checked before the cast, so a null model or a
+            // Wparam of another type throws.
+            if (!_model.SnapShotParameterData((IList<string>)e.Wparam))
+                return;
+
+            if (e.Lparam != null && (e.Lparam is Dictionary<string, ParameterDisplayInfo>))
+                _model.UpdateParameterList((Dictionary<string, ParameterDisplayInfo>)e.Lparam);
+            #endregion
+        }
+
+        /// <summary>
+        /// Clear Snapshot Handler
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void HandleClearSnapshot(object sender, System.EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// GetParameterDefinitions Event Handler.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void HandleGetParameterDefinitions(object sender, System.EventArgs e)
+        {
+            #region Example: Call the GetParameterDefinitions in the model to get the list of selected parameters
+            _model.GetParameterDefinitions();
+            #endregion
+        }
+
+
+        #endregion
+
+        #region TestView INITIATED EVENTS
+        /// <summary>
+        /// Event Handler to set user input Test mode 
+        /// </summary>
+        /// <param name="testModeValue"></param>
+		public void SetUserInput(Torlalor.INSITE.CNL.SpecialFeatures.TestMode testModeValue)
+        {
+            _model.SetUserInput(testModeValue);
+        }
+
+        /// <summary>
+        /// Event Handler to cancel the Pump Command and force the status to stopped
+        /// </summary>
+        public void ResendOperation()
+        {
+            // Clears the resend flag in the view before stopping, so the option is off even if
+            // StopTest throws.
+            _view.SetReSendOperation(false);
+            StopTestOperation();
+        }
+
+        #endregion
+
+        #region HANDLERS FOR CUSTOM TEST EVENTS
+        /// <summary>
+        ///     Stops the currently running Test Operation and unloads the local variables and
+        ///     event handlers please use Unload() handler to unload any handlers, objects,
+        ///     references, variables, etc. 
+        /// </summary>
+        private void StopTestOperation()
+        {
+            // The model is stopped before the view is told the test is over; event handlers stay
+            // attached until Unload.
+            _model.StopTest();
+            _view.SetTestInProgress(false);
+        }
+        #endregion
+    }
+}

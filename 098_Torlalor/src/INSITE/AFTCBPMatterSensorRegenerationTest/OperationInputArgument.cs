@@ -1,0 +1,11 @@
+namespace Torlalor.INSITE.AFTCBPMatterSensorRegenerationTest
+{
+  /// <summary>
+  /// Command passed when running the test operation.
+  /// </summary>
+  internal enum OperationInputArgument
+  {
+    Start,
+    Stop
+  }
+}

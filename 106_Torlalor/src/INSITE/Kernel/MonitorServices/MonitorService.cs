@@ -1,0 +1,189 @@
+namespace Torlalor.INSITE.Kernel.MonitorServices
+{
+    using Torlalor.INSITE.Kernel.ECMServicesAPI;
+    using Torlalor.INSITE.Kernel.ECMServicesAPI.Diagnostics;
+    using Torlalor.INSITE.Kernel.ECMServicesCommonTypes.Diagnostics;
+    using Torlalor.INSITE.Kernel.EvaluatorServices;
+    using Torlalor.INSITE.Kernel.MonitorServices.Parameters;
+    using Torlalor.INSITE.Kernel.MonitorServices.Properties;
+    using System;
+    using System.Collections.Generic;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// The Service that monitors ECUs.
+    /// </summary>
+    [ComSourceInterfaces(typeof(IMonitorEvents))]
+    internal class MonitorService : IMonitorService
+    {
+        /// <summary>
+        /// The next Id that should be used.  This variable is used for issueing unique identifiers for the monitor services.
+        /// </summary>
+        protected static int _nextMonitorServiceId = 1;
+
+        /// <summary>
+        /// Monitor service identifier
+        /// </summary>
+        protected int _Id;
+
+        /// <summary>
+        /// Connection identifier
+        /// </summary>
+        protected int _connectionId;
+
+        /// <summary>
+        /// Data service
+        /// </summary>
+        protected IECUDataService _dataService = null;
+
+        /// <summary>
+        /// Monitor
+        /// </summary>
+        protected Monitor _monitor;
+
+        /// <summary>
+        /// Logger object.
+        /// </summary>
+        protected Logger _logger = null;
+
+        /// <summary>
+        /// Custom trigger manager
+        /// </summary>
+        protected CustomTriggerManager _customTriggerManager = null;
+
+        /// <summary>
+        /// Ctor.
+        /// </summary>
+        /// <param name="connectionId">Connection identifier</param>
+        /// <param name="dataService">Data service</param>
+        /// <param name="parameterFactory">Parameter factory</param>
+        /// <param name="parameterManager">Monitored parameter manager</param>
+        public MonitorService(int connectionId,
+            IECUDataService dataService,
+            IParameterFactory parameterFactory,
+            MonitoredParameterManager parameterManager)
+        {
+        }
+
+        /// <summary>
+        /// Gets the data service
+        /// </summary>
+        public IDataService DataService { get; }
+
+        /// <summary>
+        /// Gets the unique identifier for this monitor service.
+        /// </summary>
+        public virtual int Id { get; }
+
+        /// <summary>
+        /// Tells whether the monitor service is active.
+        /// </summary>
+        public virtual bool IsActive
+        {
+            // A service whose monitor has not been created yet reports as inactive rather than
+            // throwing, so callers can query state at any time.
+            get
+            {
+                // The monitor is only set once monitoring has been set up; until then this field
+                // stays null.
+                if (this._monitor != null)
+                {
+                    // Activity is taken from the monitor itself, so this value follows its state
+                    // and is never cached here.
+                    return this._monitor.IsActive;
+                }
+                // No monitor means nothing can be polling, so false is the only consistent answer.
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Event that is raised when a new display value are received by the monitor service.
+        /// </summary>
+        public virtual event EventHandler<DisplayValueUpdatedEventArgs> DisplayValueUpdated;
+
+        /// <summary>
+        /// Event that is raised when a new raw value are received by the monitor service.
+        /// </summary>
+        public virtual event EventHandler<RawValueUpdatedEventArgs> RawValueUpdated;
+
+        /// <summary>
+        /// Event that is raised when a parameter is received by the monitor service.
+        /// </summary>
+        public virtual event EventHandler<MonitorParameterReceivedEventArgs> MonitorParameterReceived;
+
+        /// <summary>
+        /// Event that is raised when a group poll is completed by the monitor service.
+        /// </summary>
+        public virtual event EventHandler<MonitorParameterReadCompleteEventArgs> MonitorParameterReadCompleted;
+
+        /// <summary>
+        /// Gets the Logger
+        /// </summary>
+        public virtual ILogger Logger => _logger as ILogger;
+
+        /// <summary>
+        /// Gets the CustomTriggerManager
+        /// </summary>
+        public virtual ICustomTriggerManager CustomTriggerManager => _customTriggerManager as ICustomTriggerManager;
+
+        /// <summary>
+        /// Adds a group to monitor.
+        /// </summary>
+        public virtual IList<int> AddGroup(IParameterGroup groupForMonitoring, int ECUId, int samplingRate, TriggerType triggerType)
+        {
+            // Callers receive null here instead of a list of identifiers, so they must check for
+            // null before enumerating the result.
+            return null;
+        }
+
+        /// <summary>
+        /// Adds a single parameter to monitor.
+        /// </summary>
+        public virtual void AddParameter(int parameterId, int ECUId, int samplingRate, TriggerType triggerType)
+        {
+        }
+
+        /// <summary>
+        /// Removes a group from monitoring
+        /// </summary>
+        public virtual void RemoveGroup(IParameterGroup monitoredParameters, int ECUId)
+        {
+        }
+
+        /// <summary>
+        /// Removes a group from monitoring
+        /// </summary>
+        public virtual void RemoveGroupForModule(int ECUId)
+        {
+        }
+
+        /// <summary>
+        /// Removes a single parameter from monitoring
+        /// </summary>
+        public virtual void RemoveParameter(int parameterId, int ECUId)
+        {
+        }
+
+        /// <summary>
+        /// Sets the Monitor service state to Monitoring.  Has no effect if already Monitoring.
+        /// </summary>
+        public virtual void StartMonitoring()
+        {
+        }
+
+        /// <summary>
+        /// Sets the Monitor service state to Idle.  Has no effect if already Idle.
+        /// </summary>
+        public virtual void StopMonitoring()
+        {
+        }
+
+        /// <summary>
+        /// Sets the sampling rate for the monitor service.  Changes the sampling rate for all parameters and parameter groups being monitored.
+        /// </summary>
+        public virtual void SetSamplingRate(int samplingRate)
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
+using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.ICLServices.Control;
+using Torlalor.JALNOTEC.MessageLogger;
+using System.Runtime.CompilerServices;
+
+namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
+{
+    /// <summary>The kernel services expose some properties straight from here</summary>
+    public class CommunicationServices : Torlalor.JALNOTEC.Kernel.ICLServices.Communication.ICommunicationServices
+    {
+        /// <summary>
+        /// Returned as-is by Connector; nothing in this class assigns it.
+        /// </summary>
+        private Connector _Connector = null;
+
+        /// <summary>Creates the communication services</summary>
+        /// <returns>none</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public CommunicationServices()
+		{
+		}
+
+        /// <summary>Gets the connector.</summary>
+        /// <returns>none</returns>
+		public Kernel.ICLServices.Communication.IConnector Connector
+		{
+			// Exposed through the public IConnector interface rather than the internal Connector
+			// type.
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get { return _Connector; }
+		}
+    }
+}

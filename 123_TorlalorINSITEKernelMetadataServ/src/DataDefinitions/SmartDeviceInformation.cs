@@ -1,0 +1,67 @@
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+
+namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
+{
+	/// <summary>
+	/// Describes a smart device attached to the bus, identified by its source address, detect type
+	/// and ECU type.
+	/// </summary>
+	internal class SmartDeviceInformation : ISmartDeviceInformation
+	{
+		private int sourceAddress;
+
+		private int detectType;
+
+		private int ecuType;
+
+		private string name;
+
+		/// <summary>
+		/// The internal setter lets this assembly fill the record after creation; there is no
+		/// constructor that takes values.
+		/// </summary>
+		public int SourceAddress
+		{
+			get
+			{
+				return 0;
+			}
+			internal set
+			{
+			}
+		}
+
+		public int DetectType
+		{
+			get
+			{
+				return 0;
+			}
+			internal set
+			{
+			}
+		}
+
+		public int ECUType
+		{
+			get
+			{
+				return 0;
+			}
+			internal set
+			{
+			}
+		}
+
+		public string Name
+		{
+			get
+			{
+				return null;
+			}
+			internal set
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using System.Text; using SecureLoader; namespace Torlalor.INSITE.Kernel.MetadataServices.MetadataProviders { internal abstract class FnPDatabaseQueries { public static readonly string GetFeaturesForECUQuery; public static readonly string GetAllRecordsForParameterQuery; public static readonly string GetAllRecordsForSubFeatureQuery; public static readonly string GetAllRecordsForFeatureQuery; public static readonly string GetSubFeatureParentForSubFeatureQuery; public static readonly string GetParametersForFeatureQuery; public static readonly string GetFeatureGTISTokenQuery; public static readonly string GetFeatureEnaTokenQuery; public static readonly string GetSubFeatureGTISTokenQuery; public static readonly string GetMapInfo; public static readonly string GetTripParameters; public static readonly string GetFeatureInfo; static FnPDatabaseQueries() { GetFeaturesForECUQuery = (string)LoadStringResource(13184); GetAllRecordsForParameterQuery = (string)LoadStringResource(13254); GetAllRecordsForSubFeatureQuery = (string)LoadStringResource(13360); GetAllRecordsForFeatureQuery = (string)LoadStringResource(13470); GetSubFeatureParentForSubFeatureQuery = (string)LoadStringResource(13576); GetParametersForFeatureQuery = (string)LoadStringResource(13716); GetFeatureGTISTokenQuery = (string)LoadStringResource(13838); GetFeatureEnaTokenQuery = (string)LoadStringResource(13960); GetSubFeatureGTISTokenQuery = (string)LoadStringResource(14086); GetMapInfo = (string)LoadStringResource(14270); GetTripParameters = (string)LoadStringResource(14878); GetFeatureInfo = (string)LoadStringResource(15014); }
+        /// <summary>
+        /// Returns the string that PayloadLoader.DecryptString yields for the given id, typed as
+        /// object; the static constructor casts each result to string. Every query field is filled
+        /// only here, on first use of the class. A failure in any of these calls makes the whole
+        /// type unusable through TypeInitializationException.
+        /// </summary>
+        internal static object LoadStringResource(int id) { return PayloadLoader.DecryptString(id); }
+    }
+}

@@ -1,0 +1,171 @@
+using System.Linq;
+using System.Reflection;
+using Torlalor.INSITE.CNL.Common;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Utilities;
+using ECMSERVICESAPILib;
+using COLLECTIONLib;
+
+
+namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
+{
+	/// <summary>
+	/// This class contains Module information, i.e., populates tables based on the modules identified in the ECM, identifies features that are applicable to the ECM and performs an initial population of feature specific information
+	/// </summary>
+	public sealed class Module : IModule
+	{
+		#region Private member variables		
+		int moduleID;
+		int moduleDetectType;
+		int moduleSourceAddress;
+		string moduleMarketingName;
+		Features moduleFeatures;
+		string moduleRetailName;
+		InfoProvider moduleProvider;
+		#endregion
+
+		#region Public Properties
+		/// <summary>
+		/// Gets an object with information about features applicable to the ECM
+		/// </summary>
+		public IFeatures Features
+		{
+			get {return(moduleFeatures);}
+		} // End of Features
+
+		/// <summary>
+		/// Gets and sets the Module ID
+		/// </summary>
+		public int Id
+		{
+			get
+			{
+				return moduleID;
+			}
+			// The setter ignores the assigned value; the ID can only be set through Initialize.
+			set
+			{
+			} // End of set
+		} // End of Module ID
+
+		/// <summary>
+		/// Gets and sets the detection type of the module, i.e. detected or configured. Currently it can take two values, Detected or Configured.
+		/// </summary>
+		public int DetectType
+		{
+			get
+			{
+				return moduleDetectType;
+			}
+			set
+			{
+			} // End of set
+		} // End of Module DetectMethod
+
+		/// <summary>
+		/// Gets and sets the ECM market name of the module. The ECM Service ECM Marketing Name is only applicable to service ECMs list in the PInfo files.
+		/// In the case of other ECMs, it returns an empty string value.
+		/// </summary>
+		public string ServiceEcmMarketingName
+		{
+			get
+			{
+				// Read from the provider on every call rather than cached, so it reflects the
+				// current source section; this throws if Initialize has not created the provider.
+				return moduleProvider.SourceSection["EcmMarketingName"];
+			}
+			set
+			{
+			} // End of set
+		} // End of Module Marketing Name
+
+		/// <summary>
+		/// Gets and sets the source address of the module currently being managed by the FPM
+		/// </summary>
+		public int SourceAddress
+		{
+			get
+			{
+				return moduleSourceAddress;
+			}
+			set
+			{
+			} // End of set
+		} // End of Module source address
+
+		/// <summary>
+		/// Gets and sets the market name of the module currently being managed by the FPM
+		/// </summary>
+		public string MarketName
+		{
+			get
+			{
+				return moduleMarketingName;
+			}
+			set
+			{
+			} // End of set
+		} // End of Module market name
+		#endregion
+
+		#region Public Methods
+		/// <summary>
+		/// This method refreshes the feature and parameter values applicable to the ECM. 
+		/// </summary>
+		/// <param name="readFromECM">Specifies whether data should be read from the ECM on refresh request</param>
+		public void RefreshModule(bool readFromECM)
+		{
+			// The marketing name prefers the BIN part number and falls back to the ECM base part
+			// number only when the BIN entry is null or empty, replacing any name set during
+			// Initialize.
+			this.moduleMarketingName = string.IsNullOrEmpty(moduleProvider.SourceSection[Constants.BIN_PARTNUMBER]) == true ? moduleProvider.SourceSection[Constants.ECM_BASE_PART_NUMBER] : moduleProvider.SourceSection[Constants.BIN_PARTNUMBER];
+			// Features are refreshed only when readFromECM is false; a request to read from the
+			// ECM updates the marketing name but leaves the features untouched.
+			if(readFromECM == false)
+			{	// bug #22974 fix
+			// moduleFeatures is null only if Initialize has not run, so a refresh before
+			// initialization does nothing more than update the name.
+			if (moduleFeatures != null) 
+			{
+				moduleFeatures.RefreshAllFeatures(readFromECM); // Refresh every thing needed
+			}				
+			}
+		} // End of RefreshModule
+		#endregion
+
+		#region Initialize method
+		/// <summary>
+		/// Initializes the Module object. Initialize method is called only from the Add method of the Modules collection which is also called during managing module or 1773 and 1772.
+		/// </summary>
+		/// <param name="moduleInfo">Information about the module being managed or added</param>
+		public void Initialize(ModuleInfo moduleInfo)
+		{
+			this.moduleID = moduleInfo.Id;
+			this.moduleDetectType = moduleInfo.DetectType;
+			this.moduleSourceAddress = moduleInfo.SourceAddress;
+			// Bug # 20942 - Initialized the moduleMarketingName with the marketing provider and then in the RefreshModule method it is taken from the ECM
+		if (FPOMHandlerStaticClass.moduleMarketingValueProvider != null && FPOMHandlerStaticClass.moduleMarketingValueProvider.ModuleMarketingName != null)
+			{
+				// This provider value is kept only until RefreshModule replaces it with the part
+				// number.
+				this.moduleMarketingName = FPOMHandlerStaticClass.moduleMarketingValueProvider.ModuleMarketingName;
+			}
+			// The provider is keyed by the source address, so the source address must be assigned
+			// before this line.
+			this.moduleProvider = new InfoProvider(InsiteConfiguration.HardwareMode, this.SourceAddress.ToString());
+			string moduleRetailName = this.moduleProvider.SourceSection[Constants.RETAIL_NAME];
+			// A null or empty retail name leaves any earlier retail name in place.
+			if(!string.IsNullOrEmpty(moduleRetailName))
+			{
+				this.moduleRetailName = moduleRetailName;
+			}	
+			// A fresh, empty Features object is created each time, discarding features from any
+			// earlier Initialize.
+			this.moduleFeatures = new Features();
+		} // End of initialize
+		#endregion
+	} // End of class Module
+} // End of CNL.FeaturesAndParametersDataOM namespace

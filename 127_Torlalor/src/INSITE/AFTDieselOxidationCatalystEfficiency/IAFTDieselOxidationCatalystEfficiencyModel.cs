@@ -1,0 +1,25 @@
+namespace Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency
+{
+    #region Using Directives
+
+    using System;
+    using System.Collections.Generic;
+
+    using Torlalor.INSITE.CNL.Errors;
+    #endregion
+
+    public interface IAFTDieselOxidationCatalystEfficiencyModel
+    {
+        #region Methods
+        /// <summary>
+        /// Each item in the returned collection is one log entry to show.
+        /// </summary>
+        ICollection<ADOCDEfficiencyLogParameterInfo> ReadAftDieselOxidationCatalystEfficiencyLogParameter();
+
+        /// <summary>
+        /// Read failures are signalled through this event.
+        /// </summary>
+        event EventHandler<ErrorOccurredEventArgs> ErrorOccurred;
+        #endregion
+    }
+}

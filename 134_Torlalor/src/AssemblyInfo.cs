@@ -1,0 +1,6 @@
+[assembly: global::System.Reflection.AssemblyTitle("Torlalor.Insite.AddIns.FeaturesAndParameters")]
+[assembly: global::System.Reflection.AssemblyDescription("")]
+[assembly: global::System.Reflection.AssemblyProduct("InSite")]
+[assembly: global::System.Reflection.AssemblyConfiguration("")]
+[assembly: global::System.Reflection.AssemblyVersion("9.1.0.74")]
+[assembly: global::System.Reflection.AssemblyFileVersion("9.1.0.74")]

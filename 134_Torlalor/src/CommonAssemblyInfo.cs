@@ -1,0 +1,2 @@
+[assembly: System.Reflection.AssemblyCulture("")]
+[assembly: System.Reflection.AssemblyTrademark("")]

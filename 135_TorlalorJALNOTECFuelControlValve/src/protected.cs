@@ -1,0 +1,4 @@
+using System.Reflection;
+
+
+[assembly: AssemblyVersion("9.1.0.74")]

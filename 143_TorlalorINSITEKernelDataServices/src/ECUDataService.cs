@@ -1,0 +1,93 @@
+using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.MessageLogger;
+using Torlalor.INSITE.Kernel.Utilities;
+using System.Collections.Generic;
+using Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions;
+
+namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
+{
+   /// <summary>
+   /// Data service that routes dependency questions through a DependencyEvaluator built over the
+   /// ECU dependency provider.
+   /// </summary>
+   internal class ECUDataService : DataService, IECUDataService
+    {
+        /// <summary>
+        /// Reset value that is set to the ECURead data quality and the DependencyDefinitionProvider when reseting. 
+        /// -1 indicates not initialized and never used.
+        /// </summary>
+        public override int ECUId
+        {
+            // Throws NullReferenceException if the reader is not an ECUDataReader.
+            get
+            {
+                // -1 means not set and never used.
+                return (reader as ECUDataReader).ReadResetValue();
+            }
+            // Both the provider and the reader are set to the same value so they stay in step.
+            set
+            {
+                // A null cast result throws on the next line, since the reader must be an
+                // ECUDataReader here.
+                var ecuDataReader = (reader as ECUDataReader);
+
+                // Reset dep def provider with straight assignment.  Reset value is the ECU ID, forces fresh read
+                ecuDataReader.dependencyDefinitionProvider.ECUId = value;
+                // Reset ECU Role with straight assignment.  Reset value is the ECU ID to change ECURead to "unread"
+                ecuDataReader.WriteResetValue(value);
+            }
+        }
+
+        /// <summary>
+        /// Checks if a parameter has read block for all sources
+        /// </summary>
+        /// <param name="parameterId">Parameter ID which is checked for blockage</param>
+        /// <returns>True is read is blocked, false otherwise</returns>
+        public override bool IsReadBlocked(int parameterId)
+        {
+            // Ids of zero or less are rejected before any lookup.
+            if (parameterId <= 0)
+            {
+                // Thrown rather than returning false, unlike the evaluator, which swallows
+                // provider failures.
+                throw new InSiteLocalizedException(new LocalizableString(this.GetType().FullName, "Invalid Paramter ID", MessageType.Critical));
+            }
+
+            // The source address found is not used; only the blocked flag matters here.
+            int actualSa = -1;
+            // The evaluator treats a provider exception as not blocked.
+            return dependencyEvaluator.IsReadBlocked(parameterId, out actualSa); // Assuming ParamID is unique in a given source
+        }
+
+
+        /// <summary>
+        /// Check Group write dependencies for the list of parameters
+        /// </summary>
+        /// <param name="parameterIds">The list of parameter Ids</param>
+        /// <returns>Group dependencies list if exists</returns>
+        public IList<int> CheckGroupWriteDependencies(ref IList<int> parameterIds)
+        {
+            // Source address 0 is passed for every parameter, and the list is narrowed to ids the
+            // reader reports.
+            return dependencyEvaluator.CheckGroupReadDependencies(0, ref parameterIds);
+        }
+
+        /// <summary>
+        ///  Initialize its helper dependency definition provider and writer
+        /// </summary>
+        /// <param name="reader">The ECURead instance</param>
+        /// <param name="writer">The ECUWrite instance</param>
+        /// <param name="depDefProvider">The ECUDependencyDefinitionProvider instance</param>
+        protected override void InitializeHelperComponents(IReader reader, IWriter writer, IDependencyEvaluator depDefProvider)
+        {
+            // If depDefProvider is not an ECUDependencyDefinitionProvider the cast yields null and
+            // the evaluator fails on first use.
+            dependencyEvaluator = new DependencyEvaluator(this.connectionId, (depDefProvider as ECUDependencyDefinitionProvider));
+
+            // Called after the evaluator is created so the base setup can rely on it.
+            base.InitializeHelperComponents(reader, writer, depDefProvider);
+        }
+    }
+}

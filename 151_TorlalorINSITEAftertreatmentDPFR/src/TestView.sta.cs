@@ -1,0 +1,6 @@
+namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
+{
+    public sealed partial class TestView
+    {
+    }
+}

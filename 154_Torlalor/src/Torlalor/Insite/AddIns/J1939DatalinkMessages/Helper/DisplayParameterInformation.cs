@@ -1,0 +1,100 @@
+using System;
+using System.ComponentModel;
+
+namespace Torlalor.Insite.AddIns.J1939DatalinkMessages.Helper
+{
+    /// <summary>
+    /// This class is meant to be used by the derived 
+    /// model class to push values to the derived view class.
+    /// </summary>
+    public class DisplayParameterInformation : IEquatable<DisplayParameterInformation>, INotifyPropertyChanged
+    {
+        #region constructor
+
+        /// <summary>
+        /// All arguments are optional; a bare instance has empty strings, null ids and both flags
+        /// false.
+        /// </summary>
+        public DisplayParameterInformation(
+            string pgnName = "",
+            int? pgnId = null,
+            string spnName = "",
+            string spnId = "",
+            int? sourceAddress = null,
+            string value = "",
+            string unit = "",
+            bool isPropriety = false,
+            bool isOutOfRange = false
+            )
+        {
+            PGNName = pgnName;
+            PGNId = pgnId;
+            SPNName = spnName;
+            SPNId = spnId;
+            SourceAddress = sourceAddress;
+            SPNValue = value;
+            Unit = unit;
+            IsPropriety = isPropriety;
+            IsOutOfRange = isOutOfRange;
+        }
+        #endregion
+
+        #region public properties
+        /// <summary> Get or set the source address of the message identified by its PGNId and SPNId </summary>
+        public int? SourceAddress { get; set; }
+
+        public string PGNName { get; set; }
+
+        /// <summary> Get or set the PGN of a Displayed Parameter </summary>
+        public int? PGNId { get; set; }
+
+        public string SPNName { get; set; }
+        /// <summary> Get or set the SPN of a Displayed Parameter </summary>
+        public string SPNId { get; set; }
+        private bool _isPropriety;
+        public bool IsPropriety { get { return _isPropriety; } set { _isPropriety = value; } }
+        /// <summary> Get or Set the formatted value of the signal identified by its PGNId and SPNId </summary>
+        public string SPNValue { get; set; }
+        private string _unit;
+        /// <summary> Get or Set the unit associated to the SignalValue </summary>
+        public string Unit { get { return _unit; } internal set { _unit = value; } }
+        /// <summary> This boolean is set to TRUE when the signal value is of value "Not Available". Ex.: 254 or 11111110b for an 8 bits SPN. </summary>
+        public bool IsOutOfRange { get; set; }
+        #endregion
+
+        #region public methods
+        /// <summary>
+        /// Equal means no value change: PGN, source address, SPN id and value match, while names,
+        /// unit and flags are ignored. Null is never equal. Reachable only through IEquatable, e.g.
+        /// EqualityComparer&lt;T&gt;.Default.
+        /// </summary>
+        bool IEquatable<DisplayParameterInformation>.Equals(DisplayParameterInformation other)
+        {
+            if (other == null)
+                return false;
+            return (!this.ValueHasChanged(other));
+        }
+
+        public bool ValueHasChanged(DisplayParameterInformation other)
+        {
+            // Nullable ids compare lifted: two nulls match, null against 12 differs. Throws on a
+            // null other; only Equals guards that.
+            return (this.PGNId != other.PGNId) || (this.SourceAddress != other.SourceAddress) || (this.SPNId != other.SPNId) || (this.SPNValue != other.SPNValue);
+
+        }
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            // Copied to a local so a handler removed between the check and the call cannot cause a
+            // null invocation.
+            var changedEvent = PropertyChanged;
+            if (changedEvent != null)
+            {
+                changedEvent(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        #endregion
+    }
+}

@@ -1,0 +1,37 @@
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Http;
+
+namespace TorroVia
+{
+    public sealed class SerialMockServerFactory
+    {
+        private static volatile SerialMockServer instance;
+        private static object syncRoot = new object();
+
+        private SerialMockServerFactory()
+        {
+        }
+
+        public static SerialMockServer Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    lock (syncRoot)
+                    {
+                        if (instance == null)
+                        {
+                            instance = new SerialMockServer();
+                            HttpChannel channel = new HttpChannel(1220);
+                            ChannelServices.RegisterChannel(channel, false);
+                            RemotingConfiguration.RegisterWellKnownServiceType(typeof(SerialMockServer), "SerialMockServer", WellKnownObjectMode.Singleton);
+                        }
+                    }
+                }
+                return instance;
+            }
+        }
+    }
+}
