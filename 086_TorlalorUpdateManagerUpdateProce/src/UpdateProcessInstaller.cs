@@ -163,7 +163,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
                         
                         if (installer != null)
                         {
-							UpdateResult updateResult = installer.InstallUpdate(_update, ref returnCode);
+							UpdateResult updateResult = installer.InstallUpdate(_update, out returnCode);
                             _update.UpdateResult = updateResult;
 
                             if(_update is ExecutableUpdate)

@@ -259,7 +259,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
             _installStatusBox.Text = Strings.InstallStatus;
             _updateManagerLabel.Text = Strings.UpdateManagerTitle;
             toolTip1.SetToolTip(_okCancelButton, Strings.Cancel);
-            _okCancelButton.Image = Resources.Cancel_UM;
+            _okCancelButton.Image = Properties.Resources.Cancel_UM;
         }
 
         /// <summary>
@@ -655,7 +655,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
                 // then closes the form.
                 _okCancelButton.Enabled = true;
                 toolTip1.SetToolTip(_okCancelButton, Strings.OK);
-                _okCancelButton.Image = Resources.Ok_UM_v3;
+                _okCancelButton.Image = Properties.Resources.Ok_UM_v3;
 
                 _complete = true;
             }
@@ -675,7 +675,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
                 _statusLabel.Text = Strings.UpdateProcessCancelledMessage;
                 _okCancelButton.Enabled = true;
                 toolTip1.SetToolTip(_okCancelButton, Strings.OK);
-                _okCancelButton.Image = Resources.Ok_UM_v3;
+                _okCancelButton.Image = Properties.Resources.Ok_UM_v3;
 
                 _complete = true;
             }

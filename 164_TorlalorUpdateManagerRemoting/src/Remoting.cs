@@ -334,6 +334,21 @@ namespace Torlalor.UpdateManager.Remoting
         DateOptionOnly,
         PushDateExpired,
         PushPostponeExceeded,
-        PushNoOptions
+        PushNoOptions,
+
+        // The same values under the names that the push form and the push manager use.
+        Start = IndefinitePostpone,
+        YesNo = IndefinitePostpone,
+        Both = PostponeAndDateOption,
+        PostponeLimitOnly = PostponeOptionOnly,
+        YesNoNoForce = PostponeOptionOnly,
+        ForceDateOnly = DateOptionOnly,
+        YesNoNoPostpone = DateOptionOnly,
+        ErrorForceDateOnly = PushDateExpired,
+        ForcedInstallUntilDate = PushDateExpired,
+        ErrorLimitOnly = PushPostponeExceeded,
+        ForcedInstallNoPostpone = PushPostponeExceeded,
+        ErrorNoReason = PushNoOptions,
+        OnlyOKToInstall = PushNoOptions
     }
 }

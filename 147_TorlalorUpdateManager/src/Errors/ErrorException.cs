@@ -44,6 +44,18 @@ namespace Torlalor.UpdateManager.Errors
 			this.ErrorNumber = errorNumber;
 		}
 
+		public ErrorException (Int32 errorNumber, Exception innerException)
+			: base (null, innerException)
+		{
+			this.ErrorNumber = errorNumber;
+		}
+
+		public ErrorException (Enum error, Exception innerException)
+			: base (null, innerException)
+		{
+			this.ErrorNumber = Convert.ToInt32 (error, CultureInfo.InvariantCulture);
+		}
+
 		/// <summary>
 		/// Initializes a new instance of the ErrorException class.
 		/// </summary>

@@ -13,7 +13,7 @@ namespace Torlalor.UpdateManager.UpdateModel
 	/// Encapsulated the attributes related to a Torlalor Update.
 	/// </summary>
     [Serializable]
-    public class Update
+    public partial class Update
     {
         /// <summary>
         /// Indicates if the Update directory should be deleted after the installation.

@@ -7,7 +7,7 @@ namespace Torlalor.UpdateManager.Utilities
   /// <summary>
   /// Provides a mechanism for logging log messages from resources.
   /// </summary>
-  public static class LogMessages
+  public static partial class LogMessages
   {
     /// <summary>
     /// Provides thread synchronization.

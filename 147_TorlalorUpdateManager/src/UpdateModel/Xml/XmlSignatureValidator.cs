@@ -8,7 +8,6 @@ using System.Xml;
 using System.Security.Cryptography.Xml;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
-using Torlalor.UpdateManager.Settings;
 
 namespace Torlalor.UpdateManager.UpdateModel.Xml
 {
