@@ -8,6 +8,7 @@ using System.Xml;
 using System.Globalization;
 using System.Reflection;
 using System.Web.Script.Serialization;
+using Torlalor.UpdateManager.UpdateModel.UpdatesDataContract;
 
 namespace Torlalor.UpdateManager
 {

@@ -696,7 +696,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                 if (IsInstalled())
                 {
                     string pathname = GetInstalledPathname();
-                    if (pathname.Contains("Not Installed"))
+                    if (!pathname.Contains("Not Installed"))
                     {
                         FileVersionInfo fiv = FileVersionInfo.GetVersionInfo(pathname);
                         // Only the text before the first space is kept. For example, "6.3.1 Build
@@ -801,7 +801,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                                 pathname = key.GetValue(exeName, null) as String;
                                 if (pathname != null)
                                 {
-                                    if (!pathname.Contains("Not Installed"))
+                                    if (pathname.Contains("Not Installed"))
                                     {
                                         continue;
                                     }

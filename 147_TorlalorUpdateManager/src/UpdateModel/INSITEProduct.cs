@@ -5,13 +5,9 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
-using Torlalor.UpdateManager.Configuration;
 using Torlalor.UpdateManager.Errors;
 using Torlalor.UpdateManager.Localization;
-using Torlalor.UpdateManager.OEMUpdate;
 using Torlalor.UpdateManager.Utilities;
-using Torlalor.UpdateManager.EmbeddedResources;
-using Torlalor.UpdateManager.UpdateDatabase;
 
 namespace Torlalor.UpdateManager.UpdateModel
 {
@@ -236,7 +232,7 @@ namespace Torlalor.UpdateManager.UpdateModel
         /// <returns>bool</returns>
         private bool IsUpdateNotCurrent(Update update)
         {
-            Boolean retVal = false;
+            Boolean retVal = true;
             ProductVersion currentVersion = ParseINSITEVersion();
             string file = string.Empty;
             if (!string.IsNullOrEmpty(update.RelativeFilePath))

@@ -604,7 +604,7 @@ namespace Torlalor.UpdateManager.UpdateModel
             string outputFolder = LocalDirectory;
             Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage("UnZipping ") + zipFile + LogMessages.GetLogMessage(" at ") + outputFolder);
             ZipUtils.UnZipReturnTypes returnType = ZipUtils.Unzip(zipFile, outputFolder, zipPassword);
-            if (returnType == ZipUtils.UnZipReturnTypes.Normal)
+            if (returnType == ZipUtils.UnZipReturnTypes.Success)
             {
                 Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage("File is Extracted"));
             }

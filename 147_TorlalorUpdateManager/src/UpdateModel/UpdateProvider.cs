@@ -99,7 +99,7 @@ namespace Torlalor.UpdateManager.UpdateModel
         /// </summary>
         static UpdateProvider()
         {
-            DefinitionsFileName = "";
+            DefinitionsFileName = "UploadInfo.xml";
             defaultDefinitionsUrl = "" + DefinitionsFileName;
             ProductName = "";
 

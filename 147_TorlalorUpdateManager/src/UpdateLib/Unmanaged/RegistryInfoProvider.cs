@@ -99,7 +99,7 @@ namespace Torlalor.UpdateManager.UpdateLib.Unmanaged
 
         StringBuilder strData = new StringBuilder(lpDataLen);
 
-        if (valueName.IsNullOrEmpty() == false)
+        if (string.IsNullOrEmpty(valueName) == false)
         {
           RegQueryValueEx(KeyHandle, valueName, 0, ref dwType, strData, ref lpcbData);
         }
