@@ -41,7 +41,10 @@ namespace Torlalor.UpdateManager.Remoting
         Manual,
         Daily,
         Weekly,
-        Monthly
+        Monthly,
+
+        // The update service's name for Manual: no scheduled checks.
+        None = Manual
     }
 
     /// <summary>
