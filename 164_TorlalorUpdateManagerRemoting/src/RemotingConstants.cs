@@ -4,7 +4,7 @@ namespace Torlalor.UpdateManager.Remoting
 {
     /// <summary>
     /// Names and URIs shared by the service and its clients; both sides must agree on these values
-    /// for the TCP remoting objects to be found.
+    /// for the IPC remoting objects to be found.
     /// </summary>
     public static class RemotingConstants
     {
@@ -28,22 +28,22 @@ namespace Torlalor.UpdateManager.Remoting
         public static readonly string UpdateSyncName = "UpdateSync.rem";
 
         public static readonly string UpdateInstallerUri =
-            "tcp://localhost:0/" + ServicePortName + "/" + UpdateInstallerName;
+            "ipc://" + ServicePortName + "/" + UpdateInstallerName;
 
         public static readonly string UpdateAppUri =
-            "tcp://localhost:0/" + ServicePortName + "/" + UpdateAppName;
+            "ipc://" + ServicePortName + "/" + UpdateAppName;
 
         public static readonly string UpdateSchedulerUri =
-            "tcp://localhost:0/" + ServicePortName + "/" + UpdateSchedulerName;
+            "ipc://" + ServicePortName + "/" + UpdateSchedulerName;
 
         /// <summary>
         /// Unlike the others, this one points at the PushUIApp port, not the service port.
         /// </summary>
         public static readonly string PushUiUri =
-            "tcp://localhost:0/" + PushUIAppPortName + "/" + PushUIName;
+            "ipc://" + PushUIAppPortName + "/" + PushUIName;
 
         public static readonly string UpdateSyncUri =
-            "tcp://localhost:0/" + ServicePortName + "/" + UpdateSyncName;
+            "ipc://" + ServicePortName + "/" + UpdateSyncName;
 
         /// <summary>
         /// Both secure settings must match what the listening side expects, or the channel
