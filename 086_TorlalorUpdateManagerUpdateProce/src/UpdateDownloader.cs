@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using Torlalor.UpdateManager.Errors;
 using Torlalor.UpdateManager.FCL_Wrappers;
-using Torlalor.UpdateManager.SaveDAO;
 using Torlalor.UpdateManager.UpdateModel;
 using Torlalor.UpdateManager.Utilities;
 

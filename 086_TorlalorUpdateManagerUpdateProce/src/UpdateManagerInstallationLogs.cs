@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Torlalor.UpdateManager.UpdateModel;
-using Torlalor.UpdateManager.UpdateModel.UpdatesDataContract;
 using Torlalor.UpdateManager.UpdateProcess.Interfaces;
 
 namespace Torlalor.UpdateManager.UpdateProcess

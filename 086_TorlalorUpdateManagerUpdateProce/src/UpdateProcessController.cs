@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using Torlalor.UpdateManager.Errors;
 using Torlalor.UpdateManager.FCL_Wrappers;
 using Torlalor.UpdateManager.Remoting;
-using Torlalor.UpdateManager.UpdateLib.UpdateModel;
 using Torlalor.UpdateManager.UpdateModel;
 using Torlalor.UpdateManager.Utilities;
 using Torlalor.UpdateProcess.HelperDialogs;
