@@ -183,7 +183,13 @@ namespace Xceed.Grid
                 return;
             }
             _hostedControls.Remove(control);
+            control.TextChanged -= HostedControl_TextChanged;
             Controls.Remove(control);
+        }
+
+        private void HostedControl_TextChanged(object sender, EventArgs e)
+        {
+            ContentChanged();
         }
 
         private bool IsShownByAnyCell(Control control)
@@ -335,11 +341,30 @@ namespace Xceed.Grid
                         if (control.Parent != this)
                         {
                             Controls.Add(control);
-                            _hostedControls.Add(control);
+                            if (_hostedControls.Add(control))
+                            {
+                                control.TextChanged += HostedControl_TextChanged;
+                            }
                         }
                         viewer.ShowValue(cell.Value);
                         Rectangle bounds = cells[c];
                         bounds.Inflate(-2, -2);
+                        if (control is Label)
+                        {
+                            // A label takes the width of its text, placed as the column aligns
+                            // its text; a progress bar or other control fills the cell.
+                            int width = Math.Min(bounds.Width, control.PreferredSize.Width);
+                            int left = bounds.Left;
+                            if (Columns[c].HorizontalAlignment == HorizontalAlignment.Center)
+                            {
+                                left += (bounds.Width - width) / 2;
+                            }
+                            else if (Columns[c].HorizontalAlignment == HorizontalAlignment.Right)
+                            {
+                                left = bounds.Right - width;
+                            }
+                            bounds = new Rectangle(left, bounds.Top, width, bounds.Height);
+                        }
                         control.Bounds = bounds;
                         control.Visible = shown && bounds.Width > 0 && bounds.Height > 0;
                         placed.Add(control);
@@ -409,6 +434,7 @@ namespace Xceed.Grid
                 }
 
                 List<DataRow> rows = VisibleRows();
+                g.SetClip(area);
                 for (int r = _firstRow; r < rows.Count; r++)
                 {
                     int rowTop = area.Top + (r - _firstRow) * RowHeight;
@@ -428,6 +454,7 @@ namespace Xceed.Grid
                     }
                     g.DrawLine(gridPen, area.Left, rowTop + RowHeight - 1, area.Right - 1, rowTop + RowHeight - 1);
                 }
+                g.ResetClip();
             }
 
             if (_borderStyle != BorderStyle.None)
