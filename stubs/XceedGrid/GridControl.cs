@@ -62,7 +62,7 @@ namespace Xceed.Grid
         /// <summary>Rows shown above the data rows; a visible ColumnManagerRow shows the column titles.</summary>
         public RowList FixedHeaderRows { get; private set; }
 
-        /// <summary>The row that new data rows are made like.</summary>
+        /// <summary>The row whose text colour new data rows take.</summary>
         public DataRow DataRowTemplate { get; set; }
 
         public FixedColumnSplitter FixedColumnSplitter { get; private set; }

@@ -249,7 +249,7 @@ namespace Xceed.Grid
             get { return _cells; }
         }
 
-        public int Count
+        internal int Count
         {
             get { return _cells.Count; }
         }
@@ -428,7 +428,7 @@ namespace Xceed.Grid
             get { return _rows[index]; }
         }
 
-        public int IndexOf(DataRow row)
+        internal int IndexOf(DataRow row)
         {
             return _rows.IndexOf(row);
         }
@@ -438,6 +438,10 @@ namespace Xceed.Grid
         {
             DataRow row = new DataRow();
             row.OwnerGrid = _grid;
+            if (_grid.DataRowTemplate != null)
+            {
+                row.ForeColor = _grid.DataRowTemplate.ForeColor;
+            }
             row.Cells.Fill(_grid.Columns.Count);
             _rows.Add(row);
             _grid.ContentChanged();
@@ -476,16 +480,6 @@ namespace Xceed.Grid
         internal IEnumerable<Row> All
         {
             get { return _rows; }
-        }
-
-        public int Count
-        {
-            get { return _rows.Count; }
-        }
-
-        public Row this[int index]
-        {
-            get { return _rows[index]; }
         }
 
         public void Add(Row row)
