@@ -10,6 +10,9 @@ namespace Bits10_0
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IBackgroundCopyJob2 : IBackgroundCopyJob
 	{
+		// The 32 IBackgroundCopyJob methods and the 6 before SetCredentials, so that it is called in its own slot.
+		void _VtblGap1_38();
+
 		/// <summary>
 		/// Credentials are passed by reference so the native side reads the struct in place.
 		/// </summary>

@@ -10,6 +10,9 @@ namespace Bits10_0
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IBackgroundCopyJob5 : IBackgroundCopyJob4
 	{
+		// The 32 + 8 + 4 + 6 methods of IBackgroundCopyJob to IBackgroundCopyJob4, so that SetProperty is called in its own slot.
+		void _VtblGap1_50();
+
 		/// <summary>
 		/// Declared on the derived interface, so the job object must support this interface before
 		/// the call.

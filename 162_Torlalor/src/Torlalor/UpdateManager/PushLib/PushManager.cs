@@ -1200,6 +1200,8 @@ namespace Torlalor.UpdateManager.PushLib
                         UpdateJob.Cancel();
                         UpdateJob.Dispose();
                         UpdateJob = null;
+                        updateItem.BitsJob = null;
+                        updateItem.BitsJobId = Guid.Empty;
                         jobSuccessful = true;
                         fSucceeded = false;
                         LockDownloadJob = false;
