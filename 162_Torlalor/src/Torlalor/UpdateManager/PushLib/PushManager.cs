@@ -1746,7 +1746,7 @@ namespace Torlalor.UpdateManager.PushLib
 
             if (fInstall)
             {
-                if (updateItem.Update.UpdateResult == UpdateResult.RebootRequested)
+                if (updateItem.Update.UpdateResult == UpdateResult.Success || updateItem.Update.UpdateResult == UpdateResult.RebootRequested)
                 {
                     fInstall = true;
                 }
