@@ -1200,6 +1200,8 @@ namespace Torlalor.UpdateManager.PushLib
                         UpdateJob.Cancel();
                         UpdateJob.Dispose();
                         UpdateJob = null;
+                        updateItem.BitsJob = null;
+                        updateItem.BitsJobId = Guid.Empty;
                         jobSuccessful = true;
                         fSucceeded = false;
                         LockDownloadJob = false;
@@ -1744,7 +1746,7 @@ namespace Torlalor.UpdateManager.PushLib
 
             if (fInstall)
             {
-                if (updateItem.Update.UpdateResult == UpdateResult.RebootRequested)
+                if (updateItem.Update.UpdateResult == UpdateResult.Success || updateItem.Update.UpdateResult == UpdateResult.RebootRequested)
                 {
                     fInstall = true;
                 }
