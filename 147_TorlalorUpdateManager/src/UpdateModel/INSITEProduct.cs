@@ -645,10 +645,26 @@ namespace Torlalor.UpdateManager.UpdateModel
                 ClearInstanceCount();
                 if (_firstMutex != null)
                 {
-                    _firstMutex.Close();
+                    ReleaseAndClose(_firstMutex);
                     _firstMutex = null;
                 }
             }
+        }
+
+        /// <summary>
+        /// Releases a held mutex before closing it: closed while still owned, it would be left
+        /// abandoned (and under Mono stay held until the thread ends). Only its owner can release it.
+        /// </summary>
+        private static void ReleaseAndClose(Mutex mutex)
+        {
+            try
+            {
+                mutex.ReleaseMutex();
+            }
+            catch (ApplicationException)
+            {
+            }
+            mutex.Close();
         }
 
         private void ClearInstanceCount()
@@ -712,7 +728,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                 ClearFirstLockInstanceCount();
                 if (_firstLockMutex != null)
                 {
-                    _firstLockMutex.Close();
+                    ReleaseAndClose(_firstLockMutex);
                     _firstLockMutex = null;
                 }
             }
@@ -785,7 +801,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                 if (_updateManagerLock != null)
                 {
                     Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(UpdateModelLogMessages.IM_FEATUREPACK_UNLOCKING_UPDATE_MANAGER));
-                    _updateManagerLock.Close();
+                    ReleaseAndClose(_updateManagerLock);
                     _updateManagerLock = null;
                 }
             }

@@ -1,0 +1,355 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Threading;
+using Timer = System.Threading.Timer;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Torlalor.Stubs;
+using Torlalor.UpdateManager;
+using Torlalor.UpdateManager.Errors;
+using Torlalor.UpdateManager.PushApp;
+using Torlalor.UpdateManager.Remoting;
+using Torlalor.UpdateManager.UpdateModel;
+using Torlalor.UpdateManager.UpdateProcess;
+using Torlalor.UpdateManager.UpdateService;
+using Torlalor.UpdateManager.Utilities;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Torlalor.Tests
+{
+    /// <summary>
+    /// The Update Manager's jobs: the update check on the sample definitions (local folder and
+    /// HTTP server), the update process window that downloads and installs, the update service's
+    /// installer over IPC, and the PushApp over IPC. All share the settings folder and registry.
+    /// </summary>
+    public class UpdateManagerTests : IDisposable
+    {
+        private const string ServerPrefix = "http://127.0.0.1:8147/";
+        private static readonly string Samples = Path.Combine(RepositoryRoot(), "147_TorlalorUpdateManager", "samples");
+        private readonly string insiteFolder = Path.Combine(Path.GetTempPath(), "INSITE-" + Guid.NewGuid().ToString("N"));
+
+        public UpdateManagerTests()
+        {
+            Directory.CreateDirectory(UpdateManagerConstants.SettingsFolder);
+            Directory.CreateDirectory(UpdateManagerConstants.DownloadDirectory);
+            // An installed INSITE 9 whose two sample files are older than the updates.
+            Directory.CreateDirectory(Path.Combine(insiteFolder, "CIMData"));
+            File.Copy(Path.Combine(Samples, "INSITE", "sp.xml"), Path.Combine(insiteFolder, "sp.xml"));
+            foreach (string name in new[] { "Sample1.txt", "Sample2.txt" })
+            {
+                string file = Path.Combine(insiteFolder, "CIMData", name);
+                File.WriteAllText(file, "old");
+                File.SetLastWriteTime(file, new DateTime(2020, 1, 1));
+            }
+            Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Torlalor\INSITE\CIMContextMenu", "PSExec Path", insiteFolder + Path.DirectorySeparatorChar);
+            UpdateProvider.ProductList = new Dictionary<string, Product>();
+        }
+
+        public void Dispose()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Torlalor\INSITE", false);
+            Directory.Delete(insiteFolder, true);
+            File.Delete(Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation));
+            RemotingProvider._runningUnderTestEnvironment = false;
+        }
+
+        private static string RepositoryRoot()
+        {
+            string folder = Path.GetDirectoryName(typeof(UpdateManagerTests).Assembly.Location);
+            while (!Directory.Exists(Path.Combine(folder, ".ci")))
+            {
+                folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            return folder;
+        }
+
+        private static List<Update> CheckLocalFolder(string folder, out List<string> failed)
+        {
+            return UpdateProvider.GetAvailableUpdates(new UpdateRequest(ProductTypes.All, folder, false, false), out failed);
+        }
+
+        [Fact]
+        public void UpdateCheck_FindsOneUpdateForEachProductInALocalFolder()
+        {
+            List<Update> updates = CheckLocalFolder(Path.Combine(Samples, "local"), out List<string> failed);
+
+            Assert.Empty(failed);
+            Assert.Equal(new[] { "Sample1.txt", "Sample2.txt" }, updates.Cast<ParentUpdate>().Select(u => u.ChildUpdates.Single().PrimaryFile.FileName).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void UpdateCheck_FindsTheUpdatesOnTheUpdateServer()
+        {
+            File.Copy(Path.Combine(Samples, "internet", UpdateManagerConstants.UpdatesDefinitionLocation), Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation), true);
+            using (new UpdateServer(Path.Combine(Samples, "internet"), ServerPrefix))
+            {
+                List<Update> updates = UpdateProvider.GetAvailableUpdates(new UpdateRequest(ProductTypes.All, UpdateLocation.Internet, false, false), out List<string> failed);
+
+                Assert.Empty(failed);
+                Assert.Equal(2, updates.Count);
+                Assert.All(updates.Cast<ParentUpdate>().SelectMany(u => u.ChildUpdates), u => Assert.StartsWith(ServerPrefix, u.PrimaryFile.Location));
+            }
+        }
+
+        [Fact]
+        public void UpdateCheck_RejectsDefinitionsThatAreMalformedOrChangedAfterSigning()
+        {
+            string folder = CopyOfSamples("local");
+            string definitions = Path.Combine(folder, UpdateProvider.DefinitionsFileName);
+
+            File.WriteAllText(definitions, File.ReadAllText(definitions).Replace("Sample updates", "Other updates"));
+            ErrorException changed = Assert.Throws<ErrorException>(() => CheckLocalFolder(folder, out _));
+            File.WriteAllText(definitions, "<UpdateDefinitions><UpdateDefinition>");
+            ErrorException malformed = Assert.Throws<ErrorException>(() => CheckLocalFolder(folder, out _));
+
+            Assert.Equal((int)ModelErrors.DefinitionXMLSignatureValidationFailed, changed.ErrorNumber);
+            Assert.Equal((int)ModelErrors.ParserExceptionOccurred, malformed.ErrorNumber);
+        }
+
+        [Fact]
+        public void UpdateCheck_ReportsAProductWhoseUpdateFileIsBrokenAndKeepsTheOther()
+        {
+            string folder = CopyOfSamples("local");
+            File.WriteAllText(Path.Combine(folder, "Product2", "Updates.xml"), "<Updates>");
+
+            List<Update> updates = CheckLocalFolder(folder, out List<string> failed);
+
+            Assert.Equal("Sample1.txt", updates.Cast<ParentUpdate>().Single().ChildUpdates.Single().PrimaryFile.FileName);
+            Assert.Equal(new[] { "INSITE" }, failed);
+        }
+
+        private string CopyOfSamples(string kind)
+        {
+            string target = Path.Combine(insiteFolder, "samples");
+            foreach (string file in Directory.GetFiles(Path.Combine(Samples, kind), "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(target, file.Substring(Path.Combine(Samples, kind).Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return target;
+        }
+
+        /// <summary>Registers the service's installer over IPC as UpdateService.OnStart does.</summary>
+        private static IpcChannel RegisterUpdateInstaller(UpdateInstaller installer)
+        {
+            IpcChannel channel = new IpcChannel(new Hashtable { ["name"] = RemotingConstants.ServiceChannelName, ["portName"] = RemotingConstants.ServicePortName }, null, new BinaryServerFormatterSinkProvider());
+            ChannelServices.RegisterChannel(channel, false);
+            RemotingServices.Marshal(installer, RemotingConstants.UpdateInstallerName);
+            // RemotingProvider asks the Windows service manager, which Mono lacks: the code's own test switches answer instead.
+            RemotingProvider._runningUnderTestEnvironment = true;
+            RemotingProvider._isServiceRunningTest = true;
+            return channel;
+        }
+
+        private static void Unregister(IpcChannel channel, MarshalByRefObject served)
+        {
+            RemotingServices.Disconnect(served);
+            ChannelServices.UnregisterChannel(channel);
+        }
+
+        [Fact]
+        public void UpdateService_InstallerInstallsAnUpdateForAClientOverIpc()
+        {
+            string source = Path.Combine(insiteFolder, "new.txt");
+            File.WriteAllText(source, "new");
+            FileUpdate update = new FileUpdate { Name = "file", LocalDirectory = insiteFolder + Path.DirectorySeparatorChar, PrimaryFile = new FileInformation { FileName = "new.txt" }, DestinationFileName = Path.Combine(insiteFolder, "CIMData", "Sample1.txt") };
+            UpdateInstaller installer = new UpdateInstaller();
+            IpcChannel channel = RegisterUpdateInstaller(installer);
+            try
+            {
+                UpdateResult result;
+                int returnCode;
+                using (IUpdateInstaller client = RemotingProvider.GetProvider<IUpdateInstaller>())
+                {
+                    result = client.InstallUpdate(update, out returnCode);
+                }
+
+                Assert.Equal(UpdateResult.Success, result);
+                Assert.Equal("new", File.ReadAllText(update.DestinationFileName));
+            }
+            finally
+            {
+                Unregister(channel, installer);
+            }
+        }
+
+        [Fact]
+        public void UpdateService_StartGateWithoutTheZlibLibrariesRegistersNothing()
+        {
+            UpdateService service = new UpdateService();
+            service.OnStart(new string[0], new Torlalor.UpdateManager.UpdateServiceShared.UpdateServiceCallbackProxy());
+
+            Assert.DoesNotContain(ChannelServices.RegisteredChannels, c => c.ChannelName == RemotingConstants.ServiceChannelName);
+        }
+
+        [Fact]
+        public void UpdateProcess_DownloadsVerifiesAndInstallsTheUpdatesFromTheServer()
+        {
+            File.Copy(Path.Combine(Samples, "internet", UpdateManagerConstants.UpdatesDefinitionLocation), Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation), true);
+            UpdateInstaller installer = new UpdateInstaller();
+            IpcChannel channel = RegisterUpdateInstaller(installer);
+            try
+            {
+                using (new UpdateServer(Path.Combine(Samples, "internet"), ServerPrefix))
+                {
+                    // The user picks the files of the groups the check found, as the Update Manager's list offers them.
+                    List<Update> files = UpdateProvider.GetAvailableUpdates(new UpdateRequest(ProductTypes.All, UpdateLocation.Internet, false, false), out _)
+                        .Cast<ParentUpdate>().SelectMany(group => group.ChildUpdates).ToList();
+                    string status = RunUpdateProcess(files);
+
+                    Assert.Equal(Torlalor.UpdateManager.Localization.Strings.InstallationFinishedMessage, status);
+                    string history = File.ReadAllText(Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.InstallationHistoryFile));
+                    Assert.Contains("Sample file 1", history);
+                    Assert.Contains("Sample file 2", history);
+                    Assert.Equal(File.ReadAllText(Path.Combine(Samples, "internet", "Product1", "Sample1.txt")), File.ReadAllText(Path.Combine(insiteFolder, "CIMData", "Sample1.txt")));
+                    Assert.Equal(File.ReadAllText(Path.Combine(Samples, "internet", "Product2", "Sample2.txt")), File.ReadAllText(Path.Combine(insiteFolder, "CIMData", "Sample2.txt")));
+                }
+            }
+            finally
+            {
+                Unregister(channel, installer);
+            }
+        }
+
+        [Fact]
+        public void UpdateProcess_RejectsADownloadWhoseHashDoesNotMatchAndInstallsNothing()
+        {
+            File.Copy(Path.Combine(Samples, "internet", UpdateManagerConstants.UpdatesDefinitionLocation), Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation), true);
+            using (new UpdateServer(Path.Combine(Samples, "internet"), ServerPrefix))
+            {
+                Update file = UpdateProvider.GetAvailableUpdates(new UpdateRequest(ProductTypes.All, UpdateLocation.Internet, false, false), out _)
+                    .Cast<ParentUpdate>().SelectMany(group => group.ChildUpdates).First();
+                file.PrimaryFile.SHA1Hash = new string('0', 40);
+
+                string status = RunUpdateProcess(new List<Update> { file });
+
+                Assert.Equal(Torlalor.UpdateManager.Localization.Strings.SomeUpdatesFailedMessage, status);
+                Assert.Equal("old", File.ReadAllText(Path.Combine(insiteFolder, "CIMData", file.PrimaryFile.FileName)));
+            }
+        }
+
+        [Fact]
+        public void Update_TargetVersionRulesMatchListsRangesAndWildcards()
+        {
+            Update update = new Update();
+
+            Assert.True(update.TargetProductUpdateApplies(string.Empty, "9.0.0.0"));
+            Assert.True(update.TargetProductUpdateApplies("8.0.0.0,9.0.0.0", "9.0.0.0"));
+            Assert.True(update.TargetProductUpdateApplies("8.5.*-9.*", "9.0.0.0"));
+            Assert.False(update.TargetProductUpdateApplies("7.0-8.0", "9.0.0.0"));
+            Assert.True(update.TargetProductUpdateApplies("9.*", "9.1.2.3"));
+            Assert.False(update.TargetProductUpdateApplies("8.*", "9.1.2.3"));
+        }
+
+        [Fact]
+        public void PushApp_StartGateOnTheHiddenLibraryNameStaysShut()
+        {
+            MethodInfo main = Assembly.Load("PushApp").GetType("Torlalor.UpdateManager.PushApp.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+
+            TargetInvocationException start = Assert.Throws<TargetInvocationException>(() => main.Invoke(null, new object[] { new[] { UpdateManagerConstants.PushAppArguments } }));
+
+            Assert.IsType<SystemException>(start.InnerException);
+        }
+
+        [Fact]
+        public void PushApp_ControllerServesPingNotificationAndExitOverIpc()
+        {
+            ManualResetEvent exit = new ManualResetEvent(false);
+            PushAppController controller = new PushAppController(exit);
+            IpcChannel channel = new IpcChannel(new Hashtable { ["name"] = RemotingConstants.PushUIAppChannelName, ["portName"] = RemotingConstants.PushUIAppPortName }, null, new BinaryServerFormatterSinkProvider());
+            ChannelServices.RegisterChannel(channel, false);
+            RemotingServices.Marshal(controller, RemotingConstants.PushUIName);
+            // Mono keeps named mutexes inside one process: the code's own test switches tell that the PushApp runs.
+            RemotingProvider._runningUnderTestEnvironment = true;
+            RemotingProvider._isPushRunningTest = true;
+            try
+            {
+                IPushApp client = RemotingProvider.GetProvider<IPushApp>();
+                using ((IDisposable)client)
+                {
+                    client.Ping();
+                    Assert.True(controller.PingReceived);
+
+                    Update update = new Update { Name = "Sample", ProductId = UpdateManagerConstants.INSITEProductID, PushInformation = new PushInformation() };
+                    Timer answer = new Timer(state => ClickWhenShown<NotificationForm>("yesBtn"), null, 500, 200);
+                    DialogResult choice = client.ShowNotificationDialog(PushNotificationFormType.YesNo, update, 0);
+                    answer.Dispose();
+                    Assert.Equal(DialogResult.Yes, choice);
+
+                    client.ExitPushUI();
+                    Assert.True(exit.WaitOne(0));
+                }
+            }
+            finally
+            {
+                Unregister(channel, controller);
+            }
+        }
+
+        /// <summary>Presses the named button of the form once it is shown.</summary>
+        private static void ClickWhenShown<TForm>(string button)
+            where TForm : Form
+        {
+            TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+            form?.BeginInvoke(new MethodInvoker(() => ((Button)Field(form, button)).PerformClick()));
+        }
+
+        /// <summary>
+        /// Runs the update process window on a UI thread; once the process is complete, presses its
+        /// OK button as the user does, and returns the status it showed (null if it did not finish).
+        /// </summary>
+        private static string RunUpdateProcess(List<Update> downloads)
+        {
+            string status = null;
+            Exception error = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    bool finished = false;
+                    UpdateProcessManager manager = new UpdateProcessManager();
+                    manager.UpdateProcessFinished += (s, e) => finished = true;
+                    manager.StartUpdateProcess(downloads, new List<Update>(), 2, null);
+                    UpdateProcessView view = Application.OpenForms.OfType<UpdateProcessView>().Single();
+                    for (DateTime deadline = DateTime.Now.AddMinutes(2); !finished && DateTime.Now < deadline; Thread.Sleep(20))
+                    {
+                        Application.DoEvents();
+                        if (status == null && (bool)Field(view, "_complete"))
+                        {
+                            status = ((Label)Field(view, "_statusLabel")).Text;
+                            ((Button)Field(view, "_okCancelButton")).PerformClick();
+                        }
+                    }
+                    view.Dispose();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ui.Join();
+            if (error != null)
+            {
+                throw error;
+            }
+            return status;
+        }
+
+        private static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+    }
+}
