@@ -8,7 +8,7 @@ namespace Torlalor.UpdateManager.Utilities
     /// <summary>Shows an Update Manager error: its number, its description and, on request, its details.</summary>
     public class ErrorDialog : Form
     {
-        private ErrorDialog(int errorCode, string description, string details)
+        protected ErrorDialog(int errorCode, string description, string details)
         {
             Text = Strings.UpdateManagerErrorText;
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -27,6 +27,8 @@ namespace Torlalor.UpdateManager.Utilities
                 Text = string.Format(CultureInfo.InvariantCulture, "{0}: {1}\r\n\r\n{2}\r\n\r\n{3}", Strings.UpdateManagerErrorText, errorCode, description, details)
             };
             Button ok = new Button { Text = Strings.OK, DialogResult = DialogResult.OK, Location = new Point(333, 164) };
+            // A modal dialog closes through DialogResult; one that a message loop runs closes here.
+            ok.Click += (sender, e) => Close();
             Controls.Add(text);
             Controls.Add(ok);
             AcceptButton = ok;
