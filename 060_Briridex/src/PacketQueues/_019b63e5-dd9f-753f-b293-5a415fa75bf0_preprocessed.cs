@@ -6,10 +6,10 @@ namespace PacketQueues {
         private System.Collections.Generic.List < byte[] > messages;
         private System.Threading.ManualResetEvent messageReceivedEvent;
         private object messagesLock;
-        private Nemesis.Protocol protocol;
+        private Briridex.Protocol protocol;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public PacketQueue(short blockSize, Nemesis.Protocol protocol)
+        public PacketQueue(short blockSize, Briridex.Protocol protocol)
         {
             Initialize ( );
             this.messages = new System.Collections.Generic.List < byte[] > ( );
@@ -28,13 +28,13 @@ namespace PacketQueues {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public Nemesis.Protocol GetProtocol ( )
+        public Briridex.Protocol GetProtocol ( )
         {
             return this . protocol ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SetProtocol ( Nemesis.Protocol protocol )
+        public void SetProtocol ( Briridex.Protocol protocol )
         {
             this . protocol = protocol ;
         }
@@ -201,7 +201,7 @@ namespace Nemesis
 {
     public sealed class RP1210MockServerFactory
     {
-        private static volatile RP1210MockServer instance;
+        private static volatile Briridex.RP1210MockServer instance;
         private static object syncRoot;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -210,7 +210,7 @@ namespace Nemesis
             Initialize ( ) ;
         }
 
-        public static RP1210MockServer Instance
+        public static Briridex.RP1210MockServer Instance
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
@@ -225,11 +225,11 @@ namespace Nemesis
 
                         if ( instance == null )
                         {
-                            instance = new RP1210MockServer ( ) ;
+                            instance = new Briridex.RP1210MockServer ( ) ;
 
                             System.Runtime.Remoting.Channels.Http.HttpChannel serverChannel = new System.Runtime.Remoting.Channels.Http.HttpChannel ( 1210 ) ;
                             RegisterChannel ( serverChannel , false ) ;
-                            RegisterWellKnownType ( GetTypeFromHandle ( typeof ( IRP1210MockServer ).TypeHandle ) , BoxValue ( 0 ) , System.Runtime.Remoting.WellKnownObjectMode.Singleton ) ;
+                            RegisterWellKnownType ( GetTypeFromHandle ( typeof ( Briridex.RP1210MockServer ).TypeHandle ) , BoxValue ( 0 ) , System.Runtime.Remoting.WellKnownObjectMode.Singleton ) ;
                         }
                     }
                     finally
