@@ -6,6 +6,11 @@ namespace PCLWrapper
     {
         private unsafe NativeStringValueDescription* ptr;
 
+        public unsafe PCLStringValueDescription(NativeStringValueDescription* description)
+        {
+            ptr = description;
+        }
+
         public unsafe ushort getMaxCharCount()
         {
             // Reads a 16-bit field at byte offset 10; the native layout must match.

@@ -6,6 +6,11 @@ namespace PCLWrapper
     {
         private unsafe NativeUnsignedIntegerDescription* ptr;
 
+        public unsafe PCLUnsignedIntegerDescription(NativeUnsignedIntegerDescription* description)
+        {
+            ptr = description;
+        }
+
         public unsafe uint getMaxValue()
         {
             // Read as signed int, then cast; a stored -1 yields 4294967295.
