@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Text;
 using Briridex;
+using DDLWrapper;
+using Disposal;
+using PCLWrapper;
 using TorroVia;
 using Xunit;
 
@@ -8,7 +13,8 @@ namespace Torlalor.Tests
 {
     /// <summary>
     /// The device and simulator libraries: the RP1210 and serial mock servers (reached over .NET
-    /// remoting on 127.0.0.1, as their factories publish them).
+    /// remoting on 127.0.0.1, as their factories publish them), the PCL wrapper over native PCL
+    /// records and its RP1210 driver.
     /// </summary>
     public class DeviceSimulatorTests
     {
@@ -66,6 +72,61 @@ namespace Torlalor.Tests
             // A client that is not connected reads nothing.
             Assert.Equal(0, server.SerialReadFile(reader, out byte[] nothing, 16));
             Assert.Null(nothing);
+        }
+    
+        [Fact]
+        public unsafe void PclWrapperDescribesAndReadsAValue()
+        {
+            // A native unsigned-integer description: min 0, max 3000, display format 1, units "rpm".
+            IntPtr description = Marshal.AllocHGlobal(44);
+            try
+            {
+                Marshal.WriteInt32(description, 8, 0);
+                Marshal.WriteInt32(description, 12, 3000);
+                Marshal.WriteInt32(description, 16, 1);
+                Marshal.Copy(new byte[] { (byte)'r', (byte)'p', (byte)'m', 0 }, 0, description + 20, 4);
+                Marshal.WriteInt32(description, 36, 3);
+                Marshal.WriteInt32(description, 40, 15);
+                var units = new PCLUnsignedIntegerDescription((NativeUnsignedIntegerDescription*)description);
+                Assert.Equal(3000u, units.getMaxValue());
+                Assert.Equal("rpm", units.getUnits());
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(description);
+            }
+
+            IntPtr native = Marshal.AllocHGlobal(12);
+            Marshal.WriteInt32(native, 8, -1);
+            var value = new PCLUnsignedInteger((xJ*)native, true);
+            Assert.Equal(4294967295u, value.getUnsignedIntValue());
+            // A value whose native record is released cannot be read.
+            value.Dispose();
+            Assert.Equal("PCLValue", Assert.Throws<ObjectDisposedException>(() => value.getUnsignedIntValue()).ObjectName);
+        }
+
+        [Fact]
+        public void Rp1210DriverSendsAPduToTheMockServer()
+        {
+            RP1210MockServer server = Nemesis.RP1210MockServerFactory.Instance;
+            short tool = server.ClientConnect(1, Encoding.ASCII.GetBytes("J1939"), null, 0, 0, 0);
+            short ecm = server.ClientConnect(1, Encoding.ASCII.GetBytes("J1939"), null, 0, 0, 0);
+            try
+            {
+                using (var driver = new DLRp1210Driver())
+                {
+                    Assert.True(driver.sendMessage((sbyte)tool, new List<byte> { 0x00, 0xEA, 0x00, 0x06, 0xF9, 0x00, 0xEE, 0x00 }, 7));
+                    Assert.Equal(11, server.ReadMessage(ecm, out byte[] packet, 100, false));
+                    Assert.Equal(new byte[] { 0x00, 0xEA, 0x00, 0x06, 0xF9, 0x00, 0xEE }, new ArraySegment<byte>(packet, 4, 7));
+                    // A client id that is not connected: the mock refuses the send.
+                    Assert.False(driver.sendMessage(100, new List<byte> { 1, 2, 3 }, 3));
+                }
+            }
+            finally
+            {
+                server.ClientDisconnect(tool);
+                server.ClientDisconnect(ecm);
+            }
         }
     }
 }
