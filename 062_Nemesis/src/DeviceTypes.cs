@@ -35,6 +35,16 @@ namespace Nemesis
         //
         // Summary:
         // ecu supported bus type is MON
-        MON = 0x9
+        MON = 0x9,
+        // Types the simulator's other parts name: generic and KWP2000 ECUs, GTIS4 boot/application
+        // devices, modem (COM/GSM) and broadcast data, and a type not yet known.
+        Generic = 0x4,
+        KWP2000 = 0x5,
+        GTIS4 = 0x8,
+        KWP2000OnCAN = 0xA,
+        COM = 0xB,
+        GSM = 0xC,
+        BROADCAST = 0xD,
+        Unknown = 0xF
     }
 }

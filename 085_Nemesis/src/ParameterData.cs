@@ -55,6 +55,16 @@ namespace Nemesis
             }
         }
 
+        /// <summary>
+        /// A parameter not chosen yet: setting ParamId or ParamName looks it up in dm.
+        /// </summary>
+        [CLSCompliant(false)]
+        public ParameterData(DataManager dm)
+        {
+            DataManager = dm;
+            ParamIdValue = uint.MaxValue;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void NotifyPropertyChanged(Properties propertyName)
         {

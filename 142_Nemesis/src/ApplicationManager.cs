@@ -129,7 +129,7 @@ namespace Nemesis
                         ChannelServices.RegisterChannel(this.serverChannel, true);
                         RemotingConfiguration.RegisterWellKnownServiceType
                         (
-                            typeof(RP1210MockServer),
+                            typeof(Briridex.RP1210MockServer),
                             "MockServer",
                             WellKnownObjectMode.Singleton
                         );

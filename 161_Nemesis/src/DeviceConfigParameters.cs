@@ -99,7 +99,7 @@ public class DeviceConfigParameters
                 // other type makes the byte order selectable.
                 if (DeviceTypes.J1939 == deviceType)
                 {
-                    ByteOrder = ByteOrderType.LittleEndian;
+                    ByteOrder = ByteOrderType.LSB;
                 }
                 else
                 {
@@ -169,7 +169,7 @@ public class DeviceConfigParameters
         this.dlaDeviceName = string.Empty;
         this.deviceType = DeviceTypes.Unknown;
         this.cbfFilePath = string.Empty;
-        this.byteOrder = ByteOrderType.LittleEndian;
+        this.byteOrder = ByteOrderType.LSB;
         this.dlaVendor = dlaVendor;
         this.dlaDeviceName = dlaDeviceName;
         this.byteOrder = byteOrder;

@@ -7,5 +7,8 @@ namespace Nemesis
   {
     Create,
     Modify,
+    // The task and event builders call Create by these names.
+    Add = Create,
+    Save = Create,
   }
 }

@@ -328,7 +328,7 @@ namespace Nemesis
                             // SetOrder. RemoveEventResponse and UpdateEventResponse find the event
                             // only through GetOrder, so callers must pass the same
                             // EventResponsesParameters object back.
-                            eventTask.SetOrder(((ResponseManager)(simDevice.NemesisCoreResponseManager)).AddEventTask(evnt, new NemesisCore.ResponseTask(GetEventReponses(eventTask.ResponseTasks, null, simulatorDeviceName), eventTask.IsAutoRun, (simDevices[simulatorDeviceName] as ProtocolSimDevice).SimID)));
+                            eventTask.SetOrder(((NemesisCore.ResponseManager)(simDevice.NemesisCoreResponseManager)).AddEventTask(evnt, new NemesisCore.ResponseTask(GetEventReponses(eventTask.ResponseTasks, null, simulatorDeviceName), eventTask.IsAutoRun, (simDevices[simulatorDeviceName] as ProtocolSimDevice).SimID)));
                         }
                         catch (KeyNotFoundException)
                         {
@@ -376,7 +376,7 @@ namespace Nemesis
                 {
                     try
                     {
-                        ((ResponseManager)((ProtocolSimDevice)simDevices[simulatorDeviceName]).NemesisCoreResponseManager).RemoveEvent(eventTask.GetOrder());
+                        ((NemesisCore.ResponseManager)((ProtocolSimDevice)simDevices[simulatorDeviceName]).NemesisCoreResponseManager).RemoveEvent(eventTask.GetOrder());
                     }
                     catch (KeyNotFoundException)
                     {
@@ -414,7 +414,7 @@ namespace Nemesis
 
                     // Events are matched by the id stored in eventTask through SetOrder. Only the
                     // first match is used.
-                    IEnumerable<KeyValuePair<ResponseManager.EventData, NemesisCore.Task>> filterdTaskData = 
+                    IEnumerable<KeyValuePair<NemesisCore.ResponseManager.EventData, NemesisCore.Task>> filterdTaskData = 
                         ((SimDevice)simDevice).NemesisCoreResponseManager.EventList.Where(eventData => 
                         eventData.Key.eventId == eventTask.GetOrder());
 

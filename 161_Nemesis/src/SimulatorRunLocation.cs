@@ -7,5 +7,6 @@ namespace Nemesis
   {
     ROM = 0,
     Flash = 1,
+    BootROM = ROM,
   }
 }

@@ -20,7 +20,7 @@ public partial class BroadcastManager : INotifyPropertyChanged
     public BroadcastManager()
     {
         _myAssemblyName = AssemblyName;
-        ProtocolType = DeviceTypes.GENERIC;
+        ProtocolType = DeviceTypes.Generic;
 
         _broadcastList = new DataTable();
 

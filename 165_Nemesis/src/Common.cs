@@ -83,6 +83,16 @@ namespace Nemesis
         public event PropertyChangedEventHandler PropertyChanged;
         public string BroadcastTaskStr;
 
+        public ResponseManager()
+        {
+            // The table and the broadcast prefix were never set up, so every use of the list threw.
+            _responseList = new DataTable();
+            _responseList.Locale = System.Globalization.CultureInfo.InvariantCulture;
+            _responseList.Columns.Add(CustomResponseColumnNames.EventId.ToString(), typeof(int));
+            _responseList.Columns.Add(CustomResponseColumnNames.EventType.ToString(), typeof(string));
+            BroadcastTaskStr = BroadcastManager.AssemblyName;
+        }
+
         public void AddResponse(int eventId, string responseData)
         {
             lock (_responseList)

@@ -114,7 +114,7 @@ namespace TaskBuilders
             Nemesis.ServiceTaskParameters param = s as Nemesis.ServiceTaskParameters;
             byte[] serviceIDByte = e.GetBytes(param.ServiceIDs);
             byte[] responseByte = e.GetBytes(param.Responses);
-            NemesisCore.Task.CommandResponseType responseType = param.ResponseType;
+            NemesisCore.Task.CommandResponseType responseType = (NemesisCore.Task.CommandResponseType)param.ResponseType;
             if (v == Nemesis.ManipulationType.Save)
             {
                 retVal = new ServiceTask(serviceIDByte, responseByte, responseType
