@@ -62,7 +62,7 @@ namespace Torlalor.Tests
             RemotingProvider._runningUnderTestEnvironment = false;
         }
 
-        private static string RepositoryRoot()
+        internal static string RepositoryRoot()
         {
             string folder = Path.GetDirectoryName(typeof(UpdateManagerTests).Assembly.Location);
             while (!Directory.Exists(Path.Combine(folder, ".ci")))

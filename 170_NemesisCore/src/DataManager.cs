@@ -18,7 +18,7 @@ namespace NemesisCore
     /// The PCL value (the number the datalink carries) of an INT parameter is the value itself,
     /// that of an ENUM parameter is the index of its text. A formula is an NCalc expression that
     /// gives the value on every read; it may use the other parameters by name and the constants
-    /// PI and TIME (whole seconds since the table was loaded). An empty formula, or "0", means the
+    /// PI and TIME (resolved by Module1.convertConstantToValue). An empty formula, or "0", means the
     /// stored value is read.
     /// </remarks>
     public class DataManager
@@ -38,7 +38,6 @@ namespace NemesisCore
         private readonly Dictionary<uint, Parameter> parameters = new Dictionary<uint, Parameter>();
         private readonly Dictionary<string, Parameter> parametersByName = new Dictionary<string, Parameter>(StringComparer.Ordinal);
         private readonly Dictionary<string, string> services = new Dictionary<string, string>(StringComparer.Ordinal);
-        private DateTime loadTime = DateTime.Now;
 
         /// <summary>
         /// Replaces the table with the parameters and services of the CBF file.
@@ -98,7 +97,6 @@ namespace NemesisCore
                 {
                     services.Add(service.Key, service.Value);
                 }
-                loadTime = DateTime.Now;
             }
         }
 
@@ -248,13 +246,10 @@ namespace NemesisCore
                     {
                         args.Result = (double)ToPCLValue(other, CurrentValue(other, depth + 1));
                     }
-                    else if (string.Equals(name, "PI", StringComparison.OrdinalIgnoreCase))
+                    else
                     {
-                        args.Result = Math.PI;
-                    }
-                    else if (string.Equals(name, "TIME", StringComparison.OrdinalIgnoreCase))
-                    {
-                        args.Result = Math.Floor((DateTime.Now - loadTime).TotalSeconds);
+                        // The constants (PI, TIME): the core's own resolver (005).
+                        Module1.convertConstantToValue(name, args);
                     }
                 };
                 result = Convert.ToDouble(expression.Evaluate(), CultureInfo.InvariantCulture);
