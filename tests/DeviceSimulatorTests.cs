@@ -89,6 +89,7 @@ namespace Torlalor.Tests
                 Marshal.WriteInt32(description, 40, 15);
                 var units = new PCLUnsignedIntegerDescription((NativeUnsignedIntegerDescription*)description);
                 Assert.Equal(3000u, units.getMaxValue());
+                Assert.Equal(1, (int)units.getDisplayFormat());
                 Assert.Equal("rpm", units.getUnits());
             }
             finally
