@@ -46,11 +46,7 @@ namespace NemesisCore
             public DataManager DataManager;
             public ResponseManager ResponseManager;
             public ConnInstructionProtocol Protocol;
-            public ConnByteOrder ByteOrder;
             public int DeviceId;
-            public uint DeviceAddress;
-            public uint GlobalAddress;
-            public long J1939Name;
             public bool Running;
             public short DatalinkClient = -1;
         }
@@ -171,11 +167,7 @@ namespace NemesisCore
             sim.DataManager.LoadCbfFile(cbfFilePath);
             sim.Callback = callback ?? sim.Callback;
             sim.Protocol = protocol;
-            sim.ByteOrder = byteOrder;
             sim.DeviceId = deviceId;
-            sim.DeviceAddress = deviceAddress;
-            sim.GlobalAddress = globalAddress;
-            sim.J1939Name = j1939Name;
             sim.Running = true;
             NemesisPCLTraceMessage.UpdateLog("ConnectionManager", "Simulator " + simId + " started (" + protocol + ", address " + deviceAddress + ")");
             return simId;

@@ -11,10 +11,9 @@ namespace PCLWrapper
 		/// </summary>
 		internal static unsafe string ConvertString(NativeStringBuffer* str)
 		{
+			// The record is a native std::string (length at byte 16); Module1.StringData finds its characters.
 			int length = *(int*)((byte*)str + 16);
-			// Below capacity 16 the characters sit in the record itself, else it points to them.
-			IntPtr chars = 16U > *(uint*)((byte*)str + 20) ? (IntPtr)str : *(IntPtr*)str;
-			return Marshal.PtrToStringAnsi(chars, length);
+			return Marshal.PtrToStringAnsi((IntPtr)Module1.StringData((std.ad*)str), length);
 		}
 	}
 }
