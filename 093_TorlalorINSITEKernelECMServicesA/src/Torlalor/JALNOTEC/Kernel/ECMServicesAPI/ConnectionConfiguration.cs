@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace Torlalor.JALNOTEC.Kernel.ECMServicesAPI
+namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 {
     /// <summary>
     /// Base class for ECM connection configurations

@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
-using Common;
-using Torlalor.JALNOTEC.MessageLogger;
 
-namespace Torlalor.JALNOTEC.Kernel.ECMServicesAPI
+namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 {
     /// <summary>
     /// Plain holder for identification read from a module. Each member stays zero or null until

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Torlalor.INSITE.Kernel.ECMServicesAPI
+{
+    /// <summary>The array definitions of the metadata.</summary>
+    [ComVisible(true)]
+    public interface IArrayDefinitions
+    {
+    }
+}

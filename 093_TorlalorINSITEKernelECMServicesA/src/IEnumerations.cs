@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Torlalor.INSITE.Kernel.ECMServicesAPI
+{
+    /// <summary>The enumerations of the metadata.</summary>
+    [ComVisible(true)]
+    public interface IEnumerations
+    {
+    }
+}

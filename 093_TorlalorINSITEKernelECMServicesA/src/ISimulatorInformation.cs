@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Torlalor.INSITE.Kernel.ECMServicesAPI
+{
+    /// <summary>One simulator that the kernel can connect to.</summary>
+    [ComVisible(true)]
+    public interface ISimulatorInformation
+    {
+    }
+}
