@@ -269,7 +269,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         ValidateMemory = 2,
         Seeded = 3,
         Calibrated = 4,
-        FootPrinted = 5
+        FootPrinted = 5,
+        Runtime = 6
     };
 
     /// <summary>

@@ -8,5 +8,24 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IConnectionConfiguration
     {
+        ConnectionType ConnectionType { get; }
+
+        string ConnectionString { get; set; }
+
+        uint ToolInstance { get; set; }
+
+        uint ToolVersion { get; set; }
+
+        uint ToolId { get; set; }
+
+        PasswordType PasswordType { get; set; }
+
+        string Password { get; set; }
+
+        string MasterPassword { get; set; }
+
+        string ToolFamily { get; set; }
+
+        string CBF_Path { get; set; }
     }
 }

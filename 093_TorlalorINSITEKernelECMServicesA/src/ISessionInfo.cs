@@ -8,5 +8,20 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface ISessionInfo
     {
+        string SessionInformation { get; set; }
+
+        string Password { get; set; }
+
+        PasswordType PasswordType { get; set; }
+
+        int EncryptionLevel { get; set; }
+
+        uint ToolFamily { get; set; }
+
+        uint ToolId { get; set; }
+
+        uint ToolInstance { get; set; }
+
+        uint ToolVersion { get; set; }
     }
 }

@@ -8,5 +8,10 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface ISimulatorConnectionConfiguration : IConnectionConfiguration
     {
+        int SimulatorType { get; set; }
+
+        int DetectType { get; set; }
+
+        int SystemType { get; set; }
     }
 }

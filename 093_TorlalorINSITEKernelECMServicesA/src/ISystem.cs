@@ -8,5 +8,18 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface ISystem
     {
+        IECU GetECU(int ECUId);
+
+        IECU GetECUByAddress(int sourceAddress);
+
+        ITorlalorECUs TorlalorECUs { get; }
+
+        string Name { get; }
+
+        IECUs OtherDevices { get; }
+
+        int PrimaryECUId { get; }
+
+        int SystemType { get; }
     }
 }

@@ -8,5 +8,12 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface ITorlalorECU : IECU
     {
+        int HarnessKeyECMInstance { get; }
+
+        int HarnessKeyStatus { get; }
+
+        string ServiceECMMarketingName { get; }
+
+        bool Visible { get; }
     }
 }
