@@ -13,18 +13,17 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
 		private readonly ConnectionStatus status;
 
-		/// <summary>
-		/// The arguments are not stored, so ConnectionId and Status always report zero values.
-		/// </summary>
 		public ConnectionStatusEventArgs(int connectionId, ConnectionStatus status)
 		{
+			this.connectionId = connectionId;
+			this.status = status;
 		}
 
 		public int ConnectionId
 		{
 			get
 			{
-				return 0;
+				return connectionId;
 			}
 		}
 
@@ -32,7 +31,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(ConnectionStatus);
+				return status;
 			}
 		}
 	}

@@ -16,8 +16,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		private ECMServicesErrorCodes errorCode;
 
 		/// <summary>
-		/// Error codes fall into bands: 0 means no error, ECM errors start 10000 above the base,
-		/// ECU errors start 20000 above it.
+		/// Error codes fall into bands: 0 means no error, ECM errors lie 10000 beyond the base,
+		/// ECU errors 20000 beyond it (further below zero, so each is a failure HRESULT).
 		/// </summary>
 		static ECMServicesException()
 		{
@@ -28,25 +28,45 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 			ecuErrorOffset = 20000;
 		}
 
+		/// <summary>
+		/// An exception for the error code; its message names the code.
+		/// </summary>
+		public ECMServicesException(ECMServicesErrorCodes errorCode)
+			: this(errorCode, string.Format("ECM services error {0} ({1})", errorCode, (int)errorCode))
+		{
+		}
+
+		public ECMServicesException(ECMServicesErrorCodes errorCode, string message)
+			: base(message)
+		{
+			this.errorCode = errorCode;
+			base.HResult = convertToHRESULT(errorCode);
+		}
+
 		public ECMServicesErrorCodes ErrorCode
 		{
 			get
 			{
-				return default(ECMServicesErrorCodes);
+				return errorCode;
 			}
 		}
 
-		/// <summary>
-		/// Always returns 0, so neither overload yields a failure HRESULT.
-		/// </summary>
 		protected int convertToHRESULT(ECMServicesErrorCodes errorCode)
 		{
-			return 0;
+			if (errorCode == ECMServicesErrorCodes.NoError)
+			{
+				return noError;
+			}
+			return hresultBase - ecmErrorOffset - (int)errorCode;
 		}
 
 		protected int convertToHRESULT(int ecuErrorCode)
 		{
-			return 0;
+			if (ecuErrorCode == noError)
+			{
+				return noError;
+			}
+			return hresultBase - ecuErrorOffset - ecuErrorCode;
 		}
 	}
 }

@@ -29,5 +29,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         bool PingConnection { get; set; }
 
         bool PrepareConnectionAsynchronously { get; set; }
+
+        int Address { get; }
     }
 }

@@ -27,29 +27,23 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 		}
 
-		/// <summary>
-		/// Returns the enum's zero value for every instance.
-		/// </summary>
 		public override ConnectionType ConnectionType
 		{
 			get
 			{
-				return default(ConnectionType);
+				return ConnectionType.Image;
 			}
 		}
 
-		/// <summary>
-		/// Reads back null even after a path is assigned, so callers cannot confirm the stored
-		/// path.
-		/// </summary>
 		public string ImageFilePath
 		{
 			get
 			{
-				return null;
+				return imageFilePath;
 			}
 			set
 			{
+				imageFilePath = value;
 			}
 		}
 
@@ -57,10 +51,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return detectType;
 			}
 			set
 			{
+				detectType = value;
 			}
 		}
 
@@ -68,24 +63,23 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return null;
+				return imageName;
 			}
 			set
 			{
+				imageName = value;
 			}
 		}
 
-		/// <summary>
-		/// IsLegacyImage and IsVisibleConnection always read false.
-		/// </summary>
 		public bool IsLegacyImage
 		{
 			get
 			{
-				return default(bool);
+				return isLegacyImage;
 			}
 			set
 			{
+				isLegacyImage = value;
 			}
 		}
 
@@ -93,11 +87,14 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(bool);
+				return isVisibleConnection;
 			}
 			set
 			{
+				isVisibleConnection = value;
 			}
 		}
+
+		public override bool VisibleConnection => isVisibleConnection;
 	}
 }

@@ -15,19 +15,18 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
 		private ImageSectionInProcess sectionInProcess;
 
-		/// <summary>
-		/// Nothing is stored, so PercentComplete reads 0 and Status and SectionInProcess read their
-		/// enums' zero values.
-		/// </summary>
 		public ImageProcessEventArgs(ImageProcessStatus status, int percentComplete, ImageSectionInProcess sectionInProcess)
 		{
+			this.status = status;
+			this.percentComplete = percentComplete;
+			this.sectionInProcess = sectionInProcess;
 		}
 
 		public ImageProcessStatus Status
 		{
 			get
 			{
-				return default(ImageProcessStatus);
+				return status;
 			}
 		}
 
@@ -35,7 +34,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return percentComplete;
 			}
 		}
 
@@ -43,7 +42,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(ImageSectionInProcess);
+				return sectionInProcess;
 			}
 		}
 	}

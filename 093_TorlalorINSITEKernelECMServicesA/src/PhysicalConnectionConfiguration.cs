@@ -40,30 +40,23 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 		}
 
-		/// <summary>
-		/// Returns the enum's zero value, so every physical configuration reports the same
-		/// connection type whatever its other settings.
-		/// </summary>
 		public override ConnectionType ConnectionType
 		{
 			get
 			{
-				return default(ConnectionType);
+				return ConnectionType.Physical;
 			}
 		}
 
-		/// <summary>
-		/// The getter returns 0 and the setter keeps nothing, so a value written here reads back as
-		/// 0.
-		/// </summary>
 		public int Port
 		{
 			get
 			{
-				return 0;
+				return port;
 			}
 			set
 			{
+				port = value;
 			}
 		}
 
@@ -71,10 +64,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return irq;
 			}
 			set
 			{
+				irq = value;
 			}
 		}
 
@@ -82,10 +76,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(bool);
+				return isAutoDetect;
 			}
 			set
 			{
+				isAutoDetect = value;
 			}
 		}
 
@@ -93,24 +88,23 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(DLAType);
+				return dlaType;
 			}
 			set
 			{
+				dlaType = value;
 			}
 		}
 
-		/// <summary>
-		/// Reads back null even after a string is assigned.
-		/// </summary>
 		public string ProtocolString
 		{
 			get
 			{
-				return null;
+				return protocolString;
 			}
 			set
 			{
+				protocolString = value;
 			}
 		}
 
@@ -121,10 +115,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return null;
+				return rp1201IniFileName;
 			}
 			set
 			{
+				rp1201IniFileName = value;
 			}
 		}
 
@@ -132,10 +127,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return rp1210DeviceId;
 			}
 			set
 			{
+				rp1210DeviceId = value;
 			}
 		}
 
@@ -143,24 +139,23 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(ConnectionProtocol);
+				return protocol;
 			}
 			set
 			{
+				protocol = value;
 			}
 		}
 
-		/// <summary>
-		/// Like the other flags, this always reads false regardless of what was set.
-		/// </summary>
 		public bool FireConnectionEvents
 		{
 			get
 			{
-				return default(bool);
+				return fireConnectionEvents;
 			}
 			set
 			{
+				fireConnectionEvents = value;
 			}
 		}
 
@@ -168,10 +163,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(bool);
+				return pingConnection;
 			}
 			set
 			{
+				pingConnection = value;
 			}
 		}
 
@@ -179,11 +175,19 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(bool);
+				return prepareConnectionAsynchronously;
 			}
 			set
 			{
+				prepareConnectionAsynchronously = value;
 			}
 		}
+
+		/// <summary>
+		/// Protocol and Port under the names the system connector reads.
+		/// </summary>
+		public override ConnectionProtocol ConnectionProtocol => protocol;
+
+		public int Address => port;
 	}
 }

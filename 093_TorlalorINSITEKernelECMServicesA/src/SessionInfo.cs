@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Xml;
 
 namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 {
@@ -31,34 +32,73 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		}
 
 		/// <summary>
-		/// Reads back null. The setter ignores its value and does not call ParseSessionInformation.
+		/// The session as an XML document; setting it also sets the values it names.
 		/// </summary>
 		public string SessionInformation
 		{
 			get
 			{
-				return null;
+				return sessionInformation;
 			}
 			set
 			{
+				sessionInformation = value;
+				ParseSessionInformation(value);
 			}
 		}
 
+		/// <summary>
+		/// Reads an XML session (a root element holding one element per value, named like the
+		/// properties: Password, PasswordType, EncryptionLevel, ToolFamily, ToolId, ToolInstance,
+		/// ToolVersion). Values it does not name keep what they held; an empty text names none.
+		/// </summary>
 		private void ParseSessionInformation(string value)
 		{
+			if (string.IsNullOrEmpty(value))
+			{
+				return;
+			}
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(value);
+			foreach (XmlNode node in document.DocumentElement.ChildNodes)
+			{
+				string text = node.InnerText.Trim();
+				switch (node.Name)
+				{
+				case "Password":
+					password = node.InnerText;
+					break;
+				case "PasswordType":
+					passwordType = (PasswordType)Enum.Parse(typeof(PasswordType), text);
+					break;
+				case "EncryptionLevel":
+					encryptionLevel = int.Parse(text);
+					break;
+				case "ToolFamily":
+					toolFamily = uint.Parse(text);
+					break;
+				case "ToolId":
+					toolId = uint.Parse(text);
+					break;
+				case "ToolInstance":
+					toolInstance = uint.Parse(text);
+					break;
+				case "ToolVersion":
+					toolVersion = uint.Parse(text);
+					break;
+				}
+			}
 		}
 
-		/// <summary>
-		/// The password reads back null after any write.
-		/// </summary>
 		public string Password
 		{
 			get
 			{
-				return null;
+				return password;
 			}
 			set
 			{
+				password = value;
 			}
 		}
 
@@ -66,10 +106,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(PasswordType);
+				return passwordType;
 			}
 			set
 			{
+				passwordType = value;
 			}
 		}
 
@@ -77,24 +118,26 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return encryptionLevel;
 			}
 			set
 			{
+				encryptionLevel = value;
 			}
 		}
 
 		/// <summary>
-		/// The four tool values are unsigned and read back 0u.
+		/// The four tool values are unsigned.
 		/// </summary>
 		public uint ToolFamily
 		{
 			get
 			{
-				return 0u;
+				return toolFamily;
 			}
 			set
 			{
+				toolFamily = value;
 			}
 		}
 
@@ -102,10 +145,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0u;
+				return toolId;
 			}
 			set
 			{
+				toolId = value;
 			}
 		}
 
@@ -113,10 +157,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0u;
+				return toolInstance;
 			}
 			set
 			{
+				toolInstance = value;
 			}
 		}
 
@@ -124,10 +169,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0u;
+				return toolVersion;
 			}
 			set
 			{
+				toolVersion = value;
 			}
 		}
 	}

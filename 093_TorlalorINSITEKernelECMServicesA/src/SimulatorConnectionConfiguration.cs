@@ -27,22 +27,22 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(ConnectionType);
+				return ConnectionType.Simulator;
 			}
 		}
 
 		/// <summary>
-		/// SimulatorType, DetectType and SystemType are plain ints with no range check, and each
-		/// reads back 0 after any write.
+		/// SimulatorType, DetectType and SystemType are plain ints with no range check.
 		/// </summary>
 		public int SimulatorType
 		{
 			get
 			{
-				return 0;
+				return simulatorType;
 			}
 			set
 			{
+				simulatorType = value;
 			}
 		}
 
@@ -50,10 +50,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return detectType;
 			}
 			set
 			{
+				detectType = value;
 			}
 		}
 
@@ -61,10 +62,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return systemType;
 			}
 			set
 			{
+				systemType = value;
 			}
 		}
 	}

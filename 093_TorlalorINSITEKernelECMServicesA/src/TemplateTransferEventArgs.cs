@@ -13,18 +13,17 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
 		private int percentComplete;
 
-		/// <summary>
-		/// The arguments are dropped, so both properties read zero values.
-		/// </summary>
 		public TemplateTransferEventArgs(TemplateTransferStatus status, int percentComplete)
 		{
+			this.status = status;
+			this.percentComplete = percentComplete;
 		}
 
 		public TemplateTransferStatus Status
 		{
 			get
 			{
-				return default(TemplateTransferStatus);
+				return status;
 			}
 		}
 
@@ -32,7 +31,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return 0;
+				return percentComplete;
 			}
 		}
 	}
