@@ -3,6 +3,7 @@ using System.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.INSITEImageReader;
 using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
@@ -49,6 +50,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
             _imageFilePath = imageFilePath;
             _imageDoc = imageDoc;
             _closed = _regionalSettingsApplied = false;
+            loadImage();
         }
 
         /// <summary>
@@ -212,7 +214,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                 _isLegacy, _detectType, _systemType, parameterId, sourceAddress, _ecuType);
             if (parameterNode != null)
             {
-                imageParameter = new ImageParameter(parameterNode, _isLegacy, _detectType);
+                imageParameter = new ImageParameter(parameterNode, _isLegacy, _detectType, _is76Image);
             }
 
             
@@ -234,7 +236,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                                                              "/Parameter[@PID_MID_SID='" + parameterId + "']");
                         if (parameterNode != null)
                         {
-                            imageParameter = new ImageParameter(parameterNode, _isLegacy, _detectType);
+                            imageParameter = new ImageParameter(parameterNode, _isLegacy, _detectType, _is76Image);
                             break;
                         }
                     }
@@ -263,7 +265,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                             XmlDocument doc = new XmlDocument();
                             doc.LoadXml("<Parameter pseudoTisId=\"" + ImageParameter.TISID_WRITEDUMMYTISIDS + "\" " +
                                 "removeLeadingZeros = \"" + settings[IR_REMOVE_ZERO_VALUE] + "\" value=\"" + settings[IR_REMOVE_ZERO_VALUE] + "\"/>");
-                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0);
+                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0, false);
                         }
                         #endregion
                         break;
@@ -274,7 +276,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                             XmlDocument doc = new XmlDocument();
                             doc.LoadXml("<Parameter pseudoTisId=\"" + ImageParameter.TISID_32BITMASK + "\" " +
                                 "removeLeadingZeros = \"" + settings[IR_32_BIT_MASK_VALUE] + "\" value=\"" + settings[IR_32_BIT_MASK_VALUE] + "\"/>");
-                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0);
+                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0, false);
                         }
                         #endregion
                         break;
@@ -285,7 +287,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                             XmlDocument doc = new XmlDocument();
                             doc.LoadXml("<Parameter pseudoTisId=\"" + ImageParameter.TISID_15BITMASK + "\" " +
                                 "removeLeadingZeros = \"" + settings[IR_15_BIT_MASK_VALUE] + "\" value=\"" + settings[IR_15_BIT_MASK_VALUE] + "\"/>");
-                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0);
+                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0, false);
                         }
                         #endregion
                         break;
@@ -295,7 +297,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                             XmlDocument doc = new XmlDocument();
                             doc.LoadXml("<Parameter pseudoTisId=\"" + EmissionSpecificConstants.SENDDAMERAULEVENSHETINDISTANCEONLYTISID + "\" " +
                                 "removeLeadingZeros = \"0\" value=\"" + settings[IR_SEND_DAMERAU] + "\"/>");
-                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0);
+                            imageParameter = new ImageParameter(doc.SelectSingleNode("//Parameter"), false, 0, false);
                         }
                         break;
                 }
@@ -527,7 +529,7 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
             XmlNode device = modNode.SelectSingleNode("//RegionalSettings");
             // The "//" search covers the whole document, not only modNode, and a missing
             // DetectType attribute on the parent throws.
-            if (device != null && ((int)BlockType.regional == Int32.Parse(device.ParentNode.Attributes["DetectType"].Value)))
+            if (device != null && ((int)ImageBlockType.regional == Int32.Parse(device.ParentNode.Attributes["DetectType"].Value)))
             {
                 _regionalSettingsApplied = true;
             }

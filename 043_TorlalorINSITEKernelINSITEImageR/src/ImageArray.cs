@@ -3,6 +3,7 @@ using System.Xml;
 using System.Collections;
 using System.Linq;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.INSITEImageReader;
 using System.Collections.Generic;
 namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
 {

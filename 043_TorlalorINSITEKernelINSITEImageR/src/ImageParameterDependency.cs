@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.INSITEImageReader;
 namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
 {
     /// <summary>

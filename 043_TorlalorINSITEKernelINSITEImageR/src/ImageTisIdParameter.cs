@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Torlalor.INSITE.Kernel.INSITEImageReader;
 namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
 {
     /// <summary>

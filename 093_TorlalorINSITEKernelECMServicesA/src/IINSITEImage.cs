@@ -8,5 +8,10 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IINSITEImage
     {
+        /// <summary>Marks the image closed.</summary>
+        void Close();
+
+        /// <summary>Detect type of the ECM program the image was taken from.</summary>
+        int DetectType { get; }
     }
 }

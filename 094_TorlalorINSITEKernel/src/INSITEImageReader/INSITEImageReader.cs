@@ -2,7 +2,9 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using CILCompressionUtilitiesLib;
 
 using System.Collections.Generic;
+using System.Xml;
 using System.Xml.Serialization;
+using Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45;
 
 namespace Torlalor.INSITE.Kernel.INSITEImageReader
 {
@@ -21,10 +23,14 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReader
         private Dictionary<string, int> _imageDetectTypeByFilename;
         private ICICompression _iciCompression;
 
-        public static IINSITEImageReader ImageReader => null;
+        public static IINSITEImageReader ImageReader => _theImageReader;
 
+        /// <summary>
+        /// Sets the image reader settings file (the settings the images answer pseudo ids from).
+        /// </summary>
         public static void SetConfigFilePath(string configFilePath)
         {
+            Utility.ConfigFilePath = configFilePath;
         }
 
         private INSITEImageReader()
@@ -36,16 +42,45 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReader
 
         public IINSITEImage OpenImage(string imageFilename)
         {
-            return null;
+            IINSITEImage image;
+            if (!_imagesByFilename.TryGetValue(imageFilename, out image))
+            {
+                image = LoadImage(imageFilename);
+                _imagesByFilename[imageFilename] = image;
+                _imageDetectTypeByFilename[imageFilename] = image.DetectType;
+            }
+            return image;
         }
 
         public void CloseImage(string imageFilename)
         {
+            IINSITEImage image;
+            if (_imagesByFilename.TryGetValue(imageFilename, out image))
+            {
+                image.Close();
+                _imagesByFilename.Remove(imageFilename);
+                _imageDetectTypeByFilename.Remove(imageFilename);
+            }
         }
 
         public int GetDetectType(string imageFilename)
         {
-            return 0;
+            int detectType;
+            if (!_imageDetectTypeByFilename.TryGetValue(imageFilename, out detectType))
+            {
+                detectType = LoadImage(imageFilename).DetectType;
+            }
+            return detectType;
+        }
+
+        /// <summary>
+        /// Reads the image file (compressed or plain) to its XML document.
+        /// </summary>
+        private IINSITEImage LoadImage(string imageFilename)
+        {
+            XmlDocument imageDoc = new XmlDocument();
+            imageDoc.LoadXml(_iciCompression.DecompressToString(imageFilename));
+            return new INSITEImage(imageFilename, imageDoc);
         }
     }
 }
