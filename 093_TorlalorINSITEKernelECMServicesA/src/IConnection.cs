@@ -45,5 +45,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         void SuspendCommunicationSynchronously(int ecuId);
 
         void Remove(int connectionId);
+
+        bool Visible { get; }
     }
 }

@@ -66,6 +66,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		/// Retrieves the Connection Id of the active connection from the connection hierarchy.
 		/// </summary>
 		int ActiveConnectionId { get; }
+
+		/// <summary>
+		/// Retrieves the connection object corresponding to the specified connection Id (as Get).
+		/// </summary>
+		IConnection GetConnection(int connectionId);
     }
 
 }

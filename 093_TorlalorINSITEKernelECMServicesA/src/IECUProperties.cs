@@ -43,5 +43,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         int ParentSourceAddress { get; set; }
 
         List<int> ChildSourceAddressList { get; set; }
+
+        bool IPSMacro { get; set; }
+
+        bool QSKSpecial { get; set; }
+
+        string TorqueCurvesEcmConfiguration { get; set; }
     }
 }

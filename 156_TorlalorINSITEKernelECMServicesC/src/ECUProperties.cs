@@ -310,4 +310,10 @@ public class ECUProperties : IECUProperties
     public ECUProperties()
     {
     }
+
+    public bool IPSMacro { get; set; }
+
+    public bool QSKSpecial { get; set; }
+
+    public string TorqueCurvesEcmConfiguration { get; set; }
 }

@@ -1,6 +1,7 @@
 using Torlalor.INSITE.Kernel.NetworkServices;
 using Torlalor.INSITE.Kernel.CommunicationServices;
 using INSITERegistryAPI = Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.ConnectionServices
 {
@@ -15,9 +16,20 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
         /// </summary>
         private static int s_totalCreatedConnections = 1;
 
+        /// <summary>
+        /// Creates the connection for the type under the next id; an unknown type is logged and
+        /// gives null.
+        /// </summary>
         public static Connection CreateNewConnection(
             INSITERegistryAPI.ConnectionType connectionType)
         {
+            if ((connectionType == INSITERegistryAPI.ConnectionType.Physical) ||
+                (connectionType == INSITERegistryAPI.ConnectionType.Simulator) ||
+                (connectionType == INSITERegistryAPI.ConnectionType.Image))
+            {
+                return new GTIS45.Connection(System.Threading.Interlocked.Increment(ref s_totalCreatedConnections) - 1, connectionType);
+            }
+            Logger.Log(MessageType.Error, "Cannot create Connection object of Type=" + connectionType);
             return null;
         }
     }

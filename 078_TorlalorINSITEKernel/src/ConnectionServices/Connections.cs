@@ -2,8 +2,6 @@ using System.Collections.Generic;
 
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
-using Torlalor.INSITE.Kernel.ECMServicesCommonTypes.Exceptions;
-using ECM2IDHandbook = Torlalor.INSITE.Kernel.ECMServicesCommonTypes.ECM2IDHandbook;
 using Torlalor.INSITE.Kernel.CommunicationServices;
 using MessageType = Torlalor.INSITE.MessageLogger.MessageType;
 using Torlalor.INSITE.Kernel.MetadataServices;
@@ -18,35 +16,85 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
     {
         private IConnector _connector;
         private List<int> _idList;
+        private NetworkServices.NetworkServices _networkServices;
+        private ECMServicesAPI.IPhysicalConnectionConfiguration _detectionConfiguration;
 
+        /// <summary>
+        /// The connector is handed to every connection (Connection.Connector) and, with the
+        /// metadata, to the network services that detect systems.
+        /// </summary>
         public Connections(IConnector connector, ECMServicesAPI.IMetadataServices metadataServices, ISystemInformationProvider systemInfoProvider)
         {
+            _connector = connector;
+            _idList = new List<int>();
+            Connection.Connector = connector;
+            Connection.SystemInformationProvider = systemInfoProvider;
+            _networkServices = new NetworkServices.NetworkServices(connector, metadataServices, systemInfoProvider);
         }
 
+        /// <summary>
+        /// A visible connection is kept here and becomes the active one; an invisible one is only
+        /// returned (a temporary connection for detection). An unknown type gives null.
+        /// </summary>
         public ECMServicesAPI.IConnection Add(ECMServicesAPI.ConnectionType connectionType, bool isVisibleConnection)
         {
-            return null;
+            Connection connection = ConnectionFactory.CreateNewConnection(connectionType);
+            if (connection == null)
+            {
+                return null;
+            }
+
+            connection.Visible = isVisibleConnection;
+            if (isVisibleConnection)
+            {
+                base.Add(connection);
+                _idList.Add(connection.ConnectionId);
+            }
+            return connection;
         }
 
+        /// <summary>
+        /// A new visible physical connection, connected to the detected system with the
+        /// configuration of the last Detect.
+        /// </summary>
         public ECMServicesAPI.IConnection AddConnectionForSystem(ECMServicesAPI.ISystem detectedSystem)
         {
-            return null;
+            Connection connection = (Connection)Add(ECMServicesAPI.ConnectionType.Physical, true);
+            connection.ConnectSystem(detectedSystem, _detectionConfiguration);
+            return connection;
         }
 
+        /// <summary>
+        /// Detects the systems on the datalink through the network services, on a temporary
+        /// connection.
+        /// </summary>
         public ECMServicesAPI.ISystems Detect(ECMServicesAPI.IPhysicalConnectionConfiguration connectionConfiguration)
         {
-            return null;
+            ECMServicesAPI.IConnection detectionConnection = Add(connectionConfiguration.ConnectionType, false);
+            _detectionConfiguration = connectionConfiguration;
+            return _networkServices.Detect(connectionConfiguration, detectionConnection.ConnectionId);
         }
 
         /// <summary>
         /// Declaring Count here hides List.Count. A caller holding this object as a List reference
-        /// reads the base property instead.
+        /// reads the base property, which gives the same number.
         /// </summary>
-        public int Count { get; }
+        public int Count
+        {
+            get { return base.Count; }
+        }
 
+        /// <summary>
+        /// Null when no connection here has the id.
+        /// </summary>
         public ECMServicesAPI.IConnection Get(int connectionId)
         {
-            return null;
+            return Find(delegate(ECMServicesAPI.IConnection connection) { return connection.ConnectionId == connectionId; });
+        }
+
+        public ECMServicesAPI.IConnection GetConnection(int connectionId)
+        {
+            return Get(connectionId);
         }
 
         /// <summary>
@@ -55,11 +103,23 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
         /// </summary>
         public void Remove(int connectionId)
         {
+            ECMServicesAPI.IConnection connection = Get(connectionId);
+            // An unknown id is ignored.
+            if (connection == null)
+            {
+                return;
+            }
+            connection.Remove(connectionId);
+            base.Remove(connection);
+            _idList.Remove(connectionId);
         }
 
+        /// <summary>
+        /// The id of the last connection added that is still here; -1 when there is none.
+        /// </summary>
         public int ActiveConnectionId
         {
-            get { return 0; }
+            get { return (_idList.Count == 0) ? -1 : _idList[_idList.Count - 1]; }
         }
     }
 }

@@ -33,15 +33,31 @@ namespace Torlalor.INSITE.Kernel.NetworkServices
     object _state;
 
     /// <summary>
-    /// Always returns null whatever id is given, so callers must handle a missing unit.
+    /// Looks among the Torlalor ECUs, then the other devices; null when no ECU has the id.
     /// </summary>
     public IECU GetECU(int ECUId)
     {
+      foreach (IECU ecu in TorlalorECUs)
+      {
+        if (ecu.Id == ECUId) return ecu;
+      }
+      foreach (IECU ecu in OtherDevices)
+      {
+        if (ecu.Id == ECUId) return ecu;
+      }
       return null;
     }
 
     public IECU GetECUByAddress(int sourceAddress)
     {
+      foreach (IECU ecu in TorlalorECUs)
+      {
+        if (ecu.SourceAddress == sourceAddress) return ecu;
+      }
+      foreach (IECU ecu in OtherDevices)
+      {
+        if (ecu.SourceAddress == sourceAddress) return ecu;
+      }
       return null;
     }
 
