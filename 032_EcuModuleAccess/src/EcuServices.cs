@@ -51,6 +51,19 @@ namespace EcuModuleAccess
 		}
 
 		/// <summary>
+		/// Opens the module definitions of the ICL data-files folder for the lookups below.
+		/// </summary>
+		public virtual void Initialize(string iclDatafilesFolderPath)
+		{
+			using (new ReleaseGuard(this.syncRoot))
+			{
+				this.tokenReader.Open(iclDatafilesFolderPath);
+				initialized = true;
+			}
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
 		/// The metadata lookups below go only through the token reader and touch no connection
 		/// state.
 		/// </summary>

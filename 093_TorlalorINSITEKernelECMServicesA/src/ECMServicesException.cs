@@ -48,5 +48,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			return 0;
 		}
+
+		public ECMServicesException(ECMServicesErrorCodes errorCode)
+			: base(errorCode.ToString())
+		{
+			this.errorCode = errorCode;
+		}
 	}
 }
