@@ -27,34 +27,52 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
 
         public AsyncRequestInfo(Request request, RequestCompleteDelegate callback)
         {
+            _request = request;
+            _requestCallback = callback;
+            _resultAvailable = new ManualResetEvent(false);
         }
 
         public Request Request
         {
-            get { return null; }
+            get { return _request; }
         }
 
         public RequestCompleteDelegate RequestCallback
         {
-            get { return null; }
+            get { return _requestCallback; }
         }
 
+        /// <summary>
+        /// Setting it releases a caller waiting for the result.
+        /// </summary>
         public bool Cancelled
         {
-            get { return true; }
-            set { }
+            get { return _cancelled; }
+            set
+            {
+                _cancelled = value;
+                if (value)
+                    _resultAvailable.Set();
+            }
         }
 
         public bool ProcessingSuccessful
         {
-            get { return true; }
-            set { }
+            get { return _processingSuccessful; }
+            set { _processingSuccessful = value; }
         }
 
+        /// <summary>
+        /// Setting it makes the result available to a waiting caller.
+        /// </summary>
         public object Result
         {
-            get { return null; }
-            set { }
+            get { return _result; }
+            set
+            {
+                _result = value;
+                _resultAvailable.Set();
+            }
         }
 
         /// <summary>
@@ -62,6 +80,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void WaitForResultAvailability()
         {
+            _resultAvailable.WaitOne();
         }
 
         /// <summary>
@@ -70,6 +89,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         protected override void CleanUp()
         {
+            _resultAvailable.Close();
         }
 
     }

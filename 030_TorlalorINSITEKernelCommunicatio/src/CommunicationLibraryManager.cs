@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors;
 using Torlalor.INSITE.MessageLogger;
-using Torlalor.INSITE.SecurityLibrary;
 
 namespace Torlalor.INSITE.Kernel.CommunicationServices
 {
@@ -21,7 +21,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         //Singleton property
         public static CommunicationLibraryManager Manager
         {
-            get { return null; }
+            get { return _manager; }
         }
 
         /// <summary>
@@ -36,34 +36,61 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         private CommunicationLibraryManager()
         {
-            var imc = new IMCWrapper();
+            _communicationLibraries.Add(Protocol.Simulator, new NemesisCommunicationImplementor());
+            _communicationLibraries.Add(Protocol.Image, new ImageCommunicationImplementor());
         }
 
         public Connector Connector
         {
             // The getter is internal while the setter is public, so code outside the assembly can
             // assign the connector but not read it back.
-            internal get { return null; }
-            set { }
+            internal get { return _connector; }
+            set { _connector = value; }
         }
 
         public IConnectionConfiguration GetConnectionConfiguration(int connectionId)
         {
-            return null;
+            Connection connection = (null == _connector) ? null : _connector.GetConnection(connectionId);
+            return (null == connection) ? null : connection.ConnectionConfiguration;
         }
 
 
         /// <summary>
-        /// Looks up the implementor for a connection type rather than a protocol.
+        /// Looks up the implementor for a connection type rather than a protocol; throws when
+        /// there is none for the type.
         /// </summary>
         public CommunicationImplementor GetCommunicationLibrary(ConnectionType connectionType)
         {
-            return null;
+            CommunicationImplementor library = GetCommunicationLibrary(GetProtocol(connectionType));
+            if (null == library)
+                throw new ECMServicesException(ECMServicesErrorCodes.InvalidConnectionType, string.Format(ResourceStrings.NoCommunicationLibrary, connectionType));
+            return library;
         }
 
+        /// <summary>
+        /// The implementor for the protocol, or null when there is none.
+        /// </summary>
         public CommunicationImplementor GetCommunicationLibrary(Protocol protocol)
         {
-            return null;
+            CommunicationImplementor library;
+            return _communicationLibraries.TryGetValue(protocol, out library) ? library : null;
+        }
+
+        /// <summary>
+        /// The protocol a connection type talks: a simulator or an image connection has its own;
+        /// a physical connection talks J1939.
+        /// </summary>
+        internal Protocol GetProtocol(ConnectionType connectionType)
+        {
+            switch (connectionType)
+            {
+                case ConnectionType.Simulator:
+                    return Protocol.Simulator;
+                case ConnectionType.Image:
+                    return Protocol.Image;
+                default:
+                    return Protocol.J1939;
+            }
         }
     }
 }

@@ -25,6 +25,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
 
         public CommunicationServices()
         {
+            _connector = new Connector();
+            CommunicationLibraryManager.Manager.Connector = _connector;
         }
 
         /// <summary>
@@ -32,7 +34,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public IConnector Connector
         {
-            get { return null; }
+            get { return _connector; }
         }
 
         /// <summary>
@@ -41,7 +43,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public IProductInformationProvider ProductInformationProvider
         {
-            get { return null; }
+            get { return _productInformationProvider; }
         }
     }
 }

@@ -54,6 +54,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         protected override void CleanUp()
         {
+            if (null != _readerWriter)
+                _readerWriter.Dispose();
         }
 
         #region Public Properties
@@ -63,7 +65,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public int Id
         {
-            get { return 0; }
+            get { return _connectionId; }
         }
 
         /// <summary>
@@ -71,7 +73,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public IConnectionConfiguration ConnectionConfiguration
         {
-            get { return null; }
+            get { return _connectionConfiguration; }
         }
 
         /// <summary>
@@ -81,7 +83,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public ConnectionType ConnectionType
         {
-            get { return default(ConnectionType); }
+            get { return _connectionType; }
         }
 
         /// <summary>
@@ -89,8 +91,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public ISystemProperties SystemProperties
         {
-            get { return null; }
-            set { }
+            get { return _systemProperties; }
+            set { _systemProperties = value; }
         }
 
         /// <summary>
@@ -100,7 +102,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         {
             get
             {
-                return null;
+                return _readerWriter;
             }
         }
 
@@ -111,7 +113,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         {
             get
             {
-                return null;
+                return _readerWriter;
             }
         }
 
@@ -122,7 +124,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         {
             get
             {
-                return null;
+                return _readerWriter;
             }
         }
         #endregion
@@ -130,10 +132,15 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         #region Public Functionality
 
         /// <summary>
-        /// Connect to the ECM being accessed by this connection.
+        /// Connect to the ECM being accessed by this connection. A connection made for a given
+        /// system connects that system; otherwise the ECM's properties are kept.
         /// </summary>
         public void Connect()
         {
+            if (null != _system)
+                Library.Connect(_connectionId, _connectionConfiguration, _system);
+            else
+                _systemProperties = Library.Connect(_connectionId, _connectionConfiguration);
         }
 
         /// <summary>
@@ -141,6 +148,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void PrepareConnection(int sourceAddress)
         {
+            Library.PrepareConnection(_connectionId, sourceAddress);
         }
 
         /// <summary>
@@ -148,6 +156,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void Disconnect()
         {
+            Library.Disconnect(_connectionId);
         }
 
         /// <summary>
@@ -164,7 +173,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// <returns>String representing the fw version</returns>
         public string GetFirmwareVersion()
         {
-            return null;
+            // The communication libraries report no firmware version.
+            return string.Empty;
         }
 
         /// <summary>
@@ -172,6 +182,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void SuspendCommunication()
         {
+            if (null != _readerWriter)
+                _readerWriter.SuspendProcessing();
         }
 
         /// <summary>
@@ -181,6 +193,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void ResumeCommunication()
         {
+            if (null != _readerWriter)
+                _readerWriter.ResumeProcessing();
         }
 
         /// <summary>
@@ -188,6 +202,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void OpenBroadcastChannel()
         {
+            Library.OpenJ1939BroadcastConnection(_connectionId, _connectionConfiguration);
         }
 
         /// <summary>
@@ -196,10 +211,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void StartBroadcastMonitoring(List<string> parametersForMonitoring, ParameterValueReceived paramValueReceivedCallback)
         {
+            Library.StartBroadcastMonitoring(_connectionId, parametersForMonitoring, paramValueReceivedCallback);
         }
 
         public void StopBroadcastMonitoring()
         {
+            Library.StopBroadcastMonitoring(_connectionId);
         }
 
         /// <summary>
@@ -207,6 +224,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void PingECU(int sourceAddress)
         {
+            Library.PingECU(_connectionId, sourceAddress, CommunicationLibraryManager.Manager.GetProtocol(_connectionType));
         }
 
         /// <summary>
@@ -215,9 +233,18 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         public void RemoveModules(IList<int> sourceAddresses, int connectionId)
         {
+            Library.RemoveModules(sourceAddresses, connectionId);
         }
 
         #endregion
+
+        /// <summary>
+        /// The communication library of this connection's type.
+        /// </summary>
+        private CommunicationImplementor Library
+        {
+            get { return CommunicationLibraryManager.Manager.GetCommunicationLibrary(_connectionType); }
+        }
 
     }
 }

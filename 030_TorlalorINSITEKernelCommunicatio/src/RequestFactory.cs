@@ -33,15 +33,19 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
                     computedRequest = new ArrayReadRequest(parameter as ArrayReadRequestSpecification, connectionId, sourceAddress, protocol);
                     break;
 
-                case RequestType.ArrayWrite:
+                case RequestType.WriteArray:
                     // This is a hard cast, so a parameter of the wrong type throws
                     // InvalidCastException here rather than giving null.
                     ArrayWriteRequestSpecification specification = (ArrayWriteRequestSpecification)parameter;
                     computedRequest = new ArrayWriteRequest(specification.Array, specification.Value, connectionId, sourceAddress, protocol, specification.Index);
                     break;
 
-                case RequestType.ParamRead:
-                    computedRequest = new ParameterReadRequest(parameter, connectionId, sourceAddress, protocol);
+                case RequestType.SingleRead:
+                    computedRequest = new SingleReadRequest(parameter, connectionId, sourceAddress, protocol);
+                    break;
+
+                case RequestType.MultipleRead:
+                    computedRequest = new MultipleReadRequest((IEnumerable<object>)parameter, connectionId, sourceAddress, protocol);
                     break;
 
 
@@ -73,7 +77,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         }
 
         /// <summary>
-        /// Only ParamWrite uses the value argument. Every other type falls through to the
+        /// Only SingleWrite uses the value argument. Every other type falls through to the
         /// single-parameter overload, where value is ignored.
         /// </summary>
         public static Request CreateNewRequest(RequestType requestType, Object parameter, Object value, int connectionId, int sourceAddress, Protocol protocol, bool synchronous)
@@ -82,8 +86,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
 
             switch (requestType)
             {
-                case RequestType.ParamWrite:
-                    newRequest = new ParameterWriteRequest(parameter, value, connectionId, sourceAddress, protocol);
+                case RequestType.SingleWrite:
+                    newRequest = new SingleWriteRequest(parameter, value, connectionId, sourceAddress, protocol);
                     break;
 
                 default:
@@ -103,12 +107,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
 
             switch (requestType)
             {
-                case RequestType.ParamRead:
-                    newRequest = new ParameterReadRequest(paramValues, connectionId, sourceAddress, protocol);
+                case RequestType.MultipleRead:
+                    newRequest = new MultipleReadRequest(paramValues.Keys, connectionId, sourceAddress, protocol);
                     break;
 
-                case RequestType.ParamWrite:
-                    newRequest = new ParameterWriteRequest(paramValues, connectionId, sourceAddress, protocol);
+                case RequestType.MultipleWrite:
+                    newRequest = new MultipleWriteRequest(paramValues, connectionId, sourceAddress, protocol);
                     break;
 
                 default:
@@ -147,7 +151,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         }
 
         /// <summary>
-        /// Any type other than FieldWrite returns null.
+        /// Any type other than FieldWriteRequest returns null.
         /// </summary>
         public static Request CreateNewRequest(RequestType requestType, Object parameter, Object fieldParameter, Object value, int connectionId, int sourceAddress, Protocol protocol, bool synchronous)
         {
@@ -155,7 +159,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
 
             switch (requestType)
             {
-                case RequestType.FieldWrite:
+                case RequestType.FieldWriteRequest:
                     newRequest = new FieldWriteRequest(parameter, fieldParameter, value, connectionId, sourceAddress, protocol);
                     break;
             }
@@ -174,11 +178,11 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
 
             switch (requestType)
             {
-                case RequestType.TableRead:
+                case RequestType.ZAxisParameterRead:
                     // A table with a zero or negative size in either dimension gives null rather
                     // than a request.
                     if (xElementCount > 0 && yElementCount > 0)
-                        computedRequest = new TableStreamReadRequest(parameter, connectionId, sourceAddress, protocol);
+                        computedRequest = new ZAxisParameterReadRequest(parameter, tableName, xElementCount, yElementCount, connectionId, sourceAddress, protocol);
                     else
                         computedRequest = null;
                     break;

@@ -159,7 +159,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
                         {
                             // The request that triggered the processor is no longer valid, so remove it, report it processed, and break out of the request loop.
                             request.RemoveRequestFromQueue(); // We can do this because it's not the job of the processor to remove the request from the queue.
-                            RaiseRequestProcessed(new RequestProcessingResult(request, false)); // from the standpoint of the processor, the request has been 'processed'. 
+                            RaiseRequestProcessed(new RequestProcessingResult(request, false, ex)); // from the standpoint of the processor, the request has been 'processed'. 
                             // Stopping the loop after a failed open avoids retrying at once. The
                             // remaining requests wait until the next signal.
                             moreRequests = false;
@@ -180,17 +180,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
                         }
                     }
 
-                    // A request for a different connection than the open client is dropped without
-                    // being processed or reported. Device discovery is exempt and runs on whatever
-                    // connection is open.
+                    // A request for a different connection than the open client closes the client,
+                    // so the next pass opens it for that request. Device discovery is exempt and
+                    // runs on whatever connection is open.
                     if (((request.ConnectionId != _Client.ConnectionId) || (request.SourceAddress != _Client.SourceAddress) || (request.Protocol != _Client.Protocol)) && request.RequestType != RequestType.DeviceDiscovery)
                     {
-                        request.RemoveRequestFromQueue();
-
-                        // The connection is closed only when the queue is now empty, so the next
-                        // request can open its own connection.
-                        if (null == _Queue.GetRequest())
-                            _Client.Close(true);
+                        _Client.Close(true);
                     }
                     else
                     {
@@ -253,7 +248,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         private readonly ManualResetEvent _ResetEvent;
         private readonly Thread _ProcessingThread;
         private bool _ShouldProcess;
-        private CommunicationImplementor _Client;
+        private CommunicationClient _Client;
     }
 
     /// <summary>

@@ -21,22 +21,11 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         {
             if (null != _RequestQueue)
             {
-                CommRequest commRequest;
-                RawDataRequest rawDataRequest;
-
                 //We need to set each request to cancelled.
                 Request[] requests = _RequestQueue.ToArray();
                 foreach (Request request in requests)
                 {
-                    if ((commRequest = request as CommRequest) != null)
-                    {
-                        commRequest.Cancel();
-                    }
-
-                    if ((rawDataRequest = request as RawDataRequest) != null)
-                    {
-                        rawDataRequest.Cancel();
-                    }
+                    request.Cancel();
                 }
 
                 _RequestQueue.Dispose();
@@ -53,6 +42,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
             // event is raised for them.
             if (!_RequestQueue.IsAddingCompleted)
             {
+                newRequest.Queue = this;
                 _RequestQueue.Add(newRequest);
 
                 // Only repeating requests subscribe here. A one-shot request is never taken out of
@@ -78,6 +68,16 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
             return request;
         }
 
+        /// <summary>
+        /// Takes the request out of the queue when it is at its head (the one being processed).
+        /// </summary>
+        public void RemoveRequest(Request request)
+        {
+            Request head;
+            if (_RequestQueue.TryPeek(out head) && head == request)
+                _RequestQueue.TryTake(out head);
+        }
+
         private void RequestProcessed(object source, RequestProcessingResult result)
         {
             if (result.Request != null && result.Request.RequestRepeatPeriod > 0)
@@ -86,11 +86,13 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
                 if(!_RequestQueue.IsAddingCompleted)
                 { 
                     // AddWaitedRequest is not awaited, so the request is queued again after its
-                    // repeat period while this handler returns at once.
-                    _RequestQueue.AddWaitedRequest(result.Request, result.Request.RequestRepeatPeriod);
-
-                    if(null != RequestAvailable)
-                        RequestAvailable();
+                    // repeat period while this handler returns at once; the processor is told
+                    // once it is back in the queue.
+                    _RequestQueue.AddWaitedRequest(result.Request, result.Request.RequestRepeatPeriod).ContinueWith(added =>
+                    {
+                        if(null != RequestAvailable)
+                            RequestAvailable();
+                    });
                 }
 #pragma warning restore CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
             }

@@ -15,6 +15,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         WriteArray,
         DataPlateRead,
         ZAxisParameterRead,
-        DM30MessageRead
+        DM30MessageRead,
+        SubSystemComponentIdRead,
+        DeviceDiscovery
     }
 }

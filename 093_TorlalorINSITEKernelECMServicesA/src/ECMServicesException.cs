@@ -32,7 +32,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(ECMServicesErrorCodes);
+				return errorCode;
 			}
 		}
 
@@ -47,6 +47,12 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		protected int convertToHRESULT(int ecuErrorCode)
 		{
 			return 0;
+		}
+
+		public ECMServicesException(ECMServicesErrorCodes errorCode, string message)
+			: base(message)
+		{
+			this.errorCode = errorCode;
 		}
 	}
 }

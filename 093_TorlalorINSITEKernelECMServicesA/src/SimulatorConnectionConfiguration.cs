@@ -27,7 +27,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		{
 			get
 			{
-				return default(ConnectionType);
+				return ConnectionType.Simulator;
 			}
 		}
 

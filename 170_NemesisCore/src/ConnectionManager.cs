@@ -47,6 +47,7 @@ namespace NemesisCore
             public ResponseManager ResponseManager;
             public ConnInstructionProtocol Protocol;
             public int DeviceId;
+            public uint Address;
             public bool Running;
             public short DatalinkClient = -1;
         }
@@ -168,6 +169,7 @@ namespace NemesisCore
             sim.Callback = callback ?? sim.Callback;
             sim.Protocol = protocol;
             sim.DeviceId = deviceId;
+            sim.Address = deviceAddress;
             sim.Running = true;
             NemesisPCLTraceMessage.UpdateLog("ConnectionManager", "Simulator " + simId + " started (" + protocol + ", address " + deviceAddress + ")");
             return simId;
@@ -216,6 +218,27 @@ namespace NemesisCore
         {
             SimInfo sim = Find(simId);
             return sim == null ? ConnInstructionProtocol.CONN_INST_NONE : sim.Protocol;
+        }
+
+        /// <summary>
+        /// The simId of the running device at the address, or -1 when none runs there.
+        /// </summary>
+        public int FindRunningSimulator(uint deviceAddress)
+        {
+            lock (syncObj)
+            {
+                SimInfo sim = sims.Values.FirstOrDefault(info => info.Running && info.Address == deviceAddress);
+                return sim == null ? -1 : sim.SimId;
+            }
+        }
+
+        /// <summary>The addresses of the running devices.</summary>
+        public List<uint> GetRunningDeviceAddresses()
+        {
+            lock (syncObj)
+            {
+                return sims.Values.Where(info => info.Running).Select(info => info.Address).Distinct().OrderBy(address => address).ToList();
+            }
         }
 
         /// <summary>

@@ -312,6 +312,15 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         public override void SetCBFForParameter(KeyValuePair<string, string> cbfToParam)
         {
         }
+
+        /// <summary>
+        /// Reports in the log that the named call is not supported on an image connection.
+        /// </summary>
+        /// <param name="methodName">Name of the call.</param>
+        private void DisplayErrMsg(string methodName)
+        {
+            MessageLog.Instance.WriteMessage(string.Format(ResourceStrings.NotSupportedForImages, methodName), MessageType.ERR);
+        }
         #endregion Methods
     }
 }

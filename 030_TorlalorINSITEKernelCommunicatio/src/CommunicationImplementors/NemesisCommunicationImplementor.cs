@@ -3,7 +3,6 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
     using System.Collections.Generic;
     using System.Linq;
     using Torlalor.INSITE.Kernel.CommunicationServices.Common;
-    using Torlalor.INSITE.Kernel.CommunicationServices.Core;
     using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
     using ECMServicesAPI;
     using MessageLogger;
@@ -45,16 +44,16 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         #region Methods
 
         /// <summary>
-        /// Connection entry point; returns no system properties.
+        /// Connection entry point; opens the connection to the simulated ECMs through the shared
+        /// handler.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="configuration">The connection configuration.</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The properties of the simulated ECMs, one per ECM.</returns>
         public override Torlalor.INSITE.Kernel.ECMServicesCommonTypes.ISystemProperties Connect(int connectionId, Torlalor.INSITE.Kernel.ECMServicesAPI.IConnectionConfiguration configuration)
         {
-            // Returns null; no connection is opened here, and callers must not expect system
-            // properties from this overload.
-            return null;
+            // The handler throws when no simulated ECM is running.
+            return SharedCommunicationsHandler.Instance.Connect(connectionId);
         }
 
         /// <summary>
@@ -67,11 +66,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Closes the connection to the simulated ECMs.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         public override void Disconnect(int connectionId)
         {
+            SharedCommunicationsHandler.Instance.Disconnect(connectionId);
         }
 
         /// <summary>
@@ -85,22 +85,21 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Gets one parameter value, through GetParameterValues
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress"> module sourceaddress</param>
         /// <param name="protocol"> active running protocol</param>
         /// <param name="parameter">the Ios Name or SPN</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The value; an unread one carries its error in ReadStatus.</returns>
         public override IParameterValue GetParameterValue(int connectionId, int sourceAddress, Protocol protocol, object parameter)
         {
-            // Single-value reads are not passed to the shared handler; only the plural
-            // GetParameterValues is, so callers needing one value must use the collection form.
-            return null;
+            IEnumerable<object> unreadParameters;
+            return GetParameterValues(connectionId, sourceAddress, protocol, new[] { parameter }, out unreadParameters).FirstOrDefault();
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Sets one parameter value, through SetParameterValues; throws when it is not written
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress"> module sourceaddress</param>
@@ -109,6 +108,13 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// <param name="value">the value to set</param>
         public override void SetParameterValue(int connectionId, int sourceAddress, Protocol protocol, object parameter, object value)
         {
+            IEnumerable<object> unwrittenParameters;
+            SetParameterValues(connectionId, sourceAddress, protocol, new Dictionary<object, object> { { parameter, value } }, out unwrittenParameters);
+            if (unwrittenParameters.Any())
+            {
+                throw new ECMServicesException(ECMServicesErrorCodes.ErrorFromECU,
+                    string.Format(ResourceStrings.ParameterNotWritten, sourceAddress, value, parameter));
+            }
         }
 
         /// <summary>

@@ -37,9 +37,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 
             try
             {
-                // The id is cast to UInt16 unchecked, so an id above 65535 wraps. For example,
-                // 65536 becomes 0.
-                array arrayDescriptor = commImplementor.GetArray((UInt16)_ArrayId);
+                IParameterValue arrayDescriptor = commImplementor.GetArrayValue(ConnectionId, SourceAddress, Protocol, _ArrayId);
                 returnValue = new RequestProcessingResult(this, true, arrayDescriptor);
                 MessageLog.Instance.WriteMessage(ResourceStrings.ArrayReadRequest02);
             }

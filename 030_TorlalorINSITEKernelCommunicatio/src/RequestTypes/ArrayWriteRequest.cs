@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.MessageLogger;
@@ -22,7 +23,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 
         public override RequestType RequestType
         {
-            get { return RequestType.ArrayWrite; }
+            get { return RequestType.WriteArray; }
         }
 
         public object Parameter
@@ -58,15 +59,13 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                     // mismatch.
                     while(true)
                     {
-                        commImplementor.SetArray(_Array, _Value, _Index);
+                        commImplementor.SetArrayValueByIndex(ConnectionId, SourceAddress, Protocol, _Array, _Value, _Index);
 
-                        // The read-back is expected to update _Array's ArrayValue in place,
-                        // because the comparison below reads from _Array and not from a returned
-                        // value.
-                        commImplementor.GetArray((UInt16)(((array)_Array).Id), _Index);
+                        // The array is read back whole; its element at _Index is compared.
+                        IParameterValue readBack = commImplementor.GetArrayValue(ConnectionId, SourceAddress, Protocol, Convert.ToInt32(_Array));
                         
                         //Compare them
-                        if(string.Compare(((array) _Array).ArrayValue[_Index],_Value.ToString())!=0)
+                        if(string.Compare(readBack.ValueAsCollection<string>().ElementAt(_Index),_Value.ToString())!=0)
                         {
                             //Not the same
                             if(attempts + 1 >= maxWriteReadAttempts)
@@ -92,14 +91,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                 else
                 {
                     MessageLog.Instance.WriteMessage(string.Format(ResourceStrings.ArrayWriteRequest02, _Index));
-                    commImplementor.SetArray(_Array, _Value, _Index);
+                    commImplementor.SetArrayValueByIndex(ConnectionId, SourceAddress, Protocol, _Array, _Value, _Index);
                 }
 
                 //trigger a re-read of the entire array, just to make sure we have the full set
                 object arrayObject = _Array;
-                // hack alert
-                ((array)arrayObject).IsFull = false;
-                commImplementor.GetArray((ushort)((array)arrayObject).Id);
+                commImplementor.GetArrayValue(ConnectionId, SourceAddress, Protocol, Convert.ToInt32(arrayObject));
 
                 returnValue = new RequestProcessingResult(this, true);
             }
@@ -110,11 +107,11 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                 // we failed to write the array entry, do a full read to make sure we don't miss any new info
                 try
                 {
-                    array arrayDescriptor;
-                    // Re-reading after a failure refreshes the cached array. If that read also
-                    // fails, only the fallback message is logged, and returnValue still holds the
+                    IParameterValue arrayDescriptor;
+                    // Re-reading after a failure refreshes the array. If that read also fails,
+                    // only the fallback message is logged, and returnValue still holds the
                     // original exception.
-                    arrayDescriptor = commImplementor.GetArray((UInt16)((array)_Array).Id);
+                    arrayDescriptor = commImplementor.GetArrayValue(ConnectionId, SourceAddress, Protocol, Convert.ToInt32(_Array));
 
                     MessageLog.Instance.WriteMessage(string.Format(ResourceStrings.ArrayWriteRequest02, _Index));
                     MessageLog.Instance.WriteMessage(ExceptionFormatter.FormatString(ResourceStrings.ArrayWriteRequest05, ex), MessageType.ERR);

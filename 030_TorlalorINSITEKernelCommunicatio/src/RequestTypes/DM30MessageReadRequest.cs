@@ -27,14 +27,14 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
         public override RequestProcessingResult Process(CommunicationImplementor commImplementor)
         {
             //If we pass a single parameter, the data returned will be in a single Array. Expectation of some modules, 
-            List<Dictionary<byte, Dictionary<int, Dictionary<int, byte>>>> result
-                = new List<Dictionary<byte, Dictionary<int, Dictionary<int, byte>>>>();
+            List<List<string>> result
+                = new List<List<string>>();
 
             // A non-null parameter takes priority and spnData is ignored.
             if (null != _Parameter)
             {
                 MessageLog.Instance.WriteMessage(ResourceStrings.DM30MessageReadRequest05);
-                Dictionary<byte, Dictionary<int, Dictionary<int, byte>>> parameterBytes = commImplementor.GetDM30Message(_Parameter);
+                List<string> parameterBytes = commImplementor.GetDM30MessageValue(ConnectionId, SourceAddress, Protocol, _Parameter, _SpnData);
                 MessageLog.Instance.WriteMessage(ResourceStrings.DM30MessageReadRequest06);
                 result.Add(parameterBytes);
             }
@@ -46,7 +46,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                     foreach (KeyValuePair<int, int> keyValPair in _SpnData)
                     {
                         MessageLog.Instance.WriteMessage(string.Format(ResourceStrings.DM30MessageReadRequest07, keyValPair.Key, keyValPair.Value));
-                        Dictionary<byte, Dictionary<int, Dictionary<int, byte>>> spnSourceAddrBytes = commImplementor.GetDM30MessageList(keyValPair.Key, keyValPair.Value);
+                        List<string> spnSourceAddrBytes = commImplementor.GetDM30MessageValue(ConnectionId, SourceAddress, Protocol, null, new List<KeyValuePair<int, int>> { keyValPair });
                         MessageLog.Instance.WriteMessage(ResourceStrings.DM30MessageReadRequest08);
                         result.Add(spnSourceAddrBytes);
                     }
@@ -54,13 +54,13 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                 else
                 {
                     MessageLog.Instance.WriteMessage(ResourceStrings.DM30MessageReadRequest09);
-                    result.Add(commImplementor.GetAllDM30Messages());
+                    result.Add(commImplementor.GetDM30MessageValue(ConnectionId, SourceAddress, Protocol, null, _SpnData));
                     MessageLog.Instance.WriteMessage(ResourceStrings.DM30MessageReadRequest10);
                 }
             }
 
             // This always reports success because nothing here catches exceptions. A failed read
-            // throws to the caller instead.
+            // throws, and ProcessRequest reports it as a failed result.
             return new RequestProcessingResult(this, true, result.AsReadOnly());
         }
 

@@ -6,7 +6,7 @@ using Torlalor.INSITE.MessageLogger;
 namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 {
     /// <summary>
-    /// Reads one data plate item, then looks up the record that the read stored.
+    /// Reads one data plate item.
     /// </summary>
     internal class DataPlateReadRequest : Request
     {
@@ -30,12 +30,10 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 
             try
             {
-                // The item number is cast to byte, so values above 255 wrap.
-                DP_Read(commImplementor, (byte)_DataPlateItem);
-                DataPlateInfo returnedDataPlateInfo = GetDataPlateRecord(_DataPlateItem);
+                IParameterValue returnedDataPlateInfo = commImplementor.GetDataPlateParameterValue(ConnectionId, SourceAddress, Protocol, _DataPlateItem);
 
-                // The read can succeed and still leave no record behind. That case is reported as
-                // a failure.
+                // The read can succeed and still return no value. That case is reported as a
+                // failure.
                 if (returnedDataPlateInfo == null)
                 {
                     returnValue = new RequestProcessingResult(this, false);

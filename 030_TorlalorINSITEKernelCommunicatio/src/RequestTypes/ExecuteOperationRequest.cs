@@ -7,7 +7,7 @@ using Torlalor.INSITE.MessageLogger;
 namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 {
     /// <summary>
-    /// Runs a named module operation and returns its output dictionary as the single result object.
+    /// Runs a named module operation; the result objects are its output values and its status.
     /// </summary>
     internal class ExecuteOperationRequest : Request
     {
@@ -43,8 +43,9 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 
             try
             {
-                IDictionary<object, object> results = commImplementor.ExecuteOperation(_OperationName, _InputArgs);
-                returnValue = new RequestProcessingResult(this, true, results);
+                IParameterValues results;
+                int status = commImplementor.ExecuteOperation(ConnectionId, SourceAddress, Protocol, _OperationName, _InputArgs, out results);
+                returnValue = new RequestProcessingResult(this, true, results, status);
                 MessageLog.Instance.WriteMessage(ResourceStrings.ExecuteOperationRequest02);
             }
             catch (Exception ex)

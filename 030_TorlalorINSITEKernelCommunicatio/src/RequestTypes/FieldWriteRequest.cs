@@ -1,4 +1,3 @@
-using Torlalor.INSITE.Kernel.ECMServicesAPI.Implementors;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.INSITEImageReader;
 using Torlalor.INSITE.MessageLogger;
@@ -22,6 +21,14 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
         private object parameter;
         private object fieldParameter;
         private object value;
+
+        public FieldWriteRequest(object parameter, object fieldParameter, object value, int connectionId, int sourceAddress, Protocol protocol)
+            : base(connectionId, sourceAddress, protocol)
+        {
+            this.parameter = parameter;
+            this.fieldParameter = fieldParameter;
+            this.value = value;
+        }
 
         public override RequestType RequestType
         {
@@ -69,9 +76,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 
 
         /// <summary>
-        /// Performs no module communication and never looks at Parameter, FieldParameter or Value.
-        /// It only logs entry and exit and always reports ParameterState.Valid with null
-        /// invalid-parameter text.
+        /// Writes Value to FieldParameter within Parameter. It reports success with null
+        /// invalid-parameter text; a failed write throws.
         /// </summary>
         public override RequestProcessingResult Process(CommunicationImplementor commImplementor)
         {
@@ -80,11 +86,13 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
 
             string invalid_parameters_text = null;
 
+            commImplementor.SetFieldParameterValue(ConnectionId, SourceAddress, Protocol, Parameter, FieldParameter, Value);
+
             // Passes in the CL string returned by memberEntry, so the exit message goes with this
             // method's entry message.
             MessageManager.logMessage(CL, MessageType.L4, LogCategory.W4934);
             // add a log entry
-            return new RequestProcessingResult(ParameterState.Valid, invalid_parameters_text);
+            return new RequestProcessingResult(this, true, invalid_parameters_text);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Torlalor.INSITE.Kernel.ECMServicesAPI.Implementors;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.INSITEImageReader;
 using Torlalor.INSITE.MessageLogger;
@@ -17,6 +16,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
     internal class MultipleReadRequest : Request
     {
         private List<object> parameters;
+
+        public MultipleReadRequest(IEnumerable<object> parameters, int connectionId, int sourceAddress, Protocol protocol)
+            : base(connectionId, sourceAddress, protocol)
+        {
+            this.parameters = parameters.ToList();
+        }
 
         #region Public Properties
 
@@ -38,7 +43,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
         {
             get
             {
-                return RequestType.MultipleReadRequest;
+                return RequestType.MultipleRead;
             }
         }
 
@@ -60,9 +65,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                     return commImplementor.Read(Parameters);
 #endif
 
+            IEnumerable<object> unreadParameters;
+            IParameterValues values = commImplementor.GetParameterValues(ConnectionId, SourceAddress, Protocol, Parameters, out unreadParameters);
+
             MessageManager.logMessage(CL, MessageType.L4, LogCategory.W4933); // add a log entry
 
-            return null;
+            return new RequestProcessingResult(this, true, values, unreadParameters);
         }
 
         #endregion Public Methods

@@ -1,4 +1,3 @@
-using Torlalor.INSITE.Kernel.ECMServicesAPI.Implementors;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.INSITEImageReader;
 using Torlalor.INSITE.MessageLogger;
@@ -17,6 +16,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
     internal class MultipleWriteRequest : Request
     {
         private IDictionary<object, object> parameterValues;
+
+        public MultipleWriteRequest(IDictionary<object, object> parameterValues, int connectionId, int sourceAddress, Protocol protocol)
+            : base(connectionId, sourceAddress, protocol)
+        {
+            this.parameterValues = parameterValues;
+        }
 
         #region Public Properties
 
@@ -42,7 +47,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
         {
             get
             {
-                return RequestType.MultipleWriteRequest;
+                return RequestType.MultipleWrite;
             }
         }
 
@@ -64,10 +69,13 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
             return commImplementor.Write(ParameterValues);
 #endif
 
+            IEnumerable<object> unwrittenParameters;
+            commImplementor.SetParameterValues(ConnectionId, SourceAddress, Protocol, ParameterValues, out unwrittenParameters);
+
             MessageManager.logMessage(CL, MessageType.L4, LogCategory.W4937);
             // add a log entry
 
-            return null;
+            return new RequestProcessingResult(this, true, unwrittenParameters);
          
         }
 

@@ -1,4 +1,3 @@
-using Torlalor.INSITE.Kernel.ECMServicesAPI.Implementors;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.INSITEImageReader;
 using Torlalor.INSITE.MessageLogger;
@@ -15,6 +14,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
     internal class SingleReadRequest : Request
     {
         private object parameter;
+
+        public SingleReadRequest(object parameter, int connectionId, int sourceAddress, Protocol protocol)
+            : base(connectionId, sourceAddress, protocol)
+        {
+            this.parameter = parameter;
+        }
 
         #region Public Properties
 
@@ -36,7 +41,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
         {
             get
             {
-                return RequestType.SingleReadRequest;
+                return RequestType.SingleRead;
             }
         }
 
@@ -59,8 +64,10 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                     return commImplementor.Read(Parameter);
 #endif
 
+            IParameterValue value = commImplementor.GetParameterValue(ConnectionId, SourceAddress, Protocol, Parameter);
+
             MessageManager.logMessage(CL, MessageType.L4, LogCategory.W4915); // add a log entry.
-            return null;
+            return new RequestProcessingResult(this, true, value);
         }
 
         #endregion Public Methods

@@ -1,4 +1,3 @@
-using Torlalor.INSITE.Kernel.ECMServicesAPI.Implementors;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.INSITEImageReader;
 using Torlalor.INSITE.MessageLogger;
@@ -16,6 +15,13 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
     {
         private object parameter;
         private object value;
+
+        public SingleWriteRequest(object parameter, object value, int connectionId, int sourceAddress, Protocol protocol)
+            : base(connectionId, sourceAddress, protocol)
+        {
+            this.parameter = parameter;
+            this.value = value;
+        }
 
         #region Public Properties
 
@@ -51,7 +57,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
         {
             get
             {
-                return RequestType.SingleWriteRequest;
+                return RequestType.SingleWrite;
             }
         }
 
@@ -69,9 +75,11 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                     return commImplementor.Write(Parameter, Value);
 #endif
 
+            commImplementor.SetParameterValue(ConnectionId, SourceAddress, Protocol, Parameter, Value);
+
             MessageManager.logMessage(CL, MessageType.L4, LogCategory.W4939); // add a log entry
 
-            return null;
+            return new RequestProcessingResult(this, true);
         }
 
         #endregion Public Methods

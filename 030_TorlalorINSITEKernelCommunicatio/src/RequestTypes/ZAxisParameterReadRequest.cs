@@ -1,4 +1,3 @@
-using Torlalor.INSITE.Kernel.ECMServicesAPI.Implementors;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.INSITEImageReader;
 using Torlalor.INSITE.MessageLogger;
@@ -18,6 +17,15 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
         private short xElementCount;
         private short yElementCount;
 
+        public ZAxisParameterReadRequest(object parameter, string parameterName, short xElementCount, short yElementCount, int connectionId, int sourceAddress, Protocol protocol)
+            : base(connectionId, sourceAddress, protocol)
+        {
+            this.parameter = parameter;
+            this.parameterName = parameterName;
+            this.xElementCount = xElementCount;
+            this.yElementCount = yElementCount;
+        }
+
         #region Methods
 
         public override RequestProcessingResult Process(CommunicationImplementor commImplementor)
@@ -32,15 +40,17 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.RequestTypes
                     return commImplementor.Read(parameters);
 #endif
 
+            IParameterValue[,] values = commImplementor.Get2DParameterValue(ConnectionId, SourceAddress, Protocol, parameter, parameterName, xElementCount, yElementCount);
+
             MessageManager.logMessage(CL, MessageType.L4, LogCategory.W4940); // add a log entry.
-            return null;
+            return new RequestProcessingResult(this, true, new object[] { values });
         }
 
         public override RequestType RequestType
         {
             get
             {
-                return RequestType.ZAxisParameterReadRequest;
+                return RequestType.ZAxisParameterRead;
             }
         }
         #endregion Methods
