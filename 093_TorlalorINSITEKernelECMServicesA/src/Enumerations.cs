@@ -60,7 +60,10 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         ConnectionResumed = 7,
         ECUHasChanged = 8,
         ECUCountHasChanged = 9,
-        SnHasChanged = 10
+        SnHasChanged = 10,
+        Open = 11,
+        Closed = 12,
+        Reinitialized = 13
     };
 
     /// <summary>
@@ -72,7 +75,16 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     {
         Physical = 0,
         Simulator = 1,
-        Image = 2
+        Image = 2,
+        J1939 = 3,
+        RP1210DotNet = 4,
+        RP1210DotNetAdaptive = 5,
+        RP1210DotNetSinglePortSharing = 6,
+        SerialGTEC = 7,
+        SerialST = 8,
+        SerialXMITCC = 9,
+        TCPIP = 10,
+        J1939Passthru = 11
     };
 
     /// <summary>

@@ -5,6 +5,7 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45;
 using Torlalor.INSITE.MessageLogger;
+using Torlalor.JALNOTEC.Kernel.ICLServices.Communication;
 
 namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 {
@@ -175,21 +176,28 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 
         #endregion
 
-        GTISLevel ISystemConnector.GTISLevel { get { return default(GTISLevel); } }
+        public GTISLevel GTISLevel { get { return GetConnectionGTISLevel(_connectionId); } }
+
+        /// <summary>
+        /// The level of the primary ECU of the connection's first system; Unknown before a system
+        /// is connected.
+        /// </summary>
         public GTISLevel GetConnectionGTISLevel(int connectionId)
         {
-            return default(GTISLevel);
+            ISystem system = (_systems != null && _systems.Count > 0) ? _systems[0] : null;
+            IECU primaryECU = system == null ? null : system.GetECU(system.PrimaryECUId);
+            return primaryECU == null ? GTISLevel.Unknown : primaryECU.GTISLevel;
         }
 
         public event Action<IConnection> OnNewConnectionEstablished;
 
         /// <summary>
-        /// Raises OnNewConnectionEstablished with this connection; Connections.Remove calls this
-        /// just before dropping the connection from its list.
+        /// Reports the connection as terminated; Connections.Remove calls this just before dropping
+        /// the connection from its list.
         /// </summary>
         public void Remove(int connectionId)
         {
-              OnNewConnectionEstablished?.Invoke(this);
+              FireConnectionStatusChanged(ConnectionStatus.ConnectionTerminated);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.ICLServices.Communication;
 
 namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 {
@@ -26,6 +27,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         {
             _connector = connector;
             _connIdHistory = new List<int>();
+            Connection.Connector = connector;
         }
 
         #endregion
@@ -33,22 +35,40 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         #region Methods
 
         /// <summary>
-        /// The new connection is returned to the caller but is not added to this list.
+        /// A visible connection is kept in this list and becomes the active one; a temporary one
+        /// (for detection) is only returned.
         /// </summary>
         public IConnection Add(ConnectionType connectionType, bool isVisibleConnection)
         {
             Connection connection = ConnectionFactory.CreateNewConnection(connectionType);
+            if (connection != null && isVisibleConnection) Keep(connection);
             return connection;
         }
 
         public IConnection AddConnectionForSystem(ISystem detectedSystem)
         {
-            return DetectedSystemConnectedMessageHandler.AddConnectionForSystem(detectedSystem);
+            IConnection connection = DetectedSystemConnectedMessageHandler.AddConnectionForSystem(detectedSystem);
+            if (connection != null) Keep(connection);
+            return connection;
         }
 
+        /// <summary>
+        /// Connects a temporary J1939 connection with the configuration, disconnects it and returns
+        /// the systems it found; each system keeps that connection for AddConnectionForSystem.
+        /// </summary>
         public ISystems Detect(IPhysicalConnectionConfiguration connectionConfiguration)
         {
-            return null;
+            Connection connection = ConnectionFactory.CreateNewConnection(ConnectionType.J1939);
+            connection.Connect(connectionConfiguration);
+            ISystems systems = connection.Systems;
+            connection.Disconnect(true);
+            return systems ?? new Systems();
+        }
+
+        private void Keep(IConnection connection)
+        {
+            base.Add(connection);
+            _connIdHistory.Add(connection.ConnectionId);
         }
 
         public IConnection Get(int connectionId)
@@ -65,6 +85,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
             // The connection is notified before it is removed from the list.
             conn.Remove(connectionId);
             Remove(conn);
+            _connIdHistory.Remove(connectionId);
         }
 
         public int Count { get { return base.Count; } }

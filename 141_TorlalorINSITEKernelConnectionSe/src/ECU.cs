@@ -23,6 +23,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         protected string _ecmPhase;
         protected bool _isConnected;
         protected string _ecmPartNumber;
+        protected int _ecmSerialNumber;
         private ECMState _ECMState;
         private ECUIdentifyInfo _IdentifyInfo;
         /// <summary>
@@ -77,15 +78,11 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
                 _name = value;
             }
         }
-        /// <summary>
-        /// The getter always returns true regardless of what was set; the assigned value is stored
-        /// in a field that no getter reads.
-        /// </summary>
         public bool TorlalorECU
         {
             get
             {
-                return true;
+                return _isTorlalorECU;
             }
             internal set
             {
@@ -173,18 +170,15 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
                 _ecmVersion = value;
             }
         }
-        /// <summary>
-        /// Always returns null and discards assigned values, so callers must handle a missing
-        /// phase.
-        /// </summary>
         public string ECMPhase
         {
             get
             {
-                return null;
+                return _ecmPhase;
             }
             internal set
             {
+                _ecmPhase = value;
             }
         }
         public bool IsConnected
@@ -209,18 +203,15 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
                 _ecmPartNumber = value;
             }
         }
-        /// <summary>
-        /// Always returns zero and discards assigned values, so a zero serial number here does not
-        /// come from the controller.
-        /// </summary>
         public int ECMSerialNumber
         {
             get
             {
-                return 0;
+                return _ecmSerialNumber;
             }
             internal set
             {
+                _ecmSerialNumber = value;
             }
         }
         /// <summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 {
@@ -13,25 +15,30 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         private int _primaryECUId;
         private int _systemType;
         private object __lockObject;
+        private IECUs _otherDevices;
         internal Connection Connection
         {
             get { return _connection; }
             set { _connection = value; }
         }
         /// <summary>
-        /// Always returns null whatever the id, so callers cannot use this lookup to find a
-        /// controller.
+        /// The Torlalor ECU or other device with the id, or null.
         /// </summary>
         public IECU GetECU(int ECUId)
         {
-            return null;
+            return AllECUs().FirstOrDefault(ecu => ecu.Id == ECUId);
         }
         /// <summary>
-        /// Always returns null for every address.
+        /// The Torlalor ECU or other device at the address, or null.
         /// </summary>
         public IECU GetECUByAddress(int sourceAddress)
         {
-            return null;
+            return AllECUs().FirstOrDefault(ecu => ecu.SourceAddress == sourceAddress);
+        }
+        private IEnumerable<IECU> AllECUs()
+        {
+            IEnumerable<IECU> torlalorECUs = _TorlalorECUs == null ? Enumerable.Empty<IECU>() : _TorlalorECUs;
+            return _otherDevices == null ? torlalorECUs : torlalorECUs.Concat(_otherDevices);
         }
         public ITorlalorECUs TorlalorECUs
         {
@@ -50,13 +57,10 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
                 _Name = value;
             }
         }
-        /// <summary>
-        /// Always null; values assigned are discarded.
-        /// </summary>
         public IECUs OtherDevices
         {
-            get { return null; }
-            internal set { }
+            get { return _otherDevices; }
+            internal set { _otherDevices = value; }
         }
         /// <summary>
         /// Holds only the id of the main controller and is not checked against any collection.

@@ -17,6 +17,10 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 
         #endregion
 
+        public TorlalorECU(int Id) : base(Id)
+        {
+        }
+
         #region Properties
 
         /// <summary>
@@ -33,6 +37,13 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 
         public bool Visible { get { return _visible; } internal set { _visible = value; } }
 
+        public ECMType ECMType { get; internal set; }
+
+        /// <summary>
+        /// Vehicle identification number kept in the ECM, or null when it gave none.
+        /// </summary>
+        public string VIN { get; internal set; }
+
         #endregion
 
     }
@@ -47,7 +58,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         /// <summary>
         /// Counts only QST ECMs whose VIN check digit is 3.
         /// </summary>
-        public int QST30ActualCount { get { return this.Count(physEcu => physEcu.ECMType == ECMType.QST && physEcu.VIN.GetCheckDigitInVin() == 3); } }
+        public int QST30ActualCount { get { return this.OfType<TorlalorECU>().Count(physEcu => physEcu.ECMType == ECMType.QST && physEcu.VIN.GetCheckDigitInVin() == 3); } }
 
         #endregion
 

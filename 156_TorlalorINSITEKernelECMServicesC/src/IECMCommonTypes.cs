@@ -228,6 +228,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45
     public enum Protocol
     {
         Image,
-        ICL
+        ICL,
+        J1939
     }
 }

@@ -11,4 +11,8 @@ public class ParameterValues : List<IParameterValue>, IParameterValues, IList<IP
     public ParameterValues()
     {
     }
+
+    public ParameterValues(IEnumerable<IParameterValue> values) : base(values)
+    {
+    }
 }

@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using System.Runtime.CompilerServices;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
 
 namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
 {
@@ -29,6 +30,7 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
             _request = request;
             // The callback is run once the result is ready; this class only holds it.
             _requestCallback = callback; // Callback has to be declared in the ECM services subsystem itself.
+            _waitHandle = new ManualResetEvent(false);
         }
 
         /// <summary>The request for which the instance contains information.</summary>       
@@ -84,6 +86,13 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
             // second time.
             _waitHandle.Close();
 			_waitHandle = null;
+        }
+
+        /// <summary>Releases the waits for the result.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ResultAvailable()
+        {
+            _waitHandle.Set();
         }
 
         /// <summary>Standard IDisposable stuff</summary>

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypesPreGTIS45;
-using Torlalor.JALNOTEC.MessageLogger;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.MessageLogger;
 using System.Runtime.CompilerServices;
+using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
 
 namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
 {
@@ -57,5 +58,40 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
 		/// source address.
 		/// </summary>
 		public abstract void Connect( IDictionary<int, ECUIdentifyInfo> ecuIdentifyInfos, int connectionId, IConnectionConfiguration configuration);
+
+		/// <summary>
+		/// Runs an operation of the module; returns 0 when it succeeded, else the error code.
+		/// </summary>
+		public abstract int ExecuteOperation(int connectionId, int sourceAddress, Protocol protocol, string operationName, IDictionary<object, object> inArgs, out IParameterValues outArgs);
+
+		/// <summary>
+		/// Firmware version of the datalink adapter of the connection.
+		/// </summary>
+		public abstract string GetFirmwareVersion(int connectionId);
+
+		/// <summary>
+		/// The module the request being processed addresses, chosen by SelectECM.
+		/// </summary>
+		public ECMInstance ECMInstance { get; private set; }
+
+		public string MessageOriginService
+		{
+			get { return "CommunicationServices"; }
+		}
+
+		public string MessageOriginCategory
+		{
+			get { return "Datalink"; }
+		}
+
+		/// <summary>
+		/// Prepares the connection to the module and makes it the ECMInstance the next request
+		/// reads and writes.
+		/// </summary>
+		internal void SelectECM(int connectionId, int sourceAddress, Protocol protocol)
+		{
+			PrepareConnection(connectionId, sourceAddress);
+			ECMInstance = new ECMInstance(this, connectionId, sourceAddress, protocol);
+		}
     }
 }

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypesPreGTIS45;
-using Torlalor.JALNOTEC.MessageLogger;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.MessageLogger;
 using System.Runtime.CompilerServices;
 
 namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
@@ -17,6 +17,7 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CommunicationLibraryManager()
 		{
+			communicationLibraries = new Dictionary<Protocol, CommunicationImplementor> { { Protocol.J1939, new J1939CommunicationImplementor() } };
 		}
 
         /// <summary>The singleton instance of the class</summary>
@@ -54,8 +55,8 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IConnectionConfiguration GetConnectionConfiguration(int connectionId)
 		{
-			// Looks up the stored configuration by id; this manager keeps no copy of it.
-			return ConnectionConfiguration.GetConnectionConfiguration(connectionId);
+			// Looks up the stored configuration by id in the connector; this manager keeps no copy of it.
+			return _Connector.GetConnectionConfiguration(connectionId);
 		}
 
 		/// <summary>

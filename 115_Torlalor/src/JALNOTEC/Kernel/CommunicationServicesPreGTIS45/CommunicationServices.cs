@@ -1,7 +1,6 @@
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypesPreGTIS45;
-using Torlalor.JALNOTEC.Kernel.ICLServices.Control;
-using Torlalor.JALNOTEC.MessageLogger;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.MessageLogger;
 using System.Runtime.CompilerServices;
 
 namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
@@ -10,7 +9,7 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
     public class CommunicationServices : Torlalor.JALNOTEC.Kernel.ICLServices.Communication.ICommunicationServices
     {
         /// <summary>
-        /// Returned as-is by Connector; nothing in this class assigns it.
+        /// Returned as-is by Connector; made with the services and handed to the library manager.
         /// </summary>
         private Connector _Connector = null;
 
@@ -19,6 +18,8 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
         [MethodImpl(MethodImplOptions.NoInlining)]
 		public CommunicationServices()
 		{
+			_Connector = new Connector();
+			CommunicationLibraryManager.Manager.Connector = _Connector;
 		}
 
         /// <summary>Gets the connector.</summary>

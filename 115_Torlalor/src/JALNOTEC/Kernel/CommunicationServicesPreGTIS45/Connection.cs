@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections;
 using System.Runtime.CompilerServices;
@@ -132,6 +132,7 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
         [MethodImpl(MethodImplOptions.NoInlining)]
 		public void OpenSession(int sourceAddress, ISessionInfo sessionInfo)
 	    {
+			PrepareConnection(sourceAddress);
         }
 
         /// <summary>Gets the firmware version</summary>
@@ -140,20 +141,21 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
         [MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetFirmwareVersion(int connectionId)
 		{
-			// Always returns an empty string, whatever id is passed.
-			return string.Empty;
+			return CommunicationLibraryManager.Manager.GetCommunicationLibrary(_ConnectionConfiguration.ConnectionType).GetFirmwareVersion(connectionId);
 		}
 
         /// <summary>Calls the suspend method on the connector, if it's supported.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
 		public void SuspendCommunication()
         {
+			CommunicationLibraryManager.Manager.Connector.SuspendRequestProcessing();
 		}
 
         /// <summary>Calls the resume method on the connector, if it's supported.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
 		public void ResumeCommunication()
 		{
+			CommunicationLibraryManager.Manager.Connector.ResumeRequestProcessing();
 		}
 		
         /// <summary>

@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.MessageLogger;
-using ECMServicesAPI;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 
 namespace Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45.RequestTypes
 {
