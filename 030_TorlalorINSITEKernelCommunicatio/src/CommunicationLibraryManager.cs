@@ -36,7 +36,10 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// </summary>
         private CommunicationLibraryManager()
         {
-            _communicationLibraries.Add(Protocol.Simulator, new NemesisCommunicationImplementor());
+            // The Nemesis server serves the simulator and the J1939 datalink of a physical connection.
+            var nemesisServer = new NemesisCommunicationImplementor();
+            _communicationLibraries.Add(Protocol.Simulator, nemesisServer);
+            _communicationLibraries.Add(Protocol.J1939, nemesisServer);
             _communicationLibraries.Add(Protocol.Image, new ImageCommunicationImplementor());
         }
 

@@ -43,5 +43,15 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		/// <param name="dataServiceId">ID of the Data Service object to retrieve</param>
 		/// <returns>IDataServices object</returns>
 		IDataService Get(int dataServiceId);
+
+		IParameterDefinitions GetParameterDefinitions();
+
+		IUnitDefinitions GetUnitDefinitions();
+
+		IUsageDefinitions GetUsageDefinitions();
+
+		IFeatureDefinitions GetFeatureDefinitions();
+
+		IEnumerations GetEnumerations();
 	}
 }

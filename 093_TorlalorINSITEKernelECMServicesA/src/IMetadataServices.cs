@@ -312,5 +312,10 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         /// Returns a dictionary keyed by int with string values.
         /// </summary>
         Dictionary<int, string> GetPGNDMInformation();
+
+        /// <summary>
+        /// The file name of the metadata database in use.
+        /// </summary>
+        string GetFileName();
     }
 }

@@ -121,7 +121,7 @@ namespace Torlalor.INSITE.Kernel.ECMServices
         {
             get
             {
-                return null;
+                return INSITEImageReader.INSITEImageReader.ImageReader;
             }
         }
 
@@ -211,12 +211,12 @@ namespace Torlalor.INSITE.Kernel.ECMServices
 
         public ECMServicesAPI.IECMServices PreGTISECMServices
         {
-            get { return null; }
+            get { return m_ECMServicesHelper.ECMServicesPreGTIS; }
         }
 
         public object CommunicationServices
         {
-            get { return null; }
+            get { return m_ECMServicesHelper.CommunicationServices; }
 
         }
 

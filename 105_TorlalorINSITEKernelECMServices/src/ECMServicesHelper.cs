@@ -48,6 +48,10 @@ namespace Torlalor.INSITE.Kernel.ECMServices
             // All seven paths are passed to the factory in the same order as Initialize receives
             // them, so the parameter order here must stay aligned with both signatures.
             m_ECMServicesPreGTIS = ECMServicesPreGTISFactory.CreateECMServicesInstance(metadataDatabasePath, xmlResourcesFolderPath, datapack_xmlResourcesFolderPath, iclDatafilesFolderPath, configfilePath, fnpDatabasePath, dynamicEnumXmlPath);
+
+            m_CommunicationServices = new CommunicationServices.CommunicationServices();
+            m_Connections = new Connections(m_CommunicationServices.Connector, m_MetadataServices, m_systemInformationProvider);
+            m_NetworkServices = new NetworkServices.NetworkServices(m_CommunicationServices.Connector, m_MetadataServices, m_systemInformationProvider);
         }
 
         #endregion
@@ -104,8 +108,7 @@ namespace Torlalor.INSITE.Kernel.ECMServices
 
         public ECMServicesAPI.IECMServices ECMServicesPreGTIS
         {
-            // Always returns null, whatever the constructor stored in m_ECMServicesPreGTIS.
-            get { return null; }
+            get { return m_ECMServicesPreGTIS; }
         }
 
         /// <summary>

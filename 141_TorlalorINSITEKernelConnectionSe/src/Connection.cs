@@ -77,6 +77,11 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 
         public string Name { get { return _name; } set { _name = value; } }
 
+        /// <summary>
+        /// False for a connection made only for detection, which Connections does not keep.
+        /// </summary>
+        public bool Visible { get; internal set; }
+
         public static IConnector Connector { get { return _connector; } set { _connector = value; } }
 
         public ISystems Systems { get { return _systems; } protected set { _systems = value; } }

@@ -41,6 +41,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         public IConnection Add(ConnectionType connectionType, bool isVisibleConnection)
         {
             Connection connection = ConnectionFactory.CreateNewConnection(connectionType);
+            if (connection != null) connection.Visible = isVisibleConnection;
             if (connection != null && isVisibleConnection) Keep(connection);
             return connection;
         }
@@ -75,6 +76,11 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         {
             // Throws if two entries share the id; returns null if none matches.
             return this.SingleOrDefault(conn => conn.ConnectionId == connectionId);
+        }
+
+        public IConnection GetConnection(int connectionId)
+        {
+            return Get(connectionId);
         }
 
         public void Remove(int connectionId)

@@ -21,19 +21,27 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// <summary>
         /// Initializes a new instance of the <see cref="ImageCommunicationImplementor"/> class.
         /// </summary>
-        public ImageCommunicationImplementor() { }
+        public ImageCommunicationImplementor()
+        {
+            connectionIdImageMapping = new Dictionary<int, IINSITEImageGTIS45>();
+        }
         #endregion Constructors
 
         #region Methods
 
         /// <summary>
-        /// Connect to the (shared) communications server. Not supported for images.
+        /// Opens the image the configuration names and maps it to the connection; the system
+        /// holds one ECU, the image's module, at source address 0.
         /// </summary>
         public override ISystemProperties Connect(int connectionId, Torlalor.INSITE.Kernel.ECMServicesAPI.IConnectionConfiguration configuration)
         {
-            // Returns null as the system properties, so a caller of Connect gets no properties
-            // object for an image connection and must test for null before using it.
-            return null;
+            var imageConfiguration = (Torlalor.INSITE.Kernel.ECMServicesAPI.IImageConnectionConfiguration)configuration;
+            var image = (IINSITEImageGTIS45)INSITEImageReader.ImageReader.OpenImage(imageConfiguration.ImageFilePath);
+            connectionIdImageMapping[connectionId] = image;
+
+            var systemProperties = new SystemProperties(connectionId);
+            systemProperties.Add(new Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ECUProperties { SourceAddress = 0, DetectType = image.DetectType, ECUName = image.ModuleName });
+            return systemProperties;
         }
 
         /// <summary>
@@ -46,11 +54,17 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Close connection to the (shared) communications server. Not supported for images.
+        /// Closes the image mapped to the connection.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session.</param>
         public override void Disconnect(int connectionId)
         {
+            IINSITEImageGTIS45 image = GetImage(connectionId);
+            if (image != null)
+            {
+                INSITEImageReader.ImageReader.CloseImage(image.ImageFilePath);
+                connectionIdImageMapping.Remove(connectionId);
+            }
         }
 
         /// <summary>
@@ -64,17 +78,26 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Retrieve parameter value. Not supported for images.
+        /// Retrieve a parameter value from the image mapped to the connection.
         /// </summary>
         /// <param name="connectionId">Unique identifier for the communications connection.</param>
         /// <param name="sourceAddress">ECU source address.</param>
         /// <param name="protocol">Currently running protocol.</param>
         /// <param name="parameter">Parameter object (string or integer) to retrieve value for.</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The value; one the image does not hold has ReadStatus InvalidToken.</returns>
         public override IParameterValue GetParameterValue(int connectionId, int sourceAddress, Protocol protocol, object parameter)
         {
-            // Single-value reads return null for any parameter, string or integer.
-            return null;
+            IINSITEImageGTIS45 image = GetImage(connectionId);
+            if (image == null)
+            {
+                throw new Torlalor.INSITE.Kernel.ECMServicesAPI.ECMServicesException(Torlalor.INSITE.Kernel.ECMServicesAPI.ECMServicesErrorCodes.ConnectionNotActive);
+            }
+            IImageParameter imageParameter = image.GetParameter(System.Convert.ToString(parameter), sourceAddress);
+            if (imageParameter == null)
+            {
+                return new ParameterValue(parameter, null, Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterValueType.Unknown, Torlalor.INSITE.Kernel.ECMServicesAPI.ECMServicesErrorCodes.InvalidToken);
+            }
+            return new ParameterValue(parameter, imageParameter.Value, Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterValueType.String);
         }
 
         /// <summary>
@@ -204,13 +227,12 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// Gets the INSITE image for the given connection id.
         /// </summary>
         /// <param name="connectionId">Unique identifier for the communications connection.</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The image, or null when the connection has none.</returns>
         private IINSITEImageGTIS45 GetImage(int connectionId)
         {
-            // Returns null for every connectionId, including ids never connected.
-            // connectionIdImageMapping is never read or filled in this class, so callers of this
-            // helper must handle null.
-            return null;
+            IINSITEImageGTIS45 image;
+            connectionIdImageMapping.TryGetValue(connectionId, out image);
+            return image;
         }
 
         /// <summary>
