@@ -50,7 +50,7 @@ namespace EcuModuleAccess
                 throw new ECMServicesException(ModuleStatus.ConfigurationNeeded == status ? (ECMServicesErrorCodes)29 : ErrorCodeMapper.ToErrorCode(status));
             }
             this.Bind(moduleId, module, port);
-            ModuleProperties properties = new ModuleProperties(moduleId);
+            SystemProperties properties = new SystemProperties(moduleId);
             int count = NativeMethods.GetSourceCount(module);
             for (int index = 0; index < count; index++)
             {
@@ -137,7 +137,7 @@ namespace EcuModuleAccess
             {
                 elements.Add(this.ReadValue(source, tokens[index], index));
             }
-            return new TokenValue(arrayId, null, ParameterValueType.Array, 0, elements);
+            return new ParameterValue(arrayId, null, ParameterValueType.Array, children: elements);
         }
 
         /// <summary>A write-blocked token throws ParameterWriteBlocked; the source's refusal throws its status.</summary>
@@ -278,7 +278,7 @@ namespace EcuModuleAccess
             {
                 throw new ECMServicesException(ErrorCodeMapper.ToErrorCode(status));
             }
-            return new TokenValue(token, text, this.tokenReader.ReadTokenProperties(token, NativeMethods.GetSourceDefinitionId(source)).DataType, index, null);
+            return new ParameterValue(token, text, this.tokenReader.ReadTokenProperties(token, NativeMethods.GetSourceDefinitionId(source)).DataType, index: index);
         }
 
         /// <summary>The value of the token the rule names, else the definition's limit; null when there is none.</summary>
@@ -292,7 +292,7 @@ namespace EcuModuleAccess
             }
             TokenInfo info = this.tokenReader.ReadTokenInfo(token, NativeMethods.GetSourceDefinitionId(source));
             string limit = RuleType.Lower == ruleType ? info.Lower : info.Upper;
-            return string.IsNullOrEmpty(limit) ? null : new TokenValue(token, limit, (ParameterValueType)Enum.Parse(typeof(ParameterValueType), info.Type), 0, null);
+            return string.IsNullOrEmpty(limit) ? null : new ParameterValue(token, limit, (ParameterValueType)Enum.Parse(typeof(ParameterValueType), info.Type));
         }
 
         private unsafe IList<IDependencyDefinition> ReadDependencies(int moduleId, int sourceAddress, int token)
