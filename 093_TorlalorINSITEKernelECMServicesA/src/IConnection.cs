@@ -45,7 +45,5 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         void SuspendCommunicationSynchronously(int ecuId);
 
         void Remove(int connectionId);
-
-        bool Visible { get; }
     }
 }

@@ -27,9 +27,5 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         string ToolFamily { get; set; }
 
         string CBF_Path { get; set; }
-
-        bool VisibleConnection { get; }
-
-        ConnectionProtocol ConnectionProtocol { get; }
     }
 }

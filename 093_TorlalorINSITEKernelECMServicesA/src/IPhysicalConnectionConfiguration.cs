@@ -29,7 +29,5 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         bool PingConnection { get; set; }
 
         bool PrepareConnectionAsynchronously { get; set; }
-
-        int Address { get; }
     }
 }

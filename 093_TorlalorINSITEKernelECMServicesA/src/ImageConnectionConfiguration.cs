@@ -94,7 +94,5 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 				isVisibleConnection = value;
 			}
 		}
-
-		public override bool VisibleConnection => isVisibleConnection;
 	}
 }

@@ -181,13 +181,5 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 			{
 				prepareConnectionAsynchronously = value;
 			}
-		}
-
-		/// <summary>
-		/// Protocol and Port under the names the system connector reads.
-		/// </summary>
-		public override ConnectionProtocol ConnectionProtocol => protocol;
-
-		public int Address => port;
-	}
+		}	}
 }

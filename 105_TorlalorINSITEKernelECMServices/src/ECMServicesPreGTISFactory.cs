@@ -67,7 +67,8 @@ namespace Torlalor.INSITE.Kernel.ECMServices
 
         public INetworkServices NetworkServices { get { return null; } }
 
-        public object ImageReader { get { return null; } }
+        /// <summary>The image reader; the images it opens are read as pre-GTIS4.5 images.</summary>
+        public object ImageReader { get { return INSITEImageReader.INSITEImageReader.ImageReader; } }
 
         public IMetadataPathsProvider MetadataPathsProvider { get { return null; } }
 

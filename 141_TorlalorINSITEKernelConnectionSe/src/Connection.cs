@@ -76,12 +76,6 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         public bool IsConnected { get { return _isConnected; } protected set { if (value != _isConnected) { _isConnected = value; if (value) FireConnectionStatusChanged(ConnectionStatus.Open); else FireConnectionStatusChanged(ConnectionStatus.Closed); } } }
 
         public string Name { get { return _name; } set { _name = value; } }
-
-        /// <summary>
-        /// False for a connection made only for detection, which Connections does not keep.
-        /// </summary>
-        public bool Visible { get; internal set; }
-
         public static IConnector Connector { get { return _connector; } set { _connector = value; } }
 
         public ISystems Systems { get { return _systems; } protected set { _systems = value; } }

@@ -41,7 +41,6 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
         public IConnection Add(ConnectionType connectionType, bool isVisibleConnection)
         {
             Connection connection = ConnectionFactory.CreateNewConnection(connectionType);
-            if (connection != null) connection.Visible = isVisibleConnection;
             if (connection != null && isVisibleConnection) Keep(connection);
             return connection;
         }

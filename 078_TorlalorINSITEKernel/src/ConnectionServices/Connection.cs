@@ -42,7 +42,6 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
         protected string _name;
         protected ECMServicesAPI.ConnectionStatus _status;
         protected ECMServicesAPI.ISystems _systems;
-        protected bool _visible;
         /// <summary>
         /// Keyed by the cookie handed out at registration, so a callback is removed by cookie, not
         /// by reference.
@@ -89,15 +88,6 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
         {
             get { return _systems; }
             protected set { _systems = value; }
-        }
-
-        /// <summary>
-        /// False for a connection made only for detection, which Connections does not keep.
-        /// </summary>
-        public bool Visible
-        {
-            get { return _visible; }
-            internal set { _visible = value; }
         }
 
         /// <summary>

@@ -44,7 +44,6 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
                 return null;
             }
 
-            connection.Visible = isVisibleConnection;
             if (isVisibleConnection)
             {
                 base.Add(connection);

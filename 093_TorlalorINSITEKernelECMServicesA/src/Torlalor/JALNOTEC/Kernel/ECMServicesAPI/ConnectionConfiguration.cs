@@ -86,18 +86,6 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         {
             get { return _CBF_Path; }
             set { _CBF_Path = value; }
-        }
-
-        /// <summary>
-        /// Physical and simulator connections are shown to the user; an image configuration says
-        /// so itself.
-        /// </summary>
-        public virtual bool VisibleConnection => true;
-
-        /// <summary>
-        /// The simulator and images speak J1939; a physical configuration names its own protocol.
-        /// </summary>
-        public virtual ConnectionProtocol ConnectionProtocol => ConnectionProtocol.J1939;
-    }
+        }    }
 
 }
