@@ -63,7 +63,9 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         SnHasChanged = 10,
         Open = 11,
         Closed = 12,
-        Reinitialized = 13
+        Reinitialized = 13,
+        /// <summary>The path to the ECU is set up (the pre-GTIS4.5 image builder's detect and system type).</summary>
+        ConnectionPathEstablished = 14
     };
 
     /// <summary>
@@ -265,7 +267,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         /// UnknownError is 1048575, the largest value here, so range checks on codes must allow for
         /// it and for the negative value above.
         /// </summary>
-        UnknownError = 1048575
+        UnknownError = 1048575,
+        /// <summary>Communication with the ECU failed while it was read (the pre-GTIS4.5 image builder).</summary>
+        CommFailure = 118,
+        FlashFailure = 119,
+        CommProgramReadFailure = 120
     };
 
     /// <summary>

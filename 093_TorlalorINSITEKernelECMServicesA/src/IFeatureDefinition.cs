@@ -8,5 +8,10 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IFeatureDefinition
     {
+        /// <summary>The feature's name.</summary>
+        string Name { get; }
+
+        /// <summary>The ids of the feature's parameters.</summary>
+        IList<int> Parameters { get; }
     }
 }

@@ -33,6 +33,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         InProgress = 1,
         Succeeded,
         Failed,
+        Complete,
+        DataGroupCreated,
     }
 
     /// <summary>
@@ -52,5 +54,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         Arrays,
         SpecialData,
         FileSave,
+        Canceled,
+        CompleteImage,
+        SupportedDataGroups,
     }
 }

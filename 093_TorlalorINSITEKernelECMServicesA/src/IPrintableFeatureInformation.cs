@@ -8,5 +8,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IPrintableFeatureInformation
     {
+        /// <summary>The feature id.</summary>
+        int Id { get; }
     }
 }

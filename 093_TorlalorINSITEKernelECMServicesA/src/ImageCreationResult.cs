@@ -22,5 +22,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         UnknownFailure = 3,
         Cancelled = 4,
         Interrupted = 5,
+        /// <summary>The image file could not be written.</summary>
+        FileError = 6,
+        /// <summary>Communication with the ECU failed.</summary>
+        CommError = 7,
+        /// <summary>Building the image failed.</summary>
+        ImageProcessingError = 8,
     };
 }

@@ -43,6 +43,9 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         /// <summary>
         /// Specifies that the transfer was manually interrupted and canceled.
         /// </summary>
-        Interrupted = 6
+        Interrupted = 6,
+
+        /// <summary>No transfer result yet.</summary>
+        None = 7
     }
 }

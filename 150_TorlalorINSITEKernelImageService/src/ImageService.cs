@@ -1,5 +1,6 @@
 using System;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ImageServices;
 using Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders;
 using System.Runtime.InteropServices;
 using ER = Resources.ErrorResources;
@@ -55,14 +56,22 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         /// <param name="sysDataService"></param>
         public ImageService(IMetadataServices metadataServices, IConnection connection, IECUDataService dataService, ISystemDataService sysDataService)
         {
+            this.metadataServices = metadataServices;
+            this.connection = connection;
+            this.dataService = dataService;
+            this.sysDataService = sysDataService;
+            xmlImageBuilder = new XmlImageBuilder(metadataServices, connection, dataService, sysDataService);
+            xmlImageBuilder.ImageProcessingStatus += ecuData_imageProcessingStatus;
+            templateService = new TemplateService(connection, dataService, sysDataService, metadataServices);
+            templateService.TemplateTransferStatus += ecuData_templateTransferStatus;
         }
         #endregion
 
         #region Methods
-        public IDataService DataService => default;
+        public IDataService DataService => dataService;
         #endregion
 
-        public ISystemDataService SystemDataService => default;
+        public ISystemDataService SystemDataService => sysDataService;
         /// <summary>
         /// COM clients see this event through IImageEvents, which is named in ComSourceInterfaces
         /// on the class.
@@ -71,9 +80,11 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         {
             add
             {
+                imageProcessingStatus += value;
             }
             remove
             {
+                imageProcessingStatus -= value;
             }
         }
         /// <summary>
@@ -84,21 +95,24 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         {
             add
             {
+                templateTransferStatus += value;
             }
             remove
             {
+                templateTransferStatus -= value;
             }
         }
 
-        public int Id => default;
+        public int Id => id;
         /// <summary>
         /// The ecu id associated with the image service.
         /// </summary>
         public int ECUId
         {
-            get => default;
+            get => ecuId;
             set
             {
+                ecuId = value;
             }
         }
         /// <summary>
@@ -108,7 +122,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         /// <param name="imageFilePath">path to image destination</param>
         /// <param name="ToolInstance">Tool instance calling the method.</param>
         /// <returns>Result of the image creation attempt,including summary stats if successful</returns>
-        public ImageCreationResult CreateImage(string imageFilePath, string ToolInstance) => default;
+        public ImageCreationResult CreateImage(string imageFilePath, string ToolInstance) => xmlImageBuilder.BuildImage(ecuId, imageFilePath, ToolInstance);
         /// <summary>
         /// Writes the template from the file path. This method blocks until the template
         /// has been written successfully or has failed.
@@ -117,9 +131,8 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         /// <returns>Result of the transfer attempt</returns>
         public TemplateTransferResult TransferTemplateToECU(string templateFilePath, PasswordsStruct ECMServicesAPIPasswords, out IParameterGroup unwrittenParameterIds)
         {
-            // An out parameter must be assigned on every path before the method returns.
-            unwrittenParameterIds = null;
-            return default;
+            templateService.ECUId = ecuId;
+            return templateService.TransferTemplateToECU(templateFilePath, ECMServicesAPIPasswords, out unwrittenParameterIds);
         }
         /// <summary>
         /// Allows a client to cancel image creation. If this method is called the ImageCreationResult
@@ -127,6 +140,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         /// </summary>
         public void CancelImageCreation()
         {
+            xmlImageBuilder.CancelImageCreation();
         }
         #region Event Methods
 
@@ -136,6 +150,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         /// </summary>
         private void ecuData_imageProcessingStatus(object sender, ImageProcessEventArgs e)
         {
+            imageProcessingStatus?.Invoke(this, e);
         }
         /// <summary>
         /// Status handler for template writing; it matches the signature of the
@@ -143,6 +158,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45
         /// </summary>
         private void ecuData_templateTransferStatus(object sender, TemplateTransferEventArgs e)
         {
+            templateTransferStatus?.Invoke(this, e);
         }
         #endregion
     }

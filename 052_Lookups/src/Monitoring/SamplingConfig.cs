@@ -44,7 +44,10 @@ namespace Monitoring
         public int MaxMontoringIteration { get; set; }
         public SamplingConfig(int sampleRate, List<OperationEntry> operationIds, List<OperationEntry> checkOperations, string checkArgumentValue)
         {
-
+            SamplingRate = sampleRate;
+            SetOperations(operationIds);
+            SetExtraOperations(checkOperations);
+            CheckArgumentValue = checkArgumentValue;
         }
         /// <summary>
         /// Takes an id and a list of string values.

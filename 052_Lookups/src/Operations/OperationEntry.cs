@@ -1,4 +1,4 @@
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
 
 namespace Operations
 {
@@ -26,6 +26,8 @@ namespace Operations
 
         public OperationEntry(int operationId, IParameterValueGroup response)
         {
+            OperationId = operationId;
+            SetParameterGroup(response);
         }
     }
 

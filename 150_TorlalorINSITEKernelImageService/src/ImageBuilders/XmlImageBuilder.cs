@@ -66,7 +66,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
                 // writing does not change the result here.
                 lock (_lockObject)
                 {
-                    WriteHeader(imageWriter, _connection.TargetECM, (int)ConnectionStatus.ConnectionPathEstablished, (int)ConnectionStatus.ConnectionPathEstablished);
+                    WriteHeader(imageWriter, _connection.Systems[0].GetECU(ecuId).ECUType, (int)ConnectionStatus.ConnectionPathEstablished, (int)ConnectionStatus.ConnectionPathEstablished);
                 }
 
                 if (_cancelled)
@@ -98,7 +98,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
             catch (System.IO.IOException e)
             {
 
-                Logger.Write(e.ToString() + "\n" + e.StackTrace);
+                Logger.Log(MessageType.Error, e.ToString() + "\n" + e.StackTrace);
 
                 retVal = ImageCreationResult.FileError;
             }
@@ -119,12 +119,12 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
                         retVal = ImageCreationResult.ImageProcessingError;
                         break;
                 }
-                Logger.Write(e.Message + "\n" + e.StackTrace);
+                Logger.Log(MessageType.Error, e.Message + "\n" + e.StackTrace);
             }
             catch (Exception e)
             {
 
-                Logger.Write(e.ToString() + "\n" + e.StackTrace);
+                Logger.Log(MessageType.Error, e.ToString() + "\n" + e.StackTrace);
 
                 retVal = ImageCreationResult.ImageProcessingError;
             }

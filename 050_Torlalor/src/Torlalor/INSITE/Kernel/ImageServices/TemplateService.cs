@@ -6,6 +6,7 @@ using Torlalor.INSITE.Kernel.MetadataServices;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.MessageLogger;
 using Torlalor.INSITE.Kernel.MetadataServices.XmlSchemas;
+using Torlalor.INSITE.Kernel.ImageServicesPreGTIS45;
 
 namespace Torlalor.INSITE.Kernel.ImageServices
 {
@@ -29,14 +30,10 @@ namespace Torlalor.INSITE.Kernel.ImageServices
 
         #region Public Events
 
-        /// <summary>
-        /// Add and remove discard the handler, so subscribers are never stored and never receive
-        /// transfer status through this event.
-        /// </summary>
         public event EventHandler<TemplateTransferEventArgs> TemplateTransferStatus
         {
-            add { }
-            remove { }
+            add { m_templateTransferStatus += value; }
+            remove { m_templateTransferStatus -= value; }
         }
 
         #endregion
@@ -65,10 +62,8 @@ namespace Torlalor.INSITE.Kernel.ImageServices
 
         public int ECUId
         {
-            // The getter always returns 0 and the setter discards the value, so setting this does
-            // not change the ECU id used for unlocking.
-            get { return 0; }
-            set { }
+            get { return m_iEcuId; }
+            set { m_iEcuId = value; }
         }
 
         #endregion
@@ -121,7 +116,7 @@ namespace Torlalor.INSITE.Kernel.ImageServices
                 // result or an exception already in flight, and the reader below is still closed.
                 try
                 {
-                    m_connection.UnlockECU(m_iEcuId);
+                    UnlockECU();
                 }
                 catch
                 {
@@ -167,7 +162,7 @@ namespace Torlalor.INSITE.Kernel.ImageServices
         private EnumerationValueType FilterIdentifierToParameterValue(int iGroupId, int iEnumerationId, string rSetting)
         {
 
-            return null;
+            return default;
         }
 
         private bool ApplyPasswordsToECU()

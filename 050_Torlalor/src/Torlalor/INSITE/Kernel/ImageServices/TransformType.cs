@@ -1,6 +1,5 @@
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.MetadataServices;
-using Torlalor.INSITE.Kernel.ECMServicesCommon;
 using Torlalor.INSITE.Kernel.CommunicationServices;
 using System.Xml.Serialization;
 using Torlalor.INSITE.Kernel.DataServices;
