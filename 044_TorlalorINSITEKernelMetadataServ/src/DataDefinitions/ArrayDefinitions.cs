@@ -7,8 +7,8 @@ using System.Runtime.CompilerServices;
 namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.DataDefinitions
 {
     /// <summary>
-    /// Lookup of array definitions, keyed first by one int and then by a second; the provider and
-    /// the nested map are never assigned in this class.
+    /// Lookup of array definitions, keyed first by detect type and then by array id, filled from
+    /// the provider on first request.
     /// </summary>
     internal class ArrayDefinitions : IArrayDefinitions
     {
@@ -21,19 +21,30 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.DataDefinitions
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ArrayDefinitions(MetadataProvider provider)
         {
+            this.m_metadataMapsProvider = provider;
+            this.m_arrays = new Dictionary<int, Dictionary<int, IArrayDefinition>>();
         }
 
         #endregion //Constructors
 
         #region IArrayDefinition members
 
-        /// <summary>
-        /// Returns null for every id and detect type, so callers must treat null as not found.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IArrayDefinition GetArrayDefinition(int arrayId, int detectType)
         {
-            IArrayDefinition d = null;
+            Dictionary<int, IArrayDefinition> arrays;
+            if (!this.m_arrays.TryGetValue(detectType, out arrays))
+            {
+                arrays = new Dictionary<int, IArrayDefinition>();
+                this.m_arrays[detectType] = arrays;
+            }
+
+            IArrayDefinition d;
+            if (!arrays.TryGetValue(arrayId, out d))
+            {
+                d = this.m_metadataMapsProvider.GetArrayDefinition(arrayId, detectType);
+                arrays[arrayId] = d;
+            }
 
             return d;
         }

@@ -45,7 +45,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         public DatabaseReader(string databasePath)
         {
             // With only the driver named here, the database location comes solely from the Data
-            // Source added below, unless the SEE DLL is found.
+            // Source added below (also given as Database, the key the SQLite ODBC driver reads),
+            // unless the SEE DLL is found.
             string connectionString = DriverString;
             string seeDllPath = Environment.GetEnvironmentVariable(SEEDLLKey);
             string seeDllDirectory = string.Empty;
@@ -68,7 +69,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
                 connectionString = DriverString + @"Database=" + seeDllDirectory + @"SQLite;WAL=false;LockingMode=NORMAL;SynchronousMode=Normal;TempToMemory=true;DropTempTablesOnClose=true;UseDatabaseMemory=true;";
             }
 
-            this.dbConnection = new OdbcConnection(connectionString + "User=SEE;Password=<DATABASE_PASSWORD>;Max Pool Size=3112960;Min Pool Size=653312;Query timeout=60 secs;Data Source=" + databasePath + ";");
+            this.dbConnection = new OdbcConnection(connectionString + "User=SEE;Password=<DATABASE_PASSWORD>;Max Pool Size=3112960;Min Pool Size=653312;Query timeout=60 secs;Data Source=" + databasePath + ";Database=" + databasePath + ";");
             // A newly constructed OdbcConnection starts Closed, so Open always runs here. Open
             // throws on failure, and the exception leaves the constructor.
             if (ConnectionState.Open != this.dbConnection.State)
@@ -87,14 +88,20 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// Executes the provided query.
         /// </summary>
         /// <param name="query">The query to execute.</param>
+        /// <param name="parameters">The values of the query's "?" markers, in their order.</param>
         /// <returns>The <cref name="OdbcDataReader"/> resulting from executing the provided query.</returns>
-        public OdbcDataReader ExecuteQuery(string query)
+        public OdbcDataReader ExecuteQuery(string query, params object[] parameters)
         {
             // Logs the full query text before it runs.
-            Logger.LogMessage(query, MessageType.INFO_4);
+            Logger.Log(MessageType.L4, query);
             try
             {
                 OdbcCommand readParametersCommand = new OdbcCommand(query, this.dbConnection);
+                foreach (object parameter in parameters)
+                {
+                    readParametersCommand.Parameters.AddWithValue(string.Empty, parameter ?? DBNull.Value);
+                }
+
                 // The caller owns the reader and must close it. The reader uses dbConnection, so
                 // it must not outlive this object.
                 OdbcDataReader reader = readParametersCommand.ExecuteReader(CommandBehavior.Default);
@@ -102,7 +109,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
             }
             catch (Exception e)
             {
-                Logger.LogException(new Exception(@"Error executing query: " + query, e));
+                Logger.Log(MessageType.Error, new Exception(@"Error executing query: " + query, e).ToString());
                 // Failures are logged and reported as null, so callers must check for null.
                 return null;
             }
@@ -115,7 +122,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// <returns>The <cref name="DataSet" /> resulting from executing the provided query.</returns>
         public DataSet GetData(string query)
         {
-            Logger.LogMessage(query, MessageType.INFO_4);
+            Logger.Log(MessageType.L4, query);
             DataSet dataSet = new DataSet();
             try
             {
@@ -126,7 +133,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
             }
             catch (Exception e)
             {
-                Logger.LogException(new Exception(@"Error reading parameters: " + query, e));
+                Logger.Log(MessageType.Error, new Exception(@"Error reading parameters: " + query, e).ToString());
                 // Returns null on failure rather than an empty DataSet.
                 return null;
             }

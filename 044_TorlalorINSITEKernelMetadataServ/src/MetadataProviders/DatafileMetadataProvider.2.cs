@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using EcuModuleAccess;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 
@@ -20,7 +21,12 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// Initializes a new instance of the DatafileMetadataProvider class.
         /// </summary>
         public DatafileMetadataProvider(string iclDatafilesFolderPath)
-        { }
+        {
+            // EcuServices is a shared instance, so every new provider calls Initialize on the same
+            // object with its own folder path.
+            this.iclMetadataProvider = EcuServices.Instance;
+            this.iclMetadataProvider.Initialize(iclDatafilesFolderPath);
+        }
 
         /// <summary>
         /// Gets the parameters' metadata for a specified type and engine.
@@ -29,7 +35,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// <returns>Returns the parameters' metadata for a specific ECU type and detection number.</returns>
         public IParameterGroup GetParametersForECU(int detectType)
         {
-            return null;
+            IParameterGroup parameters = new ParameterGroup();
+            parameters.Add(this.iclMetadataProvider.GetTokens(detectType));
+            return parameters;
         }
 
         /// <summary>
@@ -38,7 +46,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// <param name="detectType">The detectType code for which to retrieve the parameters.</param>
         public IParameterGroup GetArraysForECU(int detectType)
         {
-            return null;
+            IParameterGroup arrays = new ParameterGroup();
+            arrays.Add(this.iclMetadataProvider.GetArrays(detectType));
+            return arrays;
         }
 
         /// <summary>
@@ -47,7 +57,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// <param name="detectType">The detectType code for which to retrieve the parameters.</param>
         public IList<int> GetParametersForArray(int arrayId, int detectType)
         {
-            return null;
+            return this.iclMetadataProvider.GetTokensForArray(arrayId, detectType);
         }
 
         /// <summary>
@@ -56,7 +66,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// <param name="detectType">The detectType code for which to retrieve the parameters.</param>
         public IParameterProperties GetTokenProperties(int tokenId, int detectType)
         {
-            return null;
+            return this.iclMetadataProvider.GetTokenProperties(tokenId, detectType);
         }
 
         /// <summary>
@@ -65,7 +75,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// <param name="detectType">The detectType code for which to retrieve the parameters.</param>
         public IList<int> GetUsageParameters(int usageId, int detectType)
         {
-            return null;
+            return this.iclMetadataProvider.GetTokensForUsage(usageId, detectType);
         }
 
         /// <summary>
@@ -74,7 +84,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         /// <param name="detectType">The detectType code for which to retrieve the parameters.</param>
         public IList<int> GetUsages(int detectType)
         {
-            return null;
+            return this.iclMetadataProvider.GetUsages(detectType);
         }
     }
 }

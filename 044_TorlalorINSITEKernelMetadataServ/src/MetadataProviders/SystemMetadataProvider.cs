@@ -1,6 +1,8 @@
 namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
 {
     using System.Collections.Generic;
+    using Torlalor.INSITE.Kernel.ECMServicesAPI;
+    using Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.DataDefinitions;
 
     /// <summary>
     /// Product metadata provider for the system.

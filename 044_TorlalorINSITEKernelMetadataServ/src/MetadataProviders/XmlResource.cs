@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Threading;
 using System.Xml;
 using System.Xml.XPath;
@@ -11,8 +12,8 @@ using Torlalor.INSITE.MessageLogger;
 namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
 {
     /// <summary>
-    /// Holds one XML resource file as a string-to-string map, filled once in the background and
-    /// read by callers that wait for that fill to finish.
+    /// Holds one XML resource file, parsed once in the background: the document for XPath queries
+    /// and a string-to-string map; readers wait for the parse to finish.
     /// </summary>
     internal class XmlResource : DisposableObject
     {
@@ -21,6 +22,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         private string fileName;
         private ManualResetEvent fileReadComplete;
         private Dictionary<string, string> resource;
+        private XmlDocument document;
+        private StringBuilder navigationBuilder;
 
         #endregion Fields
         #region Constructor
@@ -30,6 +33,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         {
 
             fileName = filename;
+            navigationBuilder = new StringBuilder();
             // The event starts unset and is set only after parsing ends, whether parsing succeeded
             // or failed, so waiters are always released.
             fileReadComplete = new ManualResetEvent(false);
@@ -61,7 +65,10 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
                 XPathNavigator navigator;
                 using (XmlReader xmlReader = XmlReader.Create(file, settings))
                 {
-                    navigator = new XPathDocument(xmlReader).CreateNavigator();
+                    XmlDocument xmlDocument = new XmlDocument();
+                    xmlDocument.Load(xmlReader);
+                    document = xmlDocument;
+                    navigator = xmlDocument.CreateNavigator();
                     // The map is assigned before it is filled, so a reader that skips the wait can
                     // see it half built.
                     resource = new Dictionary<string, string>();
@@ -90,13 +97,34 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
             }
             catch (Exception e)
             {
-                Logger.Log(string.Format("Unable to read xml resource file {0}, cause: {1}", file, e.Message), MessageType.Error);
+                Logger.Log(MessageType.Error, string.Format("Unable to read xml resource file {0}, cause: {1}", file, e.Message));
             }
             finally
             {
                 // Runs after both success and a logged failure, so GetResourceString and
                 // GetResourceStrings never wait forever; after a failure they return null.
                 fileReadComplete.Set();
+            }
+        }
+
+        /// <summary>
+        /// The builder the provider writes its XPath queries into before it selects them from
+        /// NavigationNode; one per resource, so queries on one resource must not overlap.
+        /// </summary>
+        public StringBuilder NavigationBuilder
+        {
+            get { return navigationBuilder; }
+        }
+
+        /// <summary>
+        /// The parsed file. Waits until the background read has ended; null when it failed.
+        /// </summary>
+        public XmlNode NavigationNode
+        {
+            get
+            {
+                fileReadComplete.WaitOne(Timeout.Infinite, false);
+                return document;
             }
         }
 
