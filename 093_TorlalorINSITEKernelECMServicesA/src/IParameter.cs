@@ -8,5 +8,22 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IParameter
     {
+        int Id { get; }
+
+        string Name { get; }
+
+        /// <summary>The value as the user sees it: converted to the current unit, or the enumeration's text.</summary>
+        string DisplayValue { get; }
+
+        /// <summary>The value as the ECU gave it; null when the read failed.</summary>
+        object RawValue { get; }
+
+        T RawValueAs<T>();
+
+        /// <summary>The unit the display value is in.</summary>
+        int UnitId { get; }
+
+        /// <summary>NoError, or why the last read gave no value.</summary>
+        ECMServicesErrorCodes LastReadStatus { get; }
     }
 }

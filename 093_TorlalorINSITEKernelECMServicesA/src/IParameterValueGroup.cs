@@ -44,5 +44,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 		/// <summary>Gets or sets the value of the element with the specified ParameterId.</summary>
 		/// <param name="parameterId">Specifies the ParameterId of the element to get or set.</param>
 		new object this[int parameterId] { get; set; }
+
+		/// <summary>The group's id (the id of the group of parameters the values are for).</summary>
+		int Id { get; }
 	}
 }

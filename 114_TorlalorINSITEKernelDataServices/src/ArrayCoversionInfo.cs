@@ -16,25 +16,28 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
     public IArray ArrayToConvert
     {
-      [MethodImpl(MethodImplOptions.NoInlining)] get => (IArray) null;
+      [MethodImpl(MethodImplOptions.NoInlining)] get => arrayToConvert;
       [MethodImpl(MethodImplOptions.NoInlining)] set
       {
+        arrayToConvert = value;
       }
     }
 
     public ICoreIIArrayInformation CoreIIArrayInfo
     {
-      [MethodImpl(MethodImplOptions.NoInlining)] get => (ICoreIIArrayInformation) null;
+      [MethodImpl(MethodImplOptions.NoInlining)] get => coreIIArrayInfo;
       [MethodImpl(MethodImplOptions.NoInlining)] set
       {
+        coreIIArrayInfo = value;
       }
     }
 
     public IArrayDefinition ArrayDefinition
     {
-      [MethodImpl(MethodImplOptions.NoInlining)] get => (IArrayDefinition) null;
+      [MethodImpl(MethodImplOptions.NoInlining)] get => arrayDefinition;
       [MethodImpl(MethodImplOptions.NoInlining)] set
       {
+        arrayDefinition = value;
       }
     }
   }

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Torlalor.INSITE.CCL.UnitOfMeasure;
 using Torlalor.INSITE.Kernel.CommunicationServices;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
-using Torlalor.INSITE.Kernel.ECMServicesAPI.Helpers;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.EvaluatorServices;
 using Torlalor.INSITE.Kernel.MetadataServices;
@@ -22,7 +21,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
         {
             get
             {
-                return _connection.ConnectionProxy.Id;
+                return _connection.ConnectionId;
             }
         }
 
@@ -100,11 +99,11 @@ namespace Torlalor.INSITE.Kernel.DataServices
             {
                 if (forceRead)
                 {
-                    array = _reader.ReadArray(arrayId);
+                    array = _reader.ReadArray(_currentECUSourceAddress, arrayId);
                 }
                 else
                 {
-                    array = _reader.GetArray(arrayId);
+                    array = _reader.GetArray(_currentECUSourceAddress, arrayId);
                 }
             }
 
@@ -119,11 +118,11 @@ namespace Torlalor.INSITE.Kernel.DataServices
             {
                 if (forceRead)
                 {
-                    arrays = _reader.ReadArrays(arrayIds);
+                    arrays = _reader.ReadArrays(_currentECUSourceAddress, arrayIds);
                 }
                 else
                 {
-                    arrays = _reader.GetArrays(arrayIds);
+                    arrays = _reader.GetArrays(_currentECUSourceAddress, arrayIds);
                 }
             }
 
@@ -139,18 +138,18 @@ namespace Torlalor.INSITE.Kernel.DataServices
                 if (forceRead)
                 {
                     Action<int> reportProgress = null;
-                    // The event is captured once, so the reader is given null when there are no
-                    // subscribers. The lambda reads the event again on each report, so it throws
-                    // if every handler has unsubscribed in the meantime.
+                    // The reader is given null when there are no subscribers. The lambda reads the
+                    // event again on each report, so handlers that unsubscribe in the meantime
+                    // are no longer called.
                     if (GroupReadProgressStatus != null)
                     {
-                        reportProgress = p => GroupReadProgressStatus(p);
+                        reportProgress = p => GroupReadProgressStatus?.Invoke(p);
                     }
-                    group = _reader.ReadGroup(groupForRead, reportProgress, checkDependency);
+                    group = _reader.ReadGroup(_currentECUSourceAddress, groupForRead, reportProgress, checkDependency);
                 }
                 else
                 {
-                    group = _reader.GetGroup(groupForRead, checkDependency);
+                    group = _reader.GetGroup(_currentECUSourceAddress, groupForRead, checkDependency);
                 }
             }
 
@@ -173,11 +172,11 @@ namespace Torlalor.INSITE.Kernel.DataServices
             {
                 if (forceRead)
                 {
-                    parameter = _reader.ReadParameter(parameterId);
+                    parameter = _reader.ReadParameter(_currentECUSourceAddress, parameterId);
                 }
                 else
                 {
-                    parameter = _reader.GetParameter(parameterId);
+                    parameter = _reader.GetParameter(_currentECUSourceAddress, parameterId);
                 }
             }
 
@@ -192,11 +191,11 @@ namespace Torlalor.INSITE.Kernel.DataServices
             {
                 if (forceRead)
                 {
-                    tableParameter = _reader.Read2DParameter(parameterId);
+                    tableParameter = _reader.Read2DParameter(_currentECUSourceAddress, parameterId);
                 }
                 else
                 {
-                    tableParameter = _reader.Get2DParameter(parameterId);
+                    tableParameter = _reader.Get2DParameter(_currentECUSourceAddress, parameterId);
                 }
             }
 
@@ -218,7 +217,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
                 // outParams stays null.
                 if (FireIsCustomExecuteOperation(operationId) == false)
                 {
-                    result = _operator.ExecuteOperation(operationId, inputArgs, out outParams);
+                    result = _operator.ExecuteOperation(_currentECUSourceAddress, operationId, inputArgs, out outParams);
                 }
                 else
                 {
@@ -235,7 +234,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
             if (CheckValidity())
             {
-                outputGroup = _writer.WriteGroup(groupForWrite, valuesAreRaw);
+                outputGroup = _writer.WriteGroup(_currentECUSourceAddress, groupForWrite, valuesAreRaw);
                 // Saving runs after the write and before any listener is told, so listeners see
                 // values that have already been saved when saving was asked for.
                 SaveChanges(saveChanges, groupForWrite.Id);
@@ -249,12 +248,12 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
                 foreach (var kv in groupForWrite)
                 {
-                    _paramValueMap[kv.Key] = new Tuple<object, bool>(kv.Value.Value, valuesAreRaw);
+                    _paramValueMap[kv.Key] = new Tuple<object, bool>(kv.Value, valuesAreRaw);
                 }
 
                 foreach (var _value in outputGroup)
                 {
-                    _paramValueMap[_value.Key] = new Tuple<object, bool>(_value.Value.Value, valuesAreRaw);
+                    _paramValueMap[_value.Id] = new Tuple<object, bool>(_value.RawValue, valuesAreRaw);
                 }
 
                 foreach (var kv in _paramValueMap)
@@ -270,7 +269,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
         {
             if (CheckValidity())
             {
-                _writer.WriteParameter(parameterId, paramValue, valueIsRaw, conversionNeeded, checkDependency);
+                _writer.WriteParameter(_currentECUSourceAddress, parameterId, paramValue, valueIsRaw, conversionNeeded, checkDependency);
                 SaveChanges(saveChanges, parameterId);
                 // Listeners receive the value as the caller passed it, before any conversion the
                 // writer applies.
@@ -282,7 +281,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
         {
             if (CheckValidity())
             {
-                _writer.WriteParameter(parameterId, paramValue, valueIsRaw);
+                _writer.WriteParameter(_currentECUSourceAddress, parameterId, paramValue, valueIsRaw);
                 SaveChanges(saveChanges, parameterId);
                 FireParameterWritten(parameterId, paramValue, valueIsRaw);
             }
@@ -294,7 +293,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
             if (CheckValidity())
             {
-                _writer.CheckDependencies(parameterId, out outDependencyList);
+                _writer.CheckDependencies(_currentECUSourceAddress, parameterId, out outDependencyList);
             }
 
             return outDependencyList;
@@ -306,7 +305,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
             if (CheckValidity())
             {
-                tisSupported = _connection.IsTISSupported(tisID);
+                tisSupported = _dependencyEvaluator.IsTISSupported(_currentECUSourceAddress, tisID);
             }
 
             return tisSupported;
@@ -322,7 +321,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
             if (CheckValidity())
             {
-                isTISSupported = _connection.IsTISEnabled(tisId, connectionId, ecuId);
+                isTISSupported = _dependencyEvaluator.IsTISSupported(_currentECUSourceAddress, tisId);
             }
 
             return isTISSupported;
@@ -332,7 +331,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
         public bool HasDesiredValue(int parameterId)
         {
-            return true;
+            return _desiredValueManager.HasDesiredValue(parameterId);
         }
 
         /// <summary>
@@ -499,12 +498,19 @@ namespace Torlalor.INSITE.Kernel.DataServices
         }
 
         /// <summary>
-        /// The address used by all callback filters comes from the device for _currentECUId. If the
-        /// lookup fails, the out parameter is still assigned by TryGetSourceAddress.
+        /// The address used by all callback filters is that of the connection's ECU _currentECUId.
+        /// If no ECU has that id, the address stays as it was.
         /// </summary>
         protected void UpdateCallbacksForCurrentSourceAddress()
         {
-            _connection.CCL.Device.TryGetSourceAddress(_currentECUId, out _currentECUSourceAddress);
+            foreach (ISystem system in _connection.Systems)
+            {
+                IECU ecu = system.GetECU(_currentECUId);
+                if (ecu != null)
+                {
+                    _currentECUSourceAddress = ecu.SourceAddress;
+                }
+            }
         }
 
         #endregion
@@ -548,7 +554,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
         /// </summary>
         protected bool CheckValidity()
         {
-            if (_connectionStatus == ConnectionStatus.Disconnected || _connectionStatus == ConnectionStatus.ConnectionLost)
+            if (_connectionStatus == ConnectionStatus.ConnectionTerminated || _connectionStatus == ConnectionStatus.ConnectionToDatalinkLost)
             {
                 throw new ConnectionClosedException();
             }
@@ -593,7 +599,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
         {
             if (CheckValidity())
             {
-                _writer.WriteArray(arrayId, arrayValueList, valueIsRaw);
+                _writer.WriteArray(_currentECUSourceAddress, arrayId, arrayValueList, valueIsRaw);
                 SaveChanges(saveChanges, arrayId);
             }
         }
@@ -602,7 +608,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
         {
             if (CheckValidity())
             {
-                _writer.WriteArray(arrayId, arrayValueList, valueIsRaw);
+                _writer.WriteArray(_currentECUSourceAddress, arrayId, arrayValueList, valueIsRaw);
                 SaveChanges(saveChanges, arrayId);
             }
         }
@@ -640,7 +646,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
         protected NonStandardEntityEvaluator _nonStandardEntityEvaluator;
 
-        protected DataReader _reader;
+        protected ECUDataReader _reader;
 
         protected DataWriter _writer;
 

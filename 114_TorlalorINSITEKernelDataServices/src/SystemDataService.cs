@@ -10,6 +10,12 @@ namespace Torlalor.INSITE.Kernel.DataServices
 	/// </summary>
 	internal class SystemDataService : DataService, ISystemDataService, IDataService
 	{
+		public SystemDataService(IConnection connection, IReader reader, IWriter writer, IOperator operExec, IDependencyDefinitionProvider depDefProvider, INonStandardEntityEvaluator nonStandardEntityEvaluator)
+			: base(connection, reader, writer, operExec, depDefProvider, nonStandardEntityEvaluator)
+		{
+			_Id = ECUDataService.NextId();
+		}
+
 		public override int ECUId
 		{
 			get
@@ -30,8 +36,18 @@ namespace Torlalor.INSITE.Kernel.DataServices
 			return true;
 		}
 
+		/// <summary>
+		/// The same helpers as an ECU data service, on source address 0 (no ECU).
+		/// </summary>
 		protected override void InitializeHelperComponents(IReader reader, IWriter writer, IOperator operExec, IDependencyDefinitionProvider depDefProvider, INonStandardEntityEvaluator nonStandardEntityEvaluator)
 		{
+			_parameterFactory = ParameterFactory.GetParameterFactory(_connection.ConnectionId);
+			_nonStandardEntityEvaluator = nonStandardEntityEvaluator as NonStandardEntityEvaluator;
+			_dependencyEvaluator = new DependencyEvaluator(depDefProvider);
+			_desiredValueManager = new DesiredValueManager(_connection.ConnectionId, _parameterFactory, depDefProvider);
+			_reader = new ECUDataReader(_connection, reader, _dependencyEvaluator, _nonStandardEntityEvaluator, _parameterFactory);
+			_writer = new DataWriter(_connection, writer, _dependencyEvaluator, _nonStandardEntityEvaluator, _parameterFactory, _desiredValueManager);
+			_operator = new OperationExecutioner(_connection, operExec, _parameterFactory);
 		}
 	}
 }

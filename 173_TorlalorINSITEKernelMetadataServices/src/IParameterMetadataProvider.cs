@@ -5,5 +5,6 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
     /// </summary>
     public interface IParameterMetadataProvider
     {
+        Torlalor.INSITE.Kernel.ECMServicesAPI.IParameterDefinition GetParameterDefinition(int ecuType, int parameterId);
     }
 }
