@@ -39,7 +39,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
         public bool IsWriteBlocked(int parameterId)
         {
-            return false;
+            return _dependencyEvaluator.IsWriteBlocked(_currentECUSourceAddress, parameterId);
         }
         public bool IsWritable(int parameterId)
         {

@@ -16,8 +16,6 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
         int Decimal { get; }
 
-        int Precision { get; }
-
         int EnumerationId { get; }
 
         int UnitFamilyId { get; }
@@ -78,10 +76,6 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
         bool IsWriteBlocked(int sourceAddress, int parameterId);
 
         bool SetDesiredValue<T>(int sourceAddress, int parameterId, T desiredValue);
-
-        T GetDesiredValue<T>(int sourceAddress, int parameterId);
-
-        bool HasDesiredValue(int sourceAddress, int parameterId);
 
         bool ClearDesiredValue(int sourceAddress, int parameterId);
 
