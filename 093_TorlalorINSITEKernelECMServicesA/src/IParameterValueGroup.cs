@@ -47,5 +47,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
 		/// <summary>The ids of the parameters whose values the group holds.</summary>
 		IParameterGroup ParameterGroups { get; }
+
+		/// <summary>The group's id (the id of the group of parameters the values are for).</summary>
+		int Id { get; }
 	}
 }
