@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using ECMServicesAdapter.ConnectionServicesAdapters;
 using ECMServicesAdapter.DataServicesAdapters;
@@ -50,92 +51,117 @@ namespace ECMServicesAdapter
         }
 
         /// <summary>
-        /// The registry path and GIT cookie are accepted but not stored.
+        /// Initializes the kernel with the paths under the registry key RegistryPath (under
+        /// HKEY_LOCAL_MACHINE; a value that is missing passes null), then the adapters over its
+        /// services. The GIT cookie is not used: there is no host's GIT here.
         /// </summary>
         public void Init(string RegistryPath, int GITCookie)
         {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(RegistryPath))
+            {
+                Func<string, string> path = name => key == null ? null : key.GetValue(name) as string;
+                Initialize(path("MetadataDatabasePath"), path("XmlResourcesFolderPath"), path("DatapackXmlResourcesFolderPath"),
+                    path("ICLDatafilesFolderPath"), path("ConfigFilePath"), path("FnPDatabasePath"), path("DynamicEnumXmlPath"));
+            }
+            InitializeECMServicesProperties();
         }
 
         private void ECMServicesAdapter_RaiseConnectionsChangedEvent(Torlalor.INSITE.Kernel.ECMServicesAPI.IConnection connection)
         {
         }
 
+        /// <summary>
+        /// Makes the adapters over the kernel's connection, data, monitor and image services; the
+        /// metadata adapters are made when first asked for.
+        /// </summary>
         public void InitializeECMServicesProperties()
         {
+            connections = new ConnectionsAdapter(base.Connections);
+            dataservice = new DataServicesAdapter(base.DataServices) { Connections = connections };
+            monitorservice = new MonitorServicesAdapter(base.MonitorServices);
+            imageservice = new ImageServicesAdapter(base.ImageServices);
         }
 
         /// <summary>
-        /// This property and every other service property and Get method below return null. COM
-        /// callers receive a null interface pointer and must check for it before use.
+        /// The access, datalink and rule types are not kernel services; nothing here backs them,
+        /// so these read null. The service properties read null until Init ran.
         /// </summary>
         public IAccessTypes AccessTypes => null;
 
-        public string ActiveConnectionID => null;
+        /// <summary>
+        /// The kernel's active connection, "-1" when there is none.
+        /// </summary>
+        public string ActiveConnectionID => base.Connections.ActiveConnectionId.ToString();
 
-        public IArrayDefinitionsOld ArrayDefinitions => null;
+        public IArrayDefinitionsOld ArrayDefinitions => 
+            m_arrayDefinitions ?? (m_arrayDefinitions = new ArrayDefinitionsAdpater(MetadataServices.ArrayDefinitions));
 
-        public IConnectionPointServer ConnectionPointServer => null;
+        public IConnectionPointServer ConnectionPointServer => m_connectionPointServer;
 
-        public IConnectionsOld Connections => null;
+        public IConnectionsOld Connections => connections;
 
         public IDataLinkTypes DataLinkTypes => null;
 
-        public IDataServicesOld DataServices => null;
+        public IDataServicesOld DataServices => dataservice;
 
         /// <summary>
-        /// connectionId is not read. The result is null for any id, including zero or negative
-        /// ones.
+        /// The data services of the connection; the kernel gives them for a GTIS 4.5 connection only.
         /// </summary>
         public IDataServicesOld GetDataServices(int connectionId)
         {
-            return null;
+            return new DataServicesAdapter(base.GetDataServices(connectionId)) { Connections = connections };
         }
 
         public IParameterDefinitionsOld GetParameterDefinitions(int connectionId)
         {
-            return null;
+            return new ParameterDefinitionsAdapter(base.GetParameterDefinitions(connectionId));
         }
 
         public IUnitDefinitionsOld GetUnitDefinitions(int connectionId)
         {
-            return null;
+            return new UnitDefinitionsAdapter(base.GetUnitDefinitions(connectionId));
         }
 
         public IUsageDefinitionsOld GetUsageDefinitions(int connectionId)
         {
-            return null;
+            return new UsageDefinitionsAdapter(base.GetUsageDefinitions(connectionId));
         }
 
         public IFeatureDefinitionsOld GetFeatureDefinitions(int connectionId)
         {
-            return null;
+            return new FeatureDefinitionsAdapter(base.GetFeatureDefinitions(connectionId), base.GetDataServices(connectionId));
         }
 
         public IEnumerationsOld GetEnumerations(int connectionId)
         {
-            return null;
+            return new EnumerationsAdapter(base.GetEnumerations(connectionId)) { Connections = connections };
         }
 
-        public IEnumerationReader EnumerationReader => null;
+        public IEnumerationReader EnumerationReader => (EnumerationsAdapter)Enumerations;
 
-        public IEnumerationsOld Enumerations => null;
+        public IEnumerationsOld Enumerations => 
+            m_enumerations ?? (m_enumerations = new EnumerationsAdapter(MetadataServices.Enumerations) { Connections = connections });
 
-        public IFeatureDefinitionsOld FeatureDefinitions => null;
+        public IFeatureDefinitionsOld FeatureDefinitions => 
+            m_featureDefinitions ?? (m_featureDefinitions = new FeatureDefinitionsAdapter(MetadataServices.FeatureDefinitions, base.DataServices));
 
-        public IImageServicesOld ImageServices => null;
+        public IImageServicesOld ImageServices => imageservice;
 
-        public IMonitorServicesOld MonitorServices => null;
+        public IMonitorServicesOld MonitorServices => monitorservice;
 
-        public IParameterDefinitionsOld ParameterDefinitions => null;
+        public IParameterDefinitionsOld ParameterDefinitions => 
+            m_parameterDefinitions ?? (m_parameterDefinitions = new ParameterDefinitionsAdapter(MetadataServices.ParameterDefinitions));
 
-        public IParameterDefinitionsOld PreGTISParameterDefinitions => null;
+        public IParameterDefinitionsOld PreGTISParameterDefinitions => new ParameterDefinitionsAdapter(PreGTISECMServices.MetadataServices.ParameterDefinitions);
 
         public IRuleTypes RuleTypes => null;
 
-        public IUnitDefinitionsOld UnitDefinitions => null;
+        public IUnitDefinitionsOld UnitDefinitions => 
+            m_unitDefinitions ?? (m_unitDefinitions = new UnitDefinitionsAdapter(MetadataServices.UnitDefinitions));
 
-        public IUsageDefinitionsOld UsageDefinitions => null;
+        public IUsageDefinitionsOld UsageDefinitions => 
+            m_usageDefinitions ?? (m_usageDefinitions = new UsageDefinitionsAdapter(MetadataServices.UsageDefinitions));
 
-        public IUsageDefinitionsOld PreGTISUsageDefinitions => null;
+        public IUsageDefinitionsOld PreGTISUsageDefinitions => new UsageDefinitionsAdapter(PreGTISECMServices.MetadataServices.UsageDefinitions);
     }
 }

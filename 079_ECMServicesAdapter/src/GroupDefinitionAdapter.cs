@@ -20,52 +20,60 @@ namespace ECMServicesAdapter
         private int queryHandle = 0;
 
         string groupDefId = null;
+        string name = null;
+        COLLECTIONLib.BSTRCollection parameterIds = new COLLECTIONLib.BSTRCollection();
 
         Torlalor.INSITE.Kernel.ECMServicesAPI.IParameterGroup parameterGroup = null;
         Query<int> queryManager = null;
         GroupWriteDataAdapter groupWriteDataAdapter = null;
 
         /// <summary>
-        /// The collection is not read, so a new instance keeps its field defaults: a null id, a
-        /// null group and a query handle of 0.
+        /// The group of the parameter ids of the collection (null: none), under the next id; its
+        /// group and query handle stay unset.
         /// </summary>
         public GroupDefinitionAdapter(COLLECTIONLib.BSTRCollection pCollection)
         {
+            groupDefId = (idNumber++).ToString();
+            if (pCollection != null)
+            {
+                parameterIds.AddRange(pCollection);
+            }
+            groupWriteDataAdapter = new GroupWriteDataAdapter();
         }
 
         public Torlalor.INSITE.Kernel.ECMServicesAPI.IParameterGroup ParameterGroup => 
-            null;
+            parameterGroup;
 
-        public GroupWriteDataAdapter GroupWriteDataAdapter => null;
+        public GroupWriteDataAdapter GroupWriteDataAdapter => groupWriteDataAdapter;
 
         public void Add(string ParameterID)
         {
+            parameterIds.Add(ParameterID);
         }
 
-        public IGroupWriteData GroupWriteData => null;
+        public IGroupWriteData GroupWriteData => groupWriteDataAdapter;
 
-        public string ID => null;
+        public string ID => groupDefId;
 
-        /// <summary>
-        /// The setter discards the value and the getter returns null, so a name set here is not
-        /// read back.
-        /// </summary>
         public string Name
         {
             get
             {
-                return null;
+                return name;
             }
             set
             {
+                name = value;
             }
         }
 
         public COLLECTIONLib.BSTRCollection ParameterIDs => 
-            null;
+            parameterIds;
 
         public void Remove(string ParameterID)
         {
+            parameterIds.Remove(ParameterID);
+            groupWriteDataAdapter.RemoveParameter(ParameterID);
         }
     }
 }

@@ -18,44 +18,58 @@ namespace ECMServicesAdapter
         private Dictionary<string, GroupDefinitionAdapter> itemsDictionary = new Dictionary<string, GroupDefinitionAdapter>();
 
         /// <summary>
-        /// Callers get null here. The static instance is reachable only from inside the class.
+        /// The one instance.
         /// </summary>
         public static GroupDefinitionsAdapter GroupDefinitions => 
-            null;
+            instance;
 
         private GroupDefinitionsAdapter()
         {
         }
 
+        /// <summary>
+        /// Null for an id never added.
+        /// </summary>
         public GroupDefinitionAdapter GetGroupDefinition(string groupDefId)
         {
-            return null;
-        }
-
-        public IGroupDefinition Add(COLLECTIONLib.BSTRCollection pCollection)
-        {
-            return null;
+            GroupDefinitionAdapter groupDefinition;
+            itemsDictionary.TryGetValue(groupDefId, out groupDefinition);
+            return groupDefinition;
         }
 
         /// <summary>
-        /// Reports 0 whatever the dictionary holds.
+        /// A new group definition of the parameter ids given, under a new id.
         /// </summary>
-        public int Count =>  0;
+        public IGroupDefinition Add(COLLECTIONLib.BSTRCollection pCollection)
+        {
+            GroupDefinitionAdapter groupDefinition = new GroupDefinitionAdapter(pCollection);
+            itemsDictionary.Add(groupDefinition.ID, groupDefinition);
+            return groupDefinition;
+        }
+
+        public int Count =>  itemsDictionary.Count;
 
         public void Remove(string groupId)
         {
+            itemsDictionary.Remove(groupId);
         }
 
+        /// <summary>
+        /// A group definition by its id (a string) or by its position (a number); null when there is none.
+        /// </summary>
         public IGroupDefinition get_GroupDefinition(object key)
         {
-            return null;
+            if (key is string)
+            {
+                return GetGroupDefinition((string)key);
+            }
+            int index = System.Convert.ToInt32(key);
+            return (index >= 0 && index < itemsDictionary.Count) ? new List<GroupDefinitionAdapter>(itemsDictionary.Values)[index] : null;
         }
 
         public bool IsGroupDefinitionPresent(string groupDefinitionID)
         {
-            // Returns true for any id, including null and ids never added, so this check never
-            // rejects a group.
-            return true;
+            return groupDefinitionID != null && itemsDictionary.ContainsKey(groupDefinitionID);
         }
     }
 }

@@ -8,5 +8,6 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IArrayDefinitions
     {
+        IArrayDefinition GetArrayDefinition(int arrayId, int detectType);
     }
 }

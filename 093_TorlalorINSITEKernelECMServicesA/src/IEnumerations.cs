@@ -8,5 +8,6 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IEnumerations
     {
+        IEnumeration GetEnumeration(int enumerationId, int connectionId = 0, int ecuId = 0);
     }
 }

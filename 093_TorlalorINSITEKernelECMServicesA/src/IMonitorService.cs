@@ -8,5 +8,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IMonitorService
     {
+        int Id { get; }
+
+        ILogger Logger { get; }
     }
 }

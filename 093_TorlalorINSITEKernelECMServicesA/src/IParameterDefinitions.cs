@@ -8,5 +8,10 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IParameterDefinitions
     {
+        IParameterDefinition GetParameterDefinition(int ecuType, int parameterId);
+
+        bool IsParameterSupported(int ecuType, int parameterId);
+
+        bool IsParameterSupportedInArray(int ecuType, int parameterId, int arrayId);
     }
 }

@@ -8,5 +8,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IUnitDefinitions
     {
+        IUnitDefinition GetUnitDefinition(int unitId);
+
+        string GetUnitsFamilyName(int unitFamilyId);
     }
 }

@@ -17,26 +17,28 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
        /// The wrapped kernel connection, kept as passed in, possibly null.
        /// </summary>
        private Torlalor.INSITE.Kernel.ECMServicesAPI.IConnection m_adaptee;
+       private bool m_readLocked;
+       private bool m_writeLocked;
+       private string m_owner;
+       private string m_reason;
+       private IDataServiceOld m_lockingService;
        public CommunicationsLockAdapter( Torlalor.INSITE.Kernel.ECMServicesAPI.IConnection connection ) 
        {
           m_adaptee = connection;
        }
 
         /// <summary>
-        /// Any disconnect is allowed, whatever lock calls came before.
+        /// Whether the kernel connection allows a disconnect; the locks here do not change that.
         /// </summary>
         public bool CanDisconnect()
         {
-        	return true;
+        	return m_adaptee.CanDisconnect;
         }
         
-        /// <summary>
-        /// Both lock flags read true regardless of Lock or Unlock calls.
-        /// </summary>
         public bool IsReadLocked
         {
            get { 
-               return true;
+               return m_readLocked;
             }
         }
 
@@ -44,22 +46,33 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         {
            get
            {
-              return true;
+              return m_writeLocked;
            }
         }
 
         /// <summary>
-        /// Nothing is recorded, so Owner and Reason stay null after a Lock.
+        /// Records the lock of the type with its owner and reason, for the data service given.
         /// </summary>
         public void Lock( IDataServiceOld DataService, LockTypesEnum type, string Owner, string Reason )
         {
+           m_lockingService = DataService;
+           m_owner = Owner;
+           m_reason = Reason;
+           if ( type == LockTypesEnum.LT_Read )
+           {
+              m_readLocked = true;
+           }
+           else
+           {
+              m_writeLocked = true;
+           }
         }
 
         public string Owner
         {
            get
            {
-              return default(string);
+              return m_owner;
            }
         }
 
@@ -67,24 +80,38 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         {
            get
            {
-              return default(string);
+              return m_reason;
            }
         }
 
         /// <summary>
-        /// pCookie is left as the caller passed it, so a later UnregisterDisconnectCallback gets
-        /// back that same value.
+        /// The callback is told before the connection disconnects; pCookie is what unregisters it.
         /// </summary>
         public void RegisterDisconnectCallback( IDisconnectCallbackOld pCallback, ref int pCookie )
         {
+           DataServicesAdapters.DisconnectCallbackAdapter callback = new DataServicesAdapters.DisconnectCallbackAdapter( pCallback );
+           pCookie = m_adaptee.RegisterDisconnectCallback( callback );
+           callback.Cookie = pCookie;
         }
 
+        /// <summary>
+        /// Only the data service that locked can unlock; another one leaves the locks as they are.
+        /// </summary>
         public void Unlock( IDataServiceOld DataService )
         {
+           if ( DataService == m_lockingService )
+           {
+              m_readLocked = false;
+              m_writeLocked = false;
+              m_owner = null;
+              m_reason = null;
+              m_lockingService = null;
+           }
         }
 
         public void UnregisterDisconnectCallback( int cookie )
         {
+           m_adaptee.UnregisterDisconnectCallback( cookie );
         }
    }//class
 }//namespace

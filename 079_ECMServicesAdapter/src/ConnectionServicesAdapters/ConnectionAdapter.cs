@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using ECMSERVICESAPILib;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
-using MessageLogger = Torlalor.INSITE.Kernel.MessageLogger;
 namespace ECMServicesAdapter.ConnectionServicesAdapters
 {
     [
@@ -16,8 +15,9 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         private Torlalor.INSITE.Kernel.ECMServicesAPI.IConnection m_wrappedConnection;
         private string m_sName = "";
         private SystemAdapter m_systemAdapter;
+        private string m_connectionInfo;
         /// <summary>
-        /// Only the adaptee is stored; m_systemAdapter is never assigned in this class.
+        /// Wraps the kernel connection; its system is taken when it connects.
         /// </summary>
         public ConnectionAdapter( Torlalor.INSITE.Kernel.ECMServicesAPI.IConnection adaptee )
         {
@@ -29,10 +29,27 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         }
 
         /// <summary>
-        /// Connection info is not kept, so connectionInfo still returns null afterwards.
+        /// Connects the kernel connection with a configuration for its type: the image file path
+        /// for an image connection, the protocol for a physical one; a simulator needs none.
         /// </summary>
         public void Connect( string connectionInfo )
         {
+            m_connectionInfo = connectionInfo;
+            ( (ISystemConnector)m_wrappedConnection ).Connect( CreateConfiguration( connectionInfo ) );
+            m_systemAdapter = ( m_wrappedConnection.Systems == null || m_wrappedConnection.Systems.Count == 0 ) ? null : new SystemAdapter( m_wrappedConnection, m_wrappedConnection.Systems[0] );
+        }
+
+        private IConnectionConfiguration CreateConfiguration( string connectionInfo )
+        {
+            switch ( m_wrappedConnection.ConnectionType )
+            {
+                case ConnectionType.Simulator:
+                    return new SimulatorConnectionConfiguration();
+                case ConnectionType.Image:
+                    return new ImageConnectionConfiguration { ImageFilePath = connectionInfo };
+                default:
+                    return new PhysicalConnectionConfiguration { ProtocolString = connectionInfo };
+            }
         }
 
         public IDataLink DataLink
@@ -43,33 +60,35 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
             }
         }
 
+        /// <summary>
+        /// A disconnect the connection refuses (CanDisconnect) leaves it connected.
+        /// </summary>
         public void Disconnect()
         {
+            m_wrappedConnection.Disconnect( false );
         }
 
         public void HardDisconnect()
         {
+            m_wrappedConnection.Disconnect( true );
         }
 
         /// <summary>
-        /// ID is always null, so callers keying on it get no usable value.
+        /// The kernel connection's id, the key of this connection in the connections.
         /// </summary>
         public string ID
         {
             get
             {
-                return default( string );
+                return m_wrappedConnection.ConnectionId.ToString();
             }
         }
 
-        /// <summary>
-        /// Reads true before Connect and after Disconnect or HardDisconnect alike.
-        /// </summary>
         public bool IsConnected
         {
             get 
             {
-               return true;
+               return m_wrappedConnection.IsConnected;
             }
         }
 
@@ -98,17 +117,17 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 
         public void Reinitialize()
         {
-
+            m_wrappedConnection.Reinitialize();
         }
 
         /// <summary>
-        /// Always null; callers must check before use.
+        /// The system found when the connection connected; null before that.
         /// </summary>
         public ISystemOld System
         {
             get 
             {
-                  return default( ISystemOld );
+                  return m_systemAdapter;
             }
         }
 
@@ -116,16 +135,25 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         {
             get 
             {
-              return default(string);
+              return m_connectionInfo;
             }
         }
 
         /// <summary>
-        /// Returns the enum's zero value for every connection.
+        /// The type of the kernel connection; the datalink kinds (J1939 aside) are physical.
         /// </summary>
         public ConnectionTypesEnum type
         {
-            get { return default( ConnectionTypesEnum ); }
+            get
+            {
+                switch ( m_wrappedConnection.ConnectionType )
+                {
+                    case ConnectionType.Simulator: return ConnectionTypesEnum.CT_Simulator;
+                    case ConnectionType.Image: return ConnectionTypesEnum.CT_Image;
+                    case ConnectionType.J1939: return ConnectionTypesEnum.CT_PCL_PJ1939;
+                    default: return ConnectionTypesEnum.CT_Physical;
+                }
+            }
         }
 
         public void ConnectSystem( Object ModuleAddressesInSystem )

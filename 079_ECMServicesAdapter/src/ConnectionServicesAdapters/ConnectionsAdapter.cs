@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using ECMSERVICESAPILib;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.DataServices;
-using MessageLogger = Torlalor.INSITE.Kernel.MessageLogger;
 namespace ECMServicesAdapter.ConnectionServicesAdapters
 {
     [
@@ -16,7 +15,7 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
     {
         private Torlalor.INSITE.Kernel.ECMServicesAPI.IConnections m_adaptee;
         /// <summary>
-        /// Keyed by connection id; nothing in this class adds entries, so Count stays 0.
+        /// The connections added here, keyed by connection id; m_connectionIds keeps their order.
         /// </summary>
         private Dictionary<string, ConnectionAdapter> m_connections;
         private List<int> m_connectionIds;
@@ -29,31 +28,71 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         }
 
         /// <summary>
-        /// Always 0, whatever the adaptee reports.
+        /// The kernel's active connection; -1 when there is none.
         /// </summary>
         public int ActiveConnectionId
         {
-            get { return default( int ); }
+            get { return m_adaptee.ActiveConnectionId; }
         }
 
         /// <summary>
-        /// Returns null for every connection type and adds nothing to m_connections.
+        /// Adds a visible kernel connection of the type. A type the kernel has no connection for
+        /// (CT_NoConnection, CT_PCL_UDS, or one the kernel refuses) gives null.
         /// </summary>
         public IConnectionOld Add( ConnectionTypesEnum type )
         {
-            return null;
-        }
-
-        public void Remove( string connectionID )
-        {
+            Torlalor.INSITE.Kernel.ECMServicesAPI.IConnection connection;
+            switch ( type )
+            {
+                case ConnectionTypesEnum.CT_Physical: connection = m_adaptee.Add( ConnectionType.Physical, true ); break;
+                case ConnectionTypesEnum.CT_Simulator: connection = m_adaptee.Add( ConnectionType.Simulator, true ); break;
+                case ConnectionTypesEnum.CT_Image:
+                case ConnectionTypesEnum.CT_Image_Print: connection = m_adaptee.Add( ConnectionType.Image, true ); break;
+                case ConnectionTypesEnum.CT_PCL_PJ1939: connection = m_adaptee.Add( ConnectionType.J1939, true ); break;
+                default: connection = null; break;
+            }
+            if ( connection == null )
+            {
+                return null;
+            }
+            ConnectionAdapter adapter = new ConnectionAdapter( connection );
+            m_connections[adapter.ID] = adapter;
+            m_connectionIds.Add( connection.ConnectionId );
+            return adapter;
         }
 
         /// <summary>
-        /// Returns null for any key, including one a caller got from Add.
+        /// Removes (and so disconnects) the kernel connection; an unknown id is ignored.
+        /// </summary>
+        public void Remove( string connectionID )
+        {
+            if ( m_connections.Remove( connectionID ) )
+            {
+                int connectionId = int.Parse( connectionID );
+                m_connectionIds.Remove( connectionId );
+                m_adaptee.Remove( connectionId );
+            }
+        }
+
+        /// <summary>
+        /// A connection by its ID (a string) or by its position (a number); null when there is none.
         /// </summary>
         public IConnectionOld get_Item( object key )
         {
-        	return null;
+            ConnectionAdapter connection = null;
+            if ( key is string )
+            {
+                m_connections.TryGetValue( (string)key, out connection );
+            }
+            else
+            {
+                int index = System.Convert.ToInt32( key );
+                if ( index >= 0 && index < m_connectionIds.Count )
+                {
+                    connection = m_connections[m_connectionIds[index].ToString()];
+                }
+            }
+            return connection;
         }
 
         public int Count

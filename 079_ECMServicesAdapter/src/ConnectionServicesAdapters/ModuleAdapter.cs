@@ -24,70 +24,65 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 
 		public ECMSERVICESAPILib.IGroupDefinitions GroupDefinitions {
 			get {
-				// Every IModule member returns a fixed default, null, 0 or true, whatever the
-				// adaptee holds.
-				return null;
+				return GroupDefinitionsAdapter.GroupDefinitions;
 			}
 		}
 		public int HarnessKeyStatus {
 			get {
-				return 0;
+				return this._Adaptee_.HarnessKeyStatus;
 			}
 		}
 		public string ID {
 			get {
-				return null;
+				return this._Adaptee_.Id.ToString();
 			}
 		}
 		public int ModuleType {
 			get {
-				return 0;
+				return this._Adaptee_.ECUType;
 			}
 		}
 		public int DetectType {
 			get {
-				return 0;
+				return this._Adaptee_.ECUDetectType;
 			}
 		}
 		public string Name {
 			get {
-				return null;
+				return this._Adaptee_.Name;
 			}
 		}
 		public string ServiceECMMarketingName {
 			get {
-				return null;
+				return this._Adaptee_.ServiceECMMarketingName;
 			}
 		}
 		public int SourceAddress {
 			get {
-				return 0;
+				return this._Adaptee_.SourceAddress;
 			}
 		}
 		public bool IsConnected {
 			get {
-				return true;
+				return this._Adaptee_.IsConnected;
 			}
 		}
 		public string EcmPartNumber {
 			get {
-				return null;
+				return this._Adaptee_.ECMPartNumber;
 			}
 		}
 		public int ECMSerialNumber {
 			get {
-				return 0;
+				return this._Adaptee_.ECMSerialNumber;
 			}
 		}
 		public int RunLocation {
 			get {
-				return 0;
+				return (int)this._Adaptee_.RunLocation;
 			}
 		}
 
-		/// <summary>
-		/// Stored by the constructor but read by no member here.
-		/// </summary>
 		private ITorlalorECU _Adaptee_;
 	}
 }

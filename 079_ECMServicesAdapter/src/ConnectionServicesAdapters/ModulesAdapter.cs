@@ -23,16 +23,28 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 
 		public int Count {
 			get {
-				return 0;
+				return this._Adaptee_.Count;
 			}
 		}
 
 		/// <summary>
-		/// Returns null for any key, and Count is 0, so clients find no modules.
+		/// A device by its ID (a string) or by its position (a number); null when there is none.
 		/// </summary>
 		public ECMSERVICESAPILib.IModule get_Item(object key)
 		{
-			return null;
+			if (key is string)
+			{
+				foreach (var ecu in this._Adaptee_)
+				{
+					if (ecu.Id.ToString() == (string)key)
+					{
+						return new ModuleAdapter(ecu);
+					}
+				}
+				return null;
+			}
+			int index = Convert.ToInt32(key);
+			return (index >= 0 && index < this._Adaptee_.Count) ? new ModuleAdapter(this._Adaptee_[index]) : null;
 		}
 
 		private ITorlalorECUs _Adaptee_;

@@ -6,8 +6,7 @@ using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 namespace ECMServicesAdapter.ConnectionServicesAdapters
 {
 	/// <summary>
-	/// COM-visible wrapper over one IECU, reached only through ISmartDevice; every member returns
-	/// null or 0.
+	/// COM-visible wrapper over one IECU, reached only through ISmartDevice.
 	/// </summary>
 	[System.Runtime.InteropServices.Guid("48A27ABC-9A55-4C55-8018-B19C908656D3")]
 	[System.Runtime.InteropServices.ProgId("ECMServices.SmartDevice.1")]
@@ -25,33 +24,30 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 
 		public ECMSERVICESAPILib.IGroupDefinitions GroupDefinitions {
 			get {
-				return null;
+				return GroupDefinitionsAdapter.GroupDefinitions;
 			}
 		}
 		public string ID {
 			get {
-				return null;
+				return this._Adaptee_.Id.ToString();
 			}
 		}
 		public string Name {
 			get {
-				return null;
+				return this._Adaptee_.Name;
 			}
 		}
 		public int SmartDeviceType {
 			get {
-				return 0;
+				return this._Adaptee_.ECUType;
 			}
 		}
 		public int SourceAddress {
 			get {
-				return 0;
+				return this._Adaptee_.SourceAddress;
 			}
 		}
 
-		/// <summary>
-		/// Stored but read by no member here.
-		/// </summary>
 		private IECU _Adaptee_;
 	}
 }

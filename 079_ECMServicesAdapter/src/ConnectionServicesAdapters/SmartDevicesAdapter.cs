@@ -24,16 +24,28 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 
 		public int Count {
 			get {
-				return 0;
+				return this._Adaptee_.Count;
 			}
 		}
 
 		/// <summary>
-		/// Returns null for any key, while Count stays 0.
+		/// A device by its ID (a string) or by its position (a number); null when there is none.
 		/// </summary>
 		public ECMSERVICESAPILib.ISmartDevice get_Item(object key)
 		{
-			return null;
+			if (key is string)
+			{
+				foreach (var ecu in this._Adaptee_)
+				{
+					if (ecu.Id.ToString() == (string)key)
+					{
+						return new SmartDeviceAdapter(ecu);
+					}
+				}
+				return null;
+			}
+			int index = Convert.ToInt32(key);
+			return (index >= 0 && index < this._Adaptee_.Count) ? new SmartDeviceAdapter(this._Adaptee_[index]) : null;
 		}
 
 		private IECUs _Adaptee_;

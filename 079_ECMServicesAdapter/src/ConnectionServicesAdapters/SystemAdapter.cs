@@ -7,8 +7,8 @@ using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 namespace ECMServicesAdapter.ConnectionServicesAdapters
 {
 	/// <summary>
-	/// COM-visible wrapper for one ISystem; the adaptee may be null, and then every member returns
-	/// null or 0.
+	/// COM-visible wrapper for one ISystem of a connection; the adaptee may be null, and then every
+	/// member returns null or 0.
 	/// </summary>
 	[System.Runtime.InteropServices.Guid("5117F59F-A454-4E25-89EE-108E02AFE7D2")]
 	[System.Runtime.InteropServices.ProgId("ECMServices.System.1")]
@@ -32,11 +32,14 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 
 		// ISystem implementation
 
+		/// <summary>
+		/// The kernel's system has no id of its own; its name stands for it.
+		/// </summary>
 		public string ID {
 			get {
 				if (this._Adaptee_ != null)
 				{
-					return this._Adaptee_.ID;
+					return this._Adaptee_.Name;
 				}
 				return null;
 			}
@@ -44,12 +47,13 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 		public ECMSERVICESAPILib.ICommunicationsLock CommunicationsLock {
 			get {
 				// Built once on first read and cached, so repeated reads give the same COM object;
-				// while the adaptee is null it stays null and is retried each read.
+				// while the adaptee is null it stays null and is retried each read. The lock is the
+				// connection's.
 				if (this._CommunicationsLock_ == null)
 				{
 					if (this._Adaptee_ != null)
 					{
-						this._CommunicationsLock_ = new CommunicationsLockAdapter(this._Adaptee_.CommunicationsLock);
+						this._CommunicationsLock_ = new CommunicationsLockAdapter(this._Connection_);
 					}
 				}
 				return this._CommunicationsLock_;
@@ -62,7 +66,7 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 				{
 					if (this._Adaptee_ != null)
 					{
-						this._Modules_ = new ModulesAdapter(this._Adaptee_.Modules);
+						this._Modules_ = new ModulesAdapter(this._Adaptee_.TorlalorECUs);
 					}
 				}
 				return this._Modules_;
@@ -79,17 +83,21 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 		}
 		public string PrimaryModuleID {
 			get {
+				if (this._Adaptee_ != null)
+				{
+					return this._Adaptee_.PrimaryECUId.ToString();
+				}
 				return null;
 			}
 		}
 		public ECMSERVICESAPILib.ISmartDevices SmartDevices {
 			get {
-				// Wraps the adaptee's ECUs, not a separate smart-device list.
+				// Wraps the adaptee's other devices, the ECUs that are not Torlalor ECUs.
 				if (this._SmartDevices_ == null)
 				{
 					if (this._Adaptee_ != null)
 					{
-						this._SmartDevices_ = new SmartDevicesAdapter(this._Adaptee_.ECUs);
+						this._SmartDevices_ = new SmartDevicesAdapter(this._Adaptee_.OtherDevices);
 					}
 				}
 				return this._SmartDevices_;
@@ -97,6 +105,10 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 		}
 		public int type {
 			get {
+				if (this._Adaptee_ != null)
+				{
+					return this._Adaptee_.SystemType;
+				}
 				return 0;
 			}
 		}

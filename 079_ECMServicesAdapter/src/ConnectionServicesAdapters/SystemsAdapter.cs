@@ -38,7 +38,7 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 				}
 				catch (Exception e)
 				{
-					MessageLoggerLogic.LogMessage(e.ToString(), DatabaseMessageType.Message, MessageLevels.Debug, OriginatorIDs.DummyObject);
+					Logger.Log(MessageType.Diagnostic, e.ToString());
 				}
 				return __ret__;
 			}
@@ -53,14 +53,13 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
 				if (this._Adaptee_ != null)
 				{
 					// A new SystemAdapter is made on every call, so two reads of one key give
-					// distinct objects with separate caches; the key is passed through unchanged,
-					// index or name as the adaptee accepts.
-					__ret__ = new ECMServicesAdapter.ConnectionServicesAdapters.SystemAdapter(this._Connection_, this._Adaptee_[key]);
+					// distinct objects with separate caches; the key is the system's position.
+					__ret__ = new global::ECMServicesAdapter.ConnectionServicesAdapters.SystemAdapter(this._Connection_, this._Adaptee_[System.Convert.ToInt32(key)]);
 				}
 			}
 			catch (Exception e)
 			{
-				MessageLoggerLogic.LogMessage(e.ToString(), DatabaseMessageType.Message, MessageLevels.Debug, OriginatorIDs.DummyObject);
+				Logger.Log(MessageType.Diagnostic, e.ToString());
 			}
 			return __ret__;
 		}

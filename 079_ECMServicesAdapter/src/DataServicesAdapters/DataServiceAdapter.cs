@@ -23,27 +23,29 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         private int connectionId;
 
         /// <summary>
-        /// Static, so shared by every instance. The getter always returns null and the setter
-        /// discards its value.
+        /// Static, so shared by every instance.
         /// </summary>
         public static ArrayDefinitionsAdpater ArrayDefinitions {
-			get { return null; }
-			set { }
+			get { return arrayDefinitions; }
+			set { arrayDefinitions = value; }
 		}
         public static IParameterDefinitionsOld ParameterDefinitions {
-            get { return null; }
-            set { }
+            get { return paramDefnsOld; }
+            set { paramDefnsOld = value; }
         }
 
 
         /// <summary>
-        /// Stores the adaptee only; module and connection ids stay at zero.
+        /// Wraps the kernel's ECU data service; the connection comes with ConnectionAdapter.
         /// </summary>
         public DataServiceAdapter(IECUDataService adaptee) {
             this.adaptee = adaptee;
         }
         public ConnectionAdapter ConnectionAdapter {
-          set { }
+          set {
+            connectionAdapter = value;
+            connectionId = value == null ? 0 : int.Parse(value.ID);
+          }
         }
         #region IDataService Members
         
@@ -52,48 +54,52 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         }
 
         public void ClearDesiredValue(string ParameterID) {
+            adaptee.ClearDesiredValue(int.Parse(ParameterID));
         }
 
         public IConnectionOld Connection {
             get {
-                return null;
+                return connectionAdapter;
             }
         }
 
+        /// <summary>
+        /// The ECU (its id as a string) the reads and writes go to.
+        /// </summary>
         public string CurrentModuleID {
             get {
-                return null;
+                return adaptee.ECUId.ToString();
             }
             set {
+                adaptee.ECUId = int.Parse(value);
             }
         }
 
         public object GetDesiredValue(string ID) {
-            return null;
+            return adaptee.GetDesiredValue<object>(int.Parse(ID), false);
         }
 
         public object GetRawDesiredValue(string ID) {
-            return null;
+            return adaptee.GetDesiredValue<object>(int.Parse(ID), true);
         }
 
         public IGroupDefinitions GroupDefinitions {
-            get { return null; }
+            get { return GroupDefinitionsAdapter.GroupDefinitions; }
         }
        
         public string ID {
-            get { return null; }
+            get { return adaptee.Id.ToString(); }
+        }
+
+        public bool IsReadBlocked(string ParameterID) {
+            return adaptee.IsReadBlocked(int.Parse(ParameterID));
         }
 
         /// <summary>
-        /// Both read-block checks always report blocked, even while IsReadable and IsWritable
-        /// report true.
+        /// The kernel keeps no cache for this check, so useCashing changes nothing.
         /// </summary>
-        public bool IsReadBlocked(string ParameterID) {
-            return true;
-        }
-
         public bool IsReadBlockedEx(string ParameterID, bool useCashing) {
-            return true;
+            return IsReadBlocked(ParameterID);
         }
 
         public bool IsReadable(string ParameterID) {
@@ -101,42 +107,46 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         }
 
         public bool IsWritable(string ParameterID) {
-            return true;
+            return adaptee.IsWritable(int.Parse(ParameterID));
         }
 
-        /// <summary>
-        /// Always true, so every parameter reports write-blocked alongside IsWritable returning
-        /// true.
-        /// </summary>
         public bool IsWriteBlocked(string ParameterID) {
-            return true;
+            return adaptee.IsWriteBlocked(int.Parse(ParameterID));
         }
 
         public void PingModule() {
         }
 
         public object ReadWithoutDependency(string ID, ReadTypesEnum type) {
-            return null;
+            return ReadInternal(ID, type, true);
         }
 
         /// <summary>
-        /// Read, ReadWithAge and ReadWithoutDependency all return null for any id and read type.
+        /// Reads the parameter (its id as a decimal string) from the ECU: an IParameterOld, or an
+        /// IParametersCollection for an array. The read status of the parameter tells whether the
+        /// ECU answered.
         /// </summary>
         public object Read(string ID, ReadTypesEnum type) {
-            return null;
+            return ReadInternal(ID, type, false);
         }
         
+        /// <summary>
+        /// The kernel reads afresh every time, so age changes nothing.
+        /// </summary>
         public object ReadWithAge(string ID, ReadTypesEnum type, uint age) {
-            return null;
+            return ReadInternal(ID, type, false);
         }
 
         public void SetDesiredValue(string ID, object WriteData) {
+            adaptee.SetDesiredValue<object>(int.Parse(ID), WriteData, false);
         }
 
         /// <summary>
-        /// Returns null and does not use WriteData.
+        /// Writes the display value WriteData to the ECU and saves it; the kernel's write returns
+        /// nothing, so neither does this (a failed write throws).
         /// </summary>
         public object Write(string ID, WriteTypesEnum type, object WriteData) {
+            adaptee.WriteParameter(int.Parse(ID), WriteData, false, true);
             return null;
         }
 
@@ -145,8 +155,15 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         }
         #endregion
         
+        /// <summary>
+        /// The kernel's read has no dependency switch, so withoutDependency changes nothing.
+        /// </summary>
         private object ReadInternal(string id, ReadTypesEnum type, bool withoutDependency) {
-            return null;
+            IParameter parameter = adaptee.ReadParameter(int.Parse(id));
+            if (parameter is IArray) {
+                return new ParametersCollectionAdapter((IArray)parameter);
+            }
+            return new ParameterAdapter(parameter);
         }
         
         /// <summary>

@@ -17,8 +17,7 @@ namespace ECMServicesAdapter.DataServicesAdapters {
 		private IDataServices adaptee;
 		private ConnectionsAdapter   connections;
 		/// <summary>
-		/// Holds one DataServiceAdapter per string key; created empty and not filled by the members
-		/// shown.
+		/// The data services added here, keyed by their ID.
 		/// </summary>
 		private Dictionary<string, DataServiceAdapter> dataServicesAdapters;
 		public DataServicesAdapter(IDataServices adaptee) {
@@ -26,29 +25,50 @@ namespace ECMServicesAdapter.DataServicesAdapters {
 			this.dataServicesAdapters = new Dictionary<string, DataServiceAdapter>();
 		}
 
+		/// <summary>
+		/// The connections whose adapters the data services added here report as their connection.
+		/// </summary>
 		public ConnectionsAdapter Connections {
-			set { }
+			set { connections = value; }
 		}
 		#region IDataServices Members
 		/// <summary>
-		/// Returns null for any connection id, so callers must handle a missing service.
+		/// Adds a kernel ECU data service on the connection (its id as a string).
 		/// </summary>
 		public IDataServiceOld Add(string connectionID) {
-            return null;
+            DataServiceAdapter dataService = new DataServiceAdapter(adaptee.AddECUDataService(int.Parse(connectionID)));
+            if (connections != null) {
+                dataService.ConnectionAdapter = connections.get_Item(connectionID) as ConnectionAdapter;
+            }
+            dataServicesAdapters[dataService.ID] = dataService;
+            return dataService;
         }
 
         public void Remove(string dataServiceID) {
-        }
-
-        public IDataServiceOld get_Item(object key) {
-            return null;
+            if (dataServicesAdapters.Remove(dataServiceID)) {
+                adaptee.Remove(int.Parse(dataServiceID));
+            }
         }
 
         /// <summary>
-        /// Always zero, even when get_Item is called first.
+        /// A data service by its ID (a string) or by its position (a number); null when there is none.
         /// </summary>
+        public IDataServiceOld get_Item(object key) {
+            DataServiceAdapter dataService = null;
+            if (key is string) {
+                dataServicesAdapters.TryGetValue((string)key, out dataService);
+            }
+            else {
+                int index = Convert.ToInt32(key);
+                if (index >= 0 && index < dataServicesAdapters.Count) {
+                    dataService = new List<DataServiceAdapter>(dataServicesAdapters.Values)[index];
+                }
+            }
+            return dataService;
+        }
+
         public int Count {
-            get { return 0; }
+            get { return dataServicesAdapters.Count; }
         }
         #endregion
     }

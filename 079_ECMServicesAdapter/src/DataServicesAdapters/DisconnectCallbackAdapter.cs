@@ -41,5 +41,13 @@ namespace ECMServicesAdapter.DataServicesAdapters {
 		{
 			((IDisconnectCallbackOld)m_callback).HandleDisconnect(id);
 		}
+
+		/// <summary>
+		/// The kernel connection's notice before it disconnects, passed on with the cookie.
+		/// </summary>
+		public void BeforeDisonnect()
+		{
+			HandleDisconnect(m_cookie);
+		}
 	}
 }

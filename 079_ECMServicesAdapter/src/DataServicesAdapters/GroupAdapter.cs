@@ -34,16 +34,27 @@ namespace ECMServicesAdapter.DataServicesAdapters {
 			get { return null; }
 		}
 
+		/// <summary>
+		/// The parameters of the group as read, taken once.
+		/// </summary>
 		public IParameters Parameters {
-			get { return null; }
+			get {
+				if (parameters == null) {
+					parameters = new ParametersAdapter();
+					foreach (IParameter parameter in adaptee) {
+						parameters.Add(new ParameterAdapter(parameter));
+					}
+				}
+				return parameters;
+			}
 		}
 
 		/// <summary>
-		/// Always zero, whatever the adaptee's state.
+		/// The kernel's status of the last group read or write (an ECMServicesErrorCodes value).
 		/// </summary>
 		public int Status {
 			get {
-				return 0;
+				return (int)adaptee.LastStatus;
 			}
 		}
 		#endregion

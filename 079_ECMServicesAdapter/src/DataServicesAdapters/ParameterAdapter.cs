@@ -24,7 +24,8 @@ namespace ECMServicesAdapter.DataServicesAdapters {
 		}
 
 		/// <summary>
-		/// sourceAddress is accepted but not stored; lRawValue stays at zero.
+		/// A parameter made from its definition and a value a client holds (sourceAddress is not
+		/// kept); its statuses read 0.
 		/// </summary>
 		public ParameterAdapter(IParameterDefinitionOld paramDef, object value, int connectionId, int sourceAddress)
         {
@@ -36,95 +37,89 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         #region IParameter Members
         
         /// <summary>
-        /// All display, limit and unit strings return null, so COM clients receive a null BSTR.
+        /// A parameter made from a definition and a value shows that value as it is.
         /// </summary>
         public string DisplayValue {
-            get { return null; }
+            get { return adaptee != null ? adaptee.DisplayValue : value?.ToString(); }
         }
 
         public string ID {
-            get { return null; }
+            get { return adaptee != null ? adaptee.Id.ToString() : paramDef?.ID; }
         }
 
         public string MaxDisplayValue {
             get {
-                return null;
+                return adaptee?.MaxDisplayValue;
             }
         }
 
         public string MinDisplayValue {
             get {
-                return null;
+                return adaptee?.MinDisplayValue;
             }
         }
 
         public string MinRawValueForLimit {
             get {
-                return null;
+                return adaptee?.MinRawValueForLimit;
             }
         }
 
         public string MaxRawValueForLimit {
             get {
-                return null;
+                return adaptee?.MaxRawValueForLimit;
             }
         }
 
         public string Name {
-            get { return null; }
+            get { return adaptee != null ? adaptee.Name : paramDef?.Name; }
         }
 
-        /// <summary>
-        /// The limit parameter ids are always zero.
-        /// </summary>
         public int MinimumLimitParameterID
         {
-          get { return 0; }
+          get { return adaptee != null ? adaptee.MinLimitParameterID : 0; }
         }
 
         public int MaximumLimitParameterID
         {
-          get { return 0; }
+          get { return adaptee != null ? adaptee.MaxLimitParameterID : 0; }
         }
 
         /// <summary>
-        /// ParamReadStatus, ReadStatus and WriteStatus always return zero, whatever the stored
-        /// value.
+        /// The kernel's read status (an ECMServicesErrorCodes value, 0 when the read succeeded);
+        /// ReadStatus gives the same.
         /// </summary>
         public int ParamReadStatus {
             get {
-                return 0;
+                return ReadStatus;
             }
         }
 
-        /// <summary>
-        /// Always null, even when a value was passed to the constructor.
-        /// </summary>
         public object RawValue {
             get {
-                return null;
+                return adaptee != null ? adaptee.RawValue : value;
             }
         }
 
         public int ReadStatus {
             get {
-                return 0;
+                return adaptee != null ? (int)adaptee.LastReadStatus : 0;
             }
         }
 
         public string UnitsFamilyID {
-            get { return null; }
+            get { return adaptee != null ? adaptee.UnitsFamilyId.ToString() : paramDef?.UnitsFamilyID; }
         }
 
         public int WriteStatus {
             get {
-                return 0;
+                return adaptee != null ? (int)adaptee.LastWriteStatus : 0;
             }
         }
 
         public string unitId {
             get {
-                return null;
+                return adaptee != null ? adaptee.UnitId.ToString() : paramDef?.unitId;
             }
         }
         #endregion

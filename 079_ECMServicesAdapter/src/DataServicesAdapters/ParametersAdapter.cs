@@ -13,11 +13,11 @@ namespace ECMServicesAdapter.DataServicesAdapters
    public class ParametersAdapter : List<ParameterAdapter>, ECMSERVICESAPILib.IParameters
    {
       /// <summary>
-      /// Reports true for every id, including null.
+      /// Whether a parameter of the id is in the list.
       /// </summary>
       public bool Contains(string parameterId)
       {
-      	return true;
+      	return this.Exists( parameter => parameter.ID == parameterId );
       }//method
       
          public ECMSERVICESAPILib.IParameterOld get_Item(object key)

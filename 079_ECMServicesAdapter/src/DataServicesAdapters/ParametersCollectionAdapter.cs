@@ -15,21 +15,36 @@ namespace ECMServicesAdapter.DataServicesAdapters
    {
       private List< ParametersAdapter> m_parameters;
       /// <summary>
-      /// The adaptee is not stored and m_parameters is never assigned, so get_Item always falls
-      /// into its catch and returns null.
+      /// One list of parameters an element of the array: the element itself, or the parameters of
+      /// an element that is a structure.
       /// </summary>
       public ParametersCollectionAdapter( Torlalor.INSITE.Kernel.ECMServicesAPI.IArray adaptee )
       {
+         m_parameters = new List<ParametersAdapter>();
+         for ( int index = 0; index < adaptee.Count; index++ )
+         {
+            ParametersAdapter element = new ParametersAdapter();
+            object item = adaptee.Item( index );
+            if ( item is IEnumerable<IParameter> )
+            {
+               foreach ( IParameter parameter in (IEnumerable<IParameter>)item )
+               {
+                  element.Add( new ParameterAdapter( parameter ) );
+               }
+            }
+            else
+            {
+               element.Add( new ParameterAdapter( (IParameter)item ) );
+            }
+            m_parameters.Add( element );
+         }
       }
 
-      /// <summary>
-      /// Always 0, whatever the adaptee holds.
-      /// </summary>
       public int Count 
       {
       	get
       	{
-      		return 0;
+      		return m_parameters.Count;
       	}//get 
       }//prop
 

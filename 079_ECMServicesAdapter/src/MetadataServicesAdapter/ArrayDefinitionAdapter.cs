@@ -40,6 +40,12 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="adaptee"> Instance of class <see cref="Torlalor.INSITE.Kernel.ECMServicesAPI.ArrayDefinition"/> </param>
         public ArrayDefinitionAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IArrayDefinition adaptee)
         {
+            serviceAdaptee = adaptee;
+            arrayParameters = new Dictionary<int, ArrayParameterAdapter>();
+            for (int index = 0; index < adaptee.Parameters.Count; index++)
+            {
+                arrayParameters.Add(index, new ArrayParameterAdapter(index, adaptee.Parameters[index].ToString()));
+            }
         }
 
         // Needed to support earlier parameter specification interface model
@@ -53,7 +59,12 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
             // callers index them by position.
             get
             {
-                return null;
+                COLLECTIONLib.BSTRCollection parameterIds = new COLLECTIONLib.BSTRCollection();
+                for (int index = 0; index < arrayParameters.Count; index++)
+                {
+                    parameterIds.Add(arrayParameters[index].ID);
+                }
+                return parameterIds;
             }
         }
         #endregion
@@ -67,7 +78,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             get
             {
-                return null;
+                return serviceAdaptee.Id.ToString();
             }
         }
 
@@ -81,7 +92,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
             // identifies the definition.
             get
             {
-                return 0;
+                return serviceAdaptee.DetectType;
             }
         }
 
@@ -92,7 +103,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             get
             {
-                return null;
+                return serviceAdaptee.Name;
             }
         }
 

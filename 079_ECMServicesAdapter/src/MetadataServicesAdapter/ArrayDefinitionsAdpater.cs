@@ -37,6 +37,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="adaptee"> INSITE core service adaptee </param>
         public ArrayDefinitionsAdpater(Torlalor.INSITE.Kernel.ECMServicesAPI.IArrayDefinitions adaptee)
         {
+            serviceAdaptee = adaptee;
         }
 
         /// <summary>
@@ -49,7 +50,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             // Returns the core type rather than the COM interface, so only managed callers can use
             // it. Late-bound clients see just GetArrayDefinition through IArrayDefinitionsOld.
-            return null;
+            return serviceAdaptee.GetArrayDefinition(int.Parse(arrayId), ModuleType);
         }
 
         /// <summary>
@@ -63,8 +64,9 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         public IArrayDefinitionOld GetArrayDefinition(string arrayId, int ModuleType)
         {
             // The same arrayId can give different definitions for different ModuleType values, so
-            // callers must pass both.
-            return null;
+            // callers must pass both. An array the metadata does not know gives null.
+            Torlalor.INSITE.Kernel.ECMServicesAPI.IArrayDefinition arrayDefinition = GetArrayDefinitionAdaptee(arrayId, ModuleType);
+            return arrayDefinition == null ? null : new ArrayDefinitionAdapter(arrayDefinition);
         }
 
         #endregion

@@ -1,6 +1,7 @@
 using System;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using ECMSERVICESAPILib;
@@ -47,6 +48,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="adaptee"> INSITE core service adaptee </param>
         public EnumerationAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IEnumeration adaptee)
         {
+            serviceAdaptee = adaptee;
         }
        
         #endregion
@@ -64,7 +66,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
             // older parameter specification callers read.
             get
             {
-                return null;
+                return serviceAdaptee.EnumRawValues;
             }
         }
 
@@ -75,12 +77,12 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             get
             {
-                return null;
+                return serviceAdaptee.Id.ToString();
             }
         }
 
         /// <summary>
-        /// Unique Enumeration Name
+        /// Unique Enumeration Name; the kernel's enumerations have none, so it reads null.
         /// </summary>
         public string Name
         {
@@ -97,10 +99,10 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         public int StartingIndex
         {
             // Values is indexed from this number. For example, if StartingIndex is 2, the first
-            // name in Values belongs to raw value 2.
+            // name in Values belongs to raw value 2. An enumeration without values starts at 0.
             get
             {
-                return 0;
+                return serviceAdaptee.RawValues.Count == 0 ? 0 : serviceAdaptee.RawValues.Min();
             }
         }
 
@@ -113,10 +115,18 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             // Names are ordered by raw value starting at StartingIndex, and gaps may appear where
             // values are skipped. Position therefore does not equal raw value unless StartingIndex
-            // is 0 and nothing is skipped.
+            // is 0 and nothing is skipped. A skipped value has an empty name.
             get
             {
-                return null;
+                COLLECTIONLib.BSTRCollection names = new COLLECTIONLib.BSTRCollection();
+                if (serviceAdaptee.RawValues.Count > 0)
+                {
+                    for (int rawValue = StartingIndex; rawValue <= serviceAdaptee.RawValues.Max(); rawValue++)
+                    {
+                        names.Add(serviceAdaptee.GetDisplayValueForEnum(rawValue));
+                    }
+                }
+                return names;
             }
         }
 

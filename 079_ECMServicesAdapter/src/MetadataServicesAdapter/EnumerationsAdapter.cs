@@ -42,6 +42,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="adaptee"> INSITE core component object </param>
         public EnumerationsAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IEnumerations adaptee)
         {
+            serviceAdaptee = adaptee;
         }
 
         /// <summary>
@@ -53,12 +54,13 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
             // that takes connectionID, depend on this being assigned first.
             get
             {
-                return null;
+                return connectionsAdapter;
             }
             // Exposed as settable so managed code can attach the connections after construction.
             // The constructor does not take them.
             set
             {
+                connectionsAdapter = value;
             }
         }
         #endregion
@@ -74,7 +76,24 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             // GetEnumerationEx narrows the lookup by module type, and optionally by connection.
             // This overload takes only the ID.
-            return null;
+            return Wrap(serviceAdaptee.GetEnumeration(int.Parse(enumerationId)));
+        }
+
+        /// <summary>
+        /// An enumeration the metadata does not know gives null.
+        /// </summary>
+        private static IEnumerationOld Wrap(Torlalor.INSITE.Kernel.ECMServicesAPI.IEnumeration enumeration)
+        {
+            return enumeration == null ? null : new EnumerationAdapter(enumeration);
+        }
+
+        /// <summary>
+        /// The name of a value of an enumeration, or the value itself as a string when the
+        /// enumeration or the value is not defined.
+        /// </summary>
+        private static string GetValueName(Torlalor.INSITE.Kernel.ECMServicesAPI.IEnumeration enumeration, int value)
+        {
+            return (enumeration != null && enumeration.RawValues.Contains(value)) ? enumeration.GetDisplayValueForEnum(value) : value.ToString();
         }
 
         /// <summary>
@@ -85,7 +104,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <returns> An Instance of the internal representation of the module name </returns>
         public string GetModuleNameFromEnum(string enumerationId, int ModuleType)
         {
-            return null;
+            return GetValueName(serviceAdaptee.GetEnumeration(int.Parse(enumerationId)), ModuleType);
         }
 
         /// <summary>
@@ -97,7 +116,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <returns> An Instance of class <see cref="EnumerationAdapter"/> </returns>
         public IEnumerationOld GetEnumerationEx(string enumerationId, int moduleId)
         {
-            return null;
+            return GetEnumeration(enumerationId);
         }
 
         /// <summary>
@@ -113,7 +132,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             // This adds connectionID to the four-argument form. The overloads differ only by
             // arity, which late-bound COM callers must match exactly.
-            return null;
+            return Wrap(serviceAdaptee.GetEnumeration(int.Parse(enumerationId), int.Parse(connectionID)));
         }
         
         /// <summary>
@@ -125,6 +144,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="bstrDisplayValue"> Corresponding Display value </param>
         public void GetValueNameFromEnum(int enumId, int value, out string bstrDisplayValue)
         {
+            bstrDisplayValue = GetValueName(serviceAdaptee.GetEnumeration(enumId), value);
         }
 
         /// <summary>
@@ -137,6 +157,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="bstrDisplayValue"> Corresponding Display value </param>
         public void GetValueNameFromEnumEx(int enumId, int value, int moduleId, out string bstrDisplayValue)
         {
+            bstrDisplayValue = GetValueName(serviceAdaptee.GetEnumeration(enumId), value);
         }
 
         /// <summary>
@@ -150,6 +171,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="bstrDisplayValue"> Corresponding Display value </param>
         public void GetValueNameFromEnumEx(int enumId, int value, int moduleId, string connectionID, out string bstrDisplayValue)
         {
+            bstrDisplayValue = GetValueName(serviceAdaptee.GetEnumeration(enumId, int.Parse(connectionID)), value);
         }
 
         #endregion Methods

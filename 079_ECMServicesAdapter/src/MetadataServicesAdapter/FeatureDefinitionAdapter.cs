@@ -45,6 +45,12 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="adaptee"> Instance of class <see cref="Torlalor.INSITE.Kernel.ECMServicesAPI.FeatureDefinition"/> </param>
         public FeatureDefinitionAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IFeatureDefinition adaptee)
         {
+            serviceAdaptee = adaptee;
+            featureParameters = new Dictionary<int, FeatureParameterAdapter>();
+            for (int index = 0; index < adaptee.Parameters.Count; index++)
+            {
+                featureParameters.Add(index, new FeatureParameterAdapter(index, adaptee.Parameters[index].ToString()));
+            }
         }
 
         // Needed to support earlier parameter specification interface model
@@ -58,7 +64,12 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
             // callers that index by position.
             get
             {
-                return null;
+                COLLECTIONLib.BSTRCollection parameterIds = new COLLECTIONLib.BSTRCollection();
+                for (int index = 0; index < featureParameters.Count; index++)
+                {
+                    parameterIds.Add(featureParameters[index].ID);
+                }
+                return parameterIds;
             }
         }
         #endregion
@@ -72,7 +83,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             get
             {
-                return null;
+                return serviceAdaptee.Id.ToString();
             }
         }
 
@@ -83,7 +94,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             get
             {
-                return 0;
+                return serviceAdaptee.DetectType;
             }
         }
 
@@ -94,7 +105,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             get
             {
-                return null;
+                return serviceAdaptee.Name;
             }
         }
         #endregion

@@ -43,10 +43,23 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <param name="adaptee"> INSITE core service adaptee </param>
         public FeatureDefinitionsAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IFeatureDefinitions adaptee)
         {
+            serviceAdaptee = adaptee;
         }
 
         public FeatureDefinitionsAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IFeatureDefinitions adaptee, Torlalor.INSITE.Kernel.ECMServicesAPI.IDataServices dataServices)
         {
+            serviceAdaptee = adaptee;
+            this.dataServices = dataServices;
+        }
+
+        private static COLLECTIONLib.BSTRCollection ToCollection<T>(System.Collections.Generic.IEnumerable<T> items)
+        {
+            COLLECTIONLib.BSTRCollection collection = new COLLECTIONLib.BSTRCollection();
+            foreach (T item in items)
+            {
+                collection.Add(item.ToString());
+            }
+            return collection;
         }
 
         /// <summary>
@@ -59,7 +72,8 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <returns> Returns the wrapper object of class FeatureDefinitionAdapter </returns>
         public IFeatureDefinitionOld GetFeatureDefinition(string featureId, int ModuleType)
         {
-            return null;
+            Torlalor.INSITE.Kernel.ECMServicesAPI.IFeatureDefinition featureDefinition = serviceAdaptee.GetFeatureDefinition(ModuleType, int.Parse(featureId));
+            return featureDefinition == null ? null : new FeatureDefinitionAdapter(featureDefinition);
         }
 
         /// <summary>
@@ -69,7 +83,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <returns> A collection of feature identifiers </returns>
         public COLLECTIONLib.BSTRCollection GetFeatures(int ModuleType)
         {
-            return null;
+            return ToCollection(serviceAdaptee.GetFeaturesForECU(ModuleType));
         }
 
         /// <summary>
@@ -84,7 +98,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             // The documented contract is an empty collection, not null, when the parameter belongs
             // to no feature or no parameter matches.
-            return null;
+            return ToCollection(serviceAdaptee.GetFeaturesForParameter(ModuleType, int.Parse(ParameterID)));
         }
 
         /// <summary>
@@ -98,8 +112,18 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         public COLLECTIONLib.BSTRCollection GetFeaturesHierarchyForParameter(int ModuleType, string bstrParameterId, int connectionId, int moduleId)
         {
             // Here ModuleType is the module type and moduleId is the user-set module type, not a
-            // module ID. Both are ints, so swapping them compiles without error.
-            return null;
+            // module ID. Both are ints, so swapping them compiles without error. The kernel reads
+            // the parameter's properties through an ECU data service of the connection, made for
+            // this call and removed after it (this needs the data services).
+            Torlalor.INSITE.Kernel.ECMServicesAPI.IECUDataService ecuDataService = dataServices.AddECUDataService(connectionId);
+            try
+            {
+                return ToCollection(serviceAdaptee.GetFeaturesHierarchyForParameter(ModuleType, int.Parse(bstrParameterId), connectionId, moduleId, ecuDataService));
+            }
+            finally
+            {
+                dataServices.Remove(ecuDataService.Id);
+            }
         }
 
         /// <summary>
@@ -114,7 +138,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         {
             // This has the same signature as GetFeaturesHierarchyForParameter, and the name alone
             // selects it. Late-bound callers dispatch by that name.
-            return null;
+            return GetFeaturesHierarchyForParameter(ModuleType, bstrParameterId, connectionId, moduleId);
         }
 
         /// <summary>
@@ -125,7 +149,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <returns> True if valid featureID, otherwise false </returns>
         public bool IsFeatureSupported(int ModuleType, string featureId)
         {
-            return true;
+            return serviceAdaptee.IsFeatureSupported(ModuleType, int.Parse(featureId));
         }
 
         /// <summary>
@@ -137,7 +161,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// <returns> True if parameter is a member of the feature, otherwise false </returns>
         public bool IsParameterInFeature(int ModuleType, string featureId, string ParameterID)
         {
-            return true;
+            return serviceAdaptee.IsParameterInFeature(ModuleType, int.Parse(featureId), int.Parse(ParameterID));
         }
 
         #endregion

@@ -23,6 +23,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// </summary>
         public ParameterDefinitionAdapter(IParameterDefinition adaptee)
         {
+            this.adaptee = adaptee;
         }
 
         /// <summary>
@@ -30,36 +31,40 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// </summary>
         public IParameterDefinition Adaptee
         {
-            get { return null; }
+            get { return adaptee; }
         }
 
         #region IParameterDefinitionOld Members
 
         public int Decimal
         {
-            get { return 0; }
+            get { return adaptee.Decimal; }
         }
 
         public string ID
         {
-            get { return null; }
+            get { return adaptee.Id.ToString(); }
         }
 
         public string Name
         {
-            get { return null; }
+            get { return adaptee.Name; }
         }
 
         public float Precision
         {
-            get { return 0; }
+            get { return adaptee.Precision; }
         }
 
         public string UnitsFamilyID
         {
-            get { return null; }
+            get { return adaptee.UnitFamilyId.ToString(); }
         }
 
+        /// <summary>
+        /// The definition does not carry the family's name (IUnitDefinitionsOld.get_UnitsFamilyName
+        /// gives it), so this reads null.
+        /// </summary>
         public string UnitsFamilyName
         {
             get { return null; }
@@ -67,27 +72,27 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
 
         public ParameterTypesEnum ValueType
         {
-            get { return default(ParameterTypesEnum); }
+            get { return (ParameterTypesEnum)(int)adaptee.ValueType; }
         }
 
         public string enumerationId
         {
-            get { return null; }
+            get { return adaptee.EnumerationId.ToString(); }
         }
 
         public string unitId
         {
-            get { return null; }
+            get { return adaptee.UnitId.ToString(); }
         }
 
         public string DisplayFormat
         {
-            get { return null; }
+            get { return adaptee.DisplayFormat; }
         }
 
         public string CurrentUnitID
         {
-            get { return null; }
+            get { return adaptee.CurrentUnitId.ToString(); }
         }
 
         #endregion

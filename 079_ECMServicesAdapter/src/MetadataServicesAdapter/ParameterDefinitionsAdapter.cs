@@ -18,6 +18,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
 
         public ParameterDefinitionsAdapter(IParameterDefinitions adaptee)
         {
+            this.adaptee = adaptee;
         }
 
         #region IParameterDefinitionsOld Members
@@ -28,12 +29,20 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// </summary>
         public IParameterDefinitionOld GetParameterDefinition(string ParameterID, int ModuleType)
         {
-            return null;
+            IParameterDefinition definition = adaptee.GetParameterDefinition(ModuleType, int.Parse(ParameterID));
+            return definition == null ? null : new ParameterDefinitionAdapter(definition);
         }
 
+        /// <summary>
+        /// With an arrayId, whether the parameter is supported in that array.
+        /// </summary>
         public bool IsParameterSupported(int ModuleType, string ParameterID, string arrayId)
         {
-            return true;
+            if (string.IsNullOrEmpty(arrayId))
+            {
+                return adaptee.IsParameterSupported(ModuleType, int.Parse(ParameterID));
+            }
+            return adaptee.IsParameterSupportedInArray(ModuleType, int.Parse(ParameterID), int.Parse(arrayId));
         }
         #endregion
     }

@@ -18,23 +18,24 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
 
         public UnitDefinitionAdapter(IUnitDefinition adaptee)
         {
+            this.adaptee = adaptee;
         }
 
         #region IUnitDefinitionOld Members
 
         public string ID
         {
-            get { return null; }
+            get { return adaptee.Id.ToString(); }
         }
 
         public string LongName
         {
-            get { return null; }
+            get { return adaptee.LongName; }
         }
 
         public string ShortName
         {
-            get { return null; }
+            get { return adaptee.ShortName; }
         }
 
         #endregion

@@ -18,13 +18,15 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
 
         public UnitDefinitionsAdapter(IUnitDefinitions adaptee)
         {
+            this.adaptee = adaptee;
         }
 
         #region IUnitDefinitionsOld Members
 
         public IUnitDefinitionOld GetUnitDefinition(string unitId)
         {
-            return null;
+            IUnitDefinition definition = adaptee.GetUnitDefinition(int.Parse(unitId));
+            return definition == null ? null : new UnitDefinitionAdapter(definition);
         }
 
         /// <summary>
@@ -33,7 +35,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// </summary>
         public string get_UnitsFamilyName(string unitFamilyId)
         {
-            return null;
+            return adaptee.GetUnitsFamilyName(int.Parse(unitFamilyId));
         }
 
         #endregion

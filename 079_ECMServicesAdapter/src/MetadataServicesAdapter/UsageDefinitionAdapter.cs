@@ -19,23 +19,24 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
 
         public UsageDefinitionAdapter(IUsageDefinition adaptee)
         {
+            this.adaptee = adaptee;
         }
 
         #region IUsageDefinition Members
 
         public string ID
         {
-            get { return null; }
+            get { return adaptee.Id.ToString(); }
         }
 
         public int ModuleType
         {
-            get { return 0; }
+            get { return adaptee.DetectType; }
         }
 
         public string Name
         {
-            get { return null; }
+            get { return adaptee.Name; }
         }
 
         #endregion
@@ -48,7 +49,15 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// </summary>
         public BSTRCollection ParameterIDs
         {
-            get { return null; }
+            get
+            {
+                BSTRCollection parameterIds = new BSTRCollection();
+                foreach (int parameterId in adaptee.Parameters)
+                {
+                    parameterIds.Add(parameterId.ToString());
+                }
+                return parameterIds;
+            }
         }
         #endregion
     }

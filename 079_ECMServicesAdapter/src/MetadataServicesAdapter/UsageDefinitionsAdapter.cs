@@ -19,13 +19,29 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
 
         public UsageDefinitionsAdapter(IUsageDefinitions adaptee)
         {
+            this.adaptee = adaptee;
+        }
+
+        private static BSTRCollection ToCollection(System.Collections.Generic.IList<int> ids)
+        {
+            BSTRCollection collection = new BSTRCollection();
+            foreach (int id in ids)
+            {
+                collection.Add(id.ToString());
+            }
+            return collection;
+        }
+
+        private static IUsageDefinitionOld Wrap(IUsageDefinition definition)
+        {
+            return definition == null ? null : new UsageDefinitionAdapter(definition);
         }
 
         #region IUsageDefinitionsOld Members
 
         public IUsageDefinitionOld GetUsageDefinition(string usageId, int ModuleType)
         {
-            return null;
+            return Wrap(adaptee.GetUsageDefinition(ModuleType, int.Parse(usageId)));
         }
 
         /// <summary>
@@ -34,22 +50,22 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// </summary>
         public IUsageDefinitionOld GetUsageDefinition2(int connectionID, string usageId, int ModuleType, int ecuId)
         {
-            return null;
+            return Wrap(adaptee.GetUsageDefinition2(connectionID, ModuleType, int.Parse(usageId), ecuId));
         }
 
         public BSTRCollection GetUsages(int ModuleType)
         {
-            return null;
+            return ToCollection(adaptee.GetUsages(ModuleType));
         }
 
         public BSTRCollection GetUsagesForParameter(int ModuleType, string ParameterID)
         {
-            return null;
+            return ToCollection(adaptee.GetUsagesForParameter(ModuleType, int.Parse(ParameterID)));
         }
 
         public bool ParameterHasUsage(int ModuleType, string usageId, string ParameterID)
         {
-            return true;
+            return adaptee.ParameterHasUsage(ModuleType, int.Parse(usageId), int.Parse(ParameterID));
         }
 
         /// <summary>
@@ -57,7 +73,7 @@ namespace ECMServicesAdapter.MetadataServicesAdapter
         /// </summary>
         public bool ParameterHasUsageFromDetectType(int detectType, string usageId, string ParameterID)
         {
-            return true;
+            return adaptee.ParameterHasUsageFromDetectType(detectType, int.Parse(usageId), int.Parse(ParameterID));
         }
         #endregion
 

@@ -44,6 +44,8 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         /// <param name="adaptee"> INSITE core service adaptee </param>
         public MonitorServiceAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IMonitorService adaptee)
         {
+            serviceAdaptee = adaptee;
+            monitorsWrapper = new MonitorsAdapter(adaptee);
         }
 
         #endregion
@@ -60,7 +62,7 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
             // to them.
             get
             {
-                return 0;
+                return serviceAdaptee.Id;
             }
         }
 
@@ -72,7 +74,8 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         /// <returns> The wrapper object of class LogAdapter </returns>
         public ECMSERVICESAPILib.ILog CreateLog()
         {
-            return null;
+            logAdapter = new LogAdapter(serviceAdaptee.Logger, serviceAdaptee.Id);
+            return logAdapter;
         }
 
         /// <summary>
@@ -82,7 +85,7 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         {
             get
             {
-                return null;
+                return monitorsWrapper;
             }
         }
     }

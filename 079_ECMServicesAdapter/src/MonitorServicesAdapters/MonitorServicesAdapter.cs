@@ -40,6 +40,8 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         /// <param name="adaptee"> INSITE core service adaptee </param>
         public MonitorServicesAdapter(Torlalor.INSITE.Kernel.ECMServicesAPI.IMonitorServices adaptee)
         {
+            servicesAdaptee = adaptee;
+            monitorServiceWrappers = new Dictionary<int, MonitorServiceAdapter>();
         }
 
         /// <summary>
@@ -51,7 +53,9 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         {
             // The int returned here is the ID that later Remove and get_MonitorService calls pass
             // back.
-            return 0;
+            MonitorServiceAdapter monitorService = new MonitorServiceAdapter(servicesAdaptee.Add(int.Parse(connectionID)));
+            monitorServiceWrappers[monitorService.Id] = monitorService;
+            return monitorService.Id;
         }
 
         #endregion
@@ -65,7 +69,7 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         {
             get
             {
-                return 0;
+                return monitorServiceWrappers.Count;
             }
         }
 
@@ -77,6 +81,10 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         /// <param name="monitorServiceID"> ID representing a monitor service </param>
         public void Remove(int monitorServiceID)
         {
+            if (monitorServiceWrappers.Remove(monitorServiceID))
+            {
+                servicesAdaptee.Remove(monitorServiceID);
+            }
         }
 
         /// <summary>
@@ -87,8 +95,11 @@ namespace ECMServicesAdapter.MonitorServicesAdapters
         public ECMSERVICESAPILib.IMonitorService get_MonitorService(int monitorServiceID)
         {
             // The get_ prefix matches the COM indexed-property accessor name that
-            // IMonitorServicesOld declares. Renaming it breaks that interface mapping.
-            return null;
+            // IMonitorServicesOld declares. Renaming it breaks that interface mapping. An unknown ID
+            // gives null.
+            MonitorServiceAdapter monitorService;
+            monitorServiceWrappers.TryGetValue(monitorServiceID, out monitorService);
+            return monitorService;
         }
     }
 }
