@@ -13,5 +13,9 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
         /// <summary>The ids of the feature's parameters.</summary>
         IList<int> Parameters { get; }
+
+        int Id { get; }
+
+        int DetectType { get; }
     }
 }

@@ -25,5 +25,21 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
         /// <summary>NoError, or why the last read gave no value.</summary>
         ECMServicesErrorCodes LastReadStatus { get; }
+
+        ECMServicesErrorCodes LastWriteStatus { get; }
+
+        string MaxDisplayValue { get; }
+
+        string MinDisplayValue { get; }
+
+        string MaxRawValueForLimit { get; }
+
+        string MinRawValueForLimit { get; }
+
+        int MaxLimitParameterID { get; }
+
+        int MinLimitParameterID { get; }
+
+        int UnitsFamilyId { get; }
     }
 }
