@@ -8,5 +8,18 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IParameter
     {
+        int Id { get; }
+
+        string Name { get; }
+
+        object RawValue { get; }
+
+        T RawValueAs<T>();
+
+        string DisplayValue { get; }
+
+        ECMServicesErrorCodes LastReadStatus { get; }
+
+        ECMServicesErrorCodes LastWriteStatus { get; }
     }
 }

@@ -8,5 +8,6 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IParameterDefinitions
     {
+        IParameterDefinition GetParameterDefinition(int ecuType, int parameterId);
     }
 }

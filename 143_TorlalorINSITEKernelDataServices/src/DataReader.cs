@@ -1,8 +1,7 @@
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.MessageLogger;
-using Torlalor.INSITE.Kernel.ECMServicesLanguageConfiguration;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -33,11 +32,11 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             get 
             { 
-                return _groupReadCancelled || _reader.GroupReadCancelled; 
+                return _groupReadCancelled; 
             }
             set 
             { 
-                _reader.GroupReadCancelled = _groupReadCancelled = value;
+                _groupReadCancelled = value;
             }
         }
 
@@ -55,24 +54,26 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
         public void CancelGroupRead() 
         {
-            _reader.GroupReadCancelled = true;
+            GroupReadCancelled = true;
         }
 
         public virtual IParameter ReadParameter(int sourceAddress, int parameterId, bool forceRead)
         {
-            IParameter param = null;
+            IParameterValue param = null;
+
+            Protocol protocol = Protocols.GetProtocol(_connection.ConnectionType);
 
             lock (_connection)
             {
-                param = _reader.ReadParameter(sourceAddress, parameterId, forceRead);
+                param = _reader.GetParameterValue(parameterId, sourceAddress, protocol);
             }
 
-            Protocol protocol = Protocols.GetProtocol(_connection.Protocol.ProtocolIdCode, _connection.Protocol.ProtocolConfiguration);
-
-            return _parameterFactory.ConvertToEDataParameter(_connection.ConnectionId, sourceAddress, parameterId, 
-                                    param, protocol.ApplyDecimalPrecision);
+            // Pre-GTIS4.5 values come from the ECU already scaled, so no decimal precision is applied.
+            return _parameterFactory.UpdateParameter(sourceAddress, parameterId, 
+                                    param, false);
         }
 
+#if PREGTIS45_LEFT_OUT // arrays made by the metadata factory and filled by DataConverter, which exist in no part; each reader reads its own arrays
         public virtual IArray ReadArray(int sourceAddress, int arrayId, bool forceRead)
         {
             IArray array = null;
@@ -103,7 +104,13 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             }
             return retVal;
         }
+#else
+        public abstract IArray ReadArray(int sourceAddress, int arrayId, bool forceRead);
 
+        public abstract IList<IArray> ReadArrays(int sourceAddress, IList<int> arrayIds, bool forceRead);
+#endif
+
+#if PREGTIS45_LEFT_OUT // the J1939 PGN group-read framework (sub-group reads, group read contexts, DataModule, Mode06Info, ParameterGroupFactory, CCD parameter ids) exists in no part; each reader reads its own groups
         public virtual IGroup ReadGroup(int sourceAddress, IParameterGroup groupForRead, bool forceRead, bool checkDependency)
         {
 #if TESTING
@@ -426,6 +433,10 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
                 }
             }
         }
+
+#else
+        public abstract IGroup ReadGroup(int sourceAddress, IParameterGroup groupForRead, bool forceRead, bool checkDependency);
+#endif
 
         protected virtual void FireGroupReadProgressStatus(double percentComplete)
         {

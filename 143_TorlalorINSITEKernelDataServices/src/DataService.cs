@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.Kernel.ICLServices;
@@ -42,7 +42,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         protected DependencyEvaluator _dependencyEvaluator;
         protected DesiredValueManager _desiredValueManager;
         /// <summary>Information about communication link status.</summary>
-        protected Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionStatus _connectionStatus = Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionStatus.Disconnected;
+        protected Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionStatus _connectionStatus = Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionStatus.Closed;
         /// <summary>
         /// Starts at zero until a derived class assigns an ECU.
         /// </summary>
@@ -52,12 +52,12 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         public abstract bool IsReadBlocked(int parameterId);
         protected abstract void InitializeHelperComponents(IReader reader, IWriter writer, IDependencyEvaluator depDefProvider);
         /// <summary>
-        /// The connection is shut down before the reader and writer are told the session ended;
-        /// both must implement ISubject or the cast yields null and the call throws.
+        /// The service stops following the connection before the reader and writer are told the
+        /// session ended; both must implement ISubject or the cast yields null and the call throws.
         /// </summary>
         public void Close()
         {
-            _connection.Shutdown();
+            _connection.ConnectionStatusChanged -= connection_ConnectionStatus;
             (_reader as ISubject).SessionClosed();
             (_writer as ISubject).SessionClosed();
             _closed = true;
@@ -76,15 +76,16 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             _connection = connection;
             // The handler keeps _connectionStatus current, which GetPCLErrorCode relies on to
             // report a disconnect.
-            _connection.ConnectionStatus += new ConnectionStatusHandler(connection_ConnectionStatus);
-            // The evaluator must be the concrete DependencyEvaluator; any other
-            // IDependencyEvaluator makes this cast null and throws here.
-            _parameterFactory = (depDefProvider as DependencyEvaluator).Factory;
+            _connection.ConnectionStatusChanged += connection_ConnectionStatus;
+            _connectionStatus = connection.IsConnected ? ConnectionStatus.Open : ConnectionStatus.Closed;
+            // The parameters of the connection come from its factory; the evaluator over the
+            // provider is made by the derived class in InitializeHelperComponents.
+            _parameterFactory = ParameterFactory.GetParameterFactory(connection.ConnectionId);
             _dependencyEvaluator = depDefProvider as DependencyEvaluator;
 
             // Built before InitializeHelperComponents so derived helpers can be handed a ready
             // manager.
-            _desiredValueManager = new DesiredValueManager(_parameterFactory, _connection.ParameterDefs);
+            _desiredValueManager = new DesiredValueManager(depDefProvider);
             // The id is drawn and registered under the lock before the virtual initializer runs.
             _Id = _GetNextId();
             lock(_lock)
@@ -94,7 +95,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
             // A virtual call from the base constructor: derived-class field initializers have run,
             // but the derived constructor body has not yet.
-            InitializeHelperComponents(reader, writer, _dependencyEvaluator);
+            InitializeHelperComponents(reader, writer, depDefProvider);
 
             // The subscription needs _reader, so it must come after InitializeHelperComponents;
             // the null check lets progress be dropped when nobody listens.
@@ -120,22 +121,22 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Boolean value indicating whether or not the parameter is writable.</returns>
         public bool IsWritable(int parameterId)
         {
-            return _writer.IsWritable(parameterId);
+            return _writer.IsWritable(CurrentSourceAddress, parameterId);
         }
 
         public void SetDesiredValue<T>(int parameterId, T desiredValue, bool valueIsRaw = false)
         {
-            _desiredValueManager.SetDesiredValue(parameterId, desiredValue, valueIsRaw);
+            _desiredValueManager.SetDesiredValue(CurrentSourceAddress, parameterId, desiredValue);
         }
 
         public T GetDesiredValue<T>(int parameterId, bool rawValue = false)
         {
-            return _desiredValueManager.GetDesiredValue<T>(parameterId, rawValue);
+            return _desiredValueManager.GetDesiredValue<T>(CurrentSourceAddress, parameterId);
         }
 
         public void ClearDesiredValue(int parameterId)
         {
-            _desiredValueManager.ClearDesiredValue(parameterId);
+            _desiredValueManager.ClearDesiredValue(CurrentSourceAddress, parameterId);
         }
 
         public event Action<int> GroupReadProgressStatus;
@@ -170,7 +171,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
         public int ExecuteOperation(int operationId, IParameterValueGroup inputArgs, out IGroup outParams)
         {
-            return _writer.ExecuteOperation(operationId, inputArgs, out outParams);
+            return _writer.ExecuteOperation(CurrentSourceAddress, operationId, inputArgs, out outParams);
         }
 
         public IGroup WriteGroup(Torlalor.INSITE.Kernel.ECMServicesAPI.IParameterValueGroup groupForWrite, Boolean valuesAreRaw, bool saveChanges)
@@ -196,8 +197,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// </summary>
         public IList<IDependencyDefinition> CheckDependencies(int parameterId)
         {
-            // The check is made on this service's Id; the parameterId argument is not used.
-            return _reader.CheckDependencies(Id, _dependencyEvaluator);
+            return _reader.CheckDependencies(CurrentSourceAddress, parameterId, _dependencyEvaluator);
         }
 
         /// <summary>
@@ -205,6 +205,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// </summary>
         public bool IsTISSupported(int tisID)
         {
+#if PREGTIS45_LEFT_OUT // dependency definitions with a TIS id (DepDefCollection, TISId) exist in no part
             // Linear scan over all dependency definitions; true on the first definition carrying
             // this TIS id.
             foreach (IDependencyDefinition dependDef in _dependencyEvaluator.DepDefCollection.Values)
@@ -212,6 +213,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
                 if (dependDef.TISId == tisID)
                     return true;
             }
+#endif
             return false;
         }
         public bool IsTISEnabled(int tisId, int connectionId, int ecuId)
@@ -227,47 +229,36 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             if (ex != null && ex.InnerException != null)
             {
                 // A dropped link takes precedence over whatever the inner exception says.
-                if (_connectionStatus != ConnectionStatus.Connected)
+                if (_connectionStatus != ConnectionStatus.Open)
                 {
-                    int k = (int)DataServicesErrorCodes.ECMDisconnected;
-                    // Moves the disconnect code from the DataServices numbering into the
-                    // ECMServices numbering by keeping its offset from Connection1 in each.
-                    errorCodeRes = (int)(ECMServicesErrorCodes.Connection1 + Convert.ToInt32(k) - (int)DataServicesErrorCodes.Connection1);
+                    errorCodeRes = (int)ECMServicesErrorCodes.ConnectionNotActive;
                     return errorCodeRes;
                 }
-                ICLServicesException iclEx = ex.InnerException as ICLServicesException;
-                SIDPIDParameter sidpidParam = Parameter as SIDPIDParameter;
+                ECMServicesException iclEx = ex.InnerException as ECMServicesException;
                 // The inner exception type decides the result: a non-ICL inner exception means a
                 // read error.
                 if (iclEx != null)
-                    if ((int)iclEx.ErrorCode == 10005)
+                    if (iclEx.ErrorCode == ECMServicesErrorCodes.InvalidToken)
                     {
                         //Not Supported
-                        //SID = 0, PID = 0 then not supported
-                        if (sidpidParam == null || sidpidParam.SID == 0)
-                            return (int)ECMServicesErrorCodes.ParameterNotSupported;
-                        else if (sidpidParam.SID > 0)
-                            return (int)ECMServicesErrorCodes.SIDPIDNotSupported;
-                        else
-                            return (int)ECMServicesErrorCodes.ParameterNotSupported;
+                        return (int)ECMServicesErrorCodes.InvalidToken;
                     }
                     else
                     {
-                        // Every other ICL error code is reported as a disconnect, using the same
-                        // offset mapping as above.
-                        int k = (int)DataServicesErrorCodes.ECMDisconnected;
-                        errorCodeRes = (int)(ECMServicesErrorCodes.Connection1 + Convert.ToInt32(k) - (int)DataServicesErrorCodes.Connection1);
+                        // Every other ICL error code is reported as a disconnect.
+                        errorCodeRes = (int)ECMServicesErrorCodes.ConnectionNotActive;
                         return errorCodeRes;
                     }
                 else
-                    return (int)ECMServicesErrorCodes.ErrorReadingDataFromECM;
+                    return (int)ECMServicesErrorCodes.ErrorFromECU;
             }
-            return (int)ECMServicesErrorCodes.NoErrors; ;
+            return (int)ECMServicesErrorCodes.NoError; ;
         }
 
         public T GetRawValueForEnum<T>(int parameterId, string displayValue)
         {
-            return _parameterFactory.GetRawValueEnum<T>(parameterId, displayValue);
+            DataDefinitions.Parameter parameter = _parameterFactory.GetParameter(CurrentSourceAddress, parameterId);
+            return (T)ValueConverter.GetRawValue<T>(parameter.Definition, displayValue, parameter.ConnectionId, parameter.SourceAddress);
         }
 
         #endregion
@@ -297,14 +288,12 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
         public bool HasDesiredValue(int parameterId)
         {
-            return _desiredValueManager.HasDesiredValue(parameterId);
+            return _desiredValueManager.HasDesiredValue(CurrentSourceAddress, parameterId);
         }
 
         public ITable Read2DParameter(int parameterId, bool forceRead = true)
         {
-            // The service id is passed where the other read methods pass the current source
-            // address.
-            return _reader.Read2DParameter(this._Id, parameterId, forceRead);
+            return _reader.Read2DParameter(CurrentSourceAddress, parameterId, forceRead);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.ICLServices.Communication;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.Kernel.ICLServices;
@@ -23,6 +24,9 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <summary> A parameter factory for creating parameter objects. </summary>
         private IParameterFactory _parameterFactory;
 
+        /// <summary> The metadata the definitions are taken from.</summary>
+        private IMetadataServices _metadataServices;
+
         /// <summary>Initializes a new instance of the DataServices class.</summary>
         /// <param name="metadataServices">The Metadata Services object.</param>
         /// <param name="connections">The all Tool Sessions.</param>
@@ -30,9 +34,13 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <param name="parameterDefinitions">list of parameter definition</param>
         public DataServices(IMetadataServices metadataServices, IConnections connections, IConnector connector, IParameterDefinitions parameterDefinitions)
         {
+            _metadataServices = metadataServices;
             _connections = connections;
             _connector = connector;
-            _parameterFactory = new ParameterFactory(parameterDefinitions);
+            // Each connection's factory is made on first use from these definitions and connections.
+            DataServicesPreGTIS45.ParameterFactory.ParameterDefinitions = parameterDefinitions;
+            DataServicesPreGTIS45.ParameterFactory.Connections = connections;
+            _parameterFactory = new ParameterFactoryProxy();
         }
 
         /// <summary>Return Parameter Factory</summary>
@@ -51,18 +59,17 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             // Nothing is created or registered unless the connection reports connected; callers
             // must handle a null return.
-            if (_connections.IsConnected(connectionId))
+            if (IsConnected(connectionId))
             {
-                // Each data service gets its own dependency evaluator, all built on the one shared
-                // parameter factory.
-                var depDefProvider = new DependencyEvaluator(_parameterFactory, _connections);
-                // Two separate sessions are opened on the same connection, the first going to the
-                // reader and the second to the writer, so reads and writes do not share one
-                // session.
-                DataService dataService = new ECUDataService(_connections.Get(connectionId), _connector.CreateSession(connectionId), _connector.CreateSession(connectionId), depDefProvider);
+                // Each data service gets its own dependency definition provider, the ICL module
+                // access of the connection.
+                var depDefProvider = new ICLDependencyDefinitionProvider(connectionId, _connector.GetReader(connectionId));
+                // The connector's reader goes to the data reader and its writer to the data writer.
+                DataService dataService = new ECUDataService(_connections.Get(connectionId), _connector.GetReader(connectionId), _connector.GetWriter(connectionId), depDefProvider);
                 // Dictionary.Add throws on a duplicate key; ids come from a static counter, so a
                 // clash is not expected here.
                 _lookupTable.Add(dataService.Id, (IECUDataService)dataService);
+                base.Add((IECUDataService)dataService);
                 return (IECUDataService)dataService;
             }
 
@@ -74,13 +81,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns> Data service for the system.</returns>
         public ISystemDataService AddSystemDataService(int connectionId)
         {
-            if (_connections.IsConnected(connectionId))
+            if (IsConnected(connectionId))
             {
-                var depDefProvider = new DependencyEvaluator(_parameterFactory, _connections);
-                // As for ECU services, the first session is the reader's and the second the
-                // writer's.
-                DataService dataService = new SystemDataService(_connections.Get(connectionId), _connector.CreateSession(connectionId), _connector.CreateSession(connectionId), depDefProvider);
-                _lookupTable.Add(dataService.Id, (ISystemDataService)dataService);
+                var depDefProvider = new ICLDependencyDefinitionProvider(connectionId, _connector.GetReader(connectionId));
+                // As for ECU services, the reader goes to the data reader and the writer to the
+                // data writer.
+                DataService dataService = new SystemDataService(_connections.Get(connectionId), _connector.GetReader(connectionId), _connector.GetWriter(connectionId), depDefProvider);
+                _lookupTable.Add(dataService.Id, (IDataService)dataService);
+                base.Add((IDataService)dataService);
                 return (ISystemDataService)dataService;
             }
 
@@ -102,8 +110,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
         public void Remove(int dataServiceId)
         {
-            // The search runs over the list itself, not the lookup table, so a service that sits
-            // only in the table is never closed or removed here.
+            // The search runs over the list itself; each service added is in the list and the table.
             var wire = this.Find(ds => ds.Id == dataServiceId);
             if (wire != null)
             {
@@ -115,12 +122,12 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
                         RemoveECUDataService(dataServiceId);
                         // The list entry is removed first, then the service is closed and the
                         // table entry dropped; a throw from Close leaves the id in the table.
-                        wire.Close();
+                        ((DataService)wire).Close();
                         _lookupTable.Remove(dataServiceId);
                         break;
                     case "SystemDataService":
                         RemoveSystemDataService(dataServiceId);
-                        wire.Close();
+                        ((DataService)wire).Close();
                         _lookupTable.Remove(dataServiceId);
                         break;
                 }

@@ -94,12 +94,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
             return m_depDefProvider.IsWriteBlocked(sourceAddress, parameterId);
@@ -116,14 +118,17 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
+#if PREGTIS45_LEFT_OUT // a reader of parameters with write formats and dependency parameters exists in no part
             IParameter param = m_depDefProvider.Reader.ReadParameter(sourceAddress, parameterId);
 
             // A parameter counts as writable only when it has write format entries and at least
@@ -151,6 +156,10 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             }
 
             return false;
+#else
+            // The provider knows whether the module takes writes of the parameter.
+            return m_depDefProvider.IsWritable(sourceAddress, parameterId);
+#endif
         }
 
 
@@ -173,22 +182,24 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
             IParameterValue retVal = m_depDefProvider.GetUpperLimit(sourceAddress, parameterId);
 
-            // Only the formatted StringValue is returned here; GetUpperLimitRawValue returns
-            // RawStringValue from the same lookup.
+            // Only the value text is returned here; a pre-GTIS4.5 limit has one form, so
+            // GetUpperLimitRawValue returns the same text from the same lookup.
             if (retVal != null)
             {
-                retStrVal = retVal.StringValue;
-                limitParameterID = retVal.ParameterId;
+                retStrVal = retVal.ValueAs<string>();
+                limitParameterID = retVal.ParameterAs<int>();
             }
 
             return retStrVal;
@@ -203,20 +214,22 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Upper limit parameter if exists</returns>
         public string GetUpperLimitRawValue(int sourceAddress, int parameterId, out int limitParameterID)
         {
-            // Same lookup as GetUpperLimit, differing only in returning the raw string rather than
-            // the formatted one.
+            // Same lookup as GetUpperLimit, meant for the raw string (the same text for a
+            // pre-GTIS4.5 limit).
             String retStrVal = null;
             limitParameterID = 0;
 
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
             IParameterValue retVal = m_depDefProvider.GetUpperLimit(sourceAddress, parameterId);
@@ -224,8 +237,8 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // When no limit exists the out id stays 0 and the result is null.
             if (retVal != null)
             {
-                retStrVal = retVal.RawStringValue;
-                limitParameterID = retVal.ParameterId;
+                retStrVal = retVal.ValueAs<string>();
+                limitParameterID = retVal.ParameterAs<int>();
             }
 
             return retStrVal;
@@ -247,22 +260,24 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
             IParameterValue retVal = m_depDefProvider.GetLowerLimit(sourceAddress, parameterId);
 
-            // Only the formatted StringValue is returned; GetLowerLimitRawValue gives the raw form
-            // of the same lookup.
+            // Only the value text is returned; a pre-GTIS4.5 limit has one form, so
+            // GetLowerLimitRawValue gives the same text from the same lookup.
             if (retVal != null)
             {
-                retStrVal = retVal.StringValue;
-                limitParameterID = retVal.ParameterId;
+                retStrVal = retVal.ValueAs<string>();
+                limitParameterID = retVal.ParameterAs<int>();
             }
 
             return retStrVal;
@@ -277,32 +292,35 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Lower limit parameter if exists</returns>
         public string GetLowerLimitRawValue(int sourceAddress, int parameterId, out int limitParameterID)
         {
-            // Same lookup as GetLowerLimit, returning the raw string instead.
+            // Same lookup as GetLowerLimit, meant for the raw string (the same text here).
             string retStrVal = null;
             limitParameterID = 0;
 
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
             IParameterValue retVal = m_depDefProvider.GetLowerLimit(sourceAddress, parameterId);
             // When no limit exists the out id stays 0 and the result is null.
             if (retVal != null)
             {
-                retStrVal = retVal.RawStringValue;
-                limitParameterID = retVal.ParameterId;
+                retStrVal = retVal.ValueAs<string>();
+                limitParameterID = retVal.ParameterAs<int>();
             }
 
             return retStrVal;
         }
 
+#if PREGTIS45_LEFT_OUT // system values of limits (ECMServicesUtils.GetSystemValue), dependency connections and guarded conversions exist in no part
         /// <summary>
         /// Validate parameter value against Min/Max
         /// </summary>
@@ -427,6 +445,8 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             return null;
         }
 
+#endif
+
         /// <summary>
         /// Check Dependencies for the given parameterId and sourceAddress
         /// </summary>
@@ -441,16 +461,19 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
             try
             {
+#if PREGTIS45_LEFT_OUT // a reader of parameters with dependency lists and minimum values exists in no part
                 // The parameter is looked up again from the reader so its stored dependency list
                 // is used, not one passed in.
                 IParameter parameter = m_depDefProvider.Reader.ReadParameter(sourceAddress, parameterId);
@@ -498,6 +521,11 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
                     }
                 }
 
+#else
+                // The provider reads the dependencies the module's present values do not meet.
+                depDefList = m_depDefProvider.CheckDependencies(parameterId, sourceAddress);
+#endif
+
                 // Null means no dependencies; a non-null list always has at least one entry.
                 return depDefList;
             }
@@ -519,15 +547,17 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // MR 5356. Dependencies data is not getting imported in memory for CM ECMs being passed
             //          11/7/16
             // **********************************************************************
+#if PREGTIS45_LEFT_OUT // Configuration Manager ECMs (ECMServicesUtils) exist in no part
             if (ECMServicesUtils.IsConfigurationManagerECM(sourceAddress))
             {
                 // Changed SA to 0 for Configuration Manager ECMs.
                 // SA will always be 0 for these types of ECMs.
                 sourceAddress = 0;
             }
+#endif
             // **********************************************************************
 
-            return parameterIds.Intersect(m_depDefProvider.Reader.CheckGroupReadDependencies(sourceAddress, parameterIds.ToList())).ToList();
+            return parameterIds.Intersect(m_depDefProvider.CheckGroupReadDependencies(sourceAddress, ref parameterIds)).ToList();
         }
     }
 }

@@ -105,5 +105,16 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // and the action code was not ModificationRequired.
             return m_depDefProvider.ClearDesiredValue(sourceAddress, parameterId);
         }
+
+        /// <summary>
+        /// Whether the given parameter has a desired value.
+        /// </summary>
+        /// <param name="sourceAddress">Parameter's source address.</param>
+        /// <param name="parameterId">ID of the parameter.</param>
+        /// <returns>True if it has a desired value.</returns>
+        public bool HasDesiredValue(int sourceAddress, int parameterId)
+        {
+            return m_depDefProvider.HasDesiredValue(sourceAddress, parameterId);
+        }
     }
 }

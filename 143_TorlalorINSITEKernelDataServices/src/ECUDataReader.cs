@@ -1,4 +1,4 @@
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using System;
 using System.Collections.Generic;
@@ -19,9 +19,17 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Parameter Value</returns>
         public override IParameter ReadParameter(int sourceAddress, int parameterId, bool forceRead)
         {
-            // Always null in this part of the class, so CreateSubGroups puts every group parameter
-            // into the remaining list.
-            return null;
+            // Without forceRead a parameter already read is taken from the factory's cache.
+            if (!forceRead)
+            {
+                DataDefinitions.Parameter cached = _parameterFactory.GetParameter(sourceAddress, parameterId);
+                if (cached.HasValue)
+                {
+                    return cached;
+                }
+            }
+
+            return base.ReadParameter(sourceAddress, parameterId, forceRead);
         }
 
         /// <summary>
@@ -70,6 +78,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             return null;
         }
 
+#if PREGTIS45_LEFT_OUT // the group caches (cacheGroups, groupableParams, DependencyId, ParamData) and the reader of dependencies it splits groups by exist in no part; only the left-out group read calls it
         /// <summary>
         /// Creates a list of subgroups of the parameter group such that parameters with dependencies will not be read twice during read operations.
         /// </summary>
@@ -313,5 +322,6 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             return dependencyIssues;
         }
 
+#endif
     }
 }

@@ -1,4 +1,4 @@
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.MessageLogger;
@@ -14,6 +14,11 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
    /// </summary>
    internal class ECUDataService : DataService, IECUDataService
     {
+        public ECUDataService(IConnection connection, IReader reader, IWriter writer, IDependencyEvaluator depDefProvider)
+            : base(connection, reader, writer, depDefProvider)
+        {
+        }
+
         /// <summary>
         /// Reset value that is set to the ECURead data quality and the DependencyDefinitionProvider when reseting. 
         /// -1 indicates not initialized and never used.
@@ -24,17 +29,17 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             get
             {
                 // -1 means not set and never used.
-                return (reader as ECUDataReader).ReadResetValue();
+                return (_reader as ECUDataReader).ReadResetValue();
             }
-            // Both the provider and the reader are set to the same value so they stay in step.
+            // Both the service and the reader are set to the same value so they stay in step.
             set
             {
-                // A null cast result throws on the next line, since the reader must be an
+                // A null cast result throws at WriteResetValue, since the reader must be an
                 // ECUDataReader here.
-                var ecuDataReader = (reader as ECUDataReader);
+                var ecuDataReader = (_reader as ECUDataReader);
 
-                // Reset dep def provider with straight assignment.  Reset value is the ECU ID, forces fresh read
-                ecuDataReader.dependencyDefinitionProvider.ECUId = value;
+                // Point the service at the ECU with straight assignment; reads and writes go to its source address
+                _currentECUId = value;
                 // Reset ECU Role with straight assignment.  Reset value is the ECU ID to change ECURead to "unread"
                 ecuDataReader.WriteResetValue(value);
             }
@@ -58,7 +63,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // The source address found is not used; only the blocked flag matters here.
             int actualSa = -1;
             // The evaluator treats a provider exception as not blocked.
-            return dependencyEvaluator.IsReadBlocked(parameterId, out actualSa); // Assuming ParamID is unique in a given source
+            return _dependencyEvaluator.IsReadBlocked(parameterId, out actualSa); // Assuming ParamID is unique in a given source
         }
 
 
@@ -71,7 +76,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             // Source address 0 is passed for every parameter, and the list is narrowed to ids the
             // reader reports.
-            return dependencyEvaluator.CheckGroupReadDependencies(0, ref parameterIds);
+            return _dependencyEvaluator.CheckGroupReadDependencies(0, ref parameterIds);
         }
 
         /// <summary>
@@ -82,12 +87,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <param name="depDefProvider">The ECUDependencyDefinitionProvider instance</param>
         protected override void InitializeHelperComponents(IReader reader, IWriter writer, IDependencyEvaluator depDefProvider)
         {
-            // If depDefProvider is not an ECUDependencyDefinitionProvider the cast yields null and
+            // If depDefProvider is not an ICLDependencyDefinitionProvider the cast yields null and
             // the evaluator fails on first use.
-            dependencyEvaluator = new DependencyEvaluator(this.connectionId, (depDefProvider as ECUDependencyDefinitionProvider));
+            _dependencyEvaluator = new DependencyEvaluator(_connection.ConnectionId, (depDefProvider as ICLDependencyDefinitionProvider));
+            _parameterFactory.DependencyEvaluator = _dependencyEvaluator;
 
-            // Called after the evaluator is created so the base setup can rely on it.
-            base.InitializeHelperComponents(reader, writer, depDefProvider);
+            // Made after the evaluator so the reader and writer can rely on it.
+            _reader = new ECUDataReader(_connection, reader, _dependencyEvaluator, _parameterFactory);
+            _writer = new DataWriter(_connection, writer, _dependencyEvaluator, _parameterFactory, _desiredValueManager);
         }
     }
 }

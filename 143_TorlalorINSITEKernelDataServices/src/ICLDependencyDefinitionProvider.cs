@@ -1,4 +1,4 @@
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.Kernel.ICLServices;
@@ -46,8 +46,8 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             this.connectionId = connectionId;
             // The checker is opened once per provider for this connection and is used by every
             // other member.
-            this.iclDependencyChecker = DependencyCheckerLibrary.OpenChecker(this.connectionId, true, true); 
-            // Not checked for null; IsWritable uses it directly.
+            this.iclDependencyChecker = EcuModuleAccess.EcuServices.Instance;
+            // Not checked for null.
             this.parameterReader = parameterReader;
         }
 
@@ -72,15 +72,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// </summary>
         public IReader Reader 
         {
-            // Always the reader given at construction.
             get
             {
                 return parameterReader;
             }
 
-            // Assignments are ignored, so the reader cannot be replaced after construction.
             set
             {
+                parameterReader = value;
             }
         }
 
@@ -92,9 +91,9 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>True if read is blocked, false otherwise</returns>
         public bool IsReadBlocked(int sourceAddress, int parameterId)
         {
-            // Argument order differs from this method's: the checker takes the parameter id first,
-            // then the source address, then 0.
-            return iclDependencyChecker.IsReadBlocked(parameterId, sourceAddress, 0);
+            // The checker takes the module (connection) first, then the source address, then the
+            // token (parameter id).
+            return iclDependencyChecker.IsReadBlocked(connectionId, sourceAddress, parameterId);
         }
 
         /// <summary>
@@ -105,9 +104,9 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>True if read is blocked, false otherwise</returns>
         public bool IsReadBlocked(int parameterId, out int actualSourceAddress)
         {
-            // -1 leaves the source address open; the checker returns the one where the parameter
-            // is available.
-            return iclDependencyChecker.IsReadBlocked(parameterId, -1, 0, out actualSourceAddress);
+            // The checker answers for one source; the parameter is looked for at source address 0.
+            actualSourceAddress = 0;
+            return iclDependencyChecker.IsReadBlocked(connectionId, actualSourceAddress, parameterId);
         }
 
 
@@ -121,7 +120,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             // Get to know if the parameter has writable or datalog protocol block
             // as there would be only one dependency definition return true if found even one write dependency.
-            return iclDependencyChecker.IsWriteBlocked(parameterId, sourceAddress, 0);
+            return iclDependencyChecker.IsWriteBlocked(connectionId, sourceAddress, parameterId);
         }
 
         /// <summary>
@@ -132,12 +131,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Whether param writable or not</returns>
         public bool IsWritable(int sourceAddress, int parameterId)
         {
-            // The protocol and valueRequired outputs are discarded; only the writable flag is
-            // returned.
-            DataLogTableConfiguration.Protocol port;
-            bool valueRequired;
-            // The source address is not passed, so the answer is the same for every source.
-            return parameterReader.IsWritable(parameterId, out port, out valueRequired);
+            return iclDependencyChecker.IsWritable(connectionId, sourceAddress, parameterId);
         }
 
         /// <summary>
@@ -149,7 +143,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         public IParameterValue GetUpperLimit(int sourceAddress, int parameterId)
         {
             // Null means no upper limit; DependencyEvaluator then returns null with limit id 0.
-            return iclDependencyChecker.GetUpperLimit(parameterId, sourceAddress, 0);
+            return iclDependencyChecker.GetUpperLimit(connectionId, sourceAddress, parameterId);
         }
 
         /// <summary>
@@ -161,7 +155,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         public IParameterValue GetLowerLimit(int sourceAddress, int parameterId)
         {
             // Null means no lower limit.
-            return iclDependencyChecker.GetLowerLimit(parameterId, sourceAddress, 0);
+            return iclDependencyChecker.GetLowerLimit(connectionId, sourceAddress, parameterId);
         }
 
         /// <summary>
@@ -174,8 +168,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             try
             {
-                // The protocol is fixed for every call here.
-                List<ICLDependencyDefinition> iclDependencyDefinitions = iclDependencyChecker.CheckDependencies(parameterId, sourceAddress, 0, Protocol.LonWorksOverVnIm);
+                IList<IDependencyDefinition> iclDependencyDefinitions = iclDependencyChecker.CheckDependencies(connectionId, sourceAddress, parameterId);
 
                 // A null result from the checker is passed on as null, not as an empty list.
                 if (iclDependencyDefinitions != null)
@@ -186,19 +179,16 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
                 return null;
             }
-            catch (InSiteLocalizedException ex)
+            catch (ECMServicesException ex)
             {
-                // Error 100000012: The specified parameter does not exist in 'CheckDependencies'.
+                // InvalidToken: The specified parameter does not exist in 'CheckDependencies'.
                 // Log the error but don't propegate the error up.
-                if(ex.loc.ID == 100000012 || ex.loc.ID == 268440758)
+                if(ex.ErrorCode == ECMServicesErrorCodes.InvalidToken)
                 {
-                    // Only these two error ids mean the parameter does not exist; they are logged
-                    // at verbose level and reported as no dependencies.
-                    InSiteLocalizedException he = new InSiteLocalizedException(ECMCommunication.Error_Code_Too_Long, MessageType.Verbose, this.GetType().FullName);
-
-                    // Log a verbose message in the log that parameter does not exist.
-                    Logger.Verbose(he.Message);
-                    // Every other localized error is rethrown unchanged.
+                    // Only this error means the parameter does not exist; it is logged and
+                    // reported as no dependencies.
+                    Logger.Log(MessageType.Diagnostic, this.GetType().FullName + ": " + ex.Message);
+                    // Every other error is rethrown unchanged.
                     return null;
                 }
                 else
@@ -222,9 +212,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             // The try adds nothing; every exception reaches the caller.
             try
             {
-                // Parameter ids come first and the source address second, unlike this method's own
-                // parameters.
-                return this.iclDependencyChecker.CheckGroupDependencies(parameterIds, sourceAddress, 0);
+                return this.iclDependencyChecker.CheckGroupReadDependencies(connectionId, sourceAddress, ref parameterIds);
             }
             catch 
             {
@@ -251,8 +239,9 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
                 return false;
             }
 
-            // The checker may still reject the value, and that result is returned as is.
-            return iclDependencyChecker.SetDesiredValue(parameterId, sourceAddress, 0, desiredValue, Protocol.LonWorksOverVnIm);
+            // The checker throws when it rejects the value.
+            iclDependencyChecker.SetDesiredValue(connectionId, sourceAddress, parameterId, desiredValue);
+            return true;
         }
 
         /// <summary>
@@ -263,9 +252,8 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>The desired value.</returns>
         public T GetDesiredValue<T>(int sourceAddress, int parameterId)
         {
-            // The checker is asked for typeof(T), but the result is still cast, and a null cast to
-            // a value type throws.
-            return (T)iclDependencyChecker.GetDesiredValue(parameterId, sourceAddress, 0, typeof(T), Protocol.LonWorksOverVnIm);
+            // The result is cast, and a null cast to a value type throws.
+            return (T)iclDependencyChecker.GetDesiredValue(connectionId, sourceAddress, parameterId);
         }
 
         /// <summary>
@@ -277,7 +265,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         public bool HasDesiredValue(int sourceAddress, int parameterId)
         {
             // True only if a desired value is currently held for this parameter at this source.
-            return iclDependencyChecker.HasDesiredValue(parameterId, sourceAddress, 0);
+            return iclDependencyChecker.HasDesiredValue(connectionId, sourceAddress, parameterId);
         }
 
         /// <summary>
@@ -288,9 +276,9 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>True if clear successful, false otherwise.</returns>
         public bool ClearDesiredValue(int sourceAddress, int parameterId)
         {
-            // Whether the clear succeeds is decided by the checker; its result is returned
-            // unchanged.
-            return iclDependencyChecker.ClearDesiredValue(parameterId, sourceAddress, 0);
+            // The checker throws when the clear fails.
+            iclDependencyChecker.ClearDesiredValue(connectionId, sourceAddress, parameterId);
+            return true;
         }
 
         #endregion

@@ -6,13 +6,13 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45;
 using Torlalor.INSITE.Kernel.ICLServices;
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 {
     /// <summary>
-    /// Concrete <see cref="ECMServicesAPI.IDependencyEvaluator"/> that evaluates dependencies from an INSITE Image.
+    /// Concrete <see cref="IDependencyEvaluator"/> that evaluates dependencies from an INSITE Image.
     /// </summary>
     internal class ImageDependencyDefinitionProvider : IDependencyEvaluator
     {

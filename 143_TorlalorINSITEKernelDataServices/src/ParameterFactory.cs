@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.MessageLogger;
-using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions;
 
 namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
@@ -38,10 +40,11 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             get
             {
-                return null;
+                return _connections;
             }
             set
             {
+                _connections = value;
             }
         }
 
@@ -49,20 +52,42 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             get
             {
-                return null;
+                return _iParameterDefinitions;
             }
             set
             {
+                _iParameterDefinitions = value;
             }
         }
 
+        /// <summary>
+        /// The factory of the connection, made on first use.
+        /// </summary>
         public static ParameterFactory GetParameterFactory(int connectionId)
         {
-            return null;
+            lock (ParameterFactoryMap)
+            {
+                ParameterFactory factory;
+                if (!ParameterFactoryMap.TryGetValue(connectionId, out factory))
+                {
+                    factory = new ParameterFactory(connectionId);
+                    ParameterFactoryMap.Add(connectionId, factory);
+                }
+                return factory;
+            }
         }
 
         public static void CloseFactory(int connectionId)
         {
+            lock (ParameterFactoryMap)
+            {
+                ParameterFactory factory;
+                if (ParameterFactoryMap.TryGetValue(connectionId, out factory))
+                {
+                    factory.ResetParameters();
+                    ParameterFactoryMap.Remove(connectionId);
+                }
+            }
         }
 
         /// <summary>
@@ -70,17 +95,23 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// </summary>
         private ParameterFactory(int connectionId)
         {
+            _connectionId = connectionId;
+            _parameterCache = new Dictionary<int, Dictionary<int, Parameter>>();
         }
 
         private void ResetParameters()
         {
+            lock (_synchObj)
+            {
+                _parameterCache.Clear();
+            }
         }
 
         public int ConnectionId
         {
             get
             {
-                return 0;
+                return _connectionId;
             }
         }
 
@@ -88,21 +119,43 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         {
             get
             {
-                return null;
+                return _dependencyEvaluator;
             }
             set
             {
+                _dependencyEvaluator = value;
             }
         }
 
+        /// <summary>
+        /// The parameter of the source kept by this factory, made on first use; its value is the
+        /// last one read or written.
+        /// </summary>
         public Parameter GetParameter(int sourceAddress, int parameterId)
         {
-            return null;
+            lock (_synchObj)
+            {
+                Dictionary<int, Parameter> parameters;
+                if (!_parameterCache.TryGetValue(sourceAddress, out parameters))
+                {
+                    parameters = new Dictionary<int, Parameter>();
+                    _parameterCache.Add(sourceAddress, parameters);
+                }
+                Parameter parameter;
+                if (!parameters.TryGetValue(parameterId, out parameter))
+                {
+                    parameter = BuildParameter(sourceAddress, parameterId);
+                    parameters.Add(parameterId, parameter);
+                }
+                return parameter;
+            }
         }
 
         public Parameter UpdateParameter(int sourceAddress, int parameterId, IParameterValue paramValue, bool applyDecimalPrecision)
         {
-            return null;
+            Parameter parameter = GetParameter(sourceAddress, parameterId);
+            parameter.SetValue(paramValue, this, applyDecimalPrecision);
+            return parameter;
         }
 
         /// <summary>
@@ -111,22 +164,80 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// </summary>
         public Parameter UpdateParameter(int sourceAddress, int parameterId, object paramValue, bool applyDecimalPrecision)
         {
-            return null;
+            Parameter parameter = GetParameter(sourceAddress, parameterId);
+            parameter.SetValue(paramValue, this, applyDecimalPrecision);
+            return parameter;
         }
 
+        /// <summary>
+        /// A parameter that holds the value given, not one read from the ECU; the factory does not
+        /// keep it.
+        /// </summary>
         public Parameter CreateLogicalParameter(int sourceAddress, int parameterId, object paramValue, bool applyDecimalPrecision)
         {
-            return null;
+            Parameter parameter = BuildParameter(sourceAddress, parameterId);
+            parameter.SetValue(paramValue, this, applyDecimalPrecision);
+            return parameter;
         }
 
         public Parameter CreateLogicalDateTimeParameter(int sourceAddress, int parameterId, object paramValue, bool applyDecimalPrecision, bool realTimeType)
         {
-            return null;
+            Parameter parameter = new DateTimeParameter(parameterId, _connectionId, sourceAddress) { Definition = Definition(sourceAddress, parameterId), DependencyEvaluator = _dependencyEvaluator };
+            parameter.SetValue(paramValue, this, applyDecimalPrecision);
+            return parameter;
         }
 
         private Parameter BuildParameter(int sourceAddress, int parameterId)
         {
-            return null;
+            return new Parameter(parameterId, _connectionId, sourceAddress) { Definition = Definition(sourceAddress, parameterId), DependencyEvaluator = _dependencyEvaluator };
+        }
+
+        /// <summary>
+        /// The definition of the parameter for the ECU type (its detect type) at the source
+        /// address; null without definitions or an ECU there.
+        /// </summary>
+        private IParameterDefinition Definition(int sourceAddress, int parameterId)
+        {
+            IConnection connection = _connections == null ? null : _connections.Get(_connectionId);
+            IECU ecu = connection == null || connection.Systems == null ? null : connection.Systems.Select(system => system.GetECUByAddress(sourceAddress)).FirstOrDefault(found => found != null);
+            return _iParameterDefinitions == null || ecu == null ? null : _iParameterDefinitions.GetParameterDefinition(ecu.ECUDetectType, parameterId);
+        }
+
+        /// <summary>
+        /// The value in the type of its value type: an int for Integer, a decimal for Decimal, the
+        /// elements for an Array, else the value as read.
+        /// </summary>
+        public object GenericValueCreator(IParameterValue value)
+        {
+            switch (value.ValueType)
+            {
+                case ParameterValueType.Integer:
+                    return value.ValueAs<int>();
+                case ParameterValueType.Decimal:
+                    return value.ValueAs<decimal>();
+                case ParameterValueType.DateTime:
+                    return value.ValueAs<DateTime>();
+                case ParameterValueType.Array:
+                    return value.Child.Select(child => GenericValueCreator(child)).ToList();
+                default:
+                    return value.ValueAs<object>();
+            }
+        }
+
+        /// <summary>The value type of a value given as a plain object.</summary>
+        public ParameterValueType ParameterValueTypeGenericCast(object value)
+        {
+            if (value is int || value is long || value is short || value is byte || value is uint || value is bool)
+                return ParameterValueType.Integer;
+            if (value is decimal || value is double || value is float)
+                return ParameterValueType.Decimal;
+            if (value is string)
+                return ParameterValueType.String;
+            if (value is DateTime)
+                return ParameterValueType.DateTime;
+            if (value is System.Collections.IEnumerable)
+                return ParameterValueType.Array;
+            return ParameterValueType.Unknown;
         }
     }
 
@@ -142,26 +253,27 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
         public void AddLogicalParameter<T>(int connectionId, int sourceAddress, int parameter, T parameterValue)
         {
+            ParameterFactory.GetParameterFactory(connectionId).UpdateParameter(sourceAddress, parameter, (object)parameterValue, false);
         }
 
         public IParameter GetParameter(int connectionId, int sourceAddress, int parameterId)
         {
-            return null;
+            return ParameterFactory.GetParameterFactory(connectionId).GetParameter(sourceAddress, parameterId);
         }
 
         public IParameter UpdateParameter(int connectionId, int sourceAddress, int parameterId, object paramValue)
         {
-            return null;
+            return ParameterFactory.GetParameterFactory(connectionId).UpdateParameter(sourceAddress, parameterId, paramValue, false);
         }
 
         public IParameter UpdateParameter(int connectionId, int sourceAddress, int parameterId, object paramValue, bool applyDecimalPrecision)
         {
-            return null;
+            return ParameterFactory.GetParameterFactory(connectionId).UpdateParameter(sourceAddress, parameterId, paramValue, applyDecimalPrecision);
         }
 
         public IParameter CreateLogicalParameter(int connectionId, int sourceAddress, int parameterId, object paramValue, bool applyDecimalPrecision)
         {
-            return null;
+            return ParameterFactory.GetParameterFactory(connectionId).CreateLogicalParameter(sourceAddress, parameterId, paramValue, applyDecimalPrecision);
         }
     }
 }

@@ -1,16 +1,14 @@
 /*
- * Static helpers turn parameter values between display, base and raw forms, using the parameter
- * definition's SourceUnit and the UnitSystem conversion routines. Only ConvertToRawValue and
- * ConvertUsage38TokensValue compute anything. Both read the unit family, pick either a pair of
- * UnitConversion values or a single UnitConverter depending on the family or pressure type, and
- * cast the UnitSystem result back to the caller's type T. The remaining members return fixed
- * results: null, zero, true or the input unchanged. No member reads the static fields, so calls
- * share no state.
+ * Static helpers turn parameter values between display, base and raw forms. GetDisplayValue shows
+ * a raw value with the precision of its definition, GetRawValue reads a display value back into
+ * the raw type; ConvertToRawValue and ConvertUsage38TokensValue convert units through the
+ * UnitSystem routines, which exist in no part, and are left out of the build.
  */
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.MessageLogger;
 using System;
+using System.Globalization;
 using UOMDATAOMLib;
 
 namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
@@ -18,8 +16,8 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
   public abstract class ValueConverter
   {
     /// <summary>
-    /// None of these three static fields is read or written by the members below, and the public
-    /// properties do not return them.
+    /// The properties keep the enumerations and the UOM helper here; the converter instance is
+    /// not used.
     /// </summary>
     private static IEnumerations _enumerations;
     public static IUOMHelper _uomHelper;
@@ -27,21 +25,23 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 
     public static IEnumerations Enumerations
     {
-        // The getter always yields null and the setter discards its value, so an assignment here
-        // has no visible effect.
-        get { return (IEnumerations) null; }
-        set { }
+        get { return _enumerations; }
+        set { _enumerations = value; }
     }
 
     public static IUOMHelper UOMHelper {
-        get { return (IUOMHelper) null; }
+        get { return _uomHelper; }
     }
 
+    /// <summary>
+    /// The raw value as text with the precision of its definition; without a definition the
+    /// text of the raw value.
+    /// </summary>
     public static string GetDisplayValue(
       IParameterDefinition parameterDefinition,
       object rawValue,
       int connectionId,
-      int sourceAddress) => (string) null;
+      int sourceAddress) => rawValue == null ? string.Empty : ConvertToPrecisedValue(parameterDefinition, Convert.ToString(rawValue, CultureInfo.InvariantCulture));
 
         public static string GetRealTimeDisplayValue(
       IParameterDefinition parameterDefinition,
@@ -64,13 +64,20 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
       return (object) null;
     }
 
+    /// <summary>
+    /// The display value read as T; as object, read as the value type of its definition (an int
+    /// for Integer, a decimal for Decimal), else the text itself.
+    /// </summary>
     public static object GetRawValue<T>(
       IParameterDefinition parameterDefinition,
       string displayValue,
       int connectionID,
       int sourceAddress)
     {
-      return (object) null;
+      Type type = typeof(T);
+      if (type == typeof(object) && parameterDefinition != null)
+        type = parameterDefinition.ValueType == ParameterValueType.Integer ? typeof(int) : parameterDefinition.ValueType == ParameterValueType.Decimal ? typeof(decimal) : typeof(string);
+      return type == typeof(object) ? displayValue : Convert.ChangeType(displayValue, type, CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -93,11 +100,18 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
       return 0.0;
     }
 
+    /// <summary>
+    /// A number rounded to the precision (decimal places) of the definition; any other text, or
+    /// a value without a definition, unchanged.
+    /// </summary>
     public static string ConvertToPrecisedValue(
       IParameterDefinition parameterDefinition,
       string value)
     {
-      return (string) null;
+      decimal number;
+      if (parameterDefinition == null || !decimal.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+        return value;
+      return Math.Round(number, parameterDefinition.Precision, MidpointRounding.AwayFromZero).ToString("F" + parameterDefinition.Precision, CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -133,6 +147,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             return null;
         }
 
+#if PREGTIS45_LEFT_OUT // the unit system (UnitSystem, UnitsId, UnitConversion, UnitConverter, the definition's SourceUnit and PressureType) exists in no part
         /// <summary>
         /// Converts a display-unit value toward the stored form. Gage and gage-vacuum pressures use
         /// a pair of UnitConversion values and the other types use one UnitConverter. Conversion
@@ -205,11 +220,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             }
         }
 
+#endif
+
         private static string GetUnitText(object parameterDefinition)
         {
             return null;
         }
 
+#if PREGTIS45_LEFT_OUT // the unit system (UnitSystem, UnitFamilyIds, UnitConversion, SingleResult) exists in no part
         /// <summary>
         /// Unlike ConvertToRawValue, this method does not check IsPressureUnitConverted and has no
         /// try/catch, so conversion or cast exceptions propagate to the caller.
@@ -264,6 +282,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             }
         }
 
+#endif
         #endregion
   }
 }

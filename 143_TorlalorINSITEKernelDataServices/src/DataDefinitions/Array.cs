@@ -19,6 +19,10 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
     {
         private List<object> _elements;
 
+        public Array(int id, int connectionId, int sourceAddress) : base(id, connectionId, sourceAddress)
+        {
+        }
+
         public int Dimension { get; }
         public Type ElementType { get; internal set; }
         /// <summary>
@@ -27,6 +31,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
         /// </summary>
         public int Count { get { return _rawValue is List<object> ? ((List<object>)_rawValue).Count : 1; } }
 
+#if PREGTIS45_LEFT_OUT // the VARIANT-typed array values (ParameterValueType9, ParameterFactory9, GenericValueCreator over VARIANT elements) exist in no part; no reader makes arrays
         /// <summary>
         /// Set the value for raw value
         /// </summary>
@@ -177,6 +182,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
             SetDisplayValue();
         }
 
+#endif
         /// <summary>
         /// Add element
         /// </summary>
@@ -213,14 +219,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
         /// </summary>
         public override string MaxRawValueForTemplate
         {
-            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType.Array); }
+            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterValueType.Array); }
         }
         /// <summary>
         /// min value
         /// </summary>
         public override string MinRawValueForTemplate
         {
-            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType.Array); }
+            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterValueType.Array); }
         }
         /// <summary>
         /// Return the object item on index number. 

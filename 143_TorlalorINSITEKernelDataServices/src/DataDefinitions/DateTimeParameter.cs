@@ -13,6 +13,10 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
     /// </remarks>
     internal class DateTimeParameter : Parameter
     {
+        public DateTimeParameter(int id, int connectionId, int sourceAddress) : base(id, connectionId, sourceAddress)
+        {
+        }
+
         /// <summary>
         /// Display text
         /// </summary>
@@ -26,9 +30,9 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
                     return string.Empty;
                 }
 
-                var valueType = this._rawValue as ParameterValueType;
+                var valueType = this._rawValue as ParameterValue;
 
-                // A wrapped value is shown through ParameterValueType.ToString; any other raw
+                // A wrapped value is shown through ParameterValue.ToString; any other raw
                 // value uses its own ToString.
                 return valueType == null ? this._rawValue.ToString() : valueType.ToString();
             }

@@ -24,6 +24,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
             internal set { this._lastStatus = value; }
         }
 
+#if PREGTIS45_LEFT_OUT // the PGN value lists (GetValues, GetStatus, GetPGNId), structure values and firmware connections it merges exist in no part; only the left-out group read calls it
         /// <summary>
         /// merge parameters into states of parameters in pgn.
         /// </summary>
@@ -124,13 +125,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
             }
         }
 
+#endif
         /// <summary>
         /// Get parameters by parameter id
         /// </summary>
         public IParameter Get(int parameterId)
         {
             // Lookup is a linear scan; for duplicate ids the first match wins.
-            return this.Where(e => e.Definition.ParameterId == parameterId).FirstOrDefault();
+            return this.Where(e => e.Id == parameterId).FirstOrDefault();
         }
     }
 }

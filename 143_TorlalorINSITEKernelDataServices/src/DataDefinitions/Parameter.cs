@@ -74,6 +74,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
             {
                 //update the PhaseShiftValue                 
 
+#if PREGTIS45_LEFT_OUT // the phase-shift evaluator and the VARIANT-typed values (ParameterValueType with VarType, filters, usage 38 part numbers of the session unit) exist in no part
                 if (this.DependencyEvaluator != null && this.DependencyEvaluator.PhaseShiftEvaluator != null && this.Id == this.DependencyEvaluator.PhaseShiftEvaluator.SignalCoefficientID)
                 {
                     // The phase-shift evaluator gets its own copy of the incoming value before any
@@ -150,6 +151,15 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
                         this._dependencyEvaluator.SetGenericValue(ref this._rawValue, parameterFactory, rawValue.ParameterValue, (VarType)Convert.ToInt32(rawValue.ParameterValueType), rawValue.DecimalPrecision);
                     }
                 }
+#else
+                if (this.Id == 3206) Logger.Log(MessageType.Diagnostic, "***" + this.Definition.Name);
+
+                // A pre-GTIS4.5 value carries its read status; the raw value is the value in the
+                // type of its value type, shown as its display value.
+                this._lastReadStatus = rawValue.ReadStatus;
+                this._rawValue = parameterFactory.GenericValueCreator(rawValue);
+                this.SetDisplayValue();
+#endif
                 // A value is marked present and changed only when no exception occurred; a failed
                 // update is logged and leaves both flags as they were.
                 this._hasValue = true;
@@ -157,15 +167,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
             }
             catch (Exception ex)
             {
-                SystemMessageLogger.Instance.Log(MessageType.ERROR, "SetValue - " + ex.Message);
+                Logger.Log(MessageType.Error, "SetValue - " + ex.Message);
             }
         }
         public virtual void SetValue(object rawValue, ParameterFactory parameterFactory, bool applyDecimalPrecision)
         {
             var paramValueType = parameterFactory.ParameterValueTypeGenericCast(rawValue); ;
-            // Values passed in as plain objects are wrapped with the type the factory infers and a
-            // decimal precision of 0.
-            SetValue(new ParameterValueType(paramValueType, rawValue, 0), parameterFactory, applyDecimalPrecision);
+            // Values passed in as plain objects are wrapped with the type the factory infers.
+            SetValue(new ParameterValue(this.Id, rawValue, paramValueType), parameterFactory, applyDecimalPrecision);
         }
 
         public virtual string DisplayValue { get { return this._displayValue; } }
@@ -203,35 +212,35 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
                 // The type from the definition wins; only an Unknown definition falls back to
                 // checking the runtime type of the stored value, and types not checked stay
                 // Unknown.
-                int returnValue = (int)this.Definition.ParameterValueType;
+                int returnValue = (int)this.Definition.ValueType;
 
                 if (returnValue == (int)(ECMServicesAPI.ParameterValueType.Unknown))
                 {
-                    object paramValue = this.RawValue as ParameterValueType != null ? (object)((ParameterValueType)this.RawValue).ParameterValue : this.RawValue;
+                    object paramValue = this.RawValue;
                     if (paramValue == null)
                         returnValue = (int)(ECMServicesAPI.ParameterValueType.Unknown);
                     else if (paramValue is Array)
-                        returnValue = Convert.ToInt32(VarType.VT_ARRAY);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Array;
                     else if (paramValue is Boolean)
-                        returnValue = Convert.ToInt32(VarType.VT_BOOL);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Integer;
                     else if (paramValue is Decimal || paramValue is Double)
-                        returnValue = Convert.ToInt32(VarType.VT_R8);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Decimal;
                     else if (paramValue is Single)
-                        returnValue = Convert.ToInt32(VarType.VT_R4);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Decimal;
                     else if (paramValue is Int32)
-                        returnValue = Convert.ToInt32(VarType.VT_I4);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Integer;
                     else if (paramValue is Byte)
-                        returnValue = Convert.ToInt32(VarType.VT_U1);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Integer;
                     else if (paramValue is String)
-                        returnValue = Convert.ToInt32(VarType.VT_BSTR);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.String;
                     else if (paramValue is Group)
-                        returnValue = Convert.ToInt32(VarType.VT_BYREF);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Structure;
                     else if (paramValue is DateTime)
-                        returnValue = Convert.ToInt32(VarType.VT_DATE);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.DateTime;
                     else if (paramValue is Enum)
-                        returnValue = Convert.ToInt32(VarType.VT_RECORD);
-                    else if (paramValue is StructureParameterValue)
-                        returnValue = Convert.ToInt32(VarType.VT_COMPONENT);
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Enumeration;
+                    else if (paramValue is StructureParameter)
+                        returnValue = (int)ECMServicesAPI.ParameterValueType.Structure;
                 }
 
                 return (ECMServicesAPI.ParameterValueType)returnValue;

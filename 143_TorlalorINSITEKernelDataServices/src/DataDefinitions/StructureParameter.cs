@@ -16,7 +16,12 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
     /// </remarks>
     internal class StructureParameter : Parameter, IStructure
     {
-        private Dictionary<int, Parameter> _fields;
+        private Dictionary<int, Parameter> _fields = new Dictionary<int, Parameter>();
+
+        public StructureParameter(int id, int connectionId, int sourceAddress) : base(id, connectionId, sourceAddress)
+        {
+        }
+
         public void AddFieldParameter(Parameter parameter)
         {
             // Assigning by id means a second field with the same id replaces the first.
@@ -24,11 +29,11 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
         }
         public override string MaxRawValueForTemplate
         {
-            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType.Structure); }
+            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterValueType.Structure); }
         }
         public override string MinRawValueForTemplate
         {
-            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType.Structure); }
+            get { return Convert.ToString(Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterValueType.Structure); }
         }
 
         public int FieldCount { get { return this._fields.Count; } }
