@@ -48,6 +48,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
 
         public ECMServicesErrorCodes WriteStatus { get; private set; }
 
+        /// <summary>
+        /// The protocol the value was read with; set by the reader that made it.
+        /// </summary>
+        public Protocol Protocol { get; set; }
+
         public T ParameterAs<T>()
         {
             return ConvertTo<T>(_parameter);
@@ -70,7 +75,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
 
         public IParameterValue CreateClone()
         {
-            return new ParameterValue(_parameter, _value, ValueType, ReadStatus, WriteStatus, Index, _children.Select(child => child.CreateClone()));
+            return new ParameterValue(_parameter, _value, ValueType, ReadStatus, WriteStatus, Index, _children.Select(child => child.CreateClone())) { Protocol = Protocol };
         }
 
         public override string ToString()

@@ -35,7 +35,10 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         UDS, 
         Simulator,
         CLIP,
-        CPP
+        CPP,
+        DoD,
+        Data2,
+        ExtendedPID
     }
 
     public enum RuleType
@@ -111,6 +114,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         /// holds.
         /// </summary>
         IParameterValue CreateClone();
+
+        /// <summary>
+        /// The protocol the value was read with.
+        /// </summary>
+        Protocol Protocol { get; }
     }
 
     public interface IECMServicesInternal

@@ -8,5 +8,6 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IParameter
     {
+        Torlalor.INSITE.Kernel.ECMServicesCommonTypes.IParameterValue ParameterValue { get; }
     }
 }

@@ -34,7 +34,7 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 
 		protected IList<int> _loggerEntityIds;
 
-		protected IDataService DataService => null;
+		protected IDataService DataService => _dataService;
 
 		/// <summary>
 		/// The host sets these services through public setters. The getters are protected, so only
@@ -44,10 +44,11 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 		{
 			protected get
 			{
-				return null;
+				return _connection;
 			}
 			set
 			{
+				_connection = value;
 			}
 		}
 
@@ -55,10 +56,11 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 		{
 			protected get
 			{
-				return null;
+				return _connector;
 			}
 			set
 			{
+				_connector = value;
 			}
 		}
 
@@ -66,10 +68,11 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 		{
 			protected get
 			{
-				return null;
+				return _reader;
 			}
 			set
 			{
+				_reader = value;
 			}
 		}
 
@@ -77,10 +80,11 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 		{
 			protected get
 			{
-				return null;
+				return _writer;
 			}
 			set
 			{
+				_writer = value;
 			}
 		}
 
@@ -88,10 +92,11 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 		{
 			protected get
 			{
-				return null;
+				return _operator;
 			}
 			set
 			{
+				_operator = value;
 			}
 		}
 
@@ -99,6 +104,7 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 		{
 			set
 			{
+				_loggerEntityIds = value;
 			}
 		}
 
@@ -109,26 +115,39 @@ namespace Torlalor.INSITE.Kernel.CustomEvaluators
 
 		public void Initialize(IDataService dataService, int sourceAddress)
 		{
+			_dataService = dataService;
+			_sourceAddress = sourceAddress;
+			_supportedEntityIds = new List<int>();
+			InitializeSupportedEntities();
 		}
 
 		/// <summary>
-		/// Dispatch point for the entity id and user action, with actionData passed through.
+		/// Dispatch point for the entity id and user action, with actionData passed through: null
+		/// for an entity this evaluator does not support; Create writes actionData and gives it
+		/// back; the other actions read the entity as a parameter, else as an array.
 		/// </summary>
 		public object Evaluate(int entityId, NonStandardEntityUserAction userAction, object actionData)
 		{
-			return null;
+			if (!_supportedEntityIds.Contains(entityId))
+			{
+				return null;
+			}
+			if (userAction == NonStandardEntityUserAction.Create)
+			{
+				WriteParameter(entityId, actionData);
+				return actionData;
+			}
+			return ReadParameter(entityId) ?? ReadArray(entityId);
 		}
 
 		public IParameterValues ReadAllParameters(out IList<int> failedParameters)
 		{
-			// Set before returning so the out list is never left unassigned.
-			failedParameters = new List<int>();
-			return null;
+			return ReadParameters(out failedParameters);
 		}
 
 		public IParameterValues ReadArrays(IList<int> arrayIds)
 		{
-			return null;
+			return ReadSelectedArrays(arrayIds);
 		}
 
 		/// <summary>

@@ -5,5 +5,6 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
     /// </summary>
     public interface IConfigMetadataProvider
     {
+        ITISInformation GetTISInformation(int TISId);
     }
 }

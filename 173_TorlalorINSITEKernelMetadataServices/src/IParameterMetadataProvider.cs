@@ -5,5 +5,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
     /// </summary>
     public interface IParameterMetadataProvider
     {
+        /// <summary>
+        /// The access rules of a parameter on an ECU type for an access type.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<IParameterRule> GetRulesForParameter(int parameterId, int detectType, Torlalor.INSITE.Kernel.ECMServicesCommonTypes.AccessType accessType);
     }
 }

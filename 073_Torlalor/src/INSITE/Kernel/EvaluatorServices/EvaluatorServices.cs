@@ -11,7 +11,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
     /// <summary>
     /// This class implements IEvaluatorServices and
     /// provides access to the registered IDependencyDefinitionProvider
-    /// and INonStandardEntityEvaluator instances.
+    /// and INonStandardEntityEvaluator instances: one of each for every connected connection.
     /// </summary>
     public class EvaluatorServices : IEvaluatorServices
     {
@@ -65,6 +65,35 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
             m_connections = connections;
             m_dataServices = dataServices;
             m_eventSystemParameterFactory = parameterFactory;
+
+            // Connections connected now are registered here; a connection connected later is
+            // registered when its provider or evaluator is first asked for.
+            foreach (IConnection connection in m_connections)
+            {
+                Register(connection.ConnectionId);
+            }
+        }
+
+        /// <summary>
+        /// Creates the dependency definition provider and the non-standard entity evaluator of a
+        /// connected connection, once.
+        /// </summary>
+        private void Register(int connectionId)
+        {
+            if (m_dependencyDefinitionProviders.ContainsKey(connectionId))
+            {
+                return;
+            }
+            foreach (IConnection connection in m_connections)
+            {
+                if (connection.ConnectionId == connectionId && connection.IsConnected)
+                {
+                    m_dependencyDefinitionProviders[connectionId] = new DependencyDefinitionProvider(m_parameterMetadataProvider, m_configMetadataProvider,
+                        m_commConnector.GetReader(connectionId), connection);
+                    m_nonStandardEntityEvaluators[connectionId] = new NonStandardEntityEvaluator(connectionId, m_commConnector, m_configMetadataProvider,
+                        m_parameterMetadataProvider, m_eventSystemParameterFactory);
+                }
+            }
         }
 
         /// <summary>
@@ -75,8 +104,9 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
         /// null if an IDependencyDefinitionProvider was not registered for the connection ID.</returns>
         public IDependencyDefinitionProvider GetDependencyDefinitionProvider(int connectionId)
         {
-            // Callers must handle a null return, because a missing connection ID is reported as
-            // null rather than by a KeyNotFoundException.
+            // Callers must handle a null return, because a missing or unconnected connection ID is
+            // reported as null rather than by a KeyNotFoundException.
+            Register(connectionId);
             return (m_dependencyDefinitionProviders.ContainsKey(connectionId)) ? m_dependencyDefinitionProviders[connectionId] : null;
         }
 
@@ -90,6 +120,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
         {
             // A connection ID with no evaluator gives null, so callers must treat null as "no
             // evaluator for non-standard entities" for that connection.
+            Register(connectionId);
             return (m_nonStandardEntityEvaluators.ContainsKey(connectionId)) ? m_nonStandardEntityEvaluators[connectionId] : null;
         }
     }

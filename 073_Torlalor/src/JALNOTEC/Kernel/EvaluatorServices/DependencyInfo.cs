@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using Torlalor.JALNOTEC.Kernel.CommunicationServices;
-using Torlalor.JALNOTEC.Kernel.MetadataServices;
-using Torlalor.JALNOTEC.Kernel.EvaluatorServices.ExpressionEngine;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypes;
-using Torlalor.JALNOTEC.MessageLogger;
+using Torlalor.INSITE.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.MetadataServices;
+using Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.MessageLogger;
+using Torlalor.INSITE.Kernel.EvaluatorServices;
 
 
 namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
@@ -33,6 +34,14 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
             IDesiredValueManager       desiredValueManager
         )
         {
+            mReader = reader;
+            mMetadataProvider = metadataProvider;
+            SourceAddress = sourceAddress;
+            TISId = tisInfo.Id;
+            EnableId = tisInfo.EnableId;
+            UserSelectableId = tisInfo.UserSelectableId;
+            mProtocol = protocol;
+            mDesiredValueManager = desiredValueManager;
         }
 
         #endregion
@@ -59,6 +68,8 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         private BlockType mBlockType;
         private Protocol mProtocol;
 
+        private bool mEnabled = true;
+
         #endregion
 
         /// <summary>
@@ -67,14 +78,14 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         private IReader Reader
         {
-            get { return null; }
-            set { }
+            get { return mReader; }
+            set { mReader = value; }
         }
 
         private IConfigMetadataProvider MetadataProvider
         {
-            get { return null; }
-            set { }
+            get { return mMetadataProvider; }
+            set { mMetadataProvider = value; }
         }
 
         #region Public Members
@@ -119,9 +130,10 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         {
             // Callers check this before evaluating the entry's dependency; a disabled source
             // address is usually skipped.
-            get { return true;  }
+            get { return mEnabled; }
             set
             {
+                mEnabled = value;
             }
         }
 

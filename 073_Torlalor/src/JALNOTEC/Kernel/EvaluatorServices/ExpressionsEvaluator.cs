@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Torlalor.JALNOTEC.Kernel.CommunicationServices;
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypes;
-using Torlalor.JALNOTEC.Kernel.EvaluatorServices.EvaluatorTypes;
-using Torlalor.JALNOTEC.Kernel.MetadataServices;
-using Torlalor.JALNOTEC.Kernel.EvaluatorServices.ExpressionEngine;
+using Torlalor.INSITE.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.Kernel.EvaluatorServices.EvaluatorTypes;
+using Torlalor.INSITE.Kernel.MetadataServices;
+using Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine;
 
 
 namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
@@ -34,6 +34,11 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
             IECUDataService dataService      ,
             IConfigMetadataProvider configMetadataProvider)
         {
+            mDependencyDefinitionProvider = depDefProvider;
+            mReader = reader;
+            mDataService = dataService;
+            mMetadataProvider = configMetadataProvider;
+            mExpressionsToEvaluate = new List<Expression>();
         }
 
         #endregion
@@ -45,6 +50,7 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public void AddExpressionToEvaluate(Expression expression)
         {
+            mExpressionsToEvaluate.Add(expression);
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using Torlalor.JALNOTEC.Kernel.MetadataServices;
-using Torlalor.JALNOTEC.Kernel.EvaluatorServices.ExpressionEngine;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.Kernel.MetadataServices;
+using Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 
 
 namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
@@ -28,6 +28,10 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public ParameterExpressionManager(int parameterId)
         {
+            mParameterId = parameterId;
+            mDefaultParameterRules = new Dictionary<AccessType, Expression>();
+            mComplexRules = new Dictionary<IComplexRule, Expression>();
+            mSourceAddressRules = new Dictionary<ISimpleRule, Expression>();
         }
 
         #endregion
@@ -40,10 +44,12 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public void AddDefaultRule(int sourceAddress, AccessType accessType, string rule)
         {
+            mDefaultParameterRules[accessType] = new Expression(sourceAddress, rule);
         }
 
         public void AddRule(int sourceAddress, IComplexRule parameterRule)
         {
+            mComplexRules[parameterRule] = new Expression(sourceAddress, parameterRule.Rule);
         }
 
         /// <summary>
@@ -52,11 +58,12 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public void AddRule(int sourceAddress, ISimpleRule parameterRule, String ruleAsString)
         {
+            mSourceAddressRules[parameterRule] = new Expression(sourceAddress, ruleAsString);
         }
 
         public bool HasDefaultRule(AccessType accessType)
         {
-            return true;
+            return mDefaultParameterRules.ContainsKey(accessType);
         }
 
         /// <summary>
@@ -64,27 +71,27 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public Expression GetExpression(AccessType accessType)
         {
-            return null;
+            return mDefaultParameterRules[accessType];
         }
 
         public bool HasRule(IComplexRule parameterRule)
         {
-            return true;
+            return mComplexRules.ContainsKey(parameterRule);
         }
 
         public bool HasRule(ISimpleRule parameterRule)
         {
-            return true;
+            return mSourceAddressRules.ContainsKey(parameterRule);
         }
 
         public Expression GetExpression(IComplexRule parameterRule)
         {
-            return null;
+            return mComplexRules[parameterRule];
         }
 
         public Expression GetExpression(ISimpleRule parameterRule)
         {
-            return null;
+            return mSourceAddressRules[parameterRule];
         }
         #endregion
 

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypes;
-using Torlalor.JALNOTEC.MessageLogger;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.MessageLogger;
+using Torlalor.INSITE.Kernel.EvaluatorServices;
 
 
 namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
@@ -27,6 +28,8 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
             int         connectionId
         )
         {
+            mConnectionId = connectionId;
+            mDesiredValues = new Dictionary<int, Dictionary<int, object>>();
         }
 
         #endregion
@@ -39,17 +42,34 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public bool SetDesiredValue<T>(int sourceAddress, int parameterId, T desiredValue)
         {
-            return true;
+            lock (mDesiredValues)
+            {
+                if (!mDesiredValues.ContainsKey(sourceAddress))
+                {
+                    mDesiredValues[sourceAddress] = new Dictionary<int, object>();
+                }
+                mDesiredValues[sourceAddress][parameterId] = desiredValue;
+                return true;
+            }
         }
 
+        /// <summary>
+        /// default(T) when the parameter has no desired value.
+        /// </summary>
         public T GetDesiredValue<T>(int sourceAddress, int parameterId)
         {
-            return default(T);
+            lock (mDesiredValues)
+            {
+                return HasDesiredValue(sourceAddress, parameterId) ? (T)mDesiredValues[sourceAddress][parameterId] : default(T);
+            }
         }
 
         public bool HasDesiredValue(int sourceAddress, int parameterId)
         {
-            return true;
+            lock (mDesiredValues)
+            {
+                return mDesiredValues.ContainsKey(sourceAddress) && mDesiredValues[sourceAddress].ContainsKey(parameterId);
+            }
         }
 
         /// <summary>
@@ -58,7 +78,10 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public bool ClearDesiredValue(int sourceAddress, int parameterId)
         {
-            return true;
+            lock (mDesiredValues)
+            {
+                return mDesiredValues.ContainsKey(sourceAddress) && mDesiredValues[sourceAddress].Remove(parameterId);
+            }
         }
 
         #endregion
@@ -70,7 +93,7 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
         /// </summary>
         public int ConnectionId
         {
-            get { return 0; }
+            get { return mConnectionId; }
         }
 
         #endregion

@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 
 using Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 {
@@ -157,12 +158,12 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
                 // Expressions are only parsed once. If we have an empty set of subexpressions, we need to populate it.
                 if ((SubExpressions == null) || (SubExpressions.Count <= 0))
                 {
-                    MessageLog.WriteLine();
-                    MessageLog.WriteLine("Parsing the expression: " + m_expression);
+                    MessageLog.Instance.WriteMessage(string.Empty);
+                    MessageLog.Instance.WriteMessage("Parsing the expression: " + m_expression);
 
                     // Break the expression into a bunch of IEvaluableExpression objects.
                     m_subExpressions = formulaParser.Parse(m_evaluationState.ProcessedExpression);
-                    MessageLog.WriteLine("Parsing complete!");
+                    MessageLog.Instance.WriteMessage("Parsing complete!");
 
                     // An empty parse result sets the error string, but the loop below runs zero
                     // times and the state is still returned.
@@ -172,7 +173,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
                     }
                 }
 
-                MessageLog.WriteLine(this.ToString());
+                MessageLog.Instance.WriteMessage(this.ToString());
 
                 // A new store on every call means no variable values are kept between evaluations.
                 ValueStore valueStore = new ValueStore();
@@ -214,14 +215,14 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
                 }
                 m_evaluationState.ErrorString = "An error occurred while evaluating the expression " +
                    m_expression + " : " + parsingException.Message;
-                MessageLog.WriteLine(State.ErrorString);
+                MessageLog.Instance.WriteMessage(State.ErrorString);
                 ErrorLog.addError(State.ErrorString); 
                 m_evaluationState.IsFailed = true;
 
                 // Exceptions that map to a service error code are rethrown with that code; all
                 // others become a format exception. Both keep the original as the inner exception.
                 ECMServicesErrorCodes ecsErr = ErrorLog.ECMServicesError(parsingException);
-                if (ecsErr != ECMServicesErrorCodes.ECM_ERR_OK)
+                if (ecsErr != ECMServicesErrorCodes.NoError)
                 {
                     throw new ErrorCodeException(ecsErr, parsingException);
                 }

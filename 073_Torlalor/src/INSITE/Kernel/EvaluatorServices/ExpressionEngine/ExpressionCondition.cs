@@ -1,4 +1,5 @@
 using System;
+using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 {
@@ -65,7 +66,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
         public object Evaluate()
         {
             if (Formula == null)
-                LogManager.ErrorLogger.WriteFormatted("Condition Evaluation can't proceed in {0} because a valid condition was not provided to create the Evaluation Method.", this);
+                MessageLog.Instance.WriteMessage(string.Format("Condition Evaluation can't proceed in {0} because a valid condition was not provided to create the Evaluation Method.", this), MessageType.Error);
 
             // Logging does not stop evaluation, so a null Formula still throws here. The numeric
             // result is turned into a bool by NumericToBool.

@@ -1,4 +1,5 @@
 using System;
+using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 {
@@ -34,9 +35,9 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 		{
 			get 
 			{ 
-				// Once a Formula exists, its Parameters are returned rather than the stored text,
-				// which the setter clears.
-				return _evaluationMethod == null ? _formulaOrCondition : _evaluationMethod.Parameters;
+				// Once a Formula exists, its text is returned rather than the stored text, which the
+				// setter clears.
+				return _evaluationMethod == null ? _formulaOrCondition : _evaluationMethod.FormulaString;
 			}
             private set
             {
@@ -71,7 +72,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
         public object Evaluate()
         {
             if (Formula == null)
-                LogManager.ErrorLogger.WriteFormatted("Formula Evaluation can't proceed because no valid expression was given to create the evaluation method: {0} ", this);
+                MessageLog.Instance.WriteMessage(string.Format("Formula Evaluation can't proceed because no valid expression was given to create the evaluation method: {0} ", this), MessageType.Error);
 
             // Evaluation still runs after the log line, so a null Formula throws here. The double
             // result is returned boxed as object.

@@ -1,3 +1,5 @@
+using Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine;
+
 namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 {
     /// <summary>
@@ -14,6 +16,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 
         private ExpressionFormula m_formula;
         private ExpressionCondition m_condition;
+        private FormulaElement m_mathEvaluator;
 
         /// <summary>
         /// Constructs a new instance of <see cref="FormulaConditionPair"/>.
@@ -27,9 +30,10 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
             _condition = condition;
 
             m_formula = new ExpressionFormula(_formula);
-            // Both expressions are parsed now, so bad text fails at construction. Callers must
-            // attach ValueNeeded on each returned object before evaluating.
+            // The formula is parsed now, so bad text fails at construction. Callers must attach
+            // ValueNeeded on each returned object before evaluating.
             m_condition = new ExpressionCondition(_condition);
+            m_mathEvaluator = new FormulaParser().ParseFormula(_formula);
         }
 
         /// <summary>
@@ -42,6 +46,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 
             m_formula = new ExpressionFormula(_formula);
             m_condition = new ExpressionCondition(_condition);
+            m_mathEvaluator = new FormulaParser().ParseFormula(_formula);
         }
 
         /// <summary>
@@ -58,6 +63,22 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
         public ExpressionCondition Condition
         {
             get { return m_condition; }
+        }
+
+        /// <summary>
+        /// The condition's formula; the formula applies when it evaluates to nonzero.
+        /// </summary>
+        public Formula AssociatedCondition
+        {
+            get { return m_condition.Formula; }
+        }
+
+        /// <summary>
+        /// The element tree of the formula.
+        /// </summary>
+        public FormulaElement MathEvaluator
+        {
+            get { return m_mathEvaluator; }
         }
     }
 }

@@ -6,8 +6,8 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
     using System.Xml.Schema;
 
     /// <summary>
-    /// A formula is tokenised by regex, built into a FormulaElement tree and evaluated. Each named
-    /// value is fetched through ValueNeeded once per instance and then cached.
+    /// A formula is parsed into a FormulaElement tree and evaluated. Each named value is fetched
+    /// through ValueNeeded once per evaluation and then cached.
     /// </summary>
     public class Formula
     {
@@ -53,29 +53,35 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
             FormulaString = parsedFormula;
         }
 
+        /// <summary>
+        /// Evaluates the formula, asking valueQuery for each named value.
+        /// </summary>
+        public double GetValue(Func<string, double> valueQuery)
+        {
+            ValueNeeded = valueQuery;
+            return Evaluate();
+        }
+
         public double Evaluate()
         {
             // The string is re-tokenised and the tree rebuilt on every call. RootElement is
             // replaced only after evaluation succeeds.
             var list = GetRepresentedValuesList();
             FormulaElement theEvaluationTree = GenerateFormulaElementTree(list);
-            double result = theEvaluationTree.Evaluate();
+            _resultStore = new ValueStore();
+            _resultStore.ValueNeeded += this.ValueCatcher;
+            double result = theEvaluationTree.Evaluate(_resultStore);
             RootElement = theEvaluationTree;
             return result;
         }
 
         private double ValueCatcher(string iData)
         {
-            double mappedIndexValue = _resultStore.GetValueWithMappedFormulaIdentifier(iData);
+            // The store asks only for a name it does not hold yet. ValueNeeded must have a
+            // subscriber, otherwise this throws.
+            double mappedIndexValue = this.ValueNeeded(iData);
 
-            // if we can't find it in resultStore...?
-            if (mappedIndexValue == -1)
-            {
-                // ValueNeeded must have a subscriber, otherwise this throws.
-                mappedIndexValue = this.ValueNeeded(iData);
-
-                _resultStore.Store(iData, mappedIndexValue);
-            }
+            _resultStore.AddValue(iData, mappedIndexValue);
 
             return mappedIndexValue;
         }
@@ -95,26 +101,9 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
 
         private FormulaElement GenerateFormulaElementTree(List<string> listOfRepresentedValues)
         {
-            // This instance only registers operators. The tree itself comes from the static
-            // Resolve2.
-            FormulaElement element = new FormulaElement();
-            // The value delegate and operators are registered before Resolve2 runs.
-            FormulaElement.SetFormulaValueTranslationDelegate(new FormulaElement.TranslateFormulaValue(this.ValueCatcher));
-
-            List<FormulaOperator> operatorList = new List<FormulaOperator>() {
-                    FormulaOperatorAdd.GetInstance(),
-                    FormulaOperatorMinus.GetInstance(),
-                    FormulaOperatorMultiply.GetInstance(),
-                    FormulaOperatorDivide.GetInstance(),
-                    FormulaOperatorEquals.GetInstance(),
-                    FormulaOperatorLessThan.GetInstance(),
-                    FormulaOperatorLessThanOrEqual.GetInstance(),
-                    FormulaOperatorNotEqual.GetInstance()
-                };
-
-            element.SetFormulaOperatorDelegate(operatorList);
-
-            return FormulaElement.Resolve2(listOfRepresentedValues); 
+            // The tree is built from the whole formula text; a malformed formula throws a
+            // FormatException.
+            return new FormulaParser().ParseFormula(FormulaString);
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
 {
-    class FormulaLiteral : FormulaElement
+    partial class FormulaLiteral : FormulaElement
     {
         private object _literalValue;
         private bool _isNumeric;

@@ -30,22 +30,6 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
     {
         private object data;
         private bool isValid;
-
-        /// <summary>
-        /// Returns the stored value.
-        /// </summary>
-        /// <param name="valueStore"></param>
-        /// <returns></returns>
-        public override double Evaluate(ValueStore valueStore)
-        {
-            // An invalid literal yields NaN, which makes any enclosing operator skip its
-            // EvaluateSelf and return 0.
-            if (isValid)
-            {
-                return Convert.ToDouble(data);
-            }
-            return double.NaN;
-        }
     }
     #endregion
 

@@ -14,21 +14,23 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
         static FormulaOperators()
         {
             _operatorDescriptors = new Dictionary<string, OperatorDescriptor>();
-            // Higher precedence binds tighter. Only * and / are 3, so comparisons and logical
-            // operators rank level with + and -.
-            _operatorDescriptors.Add("+", new OperatorDescriptor("+", typeof(FormulaOperatorPlus), 2, 2));
+            // Higher precedence binds tighter: * and / before + and -, these before the
+            // comparisons, the comparisons before "and", and "and" before "or".
+            _operatorDescriptors.Add("+", new OperatorDescriptor("+", typeof(FormulaOperatorAdd), 2, 2));
             _operatorDescriptors.Add("-", new OperatorDescriptor("-", typeof(FormulaOperatorMinus), 2, 2));
-            _operatorDescriptors.Add("*", new OperatorDescriptor("*", typeof(FormulaOperatorMultiply), 2, 3));
-            _operatorDescriptors.Add("/", new OperatorDescriptor("/", typeof(FormulaOperatorDivide), 2, 3));
+            _operatorDescriptors.Add("*", new OperatorDescriptor("*", typeof(FormulaOperatorMultiply), 3, 2));
+            _operatorDescriptors.Add("/", new OperatorDescriptor("/", typeof(FormulaOperatorDivide), 3, 2));
             // Both parentheses map to the same handler type.
             _operatorDescriptors.Add("(", new OperatorDescriptor("(", typeof(FormulaOperatorParens), 2, 2));
             _operatorDescriptors.Add(")", new OperatorDescriptor(")", typeof(FormulaOperatorParens), 2, 2));
-            _operatorDescriptors.Add(">", new OperatorDescriptor(">", typeof(FormulaOperatorGreaterThan), 2, 2));
-            _operatorDescriptors.Add(">=", new OperatorDescriptor(">=", typeof(FormulaOperatorGreaterThanOrEqual), 2, 2));
-            _operatorDescriptors.Add("<", new OperatorDescriptor("<", typeof(FormulaOperatorLessThan), 2, 2));
-            _operatorDescriptors.Add("<=", new OperatorDescriptor("<=", typeof(FormulaOperatorLessThanOrEqual), 2, 2));
-            _operatorDescriptors.Add("and", new OperatorDescriptor("and", typeof(FormulaOperatorLogicalAnd), 2, 2));
-            _operatorDescriptors.Add("or", new OperatorDescriptor("or", typeof(FormulaOperatorLogicalOr), 2, 2));
+            _operatorDescriptors.Add(">", new OperatorDescriptor(">", typeof(FormulaOperatorGreaterThan), 1, 2));
+            _operatorDescriptors.Add(">=", new OperatorDescriptor(">=", typeof(FormulaOperatorGreaterThanOrEqual), 1, 2));
+            _operatorDescriptors.Add("<", new OperatorDescriptor("<", typeof(FormulaOperatorLessThan), 1, 2));
+            _operatorDescriptors.Add("<=", new OperatorDescriptor("<=", typeof(FormulaOperatorLessThanOrEqual), 1, 2));
+            _operatorDescriptors.Add("=", new OperatorDescriptor("=", typeof(FormulaOperatorEquals), 1, 2));
+            _operatorDescriptors.Add("<>", new OperatorDescriptor("<>", typeof(FormulaOperatorNotEqual), 1, 2));
+            _operatorDescriptors.Add("and", new OperatorDescriptor("and", typeof(FormulaOperatorLogicalAnd), 0, 2));
+            _operatorDescriptors.Add("or", new OperatorDescriptor("or", typeof(FormulaOperatorLogicalOr), -1, 2));
         }
 
         public static bool IsOperator(string item)
