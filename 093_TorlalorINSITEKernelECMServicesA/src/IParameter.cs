@@ -41,5 +41,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         int MinLimitParameterID { get; }
 
         int UnitsFamilyId { get; }
+
+        Torlalor.INSITE.Kernel.ECMServicesCommonTypes.IParameterValue ParameterValue { get; }
     }
 }
