@@ -35,7 +35,12 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         UDS, 
         Simulator,
         CLIP,
-        CPP
+        CPP,
+        Invalid,
+        CLD,
+        KWP2000,
+        CAN2_0,
+        J1587_Parameters
     }
 
     public enum RuleType

@@ -307,7 +307,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     public enum EngineType
     {
         Automotive = 0,
-        Industrial = 1
+        Industrial = 1,
+        /// <summary>
+        /// The application type is not known.
+        /// </summary>
+        Unknown = -1
     };
 
     /// <summary>

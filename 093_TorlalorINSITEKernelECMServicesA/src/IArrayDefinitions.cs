@@ -8,5 +8,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IArrayDefinitions
     {
+        IArrayDefinition GetArrayDefinition(int arrayId, int detectType);
+
+        ICoreIIArrayInformation GetCoreIIArrayInformation(int arrayId);
     }
 }

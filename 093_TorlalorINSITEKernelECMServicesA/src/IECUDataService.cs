@@ -24,6 +24,23 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         /// return a second list.
         /// </summary>
         IList<int> CheckGroupWriteDependencies(ref IList<int> parameterIds);
+
+        /// <summary>
+        /// The parameters that make up one wide parameter together with this one (the parameter
+        /// alone when it is not part of such a group).
+        /// </summary>
+        List<int> Get4555ParameterGroup(int parameterId);
+
+        /// <summary>The same group, each member with its position.</summary>
+        Dictionary<int, int> Get4555ParameterGroupAsDictionary(int parameterId);
+
+        /// <summary>The properties of these parameters on a connection.</summary>
+        Dictionary<int, IParameterProperty> FetchConnectableProperties(List<int> parameterIds, int connectionId);
+
+        IParameterProperty GetParameterProperty(int parameterId);
+
+        /// <summary>The properties of the parameters, by parameter id.</summary>
+        IDictionary<int, IParameterProperty> Properties { get; }
     }
 
    

@@ -8,5 +8,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IEnumerations
     {
+        /// <summary>The enumeration with this id, for one ECU of a connection where its values depend on it.</summary>
+        IEnumeration GetEnumeration(int enumerationId, int connectionId = 0, int ecuId = 0);
     }
 }

@@ -8,5 +8,27 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IFaultInformation
     {
+        int FaultCode { get; }
+
+        int ECUType { get; }
+
+        int ResourceId { get; }
+
+        int FailureModeIndicator { get; }
+
+        int FailureModeIndicator2 { get; }
+
+        string Lamp { get; }
+
+        int ParameterIdentifier { get; }
+
+        int SourceIdentifier { get; }
+
+        int SuspectParameterName { get; }
+
+        string Description { get; }
+
+        /// <summary>The description of a resource id in the data pack fault table.</summary>
+        string GetDescription(int ResourceId);
     }
 }

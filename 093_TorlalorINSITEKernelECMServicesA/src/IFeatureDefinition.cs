@@ -8,5 +8,16 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IFeatureDefinition
     {
+        int Id { get; }
+
+        int DetectType { get; }
+
+        string Name { get; }
+
+        IList<int> Parameters { get; }
+
+        IList<int> Enables { get; }
+
+        IList<int> UserSelectables { get; }
     }
 }

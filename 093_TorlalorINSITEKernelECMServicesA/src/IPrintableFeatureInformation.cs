@@ -8,5 +8,24 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IPrintableFeatureInformation
     {
+        int Id { get; }
+
+        int ResourceId { get; }
+
+        Guid FeatureGUID { get; }
+
+        Guid ObjectGUID { get; }
+
+        string ToolFormatFileName { get; }
+
+        string AdditionalXml { get; }
+
+        int I18NRequired { get; }
+
+        string ObjectName { get; }
+
+        string AssemblyName { get; }
+
+        string ResourceAssemblyName { get; }
     }
 }

@@ -8,5 +8,16 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface ISimulatorInformation
     {
+        int SimulatorType { get; }
+
+        string SimulatorName { get; }
+
+        int DetectType { get; }
+
+        int ECUType { get; }
+
+        int EngineType { get; }
+
+        int SystemType { get; }
     }
 }

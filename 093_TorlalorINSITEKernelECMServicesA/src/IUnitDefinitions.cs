@@ -8,5 +8,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IUnitDefinitions
     {
+        /// <summary>The unit with this id; null for an unknown id.</summary>
+        IUnitDefinition GetUnitDefinition(int unitId);
     }
 }

@@ -17,5 +17,17 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         /// Definitions come from the PCFG.
         /// </summary>
         PCFG = 2,
+        /// <summary>
+        /// No definition is known.
+        /// </summary>
+        Undefined = -1,
+        /// <summary>
+        /// Definitions of the applications of a TIS.
+        /// </summary>
+        Applications = 3,
+        /// <summary>
+        /// Definitions of a trip interval.
+        /// </summary>
+        TripInterval = 4,
     }
 }

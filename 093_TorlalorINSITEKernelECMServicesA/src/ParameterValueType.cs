@@ -63,6 +63,22 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         /// <summary>
         /// Identifies the Z-Axis Parameters. The are arrays of multiple dimensions with 3rd dimension unhandled numeric types (such as, 32-bit integers).
         /// </summary>
-        Z_Axis = 9
+        Z_Axis = 9,
+        /// <summary>
+        /// An unsigned 32-bit integer value of a configuration (PCFG) parameter.
+        /// </summary>
+        UInt32 = 10,
+        /// <summary>
+        /// An application or trip-interval parameter of the metadata.
+        /// </summary>
+        Application = 11,
+        /// <summary>
+        /// A value of a numeric unit family, shown in the current unit.
+        /// </summary>
+        Numeric = 12,
+        /// <summary>
+        /// A numeric value shown as a state of an enumeration.
+        /// </summary>
+        NumericState = 13
     }
 }

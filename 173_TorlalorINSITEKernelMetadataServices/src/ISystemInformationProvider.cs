@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+
 namespace Torlalor.INSITE.Kernel.MetadataServices
 {
     /// <summary>
@@ -10,5 +13,23 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
         /// device (a device other than a Torlalor ECU).
         /// </summary>
         bool IsSupportedSmartDevice(int sourceAddress);
+
+        /// <summary>The system of this system type; null for an unknown one.</summary>
+        ISystemInformation GetSystemInformation(int systemType);
+
+        IList<ISystemInformation> GetSystemInformationByProductId(string productId, string ecuId);
+
+        IList<ISystemInformation> GetSystemInformationByECUId(string ecuId);
+
+        ISystemInformation GetSystemInformationByECUId(string primaryECUId, string secondaryProductId);
+
+        ISystemInformation GetSystemInformationByProductId(string productId, string ecuId, string secondaryECUId);
+
+        IList<string> GetPrimaryProductIds();
+
+        IList<string> GetPrimaryECUIds();
+
+        /// <summary>The smart device at this source address; null when none is supported there.</summary>
+        ISmartDeviceInformation GetSmartDeviceInformation(int sourceAddress);
     }
 }

@@ -24,7 +24,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         /// <param name="provider">The metadata provider.</param>
         public ArrayDefinitions(MetadataProvider provider)
         {
-           
+            _provider = provider;
+            _arrayMemberParameters = new Dictionary<int, Dictionary<int, IArrayDefinition>>();
         }
         #endregion
 
@@ -37,7 +38,31 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         /// <returns>Returns all array definition informations.</returns>
         public IArrayDefinition GetArrayDefinition(int arrayId, int detectType)
         {
-            return(null);
+            IArrayDefinition arrayDefinition = _provider.CreateArrayDefinition(arrayId, detectType);
+            if (arrayDefinition != null)
+            {
+                // Each member parameter is mapped to its array for this detect type.
+                foreach (int parameterId in arrayDefinition.Parameters)
+                {
+                    Dictionary<int, IArrayDefinition> byDetectType;
+                    if (!_arrayMemberParameters.TryGetValue(parameterId, out byDetectType))
+                    {
+                        byDetectType = new Dictionary<int, IArrayDefinition>();
+                        _arrayMemberParameters[parameterId] = byDetectType;
+                    }
+                    byDetectType[detectType] = arrayDefinition;
+                }
+            }
+            return arrayDefinition;
+        }
+
+        /// <summary>
+        /// Returns how a CoreII array is read and converted; null when the metadata does not say.
+        /// </summary>
+        /// <param name="arrayId">Value of the array id.</param>
+        public ICoreIIArrayInformation GetCoreIIArrayInformation(int arrayId)
+        {
+            return _provider.GetCoreIIArrayInformation(arrayId);
         }
         #endregion
     }

@@ -113,8 +113,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         /// </summary>
         public ParameterDefinitionType DefinitionType
         {
-            // This is always ConfigurationParameter, whatever the information object holds.
-            get { return ParameterDefinitionType.ConfigurationParameter; }
+            // This is always PCFG, whatever the information object holds.
+            get { return ParameterDefinitionType.PCFG; }
         }
 
         /// <summary>

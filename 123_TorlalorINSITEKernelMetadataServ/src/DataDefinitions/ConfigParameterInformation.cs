@@ -20,9 +20,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 			this.Id = 0;
             this.Name = parameterName;
             // A new parameter is treated as a scalar UInt32 until the loader sets a type;
-            // ElementType stays Undefined because no array element type applies yet.
+            // ElementType stays Unknown because no array element type applies yet.
             this.ValueType = ParameterValueType.UInt32;
-            this.ElementType = ParameterValueType.Undefined;
+            this.ElementType = ParameterValueType.Unknown;
             // One element means a single value; array parameters get a larger count from the
             // loader.
             this.ElementCount = 1;
@@ -176,6 +176,36 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         /// callers must check for null.
         /// </summary>
         public Dictionary<string, IConfigParameterInformation> ContiguousFileds { get; internal set;}
+
+        /// <summary>
+        /// Gets the number of decimals of the value.
+        /// </summary>
+        public int Decimal { get; internal set; }
+
+        /// <summary>
+        /// Gets the number of digits the value is shown with.
+        /// </summary>
+        public int Precision { get; internal set; }
+
+        /// <summary>
+        /// Gets the enumeration that replaces the raw value (0 for none).
+        /// </summary>
+        public int ReplaceId { get; internal set; }
+
+        /// <summary>
+        /// Gets the unit family id.
+        /// </summary>
+        public int UnitFamilyId { get; internal set; }
+
+        /// <summary>
+        /// Gets the unit id the value is stored in.
+        /// </summary>
+        public int UnitId { get; internal set; }
+
+        /// <summary>
+        /// Gets the unit id the value is shown in.
+        /// </summary>
+        public int CurrentUnitId { get; internal set; }
 
         /// <summary>
         /// Gets the symbolic value.

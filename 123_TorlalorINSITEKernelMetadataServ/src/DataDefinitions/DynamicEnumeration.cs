@@ -9,6 +9,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
     /// </summary>
     internal class DynamicEnumeration : Enumeration
     {
+        public DynamicEnumeration(int Id, IDictionary<int, string> enumValues, int connectionId, int ecuId)
+            : base(Id, enumValues, connectionId, ecuId)
+        {
+        }
+
         /// <summary>
         /// Gets a value indicating whether this instance is dynamic.
         /// </summary>

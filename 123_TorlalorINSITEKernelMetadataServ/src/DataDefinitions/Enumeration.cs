@@ -213,7 +213,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
     /// <summary>
     /// Represents a BSTR collection that cannot be modified.  Assumes ownership of the collection that it is passed.
     /// </summary>
-    internal class StringCollection<T> : List<String>, BSTRCollection, IBSTRCollection
+    internal class StringCollection<T> : BSTRCollection, IBSTRCollection
     {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StringCollection()
@@ -224,9 +224,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StringCollection(List<T> items)
-            : base(items.ConvertAll((T item) => item.ToString()))
+            : base()
         {
-
+            AddRange(items.ConvertAll((T item) => item.ToString()));
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string get_Item(int Item)

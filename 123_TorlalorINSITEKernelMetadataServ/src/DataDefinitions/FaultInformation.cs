@@ -6,7 +6,6 @@ using COLLECTIONLib;
 using Torlalor.INSITE.Kernel.Common;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.MetadataServices.Logging;
-using Torlalor.INSITE.Kernel.MetadataServices.Properties;
 using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
@@ -185,7 +184,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
                     string xInstallPath = (string)(Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\Torlalor\\Data Link", "InstallPath", null) ?? Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Torlalor\\Data Link", "InstallPath", null));
                     if (String.IsNullOrEmpty(xInstallPath))
                     {
-                        MetadataProvider.Log.LogStatement(new Guid("c36bc3ae-a527-4732-9e48-a754ff454b45"), MessageType.Warning, "Unable to load DataPack Localization file.  Registry call failed.");
+                        MetadataProvider.Log.LogStatement(new Guid("c36bc3ae-a527-4732-9e48-a754ff454b45"), MessageType.WRN, "Unable to load DataPack Localization file.  Registry call failed.");
                         return false;
                     }
 

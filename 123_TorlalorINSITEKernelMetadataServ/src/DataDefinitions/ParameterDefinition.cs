@@ -2,7 +2,6 @@ using System.Diagnostics;
 using TIS.ParserMetadata;
 using uom = Torlalor.INSITE.CCL.UnitOfMeasure;
 using System;
-using Torlalor.INSITE.Kernel.MetadataServices.Properties;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 
@@ -51,7 +50,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
         public int Id
         {
-            get { return _tokenProperties.Id; }
+            get { return _tokenProperties.ParameterId; }
         }
 
         public string Name
@@ -66,7 +65,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
         public int UnitFamilyId
         {
-            get { return (int)_tokenProperties.UnitFamily; }
+            get { return _tokenProperties.UnitFamilyId; }
         }
 
         public int UnitId
@@ -76,7 +75,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
         public int CurrentUnitId
         {
-            get { return _tokenProperties.CurrentUnitId; }
+            get { return DetermineCurrentUnit(ref _isDisplayFormatSupported); }
         }
 
         /// <summary>
@@ -149,25 +148,15 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
             }
             else if (valueType == ParameterValueType.Numeric)
             {
-                // Unit conversion is skipped entirely when the configured unit system is the SI
-                // code, so the shared converter keeps whatever state an earlier definition left.
-                if (PackageConfiguration.Units != MetadataProvider.TT5service.SICodes)
-                {
-                    UOMGTIS4.UnitFamilyId = UnitFamilyId;
-                    UOMGTIS4.SourceUnitId = UnitId;
-                }
-
                 int scaledPrecision = this.Precision;
                 int scaledDecimal = this.Decimal;
-                int[] dataLength = new int[3];
-                string displayFormat = "";
+                int targetUnitId = 0;
 
+                // Unit conversion is skipped entirely when the configured unit system is the SI
+                // code.
                 if (PackageConfiguration.Units != MetadataProvider.TT5service.SICodes)
                 {
-                    // The target unit must be assigned before formatting, since the format is
-                    // worked out for the converted unit.
-                    UOMGTIS4.AssignTargetUnitIdByUnitSystem(UOMGTIS4.SourceUnitId, PackageConfiguration.Units);
-                    UOMGTIS4.FormatResultAsText(scaledPrecision, scaledDecimal, out dataLength, out displayFormat);
+                    targetUnitId = UOMGTIS4.GetCurrentUnitId(UnitFamilyId, UnitId);
                 }
 
                 isDisplayFormatSupported = true;
@@ -175,14 +164,14 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
                 // A target id of zero means no unit was assigned; the source unit is then kept.
                 // Under the SI code this branch is never taken, so the error below is also traced
                 // for SI.
-                if(PackageConfiguration.Units != MetadataProvider.TT5service.SICodes && UOMGTIS4.TargetUnitId != 0)
+                if(PackageConfiguration.Units != MetadataProvider.TT5service.SICodes && targetUnitId != 0)
                 {
-                    currentUnitId = UOMGTIS4.TargetUnitId;
+                    currentUnitId = targetUnitId;
                 } 
                 else {
                     currentUnitId = UnitId;
                     Trace.TraceError("UOM failed to assign unit. DataDefinition:{0}, Precision:{1}, Decimal:{2}, SourceUnitId:{3}",
-                        GetType().FullName, scaledPrecision, scaledDecimal, UOMGTIS4.SourceUnitId);
+                        GetType().FullName, scaledPrecision, scaledDecimal, UnitId);
                 }
             }
             else if (valueType == ParameterValueType.NumericState)

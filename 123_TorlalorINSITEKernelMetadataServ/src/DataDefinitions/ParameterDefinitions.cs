@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 
 namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 {
@@ -70,6 +71,56 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         public bool IsParameterSupportedInArray(int ecuType, int parameterId, int arrayId)
         {
             return _provider.IsParameterSupportedInArray(ecuType, parameterId, arrayId);
+        }
+
+        public IParameterGroup GetNonStandardParameters()
+        {
+            return _provider.GetNonStandardParameters();
+        }
+
+        public IParameterGroup GetParameters(int ecuType)
+        {
+            return _provider.GetParameters(ecuType);
+        }
+
+        public bool ParameterHasRule(int parameterId, int ecuType, AccessType accessType)
+        {
+            return _provider.ParameterHasRule(parameterId, ecuType, accessType);
+        }
+
+        public bool IsParameterNonStandard(int parameterId, int detectType, NonStandardEntityUserAction userAction)
+        {
+            return _provider.IsParameterNonStandard(parameterId, detectType, userAction);
+        }
+
+        public string GetParameterConfigName(int parameterId)
+        {
+            return _provider.GetParameterConfigName(parameterId);
+        }
+
+        public int GetParameterId(string parameterConfigName)
+        {
+            return _provider.GetParameterId(parameterConfigName);
+        }
+
+        public IEnumerable<IParameterRule> GetRulesForParameter(int parameterId, int detectType, AccessType accessType)
+        {
+            return _provider.GetRulesForParameter(parameterId, detectType, accessType);
+        }
+
+        public INonStandardParameterInfo GetNonStandardParameterInformation(int parameterId, int detectType)
+        {
+            return _provider.GetNonStandardParameterInformation(parameterId, detectType);
+        }
+
+        public IParameterGroup GetParametersWithRules(int ecuType, AccessType accessType)
+        {
+            return _provider.GetParametersWithRules(ecuType, accessType);
+        }
+
+        public ParameterDefinitionType GetParameterDefinedBy(int detectType, int parameterId)
+        {
+            return _provider.GetParameterDefinedBy(detectType, parameterId);
         }
 
         #endregion Interface Methods

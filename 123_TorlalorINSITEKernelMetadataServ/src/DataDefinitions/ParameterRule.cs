@@ -16,6 +16,12 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
         #endregion Fields
 
+        protected ParameterRule(AccessType accessType, int dependencyParameterId)
+        {
+            _accessType = accessType;
+            _dependencyParameterId = dependencyParameterId;
+        }
+
         #region Interface Methods
 
         public AccessType AccessType 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using uom = Torlalor.INSITE.CCL.UnitOfMeasure;
-using Torlalor.INSITE.Kernel.MetadataServices.Properties;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 
 namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
@@ -53,7 +52,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         /// These start at None, zero and Unknown because the constructor does not take them; they
         /// must be set afterwards through the internal setters.
         /// </summary>
-        private GTISLevel _gtisLevel = GTISLevel.None;
+        private GTISLevel _gtisLevel = GTISLevel.Unknown;
         private int _engineProgramType = 0;
         private EngineType _engineType = EngineType.Unknown;
         private string _systemMarketingName;

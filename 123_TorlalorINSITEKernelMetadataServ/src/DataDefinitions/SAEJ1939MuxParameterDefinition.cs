@@ -22,7 +22,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return parameterId;
 			}
 		}
 
@@ -30,7 +30,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return tokenToParameterId;
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return dependentParameter;
 			}
 		}
 
@@ -46,7 +46,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return sourceAddressTokensToParameterId;
 			}
 		}
 
@@ -54,7 +54,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return sourceAddressDependentTokensToParameterId;
 			}
 		}
 
@@ -64,6 +64,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		/// </summary>
 		public SAEJ1939MuxParameterDefinition(int ParameterId, string TokenToParameterId, string DependentParameter, string SourceAddressTokensToParameterId, string SourceAddressDependentTokensToParameterId)
 		{
+			this.parameterId = ParameterId;
+			this.tokenToParameterId = TokenToParameterId;
+			this.dependentParameter = DependentParameter;
+			this.sourceAddressTokensToParameterId = SourceAddressTokensToParameterId;
+			this.sourceAddressDependentTokensToParameterId = SourceAddressDependentTokensToParameterId;
 		}
 	}
 }

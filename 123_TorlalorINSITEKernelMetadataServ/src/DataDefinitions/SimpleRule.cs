@@ -21,12 +21,13 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return default(Condition);
+				return condition;
 			}
 			// Setters are internal so only this assembly can adjust a rule; callers outside see it
 			// as read-only.
 			internal set
 			{
+				condition = value;
 			}
 		}
 
@@ -34,10 +35,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return default(ConditionType);
+				return conditionType;
 			}
 			internal set
 			{
+				conditionType = value;
 			}
 		}
 
@@ -45,10 +47,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return value;
 			}
 			internal set
 			{
+				this.value = value;
 			}
 		}
 
@@ -56,7 +59,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return default(ParameterRuleType);
+				return ParameterRuleType.Simple;
 			}
 		}
 
@@ -64,10 +67,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return tisId;
 			}
 			internal set
 			{
+				tisId = value;
 			}
 		}
 
@@ -76,7 +80,12 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		/// specific to this rule kind.
 		/// </summary>
 		public SimpleRule(int dependencyParameterId, AccessType accessType, Condition condition, ConditionType conditionType, string value, string tisId)
+			: base(accessType, dependencyParameterId)
 		{
+			this.condition = condition;
+			this.conditionType = conditionType;
+			this.value = value;
+			this.tisId = tisId;
 		}
 	}
 }

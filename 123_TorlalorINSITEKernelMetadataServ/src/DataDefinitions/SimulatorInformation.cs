@@ -23,10 +23,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return detectType;
 			}
 			internal set
 			{
+				detectType = value;
 			}
 		}
 
@@ -34,10 +35,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return ecuType;
 			}
 			internal set
 			{
+				ecuType = value;
 			}
 		}
 
@@ -45,10 +47,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return engineType;
 			}
 			internal set
 			{
+				engineType = value;
 			}
 		}
 
@@ -56,7 +59,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return simulatorName;
 			}
 		}
 
@@ -64,7 +67,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return simulatorType;
 			}
 		}
 
@@ -72,10 +75,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return systemType;
 			}
 			internal set
 			{
+				systemType = value;
 			}
 		}
 
@@ -85,6 +89,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		/// </summary>
 		public SimulatorInformation(int simulatorType, string displayName)
 		{
+			this.simulatorType = simulatorType;
+			this.simulatorName = displayName;
 		}
 	}
 }

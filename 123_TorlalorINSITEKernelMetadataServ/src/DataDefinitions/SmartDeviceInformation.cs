@@ -24,10 +24,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return sourceAddress;
 			}
 			internal set
 			{
+				sourceAddress = value;
 			}
 		}
 
@@ -35,10 +36,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return detectType;
 			}
 			internal set
 			{
+				detectType = value;
 			}
 		}
 
@@ -46,10 +48,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return ecuType;
 			}
 			internal set
 			{
+				ecuType = value;
 			}
 		}
 
@@ -57,10 +60,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return name;
 			}
 			internal set
 			{
+				name = value;
 			}
 		}
 	}

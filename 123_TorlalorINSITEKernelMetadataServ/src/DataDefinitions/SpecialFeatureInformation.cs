@@ -42,10 +42,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return supportedInDetectTypes;
 			}
 			set
 			{
+				supportedInDetectTypes = value;
 			}
 		}
 
@@ -53,10 +54,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return tisIds;
 			}
 			set
 			{
+				tisIds = value;
 			}
 		}
 
@@ -64,10 +66,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return tisType;
 			}
 			set
 			{
+				tisType = value;
 			}
 		}
 
@@ -75,7 +78,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return displayName;
 			}
 		}
 
@@ -83,7 +86,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return id;
 			}
 		}
 
@@ -91,10 +94,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return resourceId;
 			}
 			internal set
 			{
+				resourceId = value;
 			}
 		}
 
@@ -105,10 +109,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return default(Guid);
+				return logicGuid;
 			}
 			internal set
 			{
+				logicGuid = value;
 			}
 		}
 
@@ -116,10 +121,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return default(Guid);
+				return pageGuid;
 			}
 			internal set
 			{
+				pageGuid = value;
 			}
 		}
 
@@ -127,10 +133,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return configTis;
 			}
 			internal set
 			{
+				configTis = value;
 			}
 		}
 
@@ -142,10 +149,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return supportedInSingleModule;
 			}
 			set
 			{
+				supportedInSingleModule = value;
 			}
 		}
 
@@ -153,10 +161,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return assemblyName;
 			}
 			set
 			{
+				assemblyName = value;
 			}
 		}
 
@@ -164,10 +173,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return resourceAssemblyName;
 			}
 			set
 			{
+				resourceAssemblyName = value;
 			}
 		}
 
@@ -177,6 +187,10 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		/// </summary>
 		public SpecialFeatureInformation(int id, string displayName)
 		{
+			this.id = id;
+			this.displayName = displayName;
+			this.supportedInDetectTypes = new List<int>();
+			this.tisIds = new List<int>();
 		}
 	}
 }

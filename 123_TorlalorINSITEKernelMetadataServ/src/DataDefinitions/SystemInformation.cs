@@ -22,7 +22,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return systemType;
 			}
 		}
 
@@ -30,7 +30,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return primaryProductId;
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return primaryEcuId;
 			}
 		}
 
@@ -50,10 +50,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return secondaryProductIds;
 			}
 			internal set
 			{
+				secondaryProductIds = new List<string>(value);
 			}
 		}
 
@@ -61,10 +62,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return secondaryEcuIds;
 			}
 			internal set
 			{
+				secondaryEcuIds = new List<string>(value);
 			}
 		}
 
@@ -73,6 +75,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		/// </summary>
 		public SystemInformation(int systemType, string primaryProductId, string primaryECUId)
 		{
+			this.systemType = systemType;
+			this.primaryProductId = primaryProductId;
+			this.primaryEcuId = primaryECUId;
+			this.secondaryProductIds = new List<string>();
+			this.secondaryEcuIds = new List<string>();
 		}
 	}
 }

@@ -37,7 +37,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return usedParameters;
 			}
 		}
 
@@ -45,7 +45,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return controlledParameters;
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return usedOperations;
 			}
 		}
 
@@ -61,7 +61,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return controlledOperations;
 			}
 		}
 
@@ -69,7 +69,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return id;
 			}
 		}
 
@@ -77,10 +77,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return name;
 			}
 			internal set
 			{
+				name = value;
 			}
 		}
 
@@ -92,10 +93,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return extensionOf;
 			}
 			internal set
 			{
+				extensionOf = value;
 			}
 		}
 
@@ -103,10 +105,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return default(TISType);
+				return tisType;
 			}
 			internal set
 			{
+				tisType = value;
 			}
 		}
 
@@ -114,10 +117,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return enableId;
 			}
 			internal set
 			{
+				enableId = value;
 			}
 		}
 
@@ -125,10 +129,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return userSelectableId;
 			}
 			internal set
 			{
+				userSelectableId = value;
 			}
 		}
 
@@ -136,7 +141,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return usedParameters;
 			}
 		}
 
@@ -144,7 +149,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return controlledParameters;
 			}
 		}
 
@@ -152,7 +157,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return usedOperations;
 			}
 		}
 
@@ -160,7 +165,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return controlledOperations;
 			}
 		}
 
@@ -169,6 +174,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		/// </summary>
 		public TISInformation(int tisId)
 		{
+			this.id = tisId;
+			this.usedParameters = new List<int>();
+			this.controlledParameters = new List<int>();
+			this.usedOperations = new List<int>();
+			this.controlledOperations = new List<int>();
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return 0;
+				return id;
 			}
 		}
 
@@ -25,7 +25,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return longName;
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		{
 			get
 			{
-				return null;
+				return shortName;
 			}
 		}
 
@@ -42,6 +42,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 		/// </summary>
 		public UnitDefinition(int Id, string shortName, string longName)
 		{
+			this.id = Id;
+			this.shortName = shortName;
+			this.longName = longName;
 		}
 	}
 }

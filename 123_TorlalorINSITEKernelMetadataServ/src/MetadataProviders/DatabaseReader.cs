@@ -62,6 +62,13 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.MetadataProviders
         /// <param name="databasePath">The database path.</param>
         public DatabaseReader(string databasePath)
         {
+            // The SQLite database is opened through the ODBC driver; the plain database needs no
+            // SEE key. Without a database the connection stays null and every query gives null.
+            if (System.IO.File.Exists(databasePath))
+            {
+                this.connection = new OdbcConnection(DriverString + "Database=" + databasePath + semicolon);
+                this.connection.Open();
+            }
         }
 
         /// <summary>
@@ -97,6 +104,31 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.MetadataProviders
             OdbcDataAdapter adapter = new OdbcDataAdapter();
 
             adapter.SelectCommand = command;
+            adapter.Fill(dataSet);
+
+            return dataSet;
+        }
+
+        /// <summary>
+        /// Get Data in dataset, the query's ? placeholders bound to the values in order.
+        /// </summary>
+        /// <param name="query">query string</param>
+        /// <param name="values">the values of the placeholders</param>
+        /// <returns> dataset filled with query results</returns>
+        public DataSet GetData(string query, params object[] values)
+        {
+            if (this.connection == null)
+            {
+                return null;
+            }
+
+            OdbcCommand command = new OdbcCommand(query, this.connection);
+            foreach (object value in values)
+            {
+                command.Parameters.AddWithValue("?", value);
+            }
+            DataSet dataSet = new DataSet();
+            OdbcDataAdapter adapter = new OdbcDataAdapter(command);
             adapter.Fill(dataSet);
 
             return dataSet;

@@ -5,16 +5,18 @@ using System.Runtime.CompilerServices;
 using ConfigMetadataCaching;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.Kernel.MetadataServices;
 
 namespace Torlalor.INSITE.Kernel.ConfigMetadata
 {
-	public class ConfigMetadataProvider : DisposableObject, IConfigMetadataProvider
+	public class ConfigMetadataProvider : DisposableObject, IConfigMetadataProvider, IMetadataPathsProvider
 	{
 		private ConfigMetadataStore store;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ConfigMetadataProvider(string configfilePath)
 		{
+			store = new ConfigMetadataStore(configfilePath);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -85,6 +87,7 @@ namespace Torlalor.INSITE.Kernel.ConfigMetadata
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void CleanUp()
 		{
+			store.Dispose();
 		}
 	}
 }

@@ -1,0 +1,26 @@
+-- Sample metadata database, the plain (unencrypted) SQLite form the metadata services read
+-- through ODBC. Build: sqlite3 Metadata.SQLite < Metadata.sql
+-- One engine system (family 1) with its ECM (Ecu 1). Parameter ids (ParameterKey) are those of
+-- 170_NemesisCore/data/Sample.cbf; UOM holds the unit id of xml/Units.xml. FAN_CONTROL_MODE is
+-- defined by the configuration (148_ConfigMetadataCaching/data/Sample.pcfg) alone.
+
+CREATE TABLE Family (Id INTEGER PRIMARY KEY, Name TEXT, CRCode TEXT, ReferenceName TEXT, FirmwareType TEXT);
+CREATE TABLE Ecu (Id INTEGER PRIMARY KEY, Name TEXT, FamilyId INTEGER, ModuleId INTEGER, IsEngine INTEGER, IsMachine INTEGER);
+CREATE TABLE Parameters (Id INTEGER PRIMARY KEY, EcuId INTEGER, ParameterKey INTEGER, Name TEXT,
+    ECUAccessMethods INTEGER, PGN INTEGER, ByteNumber INTEGER, OffsetBit INTEGER, NumberOfBits INTEGER,
+    Scaling REAL, Offset REAL, NonStandard INTEGER, UOM TEXT, ValueMinimum REAL, ValueMaximum REAL,
+    ValueDefault REAL, ComplexRuleType TEXT, ComplexRuleData TEXT, SystemStandards INTEGER);
+-- Smart devices (devices other than Torlalor ECUs) the bus scan recognises: none here.
+CREATE TABLE SMUConfig (Id INTEGER PRIMARY KEY, Name TEXT);
+CREATE TABLE SmartServicesDevice (Id INTEGER PRIMARY KEY, Module INTEGER, MiddleTierType INTEGER, ModuleType INTEGER,
+    DeviceIndex INTEGER, IPAddress TEXT, IPPort INTEGER, Manufacturer TEXT, ExtAttributes TEXT);
+
+INSERT INTO Family VALUES (1, 'SampleEngine', 'CR1', 'SampleEngine', 'GTIS45');
+INSERT INTO Ecu VALUES (1, 'SampleECM', 1, 1, 1, 0);
+
+INSERT INTO Parameters VALUES (1, 1, 1179649, 'ENGINE_SPEED', 1, 61444, 4, 0, 16, 0.125, 0, 0, '1', 0, 8000, 800, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2, 1, 1179650, 'COOLANT_TEMPERATURE', 1, 65262, 1, 0, 8, 1, -40, 0, '3', -40, 210, 85, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3, 1, 1179651, 'IDLE_SPEED_SETPOINT', 3, NULL, NULL, NULL, 16, 1, 0, 0, '1', 500, 1200, 700, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4, 1, 1245186, 'SEC_KEY', 3, NULL, NULL, NULL, 16, 1, 0, 255, '', 0, 65535, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (5, 1, 1310721, 'ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (6, 1, 1310722, 'ENGINE_SPEED_LIMIT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 8000, 0, NULL, NULL, 0);
