@@ -38,7 +38,12 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         CPP,
         DoD,
         Data2,
-        ExtendedPID
+        ExtendedPID,
+        Invalid,
+        CLD,
+        KWP2000,
+        CAN2_0,
+        J1587_Parameters
     }
 
     public enum RuleType

@@ -9,5 +9,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     public interface IArrayDefinitions
     {
         IArrayDefinition GetArrayDefinition(int arrayId, int detectType);
+
+        ICoreIIArrayInformation GetCoreIIArrayInformation(int arrayId);
     }
 }

@@ -8,14 +8,16 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IFeatureDefinition
     {
-        /// <summary>The feature's name.</summary>
-        string Name { get; }
-
-        /// <summary>The ids of the feature's parameters.</summary>
-        IList<int> Parameters { get; }
-
         int Id { get; }
 
         int DetectType { get; }
+
+        string Name { get; }
+
+        IList<int> Parameters { get; }
+
+        IList<int> Enables { get; }
+
+        IList<int> UserSelectables { get; }
     }
 }
