@@ -8,4 +8,10 @@ namespace COLLECTIONLib
     public class BSTRCollection : List<string>
     {
     }
+
+    /// <summary>The collection's COM interface: the string at a position.</summary>
+    public interface IBSTRCollection
+    {
+        string get_Item(int Item);
+    }
 }
