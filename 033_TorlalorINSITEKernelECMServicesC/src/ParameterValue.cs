@@ -78,6 +78,23 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
             return Convert.ToString(_value, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>A value that holds nothing.</summary>
+        public static readonly ParameterValue Empty = new ParameterValue(null, null, ParameterValueType.Unknown);
+
+        public string Value
+        {
+            get { return ToString(); }
+        }
+
+        public IParameter Parameter
+        {
+            get { return _parameter as IParameter; }
+        }
+
+        public int SourceAddress { get; set; }
+
+        public DateTime TimeStamp { get; set; } = DateTime.Now;
+
         private static T ConvertTo<T>(object item)
         {
             if (item == null || item is T)

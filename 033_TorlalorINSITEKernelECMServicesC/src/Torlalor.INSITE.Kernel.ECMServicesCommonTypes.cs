@@ -35,7 +35,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         UDS, 
         Simulator,
         CLIP,
-        CPP
+        CPP,
+        Unknown
     }
 
     public enum RuleType
@@ -111,6 +112,18 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         /// holds.
         /// </summary>
         IParameterValue CreateClone();
+
+        /// <summary>The value as text.</summary>
+        string Value { get; }
+
+        /// <summary>The parameter the value belongs to, when it is one (not an id or name).</summary>
+        IParameter Parameter { get; }
+
+        /// <summary>The source address of the ECU the value was read from.</summary>
+        int SourceAddress { get; }
+
+        /// <summary>When the value was read.</summary>
+        DateTime TimeStamp { get; }
     }
 
     public interface IECMServicesInternal

@@ -5,6 +5,7 @@ using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.Kernel.DataServicesPreGTIS45;
 using Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.LogFiles;
 using Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45;
+using Torlalor.JALNOTEC.Kernel.ICLServices.Communication;
 using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
@@ -160,12 +161,11 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 			{
 				if (validConnections[i] == connectionId)
 				{
-					return connections[connectionId];
+					return connections.Get(connectionId);
 				}
 			}
-			// Building the error message reads connections[connectionId].Name, so the indexer is
-			// used even for a connection that was refused.
-			throw new InvalidCommunicationError(Messages.UtilitiesAccessToConnectionNotAllowed, connectionId, connections[connectionId].Name);
+			// Building the error message reads the refused connection's name.
+			throw new InvalidCommunicationError(Messages.UtilitiesAccessToConnectionNotAllowed, connectionId, connections.Get(connectionId).Name);
 		}
 
 		/// <summary>
@@ -184,17 +184,17 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 				{
 					if (validSystems[i] == connectionId)
 					{
-					return connections[connectionId].System;
+					return connections.Get(connectionId).Systems[0];
 					}
 				}
-				throw new InvalidCommunicationError(Messages.UtilitiesAccessToConnectionNotAllowed, connectionId, connections[connectionId].Name);
+				throw new InvalidCommunicationError(Messages.UtilitiesAccessToConnectionNotAllowed, connectionId, connections.Get(connectionId).Name);
 			}
 			throw new InvalidServicesConfigurationError(Messages.MonitorServicesConfigurationMetadataAccessMissing);
 			}
 
 		public static int GetSourceAddress(int connectionId, int ecuId)
 		{
-			return GetSystem(connectionId).SourceAddress;
+			return GetSystem(connectionId).GetECU(ecuId).SourceAddress;
 		}
 
 		/// <summary>
@@ -213,10 +213,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 				{
 					if (validConnections[i] == connectionId)
 					{
-						return connections[connectionId].Type;
+						return connections.Get(connectionId).ConnectionType;
 					}
 				}
-				throw new InvalidCommunicationError(Messages.UtilitiesAccessToConnectionNotAllowed, connectionId, connections[connectionId].Name);
+				throw new InvalidCommunicationError(Messages.UtilitiesAccessToConnectionNotAllowed, connectionId, connections.Get(connectionId).Name);
 			}
 			throw new InvalidServicesConfigurationError(Messages.MonitorServicesConfigurationMetadataAccessMissing);
 		}
@@ -237,13 +237,13 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 				{
 					if (validSystems[i] == connectionId)
 					{
-						parameterObject = connections[connectionId].System.Parameters[parameterId];
-						// A Vehicle connection uses J1939; every other connection type uses
-						// DataLink.
-						return connections[connectionId].Type == ConnectionType.Vehicle? Protocol.J1939 : Protocol.DataLink;
+						parameterObject = parameterId;
+						// A J1939 connection uses J1939; every other connection type uses the ICL
+						// datalink.
+						return connections.Get(connectionId).ConnectionType == ConnectionType.J1939? Protocol.J1939 : Protocol.ICL;
 					}
 				}
-				throw new InvalidCommunicationError(Messages.UtilitiesAccessToParameterWithConnectionNotAllowed, parameterId, connectionId, connections[connectionId].Name);
+				throw new InvalidCommunicationError(Messages.UtilitiesAccessToParameterWithConnectionNotAllowed, parameterId, connectionId, connections.Get(connectionId).Name);
 			}
 			throw new InvalidServicesConfigurationError(Messages.MonitorServicesConfigurationMetadataAccessMissing);
 		}
@@ -251,7 +251,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		public static int GetParameterId(string parameter)
 		{
 			if (MetadataServices != null)
-				return MetadataServices.GetParameterId(parameter, ProtocolConstants.AnyProtocol);
+				return MetadataServices.GetPCFGParameterID(parameter);
 			throw new InvalidServicesConfigurationError(Messages.MonitorServicesConfigurationMetadataAccessMissing);
 		}
 	}

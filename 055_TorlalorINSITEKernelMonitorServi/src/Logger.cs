@@ -9,6 +9,8 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.MessageLogger;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 using Torlalor.INSITE.Kernel.DataServicesPreGTIS45;
+using Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.LogFiles;
+using MonitorUpdatedEventArgs = Torlalor.INSITE.Kernel.MonitorServices.MonitorUpdatedEventArgs;
 
 namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 {
@@ -31,17 +33,14 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public event EventHandler LowDiskSpace
 		{
-			// The accessor discards the handler, so subscribing has no effect and m_lowDiskSpace
-			// is never filled through this event.
-			add { }
-			// The accessor ignores removal, matching the add accessor, which keeps nothing.
-			remove{}
+			add { m_lowDiskSpace += value; }
+			remove { m_lowDiskSpace -= value; }
 		}
 		#endregion
 		#endregion
 		#region member variables
 		/// <summary>
-		/// The constructor does not assign this field, so it remains null after construction.
+		/// The monitor whose values are logged.
 		/// </summary>
 		Monitor m_monitor;
 
@@ -87,8 +86,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		private Logfile m_logfile;
 
 		/// <summary>
-		/// The value is in seconds and is only a field default, because AutoWriteFrequency neither
-		/// reads nor writes this field.
+		/// The value is in seconds.
 		/// </summary>
 		private int m_autoWriteFrequency = 10;		// Default to saving logfile every 10 seconds
 
@@ -128,6 +126,13 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
         /// <param name="monitor">Monitor to retrive logfile information from</param>
         public Logger(Monitor monitor)
 		{
+			m_monitor = monitor;
+			m_headerItems = new Dictionary<string, string>();
+			m_chargedECUs = new Dictionary<int, DateTime>();
+			m_pauseDurations = new Dictionary<DateTime, TimeSpan>();
+			m_monitor.RawValueUpdated += monitorPlugin_RawValueUpdated;
+			m_monitor.ParameterChanged += monitor_ParameterChanged;
+			m_monitor.SetupCompleted += monitor_SetupCompleted;
 		}
 		#endregion
         #region public methods (interface)
@@ -139,6 +144,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <param name="description">event Description</param>
 		public void AddEventDescription( int eventId, string description )
 		{
+			if (m_running)
+			{
+				m_logfile.AddEvent(eventId, DateTime.Now, description);
+			}
 		}
 
 		/// <summary>
@@ -147,6 +156,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <param name="eventId">eventId</param>
 		public void AddEventMarker( int eventId )
 		{
+			AddEventDescription(eventId, string.Empty);
 		}
 
 		/// <summary>
@@ -156,9 +166,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		{
 			get
 			{
-				// Reports active even before StartLogging or after StopLogging, so it cannot serve
-				// as a guard against double start or stop.
-				return true;
+				return m_running;
 			}
 		}
 
@@ -169,12 +177,11 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		{
 			get
 			{
-				// Always null, so a path given to the setter is not returned.
-				return null;
+				return m_fileName;
 			}
-			// The value is discarded, so setting a path does not change where anything is written.
 			set
 			{
+				m_fileName = value;
 			}
 		}
 
@@ -185,14 +192,11 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		{
 			get
 			{
-				// Returns 0, not the field's 10-second default, so reading the property back after
-				// setting it gives 0.
-				return 0;
+				return m_autoWriteFrequency;
 			}
-
-			// The value is discarded, so m_autoWriteFrequency keeps its default.
 			set
 			{
+				m_autoWriteFrequency = value;
 			}
 		}
 
@@ -204,6 +208,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		public void SetHeaderItem(string itemName,
 						string itemValue)
 		{
+			m_headerItems[itemName] = itemValue;
 		}
 
 		/// <summary>
@@ -212,6 +217,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <param name="headerItems"></param>
 		public void SetHeaderItems(IDictionary<string, string> headerItems)
 		{
+			foreach (KeyValuePair<string, string> headerItem in headerItems)
+			{
+				SetHeaderItem(headerItem.Key, headerItem.Value);
+			}
 		}
 
 		/// <summary>
@@ -219,6 +228,23 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public void StartLogging()
 		{
+			if (m_running)
+			{
+				return;
+			}
+			m_logfile = new XmlLogfile(m_fileName);
+			m_logfile.LowDiskSpace += (sender, e) => m_lowDiskSpace?.Invoke(this, e);
+			foreach (KeyValuePair<string, string> headerItem in m_headerItems)
+			{
+				m_logfile.AddHeaderInfo(headerItem.Key, headerItem.Value);
+			}
+			m_chargedECUs.Clear();
+			m_running = true;
+			m_resumeTime = DateTime.Now;
+			if (m_monitor.IsActive)
+			{
+				AddChargedECUInformation();
+			}
 		}
 
 		/// <summary>
@@ -226,6 +252,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public void StopLogging()
 		{
+			if (!m_running)
+			{
+				return;
+			}
+			m_running = false;
+			m_logfile.Save();
 		}
 
 		/// <summary>
@@ -237,6 +269,11 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <param name="clearCachedData"></param>
 		public void SaveLogFile(bool clearCachedData) 
 		{
+			if (m_running)
+			{
+				StopLogging();
+				StartLogging();
+			}
 		}
 		#endregion
         #region private methods
@@ -246,6 +283,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void monitor_SetupCompleted(object sender, System.EventArgs e)
 		{
+			if (m_running)
+			{
+				AddChargedECUInformation();
+			}
 		}
 
 		/// <summary>
@@ -253,6 +294,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void monitorPlugin_RawValueUpdated(object sender, RawValueUpdatedEventArgs e)
 		{
+			if (m_running)
+			{
+				m_logfile.AddSample(0, e.ParameterID, e.Value, e.Timestamp, e.SourceAddress);
+			}
 		}
 
 		/// <summary>
@@ -267,6 +312,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void monitor_ParameterChanged(object sender, MonitorUpdatedEventArgs e)
 		{
+			if (m_running && e.UpdateType == MonitorUpdateType.ParameterRemoved)
+			{
+				m_logfile.AddParameterRemovedNotification(DateTime.Now, e.ParameterId, e.SourceAddress);
+			}
 		}
 
 		/// <summary>
@@ -281,6 +330,20 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void AddChargedECUInformation()
 		{
+			IDictionary<int, int> ecus = m_monitor.GetECUs();
+			Dictionary<int, int> added = new Dictionary<int, int>();
+			foreach (KeyValuePair<int, int> ecu in ecus)
+			{
+				if (!m_chargedECUs.ContainsKey(ecu.Key))
+				{
+					m_chargedECUs.Add(ecu.Key, DateTime.Now);
+					added.Add(ecu.Key, ecu.Value);
+				}
+			}
+			if (added.Count > 0)
+			{
+				m_logfile.AddECUInformation(added);
+			}
 		}
 
 		/// <summary>

@@ -84,7 +84,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         SerialST = 8,
         SerialXMITCC = 9,
         TCPIP = 10,
-        J1939Passthru = 11
+        J1939Passthru = 11,
+        Unknown = 12
     };
 
     /// <summary>

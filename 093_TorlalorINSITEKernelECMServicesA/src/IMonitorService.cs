@@ -8,5 +8,38 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IMonitorService
     {
+        int Id { get; }
+
+        bool IsActive { get; }
+
+        IDataService DataService { get; }
+
+        ILogger Logger { get; }
+
+        ICustomTriggerManager CustomTriggerManager { get; }
+
+        event EventHandler<DisplayValueUpdatedEventArgs> DisplayValueUpdated;
+
+        event EventHandler<RawValueUpdatedEventArgs> RawValueUpdated;
+
+        event EventHandler<MonitorParameterReceivedEventArgs> MonitorParameterReceived;
+
+        event EventHandler<MonitorParameterReadCompleteEventArgs> MonitorParameterReadCompleted;
+
+        IList<int> AddGroup(IParameterGroup groupForMonitoring, int ECUId, int samplingRate, TriggerType triggerType);
+
+        void AddParameter(int parameterId, int ECUId, int samplingRate, TriggerType triggerType);
+
+        void RemoveGroup(IParameterGroup monitoredParameters, int ECUId);
+
+        void RemoveGroupForModule(int ECUId);
+
+        void RemoveParameter(int parameterId, int ECUId);
+
+        void StartMonitoring();
+
+        void StopMonitoring();
+
+        void SetSamplingRate(int samplingRate);
     }
 }

@@ -8,5 +8,12 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
     [ComVisible(true)]
     public interface IParameter
     {
+        int Id { get; }
+
+        string Name { get; }
+
+        string Description { get; }
+
+        int LastSourceAddress { get; }
     }
 }

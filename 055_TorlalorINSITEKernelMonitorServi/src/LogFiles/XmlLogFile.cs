@@ -9,7 +9,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.LogFiles
 	/// Document layout: session, then an empty header, then an open samples element. Samples,
 	/// pauses, removals and events are all written inside samples until CloseLogfile closes it.
 	/// </summary>
-	internal class XmlLogfile : Logfile
+	internal partial class XmlLogfile : Logfile
 	{
 		/// <summary>
 		/// Not synchronized. Only Save and SaveTo take objLock; the Add methods write without it.
@@ -83,6 +83,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.LogFiles
 
 		public override void AddHeaderInfo(string itemName, string itemValue)
 		{
+			// The header element is closed when the file opens, so header items are comments
+			// in the samples.
+			logfile.WriteStartElement(COMMENTS_NODE);
+			logfile.WriteAttributeString(NAME_ATTRIBUTE, itemName);
+			logfile.WriteString(itemValue);
+			logfile.WriteEndElement();
 		}
 
 		public override void AddECUInformation(IDictionary<int, int> ecuInfo)

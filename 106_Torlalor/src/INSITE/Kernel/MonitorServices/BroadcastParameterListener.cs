@@ -17,8 +17,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         #region Private Data Members
 
         /// <summary>
-        /// Never assigned: the constructor receives paramfactory but does not store it, so this
-        /// field stays null.
+        /// The parameter factory the constructor receives.
         /// </summary>
         IParameterFactory parameterFactory;
 
@@ -54,8 +53,8 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="connectionId">ECP connection id</param>
         public BroadcastParameterListener(int connectionId, IParameterFactory paramfactory)
         {
-            // Only the connection id is kept; paramfactory is dropped.
-            this.connectionID = connectionId;          
+            this.connectionID = connectionId;
+            this.parameterFactory = paramfactory;
         }
 
         #endregion Construction

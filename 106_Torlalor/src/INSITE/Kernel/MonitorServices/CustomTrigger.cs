@@ -29,8 +29,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public int ECUId
         {
-            // Always 0, since no trigger state is stored.
-            get { return 0; }
+            get { return _ecuId; }
         }
 
         /// <summary>
@@ -38,9 +37,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public int Id
         {
-            // Always 0, so every instance reports the same id. AddTriggerWithParameterCheck and
-            // AddTriggerWithValueCheck also return 0, which matches this.
-            get { return 0; }
+            get { return _id; }
         }
 
         /// <summary>
@@ -50,9 +47,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <seealso cref="OperandValue"/>
         public int OperandParameterId
         {
-            // Always 0 whatever OperandType says, so 0 here does not show that the operand is a
-            // parameter.
-            get { return 0; }
+            get { return _operandParameterId; }
         }
 
         /// <summary>
@@ -62,9 +57,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <seealso cref="OperandValue"/>
         public CustomTriggerOperandType OperandType
         {
-            // Returns a fresh default(CustomTriggerOperandType), the enum member whose value is 0,
-            // on every call.
-            get { return new CustomTriggerOperandType(); }
+            get { return _operandType; }
         }
 
         /// <summary>
@@ -80,9 +73,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <seealso cref="OperandParameterId"/>
         public object OperandValue
         {
-            // Always null, which the doc above describes as the case for a non-Value operand, even
-            // though OperandType does not report that kind.
-            get { return null; }
+            get { return _operandValue; }
         }
 
         /// <summary>
@@ -90,8 +81,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public CustomTriggerOperator Operator
         {
-            // Like OperandType, this is the zero value of the enum, created anew on each call.
-            get { return new CustomTriggerOperator(); }
+            get { return _operator; }
         }
 
         /// <summary>
@@ -99,9 +89,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public int ParameterId
         {
-            // Always 0, the same as ECUId and Id, so callers cannot tell triggers apart by these
-            // properties.
-            get { return 0; }
+            get { return _parameterId; }
         }
         #endregion ICustomTrigger Members
 
@@ -113,6 +101,29 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         public CustomTrigger()
         {
         }
+
+        /// <summary>
+        /// Constructs a custom trigger comparing the parameter with a constant or another parameter.
+        /// </summary>
+        public CustomTrigger(int id, int parameterId, int ecuId, CustomTriggerOperator triggerOperator,
+            CustomTriggerOperandType operandType, object operandValue, int operandParameterId)
+        {
+            _id = id;
+            _parameterId = parameterId;
+            _ecuId = ecuId;
+            _operator = triggerOperator;
+            _operandType = operandType;
+            _operandValue = operandValue;
+            _operandParameterId = operandParameterId;
+        }
+
+        private int _id;
+        private int _parameterId;
+        private int _ecuId;
+        private CustomTriggerOperator _operator;
+        private CustomTriggerOperandType _operandType;
+        private object _operandValue;
+        private int _operandParameterId;
 
         #endregion Construction
     }

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 
@@ -8,6 +12,14 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
     /// </summary>
     internal class CustomTriggerManager : ICustomTriggerManager
     {
+        /// <summary>The monitor whose values the triggers compare.</summary>
+        private readonly Monitor _monitor;
+
+        /// <summary>The triggers by id.</summary>
+        private readonly Dictionary<int, CustomTrigger> _triggers = new Dictionary<int, CustomTrigger>();
+
+        private int _lastTriggerId;
+
         #region Construction
 
         /// <summary>
@@ -16,6 +28,19 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="monitor">The monitor to use with this object</param>
         public CustomTriggerManager(Monitor monitor)
         {
+            _monitor = monitor;
+        }
+
+        /// <summary>The id of the trigger added last (0 when none).</summary>
+        public int CustomTriggerId
+        {
+            get { return _lastTriggerId; }
+        }
+
+        /// <summary>The culture the monitored values are shown in.</summary>
+        public string LocaleAbbreviation
+        {
+            get { return CultureInfo.CurrentCulture.Name; }
         }
         #endregion Construction
 
@@ -31,9 +56,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <returns>The id of the newly constructed custom trigger.</returns>
         public int AddTriggerWithParameterCheck(int parameterId, int ECUId, CustomTriggerOperator triggerOperator, int operandParameterId)
         {
-            // Always returns 0 and keeps nothing. Calling it twice gives the same id, and
-            // GetTrigger(0) still returns null.
-            return 0;
+            return Add(parameterId, ECUId, triggerOperator, CustomTriggerOperandType.Parameter, null, operandParameterId);
         }
 
         /// <summary>
@@ -46,9 +69,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <returns>The id of the newly constructed custom trigger.</returns>
         public int AddTriggerWithValueCheck(int parameterId, int ECUId, CustomTriggerOperator triggerOperator, object operandValue)
         {
-            // operandValue is neither checked nor stored, so a null or a value of the wrong type
-            // is accepted silently, and the result is always 0.
-            return 0;
+            return Add(parameterId, ECUId, triggerOperator, CustomTriggerOperandType.Value, operandValue, 0);
         }
 
         /// <summary>
@@ -57,9 +78,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="triggerId">Id of the custom trigger</param>
         public ICustomTrigger GetTrigger(int triggerId)
         {
-            // Null for every id, including ids returned by the Add methods. Callers must handle
-            // null rather than expect an empty trigger.
-            return null;
+            lock (_triggers)
+            {
+                CustomTrigger trigger;
+                _triggers.TryGetValue(triggerId, out trigger);
+                return trigger;
+            }
         }
 
         /// <summary>
@@ -70,9 +94,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="ECUId">Id of the ECU</param>
         public ICustomTriggers GetTriggersForParameter(int parameterId, int ECUId)
         {
-            // Returns null, not an empty CustomTriggers, so enumerating the result without a null
-            // check throws.
-            return null;
+            CustomTriggers triggers = new CustomTriggers();
+            lock (_triggers)
+            {
+                triggers.AddRange(_triggers.Values.Where(trigger => trigger.ParameterId == parameterId && trigger.ECUId == ECUId));
+            }
+            return triggers;
         }
         
         /// <summary>
@@ -80,6 +107,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>       
         public void RemoveTrigger(int triggerId)
         {
+            lock (_triggers)
+            {
+                _triggers.Remove(triggerId);
+            }
         }
 
         #endregion Public Methods
@@ -92,12 +123,58 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public bool Evaluate(int ecuId, int parameterId, IParameterValue parameterValue, out int customTriggerId)
         {
-            // An out parameter must be assigned before the method returns. 0 matches the id every
-            // CustomTrigger reports.
+            ICustomTriggers triggers = GetTriggersForParameter(parameterId, ecuId);
             customTriggerId = 0;
-            // Every value counts as a reading: no registered trigger can reject one, because none
-            // are stored.
-            return true;
+            // Without triggers every value counts as a reading.
+            if (triggers.Count == 0)
+            {
+                return true;
+            }
+            foreach (ICustomTrigger trigger in triggers)
+            {
+                object operand = trigger.OperandType == CustomTriggerOperandType.Value ? trigger.OperandValue : _monitor.GetLastValue(trigger.OperandParameterId);
+                if (operand != null && parameterValue != null && Holds(trigger.Operator, Compare(parameterValue.Value, operand)))
+                {
+                    customTriggerId = trigger.Id;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private int Add(int parameterId, int ecuId, CustomTriggerOperator triggerOperator, CustomTriggerOperandType operandType, object operandValue, int operandParameterId)
+        {
+            lock (_triggers)
+            {
+                _lastTriggerId++;
+                _triggers.Add(_lastTriggerId, new CustomTrigger(_lastTriggerId, parameterId, ecuId, triggerOperator, operandType, operandValue, operandParameterId));
+                return _lastTriggerId;
+            }
+        }
+
+        /// <summary>Compares two values as numbers when both are numbers, else as text.</summary>
+        private static int Compare(object value, object operand)
+        {
+            double left, right;
+            string leftText = Convert.ToString(value, CultureInfo.InvariantCulture), rightText = Convert.ToString(operand, CultureInfo.InvariantCulture);
+            if (double.TryParse(leftText, NumberStyles.Float, CultureInfo.InvariantCulture, out left) && double.TryParse(rightText, NumberStyles.Float, CultureInfo.InvariantCulture, out right))
+            {
+                return left.CompareTo(right);
+            }
+            return string.Compare(leftText, rightText, StringComparison.Ordinal);
+        }
+
+        private static bool Holds(CustomTriggerOperator triggerOperator, int comparison)
+        {
+            switch (triggerOperator)
+            {
+                case CustomTriggerOperator.Equal: return comparison == 0;
+                case CustomTriggerOperator.LessThan: return comparison < 0;
+                case CustomTriggerOperator.LessThanOrEqual: return comparison <= 0;
+                case CustomTriggerOperator.GreaterThan: return comparison > 0;
+                case CustomTriggerOperator.GreaterThanOrEqual: return comparison >= 0;
+                default: return comparison != 0;
+            }
         }
 
         #endregion Evaluation

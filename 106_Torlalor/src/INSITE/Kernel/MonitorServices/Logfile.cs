@@ -98,6 +98,16 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
 		/// Add LoggerStart Date and Time
 		/// </summary>
 		public abstract void AddLoggerStartTime(string loggerStartTime);
+
+		/// <summary>
+		/// The sections of the log, each holding the data not yet written
+		/// </summary>
+		public abstract IList<LogFileSection> Sections { get; }
+
+		/// <summary>
+		/// Adds a logged parameter value to the log
+		/// </summary>
+		public abstract void LogData(IParameterValueLog data);
 		#endregion Constructor
 	}
 }

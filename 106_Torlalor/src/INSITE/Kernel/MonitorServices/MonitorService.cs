@@ -1,11 +1,7 @@
 namespace Torlalor.INSITE.Kernel.MonitorServices
 {
     using Torlalor.INSITE.Kernel.ECMServicesAPI;
-    using Torlalor.INSITE.Kernel.ECMServicesAPI.Diagnostics;
-    using Torlalor.INSITE.Kernel.ECMServicesCommonTypes.Diagnostics;
     using Torlalor.INSITE.Kernel.EvaluatorServices;
-    using Torlalor.INSITE.Kernel.MonitorServices.Parameters;
-    using Torlalor.INSITE.Kernel.MonitorServices.Properties;
     using System;
     using System.Collections.Generic;
     using System.Runtime.InteropServices;
@@ -63,17 +59,35 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
             IParameterFactory parameterFactory,
             MonitoredParameterManager parameterManager)
         {
+            _Id = System.Threading.Interlocked.Increment(ref _nextMonitorServiceId) - 1;
+            _connectionId = connectionId;
+            _dataService = dataService;
+            _monitor = new Monitor(connectionId, parameterManager);
+            _customTriggerManager = new CustomTriggerManager(_monitor);
+            _monitor.CustomTriggerManager = _customTriggerManager;
+            _logger = new Logger(_monitor);
+            _monitor.Logger = _logger;
+            _monitor.RawValueUpdated += (sender, e) => RawValueUpdated?.Invoke(this, e);
+            _monitor.DisplayValueUpdated += (sender, e) => DisplayValueUpdated?.Invoke(this, e);
+            _monitor.MonitorParameterReceived += (sender, e) => MonitorParameterReceived?.Invoke(this, e);
+        }
+
+        /// <summary>
+        /// Ctor of a service that monitors in its own way.
+        /// </summary>
+        protected MonitorService()
+        {
         }
 
         /// <summary>
         /// Gets the data service
         /// </summary>
-        public IDataService DataService { get; }
+        public IDataService DataService => _dataService;
 
         /// <summary>
         /// Gets the unique identifier for this monitor service.
         /// </summary>
-        public virtual int Id { get; }
+        public virtual int Id => _Id;
 
         /// <summary>
         /// Tells whether the monitor service is active.
@@ -132,9 +146,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual IList<int> AddGroup(IParameterGroup groupForMonitoring, int ECUId, int samplingRate, TriggerType triggerType)
         {
-            // Callers receive null here instead of a list of identifiers, so they must check for
-            // null before enumerating the result.
-            return null;
+            return _monitor.AddGroup(groupForMonitoring, ECUId, samplingRate, triggerType);
         }
 
         /// <summary>
@@ -142,6 +154,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual void AddParameter(int parameterId, int ECUId, int samplingRate, TriggerType triggerType)
         {
+            _monitor.AddParameter(parameterId, ECUId, samplingRate, triggerType, true);
         }
 
         /// <summary>
@@ -149,6 +162,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual void RemoveGroup(IParameterGroup monitoredParameters, int ECUId)
         {
+            _monitor.RemoveGroup(monitoredParameters, ECUId);
         }
 
         /// <summary>
@@ -156,6 +170,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual void RemoveGroupForModule(int ECUId)
         {
+            _monitor.RemoveGroupForModule(ECUId);
         }
 
         /// <summary>
@@ -163,6 +178,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual void RemoveParameter(int parameterId, int ECUId)
         {
+            _monitor.RemoveParameter(parameterId, ECUId);
         }
 
         /// <summary>
@@ -170,6 +186,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual void StartMonitoring()
         {
+            _monitor.StartMonitoring();
         }
 
         /// <summary>
@@ -177,6 +194,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual void StopMonitoring()
         {
+            _monitor.StopMonitoring();
         }
 
         /// <summary>
@@ -184,6 +202,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public virtual void SetSamplingRate(int samplingRate)
         {
+            _monitor.SetSamplingRate(samplingRate);
         }
     }
 }

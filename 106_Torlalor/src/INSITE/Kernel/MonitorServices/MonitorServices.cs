@@ -6,9 +6,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
     using Torlalor.INSITE.MessageLogger;
     using Torlalor.INSITE.Kernel.CommunicationServices;
     using Torlalor.INSITE.Kernel.MetadataServices;
-    using Torlalor.INSITE.Kernel.MonitorServices.Diagnostics;
     using System.Collections.Generic;
-    using Torlalor.INSITE.Kernel.ECMServicesAPI.Diagnostics;
 
     /// <summary>Monitor services internal implementation.</summary>
     public class MonitorServices : IMonitorServices
@@ -50,7 +48,22 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
             IParameterMetadataProvider parameterMetadataProvider,
             IParameterFactory parameterFactory)
         {
+            _dataServices = dataServices;
+            _connector = connector;
+            _parameterFactory = parameterFactory;
+            _monitorServices = new Dictionary<int, MonitorService>();
+            Utilities.DataServices = dataServices;
+            Utilities.Connections = connections;
+            Utilities.Connector = connector;
+            Utilities.MetadataServices = metadataServices;
+            Utilities.ParameterMetadataProvider = parameterMetadataProvider;
+            Utilities.ParameterFactory = parameterFactory;
         }
+
+        /// <summary>
+        /// The connections whose status changes are routed to the monitored parameter managers.
+        /// </summary>
+        private HashSet<int> _routedConnections = new HashSet<int>();
 
         /// <summary>
         /// Creates a monitor service for the specified connection.
@@ -58,9 +71,18 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="connectionId">Connection ID</param>
         public IMonitorService Add(int connectionId)
         {
-            // Callers receive null rather than a monitor service for the connection, so the result
-            // must be checked before any member is used.
-            return null;
+            IECUDataService dataService = _dataServices == null ? null : _dataServices.AddECUDataService(connectionId);
+            MonitorService monitorService = new MonitorService(connectionId, dataService, _parameterFactory, MonitoredParameterManager.GetManager(connectionId));
+            IConnection connection = Utilities.GetConnection(connectionId);
+            lock (_monitorServices)
+            {
+                _monitorServices.Add(monitorService.Id, monitorService);
+                if (connection != null && _routedConnections.Add(connectionId))
+                {
+                    connection.ConnectionStatusChanged += (sender, e) => EventRouter.Instance.RaiseEvent((uint)MonitorServiceEvents.ConnectionStatusChanged, sender, e);
+                }
+            }
+            return monitorService;
         }
 
         /// <summary>
@@ -82,9 +104,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="monitorServiceId">Monitor service ID</param>
         public IMonitorService Get(int monitorServiceId)
         {
-            // A lookup always yields null, so callers cannot tell an unknown identifier from a
-            // known one and must handle null in every case.
-            return null;
+            lock (_monitorServices)
+            {
+                MonitorService monitorService;
+                _monitorServices.TryGetValue(monitorServiceId, out monitorService);
+                return monitorService;
+            }
         }
 
         /// <summary>
@@ -93,6 +118,16 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="monitorServiceId">Monitor service ID</param>
         public void Remove(int monitorServiceId)
         {
+            MonitorService monitorService;
+            lock (_monitorServices)
+            {
+                if (!_monitorServices.TryGetValue(monitorServiceId, out monitorService))
+                {
+                    return;
+                }
+                _monitorServices.Remove(monitorServiceId);
+            }
+            monitorService.StopMonitoring();
         }
     }
 }

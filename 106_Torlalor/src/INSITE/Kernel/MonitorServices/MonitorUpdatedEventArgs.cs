@@ -2,6 +2,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
 {
     using Torlalor.INSITE.Kernel.ECMServicesAPI;
     using System;
+    using MonitorUpdateType = Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.MonitorUpdateType;
 
     /// <summary>An event args object for a Monitor Updated event.</summary>
     internal class MonitorUpdatedEventArgs : EventArgs
@@ -21,6 +22,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="sourceAddress">The Source Address for which the parameter is related.</param>
         public MonitorUpdatedEventArgs(MonitorUpdateType updateType, Int32 parameterId, Int32 sourceAddress)
         {
+            UpdateType = updateType;
+            ParameterId = parameterId;
+            SourceAddress = sourceAddress;
         }
     }
 }

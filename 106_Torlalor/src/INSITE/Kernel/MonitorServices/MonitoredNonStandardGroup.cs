@@ -31,7 +31,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public override void OnReadComplete(int requestId, bool requestSuccessful, object result)
         {
-            IParameterGroup group = result as IParameterGroup;
+            INonStandardGroup group = result as INonStandardGroup;
             if (group == null)
             {
                 SendNullValueToClients();
@@ -83,7 +83,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                 return;
             }
 
-            PopulateGroup(parameter);
+            PopulateGroup((NonStandardNode)parameter);
         }
         #endregion
 
@@ -93,7 +93,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// Recursive step: nodes with keys are fetched again and walked, while key-less nodes and
         /// SPN or FMI leaves become monitored parameters.
         /// </summary>
-        private void PopulateGroup(IGroup group)
+        private void PopulateGroup(NonStandardNode group)
         {
             // Throws if the parent id has no name entry, so each node's name must be added before
             // its properties are requested.
@@ -143,7 +143,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                         m_monitoredParameters.Add(parameter.Id, monitoredParam);
                     }
                 }
-                MessageLog.WriteEntry((MonitoredNonStandardParameter) monitoredParam, "Added NonStandard Parameter To Read - ID: " + parameter.Id + ", Name: " + groupName + ", " + parameter.Name + ".", MessageType.Status, Level1Setting.Normal);
+                MessageLog.WriteEntry((MonitoredNonStandardParameter) monitoredParam, "Added NonStandard Parameter To Read - ID: " + parameter.Id + ", Name: " + groupName + ", " + parameter.Name + ".", MessageType.Info, Level1Setting.Normal);
             }
         }
 

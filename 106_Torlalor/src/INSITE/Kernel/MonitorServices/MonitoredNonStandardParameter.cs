@@ -42,9 +42,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
             {
                 // The source address is cast to uint for the parameter's own log and left uncast
                 // in the shared log.
-                messageLogger.LogMessage(m_parameter.Description + ", NonStandard Parameter Added To Read - ID: " + m_parameter.Id + ", SA:" + (uint)m_parameter.LastSourceAddress, Torlalor.INSITE.MessageLogger.MessageType.Status, Level1Setting.Normal);
+                messageLogger.LogMessage(m_parameter.Description + ", NonStandard Parameter Added To Read - ID: " + m_parameter.Id + ", SA:" + (uint)m_parameter.LastSourceAddress, Torlalor.INSITE.MessageLogger.MessageType.Info, Level1Setting.Normal);
             }
-            MessageLog.WriteEntry(this, "Added NonStandard Parameter To Read - ID: " + m_parameter.Id + ", SA:" + m_parameter.LastSourceAddress, MessageType.Status, Level1Setting.Normal);
+            MessageLog.WriteEntry(this, "Added NonStandard Parameter To Read - ID: " + m_parameter.Id + ", SA:" + m_parameter.LastSourceAddress, MessageType.Info, Level1Setting.Normal);
         }
      
         /// <summary>

@@ -44,6 +44,13 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
 
         #region Constructor
 
+        public MonitoredParameter(int connectionId = 0, int parameterId = 0)
+        {
+            m_connectionId = connectionId;
+            m_parameterId = parameterId;
+            ParameterId = parameterId;
+        }
+
         /// <summary>
         /// A null result keeps the last stored value and only notifies clients with a null value.
         /// </summary>
@@ -60,9 +67,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                 var messageLogger = parameterValue.Parameter as Torlalor.INSITE.Kernel.ECMServicesCommonTypes.IMessageSupport;
                 if (messageLogger != null)
                 {
-                    messageLogger.LogMessage(parameterValue.Parameter.Description + ", Standard Parameter Added To Read - ID: " + parameterValue.Parameter.Id + ", SA:" + (uint)parameterValue.SourceAddress, Torlalor.INSITE.MessageLogger.MessageType.Status, Level1Setting.Normal);
+                    messageLogger.LogMessage(parameterValue.Parameter.Description + ", Standard Parameter Added To Read - ID: " + parameterValue.Parameter.Id + ", SA:" + (uint)parameterValue.SourceAddress, Torlalor.INSITE.MessageLogger.MessageType.Info, Level1Setting.Normal);
                 }
-                MessageLog.WriteEntry(this, "Added Standard Parameter To Read - ID: " + parameterValue.Parameter.Id + ", SA:" + parameterValue.SourceAddress, MessageType.Status, Level1Setting.Normal);
+                MessageLog.WriteEntry(this, "Added Standard Parameter To Read - ID: " + parameterValue.Parameter.Id + ", SA:" + parameterValue.SourceAddress, MessageType.Info, Level1Setting.Normal);
             }
             else
             {
@@ -83,9 +90,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
 
             // Value trigger: fires on the first pass for the client, when the value changes under
             // a value-only trigger, or for repeats unless the client ignores identical values.
-            if ((TriggerType.HasFlag(TriggerType.Value) && !clientInfo.HasFiredOnce)
-                || (TriggerType == TriggerType.Value && !Equals(currentValue, m_cachedValue))
-                || (TriggerType.HasFlag(TriggerType.Value) && Equals(currentValue, m_cachedValue) && clientInfo.IgnoreIdenticalValues == false))
+            if ((TriggerType.HasFlag(TriggerType.ValueChanged) && !clientInfo.HasFiredOnce)
+                || (TriggerType == TriggerType.ValueChanged && !Equals(currentValue, m_cachedValue))
+                || (TriggerType.HasFlag(TriggerType.ValueChanged) && Equals(currentValue, m_cachedValue) && clientInfo.IgnoreIdenticalValues == false))
             {
                 m_cachedValue = currentValue;
                 shouldFireCallback = true;
@@ -97,7 +104,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
 
             // Time trigger: TimeToFire counts down elsewhere; once it is at or below zero a
             // callback is due.
-            if (TriggerType.HasFlag(TriggerType.Time) && clientInfo.TimeToFire <= 0.0)
+            if (TriggerType.HasFlag(TriggerType.Periodic) && clientInfo.TimeToFire <= 0.0)
             {
                 // A new first value or an unsupported marker clears SamplingRateChanged, so those
                 // are reported even right after a rate change.

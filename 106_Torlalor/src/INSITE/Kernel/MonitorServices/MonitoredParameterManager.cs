@@ -44,7 +44,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
             // manager for the same id would repeat this.
             ParameterRead2PerfTestProvider.Add(m_connectionId, new InsitePerfTestValueProvider());
 
-            MessageLog.WriteEntry(this, "MonitoredParameterManager ConnectionId: " + m_connectionId + " created.", MessageType.Status, Level2Setting.Verbose);
+            MessageLog.WriteEntry(this, "MonitoredParameterManager ConnectionId: " + m_connectionId + " created.", MessageType.Info, Level2Setting.Verbose);
 
             m_monitoredParameterManagerLock = new object(); 
 
@@ -52,7 +52,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
             m_broadcastParametersToConvert = new List<int>();
             m_groups = new Dictionary<int, Dictionary<int, List<MonitoredGroup>>>();
             ParameterPoller = new ParameterPoller(connectionId);
-            BroadcastParameterMonitor = new BroadcastParameterListener(connectionId);
+            BroadcastParameterMonitor = new BroadcastParameterListener(connectionId, Utilities.ParameterFactory);
 
             // Starting status is captured so that only real transitions are acted on.
             m_upperLayerStatus = DatalinkLayers.DatalinkLayerStatus(m_connectionId, (uint)DataLinkKey.UpperLayer, DateTime.Now);
@@ -69,7 +69,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                     m_upperLayerStatus = status;
                     // On reconnect, broadcast parameters that had no conversion are replayed with
                     // their last value.
-                    if( m_upperLayerStatus == ConnectionStatus.Connected )
+                    if( m_upperLayerStatus == ConnectionStatus.ConnectionEstablished )
                     {
                         MonitoredParameter parameter;
                         foreach (int sourceAddress in m_parameters.Keys)
@@ -131,7 +131,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
 
                 if (monitoredParameter == null)
                 {
-                    monitoredParameter = new MonitoredParameter();
+                    monitoredParameter = new MonitoredParameter(m_connectionId, parameterId);
 
                     if (m_parameters.ContainsKey((int)ApiIds.DefaultPGN) == false)
                     {
@@ -241,7 +241,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                 {
                     MessageLog.WriteEntry(monitoredParameter,
                                String.Concat("Remove Standard Parameter - ", " ECUID:", ecuId.ToString(), ", PID:", parameterId, ", SA:", ((uint)ApiIds.DefaultPGN).ToString()),
-                               MessageType.Status, Level2Setting.Verbose);
+                               MessageType.Info, Level2Setting.Verbose);
                     monitoredParameter.RemoveClientFromMonitoring(clientId);
                 }
             }
@@ -320,7 +320,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
             // group.
             if (group is IStandardGroup)
             {
-                MonitoredGroup monitoredGroup = new MonitoredStandardGroup();
+                MonitoredGroup monitoredGroup = new MonitoredStandardGroup(group);
 
                 return monitoredGroup;
             }
@@ -343,7 +343,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <returns>
         /// A monitored parameter
         /// </returns>
-        private MonitoredParameter FindMonitoredParameter(int parameterId, int sourceAddress)
+        internal MonitoredParameter FindMonitoredParameter(int parameterId, int sourceAddress)
         {
             if (m_parameters.ContainsKey(sourceAddress))
             {
@@ -429,7 +429,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                     // reconnects.
                     if (m_broadcastParametersToConvert.Contains(client.ParameterID) == false)
                     {
-                        MessageLog.WriteEntry(this, "The conversion settings internal to the ECM Services or DDDL file does not yet have support for parameter(" + client.ParameterID.ToString("x") + ").", MessageType.Status, Level2Setting.Verbose);
+                        MessageLog.WriteEntry(this, "The conversion settings internal to the ECM Services or DDDL file does not yet have support for parameter(" + client.ParameterID.ToString("x") + ").", MessageType.Info, Level2Setting.Verbose);
 
                         m_broadcastParametersToConvert.Add(client.ParameterID);
                     }

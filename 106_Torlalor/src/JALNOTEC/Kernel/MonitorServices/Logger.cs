@@ -3,15 +3,17 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using Torlalor.JALNOTEC.Kernel.MetadataServices;
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
-using Torlalor.JALNOTEC.MessageLogger;
+using Torlalor.INSITE.Kernel.MetadataServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.MessageLogger;
 using System.Linq;
-using Torlalor.JALNOTEC.Kernel.EvaluatorServices;
-using Torlalor.JALNOTEC.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.EvaluatorServices;
+using Torlalor.INSITE.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.Kernel.MonitorServices.LogFiles;
 
 
-namespace Torlalor.JALNOTEC.Kernel.MonitorServices
+namespace Torlalor.INSITE.Kernel.MonitorServices
 {
 	[System.Runtime.InteropServices.ComSourceInterfaces(typeof(ILoggerEvents))]
 	internal partial class Logger : ILogger
@@ -94,6 +96,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
             m_monitorIndicatedLogging = false;
 
             m_autoWriteFrequency = 0;
+            m_logfile = new XmlLogfile(m_logFilePath);
 
             m_Monitor.WarmStartOccurred += new EventHandler(m_Monitor_WarmStartOccurred);
             m_Monitor.RawValueUpdated += new EventHandler<RawValueUpdatedEventArgs>(m_Monitor_RawValueUpdated);
@@ -317,7 +320,13 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
         /// </summary>
         public void StopLogging()
         {
-
+            foreach (KeyValuePair<int, DateTime> eventInformation in m_eventInformation)
+            {
+                m_logfile.AddEvent(eventInformation.Key, eventInformation.Value, string.Empty);
+            }
+            m_eventInformation.Clear();
+            newFileEvent.Set();
+            SaveLogFile(true);
         }
 
         /// <summary>
@@ -341,9 +350,6 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
                     {
                         section.RemoveData();
                     }
-                    // Only the first section that holds data is written and cleared; later
-                    // sections wait for another save.
-                    break;
                 }
             }
 
@@ -386,6 +392,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
                 return;
             }
 
+            m_logfile.LogData(CreateParameterValueLogElement(e.ParameterID, e.Parameter, e.Value, e.Timestamp, e.ConnectionID));
             UpdateMatlabInputArray(e.ConnectionID, e.ParameterID, e.Timestamp, e.Parameter, e.Value);
         }
         private void UpdateMatlabInputArray(int connectionID, int parameterId, DateTime timestamp, IParameter parameter, object value)
@@ -481,7 +488,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
             // log file or to the Matlab arrays.
             if (SPNFound == false)
             {
-                value = ((IParameterValue)parameter).Value;
+                value = ((IParameterValue)value).Value;
                 int j1 = defaultAddressCache.GetDefaultCommAddress((IEvaluatorParameterValueAccess)pval);
                 int DataLinkNum1 = -1;
                 if (pval != null)
@@ -521,11 +528,11 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
                         {
                             if (parameter != null)
                             {
-                                m_Monitor.RaiseApplicationMessage(timestamp, MessageType.Warning, QualifyMessage("Invalid data for parameter '" + parameter.Alias + "' location SPN: " + parameterId));
+                                m_Monitor.RaiseApplicationMessage(timestamp, MessageType.WRN, QualifyMessage("Invalid data for parameter '" + parameter.Name + "' location SPN: " + parameterId));
                             }
                             else
                             {
-                                m_Monitor.RaiseApplicationMessage(timestamp, MessageType.Warning, QualifyMessage("Invalid data for parameter '" + parameterId + "'"));
+                                m_Monitor.RaiseApplicationMessage(timestamp, MessageType.WRN, QualifyMessage("Invalid data for parameter '" + parameterId + "'"));
                             }
                         }
 
@@ -657,7 +664,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
         /// </summary>
         private void LogNewFile()
         {
-
+            SaveLogFile(true);
         }
 
         /// <summary>

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
-using Torlalor.JALNOTEC.Kernel.ECMServicesCommonTypes;
-using Torlalor.JALNOTEC.Kernel.MetadataServices;
-using Torlalor.JALNOTEC.Kernel.CommunicationServices;
-using Torlalor.JALNOTEC.MessageLogger;
+using System.Linq;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.Kernel.MetadataServices;
+using Torlalor.INSITE.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.EvaluatorServices;
+using Torlalor.INSITE.MessageLogger;
 
-namespace Torlalor.JALNOTEC.Kernel.MonitorServices
+namespace Torlalor.INSITE.Kernel.MonitorServices
 {
     /// <summary>
     /// Value type: copies are independent, so a changed SamplingRate must be written back to
@@ -22,6 +24,10 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 		/// </summary>
 		public int SamplingRate;
 		public readonly TriggerType TriggerType;
+		/// <summary>The performance-test parameter evaluated for the client, or null.</summary>
+		public IParameter PerformanceTestParameter;
+		/// <summary>Whether the client also gets the values read while a performance test evaluates.</summary>
+		public bool EvaluateOverRead;
 
 		public ParameterInfo(int parameterId, int ecuId, int samplingRate, TriggerType triggerType)
 		{
@@ -53,10 +59,10 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 	}
 
 	/// <summary>
-	/// Every field except the last-fired time is fixed at construction; that time is the only state
-	/// that changes per event.
+	/// A client of a monitored item: its callbacks and settings, fixed at construction, and the
+	/// firing state the item keeps for it.
 	/// </summary>
-	internal struct ClientInfo
+	internal class ClientInfo
 	{
 		public readonly int ClientId;
 		public readonly TriggerType TriggerType;
@@ -72,6 +78,24 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 			get { return _lastEventFiredTime; }
 			set { _lastEventFiredTime = value; }
 		}
+
+		/// <summary>The client id.</summary>
+		public int Key { get { return ClientId; } }
+		/// <summary>The monitored parameter's settings for this client.</summary>
+		public ParameterInfo Value;
+		public ValueUpdatedDelegate CallbackFunction { get { return ValueUpdatedCallback; } }
+		public int RequestId;
+		public int CustomTriggerId;
+		public string LocaleAbbreviation;
+		public bool HasFiredOnce;
+		public bool SamplingRateChanged;
+		public bool IgnoreIdenticalValues;
+		/// <summary>Milliseconds until the next time-triggered callback.</summary>
+		public double TimeToFire;
+		public TimeSpan TimeToFirePerfEvaluator;
+		public bool IsEvaluating;
+		public IEvaluator ActiveEvaluator;
+		public IEvaluator PerfTestEvaluator;
 
 		public ClientInfo(int clientId, TriggerType triggerType, int samplingRate
 						, ValueUpdatedDelegate valueUpdatedCallback
@@ -96,6 +120,12 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
     {
         public int ClientID;
         public EventHandler<MonitorParameterReceivedEventArgs> BroadcastParameterValueReceived;
+        public int ParameterID;
+        public int SamplingRate;
+        public TriggerType TriggerType;
+        public ValueUpdatedDelegate MonitorCallback;
+        public int CustomTriggerId;
+        public string LocaleAbbreviation;
         /// <summary>
         /// Exposed without a setter, but the list is the caller's own instance, so changes made
         /// through either reference are seen by both.
@@ -126,6 +156,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
         private static IParameterMetadataProvider _parameterMetadataProvider;
 		private static IConnector _connector;
 		private static IDataServices _dataServices;
+		private static IParameterFactory _parameterFactory;
 
 		#region Properties
 
@@ -153,7 +184,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 			{
 				_metadataServices = value;
 				if (_metadataServices != null)
-					_parameterMetadataProvider = _metadataServices.ParameterMetadataProvider;
+					_parameterMetadataProvider = _metadataServices as IParameterMetadataProvider;
 			}
 		}
 
@@ -172,6 +203,13 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 			set { _dataServices = value; }
 		}
 
+		/// <summary>Makes the parameters whose values are read.</summary>
+		public static IParameterFactory ParameterFactory
+		{
+			get { return _parameterFactory; }
+			set { _parameterFactory = value; }
+		}
+
 		#endregion Properties
 
 		/// <summary>
@@ -188,10 +226,10 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 				IConnection connection = Connections.GetConnection(connectionId);
 				if (connection != null)
 				{
-					ISystem system = connection.System;
+					ISystem system = connection.Systems.FirstOrDefault();
 					if (system != null)
 					{
-						dataService = system.GetDataService(ecuId);
+						dataService = DataServices.OfType<IECUDataService>().FirstOrDefault(service => service.ECUId == ecuId);
 					}
 				}
 			}
@@ -222,7 +260,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 			ISystem system = null;
 			IConnection connection = GetConnection(connectionId);
 			if (connection != null)
-				system = connection.System;
+				system = connection.Systems.FirstOrDefault();
 			return system;
 		}
 
@@ -242,7 +280,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
                 {
                     // The ECU signature and its permanent source address entry are used without a
                     // null check, unlike the system and ECU lookups above.
-                    return ecu.ECUSignature.GetDynamicId(DynamicModuleIds.PermanentSourceAddress).Id;
+                    return ecu.SourceAddress;
                 }
             }
             // Callers must treat 0 as "not found" because it doesn't name a real source address.
@@ -259,9 +297,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 			ISystem system = GetSystem(connectionId);
 			if (system != null)
 			{
-				// Takes the connection type from the system's associated connection, not from the
-				// connection found by ID.
-				IConnection connection = system.AssociatedConnection;
+				IConnection connection = GetConnection(connectionId);
 				if (connection != null)
 				{
 					return connection.ConnectionType;
@@ -282,10 +318,13 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 			ISystem system = GetSystem(connectionId);
 			if (system != null)
 			{
-				IInstalledProtocolRepository repository = system.InstalledProtocolRepository;
-				if (repository != null)
+				// The connection's type gives the protocol its parameters are read with.
+				parameterObject = parameterId;
+				switch (GetConnectionType(connectionId))
 				{
-					return repository.GetProtocolForParameter(parameterId, out parameterObject);
+					case ConnectionType.Simulator: return Protocol.Simulator;
+					case ConnectionType.Image: return Protocol.Image;
+					default: return Protocol.J1939;
 				}
 			}
 
@@ -307,9 +346,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 			int parameterId = 0;
 			if (MetadataServices != null)
 			{
-				IECUParameter ecuParam = MetadataServices.ECUParameters.LookupParameter(parameter);
-				if (ecuParam != null)
-					parameterId = ecuParam.GetConfigurationId(ProtocolType.CANProtocol);
+				parameterId = MetadataServices.GetPCFGParameterID(parameter);
 			}
 			return parameterId;
 		}
@@ -337,12 +374,7 @@ namespace Torlalor.JALNOTEC.Kernel.MonitorServices
 		{
 			// Unlike GetParameterId, this reads MetadataServices without checking for null, so it
 			// throws if the services were never assigned.
-			IECUParameter ecuParameter = MetadataServices.ECUParameters.LookupParameter(parameterID);
-
-			if (ecuParameter != null)
-				return ecuParameter.Name;
-			else
-				return null;
+			return MetadataServices.GetPCFGParameterName(parameterID);
 		}
     }
 }

@@ -1,4 +1,4 @@
-namespace Torlalor.JALNOTEC.Kernel.MonitorServices.LogFiles
+namespace Torlalor.INSITE.Kernel.MonitorServices.LogFiles
 {
     /// <summary>
     /// Element names written to and read from recorded monitoring log files; changing a value makes
