@@ -129,7 +129,6 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 			m_monitor = monitor;
 			m_headerItems = new Dictionary<string, string>();
 			m_chargedECUs = new Dictionary<int, DateTime>();
-			m_pauseDurations = new Dictionary<DateTime, TimeSpan>();
 			m_monitor.RawValueUpdated += monitorPlugin_RawValueUpdated;
 			m_monitor.ParameterChanged += monitor_ParameterChanged;
 			m_monitor.SetupCompleted += monitor_SetupCompleted;

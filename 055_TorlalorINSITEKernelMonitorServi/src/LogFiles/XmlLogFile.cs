@@ -109,6 +109,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.LogFiles
 				logfile.WriteEndElement();
 			}
 			logfile.WriteEndElement();
+			logfile.WriteEndElement();
 		}
 
 		/// <summary>

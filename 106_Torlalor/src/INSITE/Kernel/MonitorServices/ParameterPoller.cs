@@ -134,7 +134,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// Starts a polling task for the key unless one runs: it reads, then waits for the rest of
         /// the period, until it is cancelled.
         /// </summary>
-        private static void Begin<TKey>(Dictionary<TKey, CancellationTokenSource> cache, TKey key, Func<TimeSpan> period, Action<int> read)
+        private void Begin<TKey>(Dictionary<TKey, CancellationTokenSource> cache, TKey key, Func<TimeSpan> period, Action<int> read)
         {
             var cancellation = new CancellationTokenSource();
             lock (cache)
@@ -151,7 +151,15 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                 while (!token.IsCancellationRequested)
                 {
                     DateTime start = DateTime.Now;
-                    read(Interlocked.Increment(ref _lastRequestId));
+                    try
+                    {
+                        read(Interlocked.Increment(ref _lastRequestId));
+                    }
+                    catch (Exception ex)
+                    {
+                        // A value a client could not take must not end the polling.
+                        MessageLog.WriteEntry(this, "Polling: " + ex.Message, MessageType.Error, Level2Setting.Normal);
+                    }
                     TimeSpan wait = period() - (DateTime.Now - start);
                     try
                     {

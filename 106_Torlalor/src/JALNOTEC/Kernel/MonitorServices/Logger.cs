@@ -320,6 +320,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public void StopLogging()
         {
+            foreach (KeyValuePair<string, string> headerItem in m_headerItems)
+            {
+                m_logfile.AddHeaderInfo(headerItem.Key, headerItem.Value);
+            }
+            m_logfile.AddStageInfo(m_stageItems);
+            m_logfile.AddPassFailInfo(m_passFailInfo);
             foreach (KeyValuePair<int, DateTime> eventInformation in m_eventInformation)
             {
                 m_logfile.AddEvent(eventInformation.Key, eventInformation.Value, string.Empty);
@@ -392,7 +398,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                 return;
             }
 
-            m_logfile.LogData(CreateParameterValueLogElement(e.ParameterID, e.Parameter, e.Value, e.Timestamp, e.ConnectionID));
+            m_logfile.AddSample(0, e.ParameterID, e.Value, e.Timestamp, e.SourceAddress);
             UpdateMatlabInputArray(e.ConnectionID, e.ParameterID, e.Timestamp, e.Parameter, e.Value);
         }
         private void UpdateMatlabInputArray(int connectionID, int parameterId, DateTime timestamp, IParameter parameter, object value)
