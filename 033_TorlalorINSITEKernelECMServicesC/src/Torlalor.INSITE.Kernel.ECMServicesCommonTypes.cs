@@ -43,7 +43,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         CLD,
         KWP2000,
         CAN2_0,
-        J1587_Parameters
+        J1587_Parameters,
+        Unknown
     }
 
     public enum RuleType
@@ -124,6 +125,18 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         /// The protocol the value was read with.
         /// </summary>
         Protocol Protocol { get; }
+
+        /// <summary>The value as text.</summary>
+        string Value { get; }
+
+        /// <summary>The parameter the value belongs to, when it is one (not an id or name).</summary>
+        IParameter Parameter { get; }
+
+        /// <summary>The source address of the ECU the value was read from.</summary>
+        int SourceAddress { get; }
+
+        /// <summary>When the value was read.</summary>
+        DateTime TimeStamp { get; }
     }
 
     public interface IECMServicesInternal

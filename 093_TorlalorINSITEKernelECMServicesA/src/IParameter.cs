@@ -43,5 +43,9 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
         int UnitsFamilyId { get; }
 
         Torlalor.INSITE.Kernel.ECMServicesCommonTypes.IParameterValue ParameterValue { get; }
+
+        string Description { get; }
+
+        int LastSourceAddress { get; }
     }
 }
