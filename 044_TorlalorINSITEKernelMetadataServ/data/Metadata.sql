@@ -1,5 +1,6 @@
 -- Pre-GTIS4.5 metadata database, the plain form the metadata services (044) read: products and
--- the systems they belong to. Build the database file with: sqlite3 Metadata.sqlite < Metadata.sql
+-- the systems they belong to. The kernel opens one metadata database for both metadata services:
+-- 123_TorlalorINSITEKernelMetadataServ/data/Metadata.SQLite, built from this script and 123's (see there).
 -- SYSTEM_INFO: one row a product (PRODUCT_ID) in a system; IDENTIFICATION_NUMBER is its ECU id,
 --   SYSTEM_TYPE 1 engine, 2 base engine, 3 aftertreatment control module; IS_PRIMARY 1 for the
 --   system's primary product, 0 for a secondary one (display, alarm, ...).

@@ -14,6 +14,6 @@ namespace Torlalor.INSITE.Kernel.ECMServicesAPI
 
         string Name { get; }
 
-        IList<int> Parameters { get; }
+        IParameterGroup Parameters { get; }
     }
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using Torlalor.INSITE.Kernel.CommunicationServices;
 using Torlalor.INSITE.Kernel.ConnectionServices;
-using Torlalor.INSITE.Kernel.ConnectionServices.GTIS40;
 using Torlalor.INSITE.Kernel.ConnectionServices.GTIS45;
 using Torlalor.INSITE.Kernel.DataServices;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
@@ -15,8 +14,6 @@ using Torlalor.INSITE.Kernel.MonitorServices;
 using Torlalor.INSITE.Kernel.NetworkServices;
 using Torlalor.INSITE.Kernel.SimulatorServices;
 using Torlalor.INSITE.MessageLogger;
-using Torlalor.INSITE.Kernel.MetadataServices.GTIS40;
-using Torlalor.INSITE.Kernel.MetadataServices.GTIS45;
 
 namespace Torlalor.INSITE.Kernel.ECMServices
 {

@@ -6,8 +6,6 @@ using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.Kernel.EvaluatorServices;
 using Torlalor.INSITE.Kernel.ImageServices;
 using Torlalor.INSITE.Kernel.MetadataServices;
-using Torlalor.INSITE.Kernel.MetadataServices.GTIS40;
-using Torlalor.INSITE.Kernel.MetadataServices.GTIS45;
 using Torlalor.INSITE.Kernel.MonitorServices;
 using Torlalor.INSITE.Kernel.NetworkServices;
 using Torlalor.INSITE.Kernel.SimulatorServices;
@@ -49,9 +47,28 @@ namespace Torlalor.INSITE.Kernel.ECMServices
             // them, so the parameter order here must stay aligned with both signatures.
             m_ECMServicesPreGTIS = ECMServicesPreGTISFactory.CreateECMServicesInstance(metadataDatabasePath, xmlResourcesFolderPath, datapack_xmlResourcesFolderPath, iclDatafilesFolderPath, configfilePath, fnpDatabasePath, dynamicEnumXmlPath);
 
+            // The metadata comes first: the connections, network, data and monitor services read it.
+            m_ConfigMetadataProvider = new ConfigMetadata.ConfigMetadataProvider(configfilePath);
+            MetadataServices.MetadataServices metadataServices = new MetadataServices.MetadataServices(metadataDatabasePath, xmlResourcesFolderPath,
+                datapack_xmlResourcesFolderPath, m_ConfigMetadataProvider, dynamicEnumXmlPath);
+            m_MetadataServices = metadataServices;
+            m_ParameterMetadataProvider = new MetadataServices.MetadataProviders.ParameterMetadataProvider(metadataServices.ParameterDefinitions,
+                metadataServices.ArrayDefinitions, metadataServices.Provider);
+            m_systemInformationProvider = new MetadataServices.MetadataProviders.SystemMetadataProvider(metadataServices.Provider.DatabaseProvider);
+
             m_CommunicationServices = new CommunicationServices.CommunicationServices();
-            m_Connections = new Connections(m_CommunicationServices.Connector, m_MetadataServices, m_systemInformationProvider);
+            Connections connections = new Connections(m_CommunicationServices.Connector, m_MetadataServices, m_systemInformationProvider);
+            m_Connections = connections;
             m_NetworkServices = new NetworkServices.NetworkServices(m_CommunicationServices.Connector, m_MetadataServices, m_systemInformationProvider);
+
+            DataServices.DataServices dataServices = new DataServices.DataServices(m_MetadataServices, m_ParameterMetadataProvider, m_ConfigMetadataProvider,
+                m_Connections, m_CommunicationServices.Connector);
+            m_DataServices = dataServices;
+            connections.DataServices = m_DataServices;
+            m_MonitorServices = new MonitorServices.MonitorServices(m_DataServices, m_Connections, m_CommunicationServices.Connector, m_MetadataServices,
+                m_ParameterMetadataProvider, dataServices.ParameterFactory);
+            m_ImageServices = new ImageServicesPreGTIS45.ImageServices(m_MetadataServices, m_Connections, m_DataServices);
+            m_SimulatorServices = new SimulatorServices.SimulatorServices(m_DataServices, m_ConfigMetadataProvider, m_CommunicationServices.Connector);
         }
 
         #endregion

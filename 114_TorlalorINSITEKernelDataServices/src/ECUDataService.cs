@@ -13,11 +13,14 @@ namespace Torlalor.INSITE.Kernel.DataServices
     /// </summary>
     internal class ECUDataService : DataService, IECUDataService
     {
+        private readonly Torlalor.INSITE.Kernel.DataServices.ParameterProperties _parameterProperties;
+
         private static int s_nextId = 0;
 
         public ECUDataService(IConnection connection, IReader reader, IWriter writer, IOperator operExec, IDependencyDefinitionProvider depDefProvider, INonStandardEntityEvaluator nonStandardEntityEvaluator)
             : base(connection, reader, writer, operExec, depDefProvider, nonStandardEntityEvaluator)
         {
+            _parameterProperties = new Torlalor.INSITE.Kernel.DataServices.ParameterProperties(id => _parameterFactory.GetParameterNameFromParameterId(_currentECUSourceAddress, id));
             _Id = NextId();
             if (connection.Systems != null && connection.Systems.Count > 0)
             {
@@ -69,5 +72,15 @@ namespace Torlalor.INSITE.Kernel.DataServices
             _writer = new DataWriter(_connection, writer, _dependencyEvaluator, _nonStandardEntityEvaluator, _parameterFactory, _desiredValueManager);
             _operator = new OperationExecutioner(_connection, operExec, _parameterFactory);
         }
+
+        public List<int> Get4555ParameterGroup(int parameterId) { return _parameterProperties.Get4555ParameterGroup(parameterId); }
+
+        public Dictionary<int, int> Get4555ParameterGroupAsDictionary(int parameterId) { return _parameterProperties.Get4555ParameterGroupAsDictionary(parameterId); }
+
+        public Dictionary<int, IParameterProperty> FetchConnectableProperties(List<int> parameterIds, int connectionId) { return _parameterProperties.FetchConnectableProperties(parameterIds, connectionId); }
+
+        public IParameterProperty GetParameterProperty(int parameterId) { return _parameterProperties.GetParameterProperty(parameterId); }
+
+        public IDictionary<int, IParameterProperty> Properties { get { return _parameterProperties.Properties; } }
     }
 }

@@ -18,5 +18,11 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
 
         /// <summary>The values of the parameters, in their order.</summary>
         IParameterValues GenerateParameterValues(Protocol protocol, IList<IParameter> parameters);
+
+        /// <summary>The parameter last read on the connection from the ECU; null when not read yet.</summary>
+        IParameter GetParameter(int connectionId, int sourceAddress, int parameterId);
+
+        /// <summary>Keeps the value read (an IParameterValue, or the value itself) as the parameter's.</summary>
+        IParameter UpdateParameter(int connectionId, int sourceAddress, int parameterId, object paramValue);
     }
 }

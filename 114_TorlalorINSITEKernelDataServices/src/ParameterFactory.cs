@@ -148,6 +148,17 @@ namespace Torlalor.INSITE.Kernel.DataServices
             return new ParameterValue(null, null, ECMServicesAPI.ParameterValueType.Unknown);
         }
 
+        public IParameter GetParameter(int connectionId, int sourceAddress, int parameterId)
+        {
+            return GetParameterFactory(connectionId).GetParameter(sourceAddress, parameterId);
+        }
+
+        public IParameter UpdateParameter(int connectionId, int sourceAddress, int parameterId, object paramValue)
+        {
+            IParameterValue value = paramValue as IParameterValue ?? new ParameterValue(parameterId, paramValue, ECMServicesAPI.ParameterValueType.Unknown);
+            return GetParameterFactory(connectionId).CreateParameter(sourceAddress, parameterId, value);
+        }
+
         public IParameterValues GenerateParameterValues(Protocol protocol, IList<IParameter> parameters)
         {
             var values = new ParameterValues();

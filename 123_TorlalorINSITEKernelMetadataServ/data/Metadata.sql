@@ -1,5 +1,7 @@
 -- Sample metadata database, the plain (unencrypted) SQLite form the metadata services read
--- through ODBC. Build: sqlite3 Metadata.SQLite < Metadata.sql
+-- through ODBC. The kernel opens this one database for both metadata services, so it also holds the
+-- pre-GTIS4.5 tables of 044_TorlalorINSITEKernelMetadataServ/data/Metadata.sql. Build:
+-- cat ../../044_TorlalorINSITEKernelMetadataServ/data/Metadata.sql Metadata.sql | sqlite3 Metadata.SQLite
 -- One engine system (family 1) with its ECM (Ecu 1). Parameter ids (ParameterKey) are those of
 -- 170_NemesisCore/data/Sample.cbf; UOM holds the unit id of xml/Units.xml. FAN_CONTROL_MODE is
 -- defined by the configuration (148_ConfigMetadataCaching/data/Sample.pcfg) alone.

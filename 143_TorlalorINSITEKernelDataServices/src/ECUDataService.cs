@@ -14,9 +14,12 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
    /// </summary>
    internal class ECUDataService : DataService, IECUDataService
     {
+        private readonly Torlalor.INSITE.Kernel.DataServices.ParameterProperties _parameterProperties;
+
         public ECUDataService(IConnection connection, IReader reader, IWriter writer, IDependencyEvaluator depDefProvider)
             : base(connection, reader, writer, depDefProvider)
         {
+            _parameterProperties = new Torlalor.INSITE.Kernel.DataServices.ParameterProperties(id => _parameterFactory.GetParameter(CurrentSourceAddress, id).Name);
         }
 
         /// <summary>
@@ -96,5 +99,15 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
             _reader = new ECUDataReader(_connection, reader, _dependencyEvaluator, _parameterFactory);
             _writer = new DataWriter(_connection, writer, _dependencyEvaluator, _parameterFactory, _desiredValueManager);
         }
+
+        public List<int> Get4555ParameterGroup(int parameterId) { return _parameterProperties.Get4555ParameterGroup(parameterId); }
+
+        public Dictionary<int, int> Get4555ParameterGroupAsDictionary(int parameterId) { return _parameterProperties.Get4555ParameterGroupAsDictionary(parameterId); }
+
+        public Dictionary<int, IParameterProperty> FetchConnectableProperties(List<int> parameterIds, int connectionId) { return _parameterProperties.FetchConnectableProperties(parameterIds, connectionId); }
+
+        public IParameterProperty GetParameterProperty(int parameterId) { return _parameterProperties.GetParameterProperty(parameterId); }
+
+        public IDictionary<int, IParameterProperty> Properties { get { return _parameterProperties.Properties; } }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders;
 using System.Collections.Generic;
@@ -50,5 +51,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.DataDefinitions
         }
 
         #endregion // IArrayDefinition
+
+        /// <summary>Core II array layouts are GTIS4.5 metadata.</summary>
+        public ICoreIIArrayInformation GetCoreIIArrayInformation(int arrayId)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

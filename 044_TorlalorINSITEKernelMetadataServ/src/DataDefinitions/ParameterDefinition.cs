@@ -64,6 +64,18 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.DataDefinitions
             get { return this.tokenProperties.DataType; }
         }
 
+        /// <summary>The ICL data files convert no units: the current unit is the parameter's own.</summary>
+        public int CurrentUnitId
+        {
+            get { return UnitId; }
+        }
+
+        /// <summary>The ICL data files give no display format.</summary>
+        public string DisplayFormat
+        {
+            get { return string.Empty; }
+        }
+
         public bool IsWritable
         {
             get { return this.tokenProperties.IsWritable; }

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using IParameterRule = Torlalor.INSITE.Kernel.MetadataServices.IParameterRule;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders;
 
@@ -41,6 +45,73 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.DataDefinitions
             }
 
             return definition;
+        }
+
+        public bool IsParameterSupported(int ecuType, int parameterId)
+        {
+            return this.provider.DatafileMetadataProvider.GetParametersForECU(ecuType).Contains(parameterId);
+        }
+
+        public bool IsParameterSupportedInArray(int ecuType, int parameterId, int arrayId)
+        {
+            return this.provider.DatafileMetadataProvider.GetParametersForArray(arrayId, ecuType).Contains(parameterId);
+        }
+
+        public IParameterGroup GetParameters(int ecuType)
+        {
+            return this.provider.DatafileMetadataProvider.GetParametersForECU(ecuType);
+        }
+
+        /// <summary>The ICL data files hold no access rules: no parameter has one.</summary>
+        public bool ParameterHasRule(int parameterId, int ecuType, AccessType accessType)
+        {
+            return false;
+        }
+
+        public IEnumerable<IParameterRule> GetRulesForParameter(int parameterId, int detectType, AccessType accessType)
+        {
+            return Enumerable.Empty<IParameterRule>();
+        }
+
+        public IParameterGroup GetParametersWithRules(int ecuType, AccessType accessType)
+        {
+            return new ParameterGroup();
+        }
+
+        public ParameterDefinitionType GetParameterDefinedBy(int detectType, int parameterId)
+        {
+            return GetParameterDefinition(detectType, parameterId).DefinitionType;
+        }
+
+        // J1939 broadcast, non-standard and PCFG parameters are GTIS4.5 metadata.
+        public IParameterDefinition GetJ1939BroadcastParameterDefinition(int pgnId, int spnId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IParameterGroup GetNonStandardParameters()
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool IsParameterNonStandard(int parameterId, int detectType, NonStandardEntityUserAction userAction)
+        {
+            return false;
+        }
+
+        public INonStandardParameterInfo GetNonStandardParameterInformation(int parameterId, int detectType)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string GetParameterConfigName(int parameterId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int GetParameterId(string parameterConfigName)
+        {
+            throw new NotSupportedException();
         }
     }
 }

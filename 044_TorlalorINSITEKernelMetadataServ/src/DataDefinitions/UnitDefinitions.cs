@@ -19,5 +19,10 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.DataDefinitions
         {
             return this.provider.GetUnitDefinition(unitId);
         }
+
+        public string GetUnitsFamilyName(int unitFamilyId)
+        {
+            return this.provider.XMLMetadataProvider.GetUnitsFamilyName(unitFamilyId);
+        }
     }
 }

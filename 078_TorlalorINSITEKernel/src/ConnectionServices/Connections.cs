@@ -32,6 +32,9 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
             _networkServices = new NetworkServices.NetworkServices(connector, metadataServices, systemInfoProvider);
         }
 
+        /// <summary>The kernel's data services, handed to every GTIS4.5 connection made here.</summary>
+        public IDataServices DataServices { get; set; }
+
         /// <summary>
         /// A visible connection is kept here and becomes the active one; an invisible one is only
         /// returned (a temporary connection for detection). An unknown type gives null.
@@ -42,6 +45,12 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
             if (connection == null)
             {
                 return null;
+            }
+
+            GTIS45.Connection gtis45Connection = connection as GTIS45.Connection;
+            if (gtis45Connection != null)
+            {
+                gtis45Connection.DataServices = DataServices;
             }
 
             if (isVisibleConnection)

@@ -16,6 +16,7 @@ namespace Torlalor.INSITE.Kernel.DataServices.DataDefinitions
         protected IParameterDefinition _definition;
         protected IParameterValue _parameterValue;
         protected ECMServicesErrorCodes _lastReadStatus;
+        protected ECMServicesErrorCodes _lastWriteStatus;
 
         public Parameter(int id, int connectionId, int sourceAddress, string name, IParameterDefinition definition)
         {
@@ -74,6 +75,40 @@ namespace Torlalor.INSITE.Kernel.DataServices.DataDefinitions
         {
             get { return _lastReadStatus; }
             internal set { _lastReadStatus = value; }
+        }
+
+        public ECMServicesErrorCodes LastWriteStatus
+        {
+            get { return _lastWriteStatus; }
+            internal set { _lastWriteStatus = value; }
+        }
+
+        public string Description
+        {
+            get { return _name; }
+        }
+
+        public int LastSourceAddress
+        {
+            get { return _sourceAddress; }
+        }
+
+        /// <summary>Limits as the dependency evaluation last gave them (none until then).</summary>
+        public string MaxDisplayValue { get; internal set; }
+
+        public string MinDisplayValue { get; internal set; }
+
+        public string MaxRawValueForLimit { get; internal set; }
+
+        public string MinRawValueForLimit { get; internal set; }
+
+        public int MaxLimitParameterID { get; internal set; }
+
+        public int MinLimitParameterID { get; internal set; }
+
+        public int UnitsFamilyId
+        {
+            get { return _definition == null ? 0 : _definition.UnitFamilyId; }
         }
 
         public virtual object RawValue

@@ -19,5 +19,10 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
             string shortName = _provider.XmlProvider.GetUnitShortName(unitId);
             return shortName.Length != 0 ? new UnitDefinition(unitId, shortName, _provider.XmlProvider.GetUnitLongName(unitId)) : null;
         }
+
+        public string GetUnitsFamilyName(int unitFamilyId)
+        {
+            return _provider.XmlProvider.GetUnitsFamilyName(unitFamilyId);
+        }
     }
 }

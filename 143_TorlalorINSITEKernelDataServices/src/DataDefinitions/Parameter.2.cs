@@ -2,6 +2,13 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
 {
     internal partial class Parameter
     {
+        public string Description { get { return Name; } }
+
+        public int LastSourceAddress { get { return _sourceAddress; } }
+
+        /// <summary>A pre-GTIS4.5 parameter holds no GTIS4.5 value (its value is the pre-GTIS4.5 one).</summary>
+        Torlalor.INSITE.Kernel.ECMServicesCommonTypes.IParameterValue Torlalor.INSITE.Kernel.ECMServicesAPI.IParameter.ParameterValue { get { return null; } }
+
         /// <summary>Shows the raw value through the value converter.</summary>
         protected void SetDisplayValue()
         {

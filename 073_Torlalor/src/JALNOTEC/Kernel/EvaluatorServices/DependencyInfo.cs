@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Torlalor.INSITE.Kernel.CommunicationServices;
 using Torlalor.INSITE.Kernel.MetadataServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.MessageLogger;

@@ -97,7 +97,7 @@ namespace Torlalor.INSITE.Kernel.ImageServices
             template.XmlResolver = null;
             try
             {
-                using (Stream templateStream = Utilities.ExtractFile(m_templateFilePath))
+                using (Stream templateStream = ImageServicesPreGTIS45.Utilities.ExtractFile(m_templateFilePath))
                 {
                     template.Load(templateStream);
                 }

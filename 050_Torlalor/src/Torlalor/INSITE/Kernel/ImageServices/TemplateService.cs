@@ -89,7 +89,7 @@ namespace Torlalor.INSITE.Kernel.ImageServices
             {
                 // Read the password from the templet and transfer to ECU
                 // get template content, and transfer to ECU
-                coTemplateReader = new XmlTextReader(Utilities.ExtractFile(templateFilePath));
+                coTemplateReader = new XmlTextReader(ImageServicesPreGTIS45.Utilities.ExtractFile(templateFilePath));
                 // Resolving external entities is turned off so a template file cannot pull in
                 // outside DTDs or entity content while it is being read.
                 coTemplateReader.XmlResolver = null;
