@@ -26,3 +26,14 @@ INSERT INTO Parameters VALUES (3, 1, 1179651, 'IDLE_SPEED_SETPOINT', 3, NULL, NU
 INSERT INTO Parameters VALUES (4, 1, 1245186, 'SEC_KEY', 3, NULL, NULL, NULL, 16, 1, 0, 255, '', 0, 65535, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (5, 1, 1310721, 'ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (6, 1, 1310722, 'ENGINE_SPEED_LIMIT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 8000, 0, NULL, NULL, 0);
+
+-- Features (Type: the detect type) and the parameters of their subfeatures: the idle speed feature
+-- holds IDLE_SPEED_SETPOINT (Parameters.Id 3); fan control's parameter is defined by the PCFG alone.
+CREATE TABLE Features (Id INTEGER PRIMARY KEY, Name TEXT, Type INTEGER, EcuId INTEGER);
+CREATE TABLE SubFeatures (Id INTEGER PRIMARY KEY, ParentFeatureId INTEGER, Name TEXT);
+CREATE TABLE SubFeatureParameters (SubFeaturesId INTEGER, ParameterId INTEGER);
+INSERT INTO Features VALUES (1, 'Idle Speed Control', 4, 1);
+INSERT INTO Features VALUES (2, 'Fan Control', 4, 1);
+INSERT INTO SubFeatures VALUES (1, 1, 'Idle Speed');
+INSERT INTO SubFeatures VALUES (2, 2, 'Fan Mode');
+INSERT INTO SubFeatureParameters VALUES (1, 3);

@@ -1,0 +1,300 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml;
+using Nemesis;
+using NemesisCore;
+using Torlalor.INSITE.Kernel.ECMServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine;
+using Xunit;
+using ConnectionType = Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionType;
+
+namespace Torlalor.Tests
+{
+    /// <summary>
+    /// The kernel's services as ECMServices hands them out, initialized with the shipped metadata
+    /// (123's database and XML resources, 148's PCFG) on the Nemesis simulated ECM.
+    /// </summary>
+    public class KernelServicesTests
+    {
+        private static readonly string Root = UpdateManagerTests.RepositoryRoot();
+        private static readonly string MetadataData = Path.Combine(Root, "123_TorlalorINSITEKernelMetadataServ", "data");
+        private static readonly string ConfigFile = Path.Combine(Root, "148_ConfigMetadataCaching", "data", "Sample.pcfg");
+        private static readonly string IclDataFolder = Path.Combine(Root, "032_EcuModuleAccess", "data");
+        private static readonly string SampleCbf = Path.Combine(Root, "170_NemesisCore", "data", "Sample.cbf");
+        private static readonly string SampleImage = Path.Combine(Root, "094_TorlalorINSITEKernel", "data", "Sample.tis");
+
+        private static ECMServices CreateKernel()
+        {
+            var kernel = new ECMServices();
+            kernel.Initialize(Path.Combine(MetadataData, "Metadata.SQLite"), Path.Combine(MetadataData, "xml"), null, IclDataFolder, ConfigFile, null, null);
+            return kernel;
+        }
+
+        private static ProtocolSimDevice StartSimulatedEcm()
+        {
+            ConnectionManager.Initialize();
+            var device = new ProtocolSimDevice();
+            DeviceManager.Instance.AddDevices(device);
+            device.DeviceConfig.DeviceType = DeviceTypes.CLIP;
+            device.DeviceConfig.DeviceAddr = 0;
+            device.DeviceConfig.CbfFilePath = SampleCbf;
+            device.CreateSimInfo();
+            device.StartSimulation();
+            return device;
+        }
+
+        private static IConnection Connect(ECMServices kernel)
+        {
+            IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
+            ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
+            return connection;
+        }
+
+        private static string TempFile(string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "kernel-services-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, name);
+        }
+
+        [Fact]
+        public void MetadataGivesParameterDefinitionsByIdAndByName()
+        {
+            IMetadataServices metadata = CreateKernel().MetadataServices;
+            IParameterDefinition speed = metadata.ParameterDefinitions.GetParameterDefinition(1, 1179649);
+            Assert.Equal("ENGINE_SPEED", speed.Name);
+            Assert.Equal("rpm", metadata.GetUnitShortNameInEnglish(speed.UnitId));
+            Assert.Equal(1310721, metadata.ParameterDefinitions.GetParameterId("ECM_RUN_TIME"));
+
+            // FAN_CONTROL_MODE is defined by the PCFG alone, its values by an enumeration.
+            Assert.Equal(1245185, metadata.GetPCFGParameterID("FAN_CONTROL_MODE"));
+            IParameterDefinition fan = metadata.ParameterDefinitions.GetParameterDefinition(1, 1245185);
+            Assert.Contains("Auto", metadata.Enumerations.GetEnumeration(fan.EnumerationId).DisplayValues.Cast<string>());
+
+            Assert.Null(metadata.ParameterDefinitions.GetParameterDefinition(1, 999));
+            Assert.Equal(0, metadata.ParameterDefinitions.GetParameterId("NO_SUCH_PARAMETER"));
+        }
+
+        [Fact]
+        public void DataServicesReadConvertAndWriteOnASimulatorConnection()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+
+                IParameter speed = data.ReadParameter(0x00120001);
+                Assert.Equal(800, speed.RawValueAs<int>());
+                Assert.Equal("800.000", speed.DisplayValue);
+                Assert.Equal("Auto", data.ReadParameter(0x00130001).DisplayValue);
+
+                data.WriteParameter(0x00120003, (object)"750", false, false);
+                Assert.Equal(750, data.ReadParameter(0x00120003).RawValueAs<int>());
+
+                Assert.Equal(ECMServicesErrorCodes.ErrorFromECU, data.ReadParameter(0x00999999).LastReadStatus);
+            }
+            finally
+            {
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+
+        [Fact]
+        public void ImageServicesListTheParametersOfASampleImage()
+        {
+            IImageServices images = CreateKernel().ImageServices;
+            IOfflineImageService image = images.Add(SampleImage);
+            var printout = new XmlDocument();
+            printout.Load(image.TransformImageForPrinting("1"));
+            Assert.Equal("700", printout.SelectSingleNode("//Parameter[@ID='1179651']/@Value").Value);
+            image.Close();
+
+            Assert.Equal(ECMServicesErrorCodes.FileNotFound, Assert.Throws<ECMServicesException>(() => images.Add(Path.Combine(Root, "no_such.tis"))).ErrorCode);
+        }
+
+        [Fact]
+        public void TemplateServiceExportsATemplateForPrinting()
+        {
+            IImageServices images = CreateKernel().ImageServices;
+            string template = TempFile("Sample.tmpl");
+            File.Copy(Path.Combine(Root, "050_Torlalor", "data", "SampleTemplate.xml"), template);
+            Assert.Equal(ECMServicesErrorCodes.InvalidFileFormat, Assert.Throws<ECMServicesException>(() => images.AddTemplateService(template).TransformTemplateForPrinting()).ErrorCode);
+
+            Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.Utilities.CompressFile(template);
+            var printout = new XmlDocument();
+            printout.Load(images.AddTemplateService(template).TransformTemplateForPrinting());
+            Assert.Equal("700", printout.SelectSingleNode("//Feature[@ID='1']//Parameter[@ID='1179651']/@Value").Value);
+            Assert.Equal("Auto", printout.SelectSingleNode("//SubFeature[@ID='2']/Parameter[@ID='1245185']/@Value").Value);
+        }
+
+        [Fact]
+        public void FormulaEngineEvaluatesFormulasAndConditions()
+        {
+            double a = 4;
+            var formula = new ExpressionFormula("(@a + 2) * 3 - 1.5e1 / 5");
+            formula.ValueNeeded += name => a;
+            Assert.Equal(15.0, Convert.ToDouble(formula.Evaluate()));
+            a = 1;
+            Assert.Equal(6.0, Convert.ToDouble(formula.Evaluate()));
+
+            var condition = new ExpressionCondition("@a < 2 and @b >= 2 or false");
+            condition.ValueNeeded += name => name.EndsWith("a") ? 1 : 3;
+            Assert.Equal(true, condition.Evaluate());
+
+            Assert.Throws<FormatException>(() => new ExpressionFormula("(1 + 2").Evaluate());
+        }
+
+        [Fact]
+        public void MonitorServiceLogsTwoParametersAndAMarker()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                int ecuId = connection.Systems[0].GetECUByAddress(0).Id;
+                IMonitorService monitor = kernel.MonitorServices.Add(connection.ConnectionId);
+                monitor.AddParameter(0x00120001, ecuId, 250, TriggerType.Periodic);
+                monitor.AddParameter(0x00140001, ecuId, 250, TriggerType.Periodic);
+                monitor.SetSamplingRate(250);
+                int updates = 0;
+                monitor.RawValueUpdated += (sender, e) => Interlocked.Increment(ref updates);
+
+                string logFile = TempFile("monitor.log");
+                monitor.Logger.LogFilePath = logFile;
+                monitor.Logger.StartLogging();
+                monitor.StartMonitoring();
+                Thread.Sleep(1000);
+                monitor.Logger.AddEventMarker(7);
+                Thread.Sleep(500);
+                monitor.StopMonitoring();
+                monitor.Logger.StopLogging();
+
+                Assert.True(updates >= 4);
+                string log = File.ReadAllText(logFile);
+                Assert.Contains("ParameterId=\"1179649\"", log);
+                Assert.Contains("ParameterId=\"1310721\"", log);
+                Assert.Contains("EventId=\"7\"", log);
+                Assert.Throws<ArgumentNullException>(() => monitor.Logger.SetHeaderItem("", "x"));
+            }
+            finally
+            {
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+
+        [Fact]
+        public void SimulatorServiceStaysBehindTheSimulatorsLicence()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                ISimulatorService simulator = kernel.SimulatorServices.Add(connection.ConnectionId);
+                Assert.Equal(ECMServicesErrorCodes.FileNotFound, Assert.Throws<ECMServicesException>(() => simulator.StartSimulation(Path.Combine(Root, "no_such.cbf"), 0)).ErrorCode);
+                Assert.Throws<NemesisException>(() => simulator.StartSimulation(SampleCbf, 0));
+            }
+            finally
+            {
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+
+        [Fact]
+        public void PreGtisKernelGivesMetadataDataAndMonitorsOverJ1939()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                IECMServices preGtis = CreateKernel().PreGTISECMServices;
+                IMetadataServices metadata = preGtis.MetadataServices;
+                Assert.Equal("Engine Speed", metadata.GetParameterDisplayNameInEnglish(1001, 1));
+                Assert.Equal("rpm", metadata.GetUnitShortNameInEnglish(1));
+                var systems = ((Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataServices)metadata).SystemInformationProvider;
+                Assert.Equal("ISX15-CM871", systems.GetSystemInformation(1).PrimaryProductId);
+                Assert.Equal(0, systems.GetSystemInformation(7).SystemType);
+
+                IConnection connection = preGtis.Connections.Add(ConnectionType.J1939, true);
+                IMonitorService monitor = preGtis.MonitorServices.Add(connection.ConnectionId);
+                Assert.Equal(ECMServicesErrorCodes.ConnectionNotActive, Assert.ThrowsAny<ECMServicesException>(() => monitor.StartMonitoring()).ErrorCode);
+                ((ISystemConnector)connection).Connect(new PhysicalConnectionConfiguration());
+
+                IECUDataService data = preGtis.DataServices.AddECUDataService(connection.ConnectionId);
+                Assert.Equal(800, data.ReadParameter(0x00120001).RawValueAs<int>());
+                data.WriteParameter(0x00120003, (object)"750", false, false);
+                Assert.Equal(750, data.ReadParameter(0x00120003).RawValueAs<int>());
+                Assert.Throws<Torlalor.INSITE.Kernel.Utilities.InSiteLocalizedException>(() => data.IsReadBlocked(0));
+
+                int ecuId = connection.Systems[0].GetECUByAddress(0).Id;
+                monitor.AddParameter(0x00120001, ecuId, 250, TriggerType.Periodic);
+                monitor.AddParameter(0x00140001, ecuId, 250, TriggerType.Periodic);
+                monitor.SetSamplingRate(250);
+                string logFile = TempFile("pregtis.xml");
+                monitor.Logger.LogFilePath = logFile;
+                monitor.Logger.StartLogging();
+                monitor.StartMonitoring();
+                Thread.Sleep(1000);
+                monitor.Logger.AddEventMarker(3);
+                Thread.Sleep(500);
+                monitor.StopMonitoring();
+                monitor.Logger.StopLogging();
+                var log = new XmlDocument();
+                log.Load(logFile);
+                Assert.NotEmpty(log.SelectNodes("//Samples/*").Cast<XmlNode>());
+                Assert.Contains("EventId=\"3\"", log.OuterXml);
+            }
+            finally
+            {
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+
+        [Fact]
+        public void LegacyClientReadsThroughTheComAdapters()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            string keyPath = @"SOFTWARE\Torlalor Tests\Kernel " + Guid.NewGuid();
+            try
+            {
+                using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(keyPath))
+                {
+                    key.SetValue("MetadataDatabasePath", Path.Combine(MetadataData, "Metadata.SQLite"));
+                    key.SetValue("XmlResourcesFolderPath", Path.Combine(MetadataData, "xml"));
+                    key.SetValue("ICLDatafilesFolderPath", IclDataFolder);
+                    key.SetValue("ConfigFilePath", ConfigFile);
+                }
+                // The legacy interfaces are embedded interop types: a client binds to them late.
+                dynamic services = new ECMServicesAdapter.ECMServicesAdapter();
+                ((KSPAPILib.IKernelService)services).Init(keyPath, 0);
+                Assert.Equal("-1", services.ActiveConnectionID);
+
+                Type connectionTypes = typeof(ECMServicesAdapter.ECMServicesAdapter).Assembly.GetType("ECMSERVICESAPILib.ConnectionTypesEnum");
+                dynamic connection = services.Connections.Add((dynamic)Enum.Parse(connectionTypes, "CT_Simulator"));
+                connection.Connect("");
+                Assert.True(connection.IsConnected);
+                Assert.Null(services.Connections.Add((dynamic)Enum.Parse(connectionTypes, "CT_NoConnection")));
+
+                Type readTypes = typeof(ECMServicesAdapter.ECMServicesAdapter).Assembly.GetType("ECMSERVICESAPILib.ReadTypesEnum");
+                dynamic data = services.DataServices.Add(connection.ID);
+                Assert.Equal("800.000", data.Read("1179649", (dynamic)Enum.Parse(readTypes, "NO_READ_TYPE")).DisplayValue);
+                Assert.Equal((int)ECMServicesErrorCodes.ErrorFromECU, data.Read("10065305", (dynamic)Enum.Parse(readTypes, "NO_READ_TYPE")).ReadStatus);
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(keyPath, false);
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+    }
+}
