@@ -4,6 +4,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.IO;
+using System.Xml.Serialization;
 using Torlalor.SecureCSSComponent;
 using Torlalor.SecureCSSComponent.Serializers;
 using Torlalor.SecureCSSComponent.Helper;
@@ -13,6 +14,7 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]private CSSResponseData serverResponse;[DebuggerBrowsable(DebuggerBrowsableState.Never)]private CSSServerConfigData serverConfig;[DebuggerBrowsable(DebuggerBrowsableState.Never)]private CSSAuthorizationToken authorizationToken;public CssServerCommunicator()
 		{
+			Initialize();
 		}
 
 		private async Task<ErrorCode> ConnectToServerAsync()
@@ -41,18 +43,18 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 				HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(token, content);
 				if (!httpResponseMessage.IsSuccessStatusCode)
 				{
-					return ErrorCode.ServerAuthenticationFail;
+					return ErrorCode.ErrorRetrievingAuthToken;
 				}
 				// A successful sign-in also overwrites the stored reply, so GetServerResponse
 				// returns the sign-in answer until a later send succeeds.
 				ParseServerResponse(await httpResponseMessage.Content.ReadAsStringAsync());
-				return ErrorCode.Success;
+				return ErrorCode.ErrorSuccess;
 			}
 		}
 
 		private string GetAuthTokenUri()
 		{
-			return serverConfig?.CSSAuthTokenURI;
+			return serverConfig?.CSSAuthenticationUrl;
 		}
 
 		private HttpClientHandler CreateHttpClientHandler()
@@ -65,8 +67,28 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 			return serverConfig?.SerialNumber;
 		}
 
+		/// <summary>
+		/// Loads the server settings from CSSServerConfig.xml beside this assembly and takes the
+		/// sign-in credentials from them. Without the file the settings stay null.
+		/// </summary>
 		private void Initialize()
 		{
+			string file = Path.Combine(Path.GetDirectoryName(typeof(CssServerCommunicator).Assembly.Location), "CSSServerConfig.xml");
+			if (!File.Exists(file))
+			{
+				return;
+			}
+			using (FileStream stream = File.OpenRead(file))
+			{
+				serverConfig = (CSSServerConfigData)new XmlSerializer(typeof(CSSServerConfigData)).Deserialize(stream);
+			}
+			authorizationToken = new CSSAuthorizationToken
+			{
+				Apikey = serverConfig.ConsumerKey,
+				Username = serverConfig.UserName,
+				Password = serverConfig.Password,
+				ACCSID = serverConfig.Token
+			};
 		}
 
 		/// <summary>
@@ -75,6 +97,10 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 		/// </summary>
 		private async Task<ErrorCode> EnsureConnectedAsync()
 		{
+			if (serverConfig == null)
+			{
+				return ErrorCode.ErrorLoadingConfigInfo;
+			}
 			return await ConnectToServerAsync();
 		}
 
@@ -90,7 +116,7 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 
 		private string GetServiceUri()
 		{
-			return serverConfig?.CSSAuthTokenURI;
+			return serverConfig?.CSSDataRequestUrl;
 		}
 		
 		private string ToUpperText(string text)
@@ -121,7 +147,7 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 			// A failed sign-in ends the call here with the sign-in's error code. Nothing is sent,
 			// and the stored reply keeps whatever the last successful call left.
 			ErrorCode errorCode = await EnsureConnectedAsync();
-			if (errorCode != ErrorCode.Success)
+			if (errorCode != ErrorCode.ErrorSuccess)
 			{
 				return errorCode;
 			}
@@ -142,22 +168,22 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 					json = Encoding.UTF8.GetString(stream.ToArray());
 				}
 				HttpContent content = new StringContent(json, Encoding.UTF8, "application/json");
-				HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(GetServiceUri(), content);
+				HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(serverConfig?.CSSRequestAckUrl, content);
 				// On a non-success status the body is never read, so the stored reply is still the
 				// sign-in answer from just before.
 				if (!httpResponseMessage.IsSuccessStatusCode)
 				{
-					return ErrorCode.ServerCommunicationFail;
+					return ErrorCode.ErrorSendingAck;
 				}
 				ParseServerResponse(await httpResponseMessage.Content.ReadAsStringAsync());
-				return ErrorCode.Success;
+				return ErrorCode.ErrorSuccess;
 			}
 		}
 
-		public async Task<ErrorCode> SendDataToCSSServer(string jsonData, string cssJobOrderId)
+		public async Task<ErrorCode> SendDataToCSSServer(string cssJobOrderId, string jsonData)
 		{
 			ErrorCode errorCode = await EnsureConnectedAsync();
-			if (errorCode != ErrorCode.Success)
+			if (errorCode != ErrorCode.ErrorSuccess)
 			{
 				return errorCode;
 			}
@@ -170,10 +196,10 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 				HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(GetServiceUri(), content);
 				if (!httpResponseMessage.IsSuccessStatusCode)
 				{
-					return ErrorCode.ServerCommunicationFail;
+					return ErrorCode.ErrorSendingData;
 				}
 				ParseServerResponse(await httpResponseMessage.Content.ReadAsStringAsync());
-				return ErrorCode.Success;
+				return ErrorCode.ErrorSuccess;
 			}
 		}
 		

@@ -10,6 +10,8 @@ using Lookup;
 using Messaging;
 using Models;
 using Validation;
+using EcmWebClient;
+using Torlalor.INSITE.CNL.CalibrationProvider.JSONResponseSerializers;
 
 /// <summary>
 /// Holds two buffers. messageLog keeps every published message until Flush. pendingMessages keeps
@@ -101,7 +103,23 @@ internal class DownloadChecker : IValidator, IEcmFinder {
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public List<IEcmLocation> FindMatches(IECMsInformation c) {
-		return new List<IEcmLocation>();
+		// One location for each controller whose calibration the service offers for download.
+		List<IEcmLocation> list = new List<IEcmLocation>();
+		EcmInfoDownloader downloader = new EcmInfoDownloader(serviceAddress, request);
+		for (int i = 0; i < c.Count; i++) {
+			IECMInformation ecm = c.Get(i);
+			CalibrationDownloadCheckInfo check = downloader.CheckDownload(ecm.ECMCode);
+			if (check?.statusCode != StatusCodes.Success) {
+				continue;
+			}
+			CalibrationEntry entry = (CalibrationEntry)CalibrationEntry.FromContext(StatusCodes.CalibrationContext.Download, check);
+			entry.SetSourceName(ecm.PartNumber);
+			entry.SetSourceKey(ecm.SerialNumber);
+			entry.Location = check.fileId;
+			entry.SetIsValid(true);
+			list.Add(entry);
+		}
+		return list;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -172,7 +190,7 @@ internal class CalibrationEntry : IEcmLocation {
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	public StatusCodes.CalibrationContext GetContext() {
+	public StatusCodes.CalibrationContext GetCalibrationContext() {
 		return context;
 	}
 

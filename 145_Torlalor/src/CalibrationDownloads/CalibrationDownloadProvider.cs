@@ -7,20 +7,17 @@ using Calibration.Discovery;
 using Calibration.Validation;
 using EcmWebClient;
 using Calibration.Files;
+using CalibrationParsing;
+using Models;
 
 namespace CalibrationDownloads
 {
     /// <summary>
-    /// Stateless as shown: the constructor ignores both arguments, and Validate reports the
-    /// provider as available for every input, even a cancelled token.
+    /// Finds and checks the controllers' calibrations through the calibration service's client.
     /// </summary>
     internal class CalibrationDownloadProvider : ICalibrationValidator, ICalibrationFileFinder
     {
-        /// <summary>
-        /// Declared as object and never assigned by the constructor, so any code reading it sees
-        /// null.
-        /// </summary>
-        private readonly object infoDownloader;
+        private readonly EcmInfoDownloader infoDownloader;
 
         private object searchResult;
 
@@ -29,6 +26,7 @@ namespace CalibrationDownloads
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CalibrationDownloadProvider(EcmInfoDownloader downloader, string providerName)
         {
+            infoDownloader = downloader;
         }
 
         /// <summary>
@@ -39,13 +37,15 @@ namespace CalibrationDownloads
         /// <returns>true if the provider is available; otherwise, false.</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool Validate(IECMsInformation ecmsInformation, CancellationToken cancellationToken)
-        { return true; }
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            return infoDownloader.GetAccessToken() != null;
+        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<ICalibrationFile> FindFiles(IECMsInformation ecmsInformation)
         {
-            // Returns null rather than an empty list, so callers must null-check before iterating.
-            return default(List<ICalibrationFile>);
+            return new CalibrationListReader(infoDownloader).Search(ecmsInformation);
         }
 
         /// <summary>
@@ -56,8 +56,14 @@ namespace CalibrationDownloads
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool CalibrationDownloadCheck(IECMsInformation ecmsInfo)
         {
-            // Always false as written, whatever the module information says.
-            return default(bool);
+            for (int i = 0; i < ecmsInfo.Count; i++)
+            {
+                if (infoDownloader.CheckDownload(ecmsInfo.Get(i).ECMCode)?.statusCode == StatusCodes.Success)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }

@@ -6,15 +6,14 @@ using Calibration.Files;
 namespace CalibrationFiles
 {
     /// <summary>
-    /// Holds the file's metadata as separate fields; the getters shown return defaults and the
-    /// setters store nothing, so values written are never read back.
+    /// Holds the file's metadata as separate fields.
     /// </summary>
     internal class CalibrationFileEntry : ICalibrationFile
     {
         private CalibrationFileInfo fileInfo;
 
         /// <summary>
-        /// Stays false unless SetLoaded writes it, and SetLoaded as shown leaves it unchanged.
+        /// Stays false unless SetLoaded writes it.
         /// </summary>
         private bool loaded;
 
@@ -29,7 +28,7 @@ namespace CalibrationFiles
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ICalibrationFile FromFileInfo(CalibrationFileInfo info, object state)
         {
-            return null;
+            return new CalibrationFileEntry(info);
         }
 
         /// <summary>
@@ -39,6 +38,7 @@ namespace CalibrationFiles
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CalibrationFileEntry(CalibrationFileInfo info)
         {
+            fileInfo = info;
         }
 
         /// <summary>
@@ -48,76 +48,85 @@ namespace CalibrationFiles
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void CopyFrom(ICalibrationFile source)
         {
+            fileInfo = source.Format();
+            loaded = source.IsValid();
+            readOnly = source.IsReadOnly();
+            location = source.Location;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public CalibrationFileInfo Format()
         {
-            // Null whatever was passed to the constructor or SetFormat.
-            return default(CalibrationFileInfo);
+            return fileInfo;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         private void SetFormat(CalibrationFileInfo value)
         {
+            fileInfo = value;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public bool IsValid()
         {
-            // Always false, so any filter on validity drops every entry.
-            return default(bool);
+            return loaded;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public void SetLoaded(bool value)
         {
+            loaded = value;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public string Name()
         {
-            return default(string);
+            return fileInfo?.EcmCode;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public string Description()
+        {
+            return fileInfo?.Description;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public void SetChecksum(string value)
         {
+            checksum = value;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public bool IsReadOnly()
         {
-            // Reports false even after SetReadOnly(true).
-            return default(bool);
+            return readOnly;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public void SetReadOnly(bool value)
         {
+            readOnly = value;
         }
 
-        /// <summary>
-        /// Get returns null regardless of what set received.
-        /// </summary>
         public string Location
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return location;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                location = value;
             }
         }
 
@@ -125,14 +134,14 @@ namespace CalibrationFiles
         [System.Runtime.CompilerServices.SpecialName]
         public string DisplayName()
         {
-            // Null even after SetDisplayName, so display code should fall back to another label.
-            return default(string);
+            return displayName;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
         public void SetDisplayName(string value)
         {
+            displayName = value;
         }
     }
 }

@@ -5,12 +5,25 @@ using Torlalor.INSITE.CNL.CalibrationProvider;
 using EcmWebClient;
 using Calibration.Files;
 using EcmSearchProviders;
+using GW6UqTLQphqF8hrC4g;
+using CalibrationFiles;
+using Models;
+using Torlalor.INSITE.CNL.CalibrationProvider.JSONResponseSerializers;
 
 namespace CalibrationParsing
 {
+    /// <summary>
+    /// Lists the controllers' calibrations from the calibration history the service sends for
+    /// each ECM code.
+    /// </summary>
     internal class CalibrationListReader : EcmSearchProviderBase
     {
         private object searchState;
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public CalibrationListReader(EcmInfoDownloader downloader) : base(downloader)
+        {
+        }
 
         /// <summary>
         /// Never set by the code shown; IsSupported3 returns true without consulting it.
@@ -27,21 +40,51 @@ namespace CalibrationParsing
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override List<ICalibrationFile> SearchCore(IECMsInformation ecmsInformation)
         {
-            // Returns null, so the base search class receives no list for any module.
-            return default(List<ICalibrationFile>);
+            List<ICalibrationFile> files = new List<ICalibrationFile>();
+            for (int i = 0; i < ecmsInformation.Count; i++)
+            {
+                EcmInfoDownloader.SearchRequest request = new EcmInfoDownloader.SearchRequest(ecmsInformation.Get(i).ECMCode);
+                using (Stream stream = Downloader.Search(request))
+                {
+                    files.AddRange(ReadCalibrations(request, stream));
+                }
+            }
+            return files;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string ParseValue(string value)
         {
-            // Returns null for every input, including null or empty text.
-            return default(string);
+            // Blank text is no value.
+            return string.IsNullOrWhiteSpace(value) ? null : value.Trim();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private List<ICalibrationFile> ReadCalibrations(EcmInfoDownloader.SearchRequest request, System.IO.Stream stream)
         {
-            return default(List<ICalibrationFile>);
+            // Entries whose status is not success (an unknown ECM code, a refused sign-in) list no
+            // calibration.
+            List<ICalibrationFile> files = new List<ICalibrationFile>();
+            List<CalibrationHistoryInfo> history = (List<CalibrationHistoryInfo>)new DataContractJsonSerializer(typeof(List<CalibrationHistoryInfo>)).ReadObject(stream);
+            foreach (CalibrationHistoryInfo entry in history)
+            {
+                if (entry.statusCode != StatusCodes.Success)
+                {
+                    continue;
+                }
+                CalibrationFileEntry file = new CalibrationFileEntry(new CalibrationFileInfo
+                {
+                    EcmCode = ParseValue(entry.ecmCode) ?? request.EcmCode,
+                    Description = ParseValue(entry.DESCRIPTION),
+                    RevisionDate = ParseValue(entry.REVISION_DATE),
+                    EsnRange = ParseValue(entry.ESN_RANGE),
+                    Warrantable = ParseValue(entry.WARRANTABLE),
+                    CampaignNumber = ParseValue(entry.CAMPAIGN_NUMBER)
+                });
+                file.SetLoaded(true);
+                files.Add(file);
+            }
+            return files;
         }
     }
 }

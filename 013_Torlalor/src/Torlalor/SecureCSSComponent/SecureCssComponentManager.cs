@@ -7,7 +7,7 @@ namespace Torlalor.SecureCSSComponent
     {
         public static ICssServerCommunicationHelper GetCssServerCommunicationHelper()
         {
-            return null;
+            return new CssServerClient.CssServerCommunicator();
         }
     }
 }

@@ -26,6 +26,6 @@ namespace Torlalor.SecureCSSComponent.Helper
         ErrorLoadingConfigInfo = 1,
         ErrorRetrievingAuthToken = 2,
         ErrorSendingAck = 3,
-        ErrorSendingData = 3
+        ErrorSendingData = 4
     }
 }

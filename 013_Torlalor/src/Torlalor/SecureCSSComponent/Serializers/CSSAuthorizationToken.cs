@@ -25,6 +25,17 @@ namespace Torlalor.SecureCSSComponent.Serializers
         private string issued_at { get; set; }
         [DataMember]
         private string signature { get; set; }
+        /// <summary>
+        /// The sign-in credentials, sent with the sign-in post.
+        /// </summary>
+        [DataMember]
+        private string apikey { get; set; }
+        [DataMember]
+        private string username { get; set; }
+        [DataMember]
+        private string password { get; set; }
+        [DataMember]
+        private string accsid { get; set; }
 
         /// <summary>
         /// The public properties carry no DataMember, so they only wrap the private members and
@@ -64,6 +75,30 @@ namespace Torlalor.SecureCSSComponent.Serializers
         {
             get { return this.signature; }
             set { this.signature = value; }
+        }
+
+        public string Apikey
+        {
+            get { return this.apikey; }
+            set { this.apikey = value; }
+        }
+
+        public string Username
+        {
+            get { return this.username; }
+            set { this.username = value; }
+        }
+
+        public string Password
+        {
+            get { return this.password; }
+            set { this.password = value; }
+        }
+
+        public string ACCSID
+        {
+            get { return this.accsid; }
+            set { this.accsid = value; }
         }
     }
 }

@@ -22,6 +22,7 @@ namespace Torlalor.SecureCSSComponent.Serializers
         private string userNameField;
         private string passwordField;
         private string tokenField;
+        private string serialNumberField;
 
         public string CSSAuthenticationUrl
         {
@@ -69,6 +70,12 @@ namespace Torlalor.SecureCSSComponent.Serializers
         {
             get { return this.tokenField; }
             set { this.tokenField = value; }
+        }
+
+        public string SerialNumber
+        {
+            get { return this.serialNumberField; }
+            set { this.serialNumberField = value; }
         }
     }
 }

@@ -33,6 +33,24 @@ namespace Torlalor.INSITE.CNL.CalibrationProvider
         }
 
         /// <summary>
+        /// Update the information about a communicating ECM: it replaces the entry with the same
+        /// source address, or is added when there is none
+        /// </summary>
+        /// <param name="ecmInformation">Information about a communicating ECM</param>
+        public void Update(IECMInformation ecmInformation)
+        {
+            int index = FindIndex(ecm => ecm != null && ecm.SourceAddress == ecmInformation.SourceAddress);
+            if (index < 0)
+            {
+                base.Add(ecmInformation);
+            }
+            else
+            {
+                this[index] = ecmInformation;
+            }
+        }
+
+        /// <summary>
         /// Retrieve a single instance of information about a
         /// communicating ECM
         /// </summary>
