@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
@@ -204,118 +205,168 @@ namespace WorkOrdersLib
 	}
 
 	/// <summary>
-	/// Creatable COM coclass that collects work orders and steps through them. Members are extern
-	/// InternalCall stubs, so the runtime forwards each call to the COM object; they have no
-	/// managed bodies.
+	/// Creatable COM coclass that collects work orders and steps through them. Its server is this
+	/// code: the work orders are kept in a list with a current position.
 	/// </summary>
 	[TypeLibType (TypeLibTypeFlags.FCanCreate)]
 	[Guid ("D817E44F-3E13-4033-A3A4-02A51CEDBAA4")]
 	[ClassInterface (ClassInterfaceType.None)]
-	[ComImport]
 	public class workOrderDataSetClass : IWorkOrderDataSet, workOrderDataSet
 	{
+		private readonly List<WorkOrderData> workOrders = new List<WorkOrderData> ();
+		private int position;
+
 		/// <summary>
 		/// Takes twelve values for each work order, but getNext returns only the first four of
 		/// them.
 		/// </summary>
-		[MethodImpl (MethodImplOptions.InternalCall)]
 		[DispId (0x00000001)]
-		public virtual extern void AddWorkOrdersToDataList ([In][MarshalAs (UnmanagedType.BStr)] string WOID, [In] int WOSystemType, [In][MarshalAs (UnmanagedType.BStr)] string WOEngineSN, [In][MarshalAs (UnmanagedType.BStr)] string WorkorderRecordSetWOID, [In][MarshalAs (UnmanagedType.BStr)] string bstrName, [In] int lSysType, [In][MarshalAs (UnmanagedType.BStr)] string bstrCustomerName, [In][MarshalAs (UnmanagedType.BStr)] string bstrVUnitNumber, [In][MarshalAs (UnmanagedType.BStr)] string serialno, [In][MarshalAs (UnmanagedType.BStr)] string cssJobId, [In] DateTime repairdate, [In] DateTime modifieddate);
+		public virtual void AddWorkOrdersToDataList ([In][MarshalAs (UnmanagedType.BStr)] string WOID, [In] int WOSystemType, [In][MarshalAs (UnmanagedType.BStr)] string WOEngineSN, [In][MarshalAs (UnmanagedType.BStr)] string WorkorderRecordSetWOID, [In][MarshalAs (UnmanagedType.BStr)] string bstrName, [In] int lSysType, [In][MarshalAs (UnmanagedType.BStr)] string bstrCustomerName, [In][MarshalAs (UnmanagedType.BStr)] string bstrVUnitNumber, [In][MarshalAs (UnmanagedType.BStr)] string serialno, [In][MarshalAs (UnmanagedType.BStr)] string cssJobId, [In] DateTime repairdate, [In] DateTime modifieddate)
+		{
+			workOrders.Add (new WorkOrderItem { WOID = WOID, WOSystemType = WOSystemType, WOEngineSN = WOEngineSN, WorkorderRecordSetWOID = WorkorderRecordSetWOID, Name = bstrName, SysType = lSysType, CustomerName = bstrCustomerName, VUnitNumber = bstrVUnitNumber, SerialNo = serialno, CSSJobId = cssJobId, RepairDate = repairdate, ModifiedDate = modifieddate });
+		}
 
 		/// <summary>
 		/// PreserveSig means a failing HRESULT from the component is not turned into an exception
 		/// here; moveFirst gives no sign of failure to the caller.
 		/// </summary>
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[DispId (0x00000002)]
-		public virtual extern void moveFirst ();
+		public virtual void moveFirst ()
+		{
+			position = 0;
+		}
 		/// <summary>
 		/// Without PreserveSig, a failing HRESULT is raised as an exception, and the four outputs
 		/// are then not assigned.
 		/// </summary>
-		[MethodImpl (MethodImplOptions.InternalCall)]
 		[DispId (0x00000003)]
-		public virtual extern void getNext ([MarshalAs (UnmanagedType.BStr)] out string WOID, out int WOSystemType, [MarshalAs (UnmanagedType.BStr)] out string WOEngineSN, [MarshalAs (UnmanagedType.BStr)] out string WorkorderRecordSetWOID);
+		public virtual void getNext ([MarshalAs (UnmanagedType.BStr)] out string WOID, out int WOSystemType, [MarshalAs (UnmanagedType.BStr)] out string WOEngineSN, [MarshalAs (UnmanagedType.BStr)] out string WorkorderRecordSetWOID)
+		{
+			WorkOrderData workOrder = WorkOrderItem.Current (workOrders, position);
+			WOID = workOrder.WOID;
+			WOSystemType = workOrder.WOSystemType;
+			WOEngineSN = workOrder.WOEngineSN;
+			WorkorderRecordSetWOID = workOrder.WorkorderRecordSetWOID;
+		}
 
 		/// <summary>
 		/// With PreserveSig the bool is the method's direct return value, so a failing HRESULT
 		/// can't be told apart from a normal result.
 		/// </summary>
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[DispId (0x00000004)]
-		public virtual extern bool getIfEOF ();
+		public virtual bool getIfEOF ()
+		{
+			return position >= workOrders.Count;
+		}
 
 		/// <summary>
 		/// Under PreserveSig the count is the raw return value; there is no HRESULT check.
 		/// </summary>
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[DispId (0x00000005)]
-		public virtual extern int getCount ();
-		[MethodImpl (MethodImplOptions.InternalCall)]
+		public virtual int getCount ()
+		{
+			return workOrders.Count;
+		}
 		[DispId (0x00000006)]
-		public virtual extern void moveNext ();
+		public virtual void moveNext ()
+		{
+			WorkOrderItem.Current (workOrders, position);
+			position++;
+		}
 		/// <summary>
 		/// Returned as an interface pointer; under PreserveSig a failure is not raised, so check
 		/// for null before using the result.
 		/// </summary>
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[DispId (0x00000007)]
 		[return: MarshalAs (UnmanagedType.Interface)]
-		public virtual extern WorkOrderData getNextWorkOrderData ();
+		public virtual WorkOrderData getNextWorkOrderData ()
+		{
+			return getIfEOF () ? null : workOrders[position];
+		}
 	}
 
 	/// <summary>
-	/// Creatable COM coclass that collects work order images and steps through them, with the same
-	/// stub pattern as workOrderDataSetClass.
+	/// Creatable COM coclass that collects work order images and steps through them, kept like
+	/// workOrderDataSetClass.
 	/// </summary>
 	[TypeLibType (TypeLibTypeFlags.FCanCreate)]
 	[Guid ("77E6C9FB-A088-4B29-8211-8802F17B0BD7")]
 	[ClassInterface (ClassInterfaceType.None)]
-	[ComImport]
 	public class workorderImagesDataSetClass : IWorkOrderImagesDataSet, workorderImagesDataSet
 	{
-		[MethodImpl (MethodImplOptions.InternalCall)]
-		[DispId (0x00000001)]
-		public virtual extern void AddWorkOrderImageDataToList ([In][MarshalAs (UnmanagedType.BStr)] string bstrWOID, [In][MarshalAs (UnmanagedType.BStr)] string bstrFileName, [In][MarshalAs (UnmanagedType.BStr)] string bstrFilePath, [In] int lECMType, [In][MarshalAs (UnmanagedType.BStr)] string bstrSourceAddress, [In] int lType, [In] int lState, [In] DateTime startDate, [In][MarshalAs (UnmanagedType.BStr)] string bstrImageIdentifier, [In][MarshalAs (UnmanagedType.BStr)] string bstrVersion, [In][MarshalAs (UnmanagedType.BStr)] string bstrImageName, [In][MarshalAs (UnmanagedType.BStr)] string bstrServiceECMMktName, [In][MarshalAs (UnmanagedType.BStr)] string ecmName, [In][MarshalAs (UnmanagedType.BStr)] string bstrName);
+		private readonly List<workOrderImagesData> images = new List<workOrderImagesData> ();
+		private int position;
 
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[DispId (0x00000001)]
+		public virtual void AddWorkOrderImageDataToList ([In][MarshalAs (UnmanagedType.BStr)] string bstrWOID, [In][MarshalAs (UnmanagedType.BStr)] string bstrFileName, [In][MarshalAs (UnmanagedType.BStr)] string bstrFilePath, [In] int lECMType, [In][MarshalAs (UnmanagedType.BStr)] string bstrSourceAddress, [In] int lType, [In] int lState, [In] DateTime startDate, [In][MarshalAs (UnmanagedType.BStr)] string bstrImageIdentifier, [In][MarshalAs (UnmanagedType.BStr)] string bstrVersion, [In][MarshalAs (UnmanagedType.BStr)] string bstrImageName, [In][MarshalAs (UnmanagedType.BStr)] string bstrServiceECMMktName, [In][MarshalAs (UnmanagedType.BStr)] string ecmName, [In][MarshalAs (UnmanagedType.BStr)] string bstrName)
+		{
+			images.Add (new WorkOrderImageItem { WOID = bstrWOID, FileName = bstrFileName, FilePath = bstrFilePath, ECMType = lECMType, SourceAddress = bstrSourceAddress, Type = lType, State = lState, StartDate = startDate, ImageIdentifier = bstrImageIdentifier, Version = bstrVersion, ImageName = bstrImageName, ServiceECMMktName = bstrServiceECMMktName, ECMName = ecmName, Name = bstrName });
+		}
+
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[DispId (0x00000002)]
-		public virtual extern void moveFirst ();
+		public virtual void moveFirst ()
+		{
+			position = 0;
+		}
 
 		/// <summary>
 		/// DispIds here differ from workOrderDataSetClass (getIfEOF is 3 here, not 4), so the two
 		/// interfaces can't be swapped for each other by DispId.
 		/// </summary>
 		[DispId (0x00000003)]
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
-		public virtual extern bool getIfEOF ();
+		[MethodImpl (MethodImplOptions.PreserveSig)]
+		public virtual bool getIfEOF ()
+		{
+			return position >= images.Count;
+		}
 
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[DispId (0x00000004)]
-		public virtual extern int getCount ();
-		[MethodImpl (MethodImplOptions.InternalCall)]
+		public virtual int getCount ()
+		{
+			return images.Count;
+		}
 		[DispId (0x00000005)]
-		public virtual extern void moveNext ();
+		public virtual void moveNext ()
+		{
+			WorkOrderItem.Current (images, position);
+			position++;
+		}
 
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[DispId (0x00000006)]
 		[return: MarshalAs (UnmanagedType.Interface)]
-		public virtual extern workOrderImagesData getNextWorkOrderImagesData ();
+		public virtual workOrderImagesData getNextWorkOrderImagesData ()
+		{
+			return getIfEOF () ? null : images[position];
+		}
 
 		/// <summary>
 		/// Returns a separate set filtered to one work order ID; under PreserveSig a failure is not
 		/// raised, so check for null before use.
 		/// </summary>
 		[DispId (0x00000007)]
-		[MethodImpl (MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[MethodImpl (MethodImplOptions.PreserveSig)]
 		[return: MarshalAs (UnmanagedType.Interface)]
-		public virtual extern workorderImagesDataSet getImageDataForWorkOrder ([MarshalAs (UnmanagedType.BStr)] string bstrWOID);
+		public virtual workorderImagesDataSet getImageDataForWorkOrder ([MarshalAs (UnmanagedType.BStr)] string bstrWOID)
+		{
+			workorderImagesDataSetClass imagesOfWorkOrder = new workorderImagesDataSetClass ();
+			imagesOfWorkOrder.images.AddRange (images.FindAll (image => image.WOID == bstrWOID));
+			return imagesOfWorkOrder;
+		}
 		/// <summary>
 		/// Adds an existing workOrderImagesData object, as the other way in besides the
 		/// field-by-field AddWorkOrderImageDataToList.
 		/// </summary>
-		[MethodImpl (MethodImplOptions.InternalCall)]
 		[DispId (0x00000008)]
-		public virtual extern void AddWorkOrderImageToDataList ([MarshalAs (UnmanagedType.Interface)] workOrderImagesData workOrderImagesData);
+		public virtual void AddWorkOrderImageToDataList ([MarshalAs (UnmanagedType.Interface)] workOrderImagesData workOrderImagesData)
+		{
+			images.Add (workOrderImagesData);
+		}
 	}
 }
