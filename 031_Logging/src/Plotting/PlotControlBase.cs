@@ -70,6 +70,52 @@ namespace Plotting
                                          Color.FromArgb(171, 59, 169),
                                          Color.Black };
 
+        /// <summary>
+        /// The first colour of the list not in use, now marked in use; when all are in use, the
+        /// colours are handed out again from the first.
+        /// </summary>
+        protected Color TakeSeriesColor()
+        {
+            if (SeriesColorFlags == null)
+            {
+                SeriesColorFlags = new Dictionary<Color, bool>();
+            }
+            Color color = Array.Find(cColorList, c => !SeriesColorFlags.ContainsKey(c) || !SeriesColorFlags[c]);
+            if (color.IsEmpty)
+            {
+                color = cColorList[SeriesColorFlags.Count % cColorList.Length];
+            }
+            SeriesColorFlags[color] = true;
+            return color;
+        }
+
+        /// <summary>
+        /// Marks the colour free for the next channel.
+        /// </summary>
+        protected void ReleaseSeriesColor(Color color)
+        {
+            if (SeriesColorFlags != null && SeriesColorFlags.ContainsKey(color))
+            {
+                SeriesColorFlags[color] = false;
+            }
+        }
+
+        #endregion
+
+        #region Protected Methods
+
+        /// <summary>
+        /// Raises StartedStopped.
+        /// </summary>
+        protected void OnStartedStopped(bool started)
+        {
+            EventHandler<ChangeArgs> handler = StartedStopped;
+            if (handler != null)
+            {
+                handler(this, new ChangeArgs(started));
+            }
+        }
+
         #endregion
     }
 }
