@@ -2,14 +2,6 @@
 // helpers own, with only what 179 uses. The lead replaces them with their owners' types at merge.
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 
-namespace Torlalor.INSITE.CNL.Errors
-{
-    // ERRLOC: the error display a page keeps (179 only stores and hands it on).
-    public interface IErrorDisplay
-    {
-    }
-}
-
 namespace Torlalor.INSITE.CNL.Monitors
 {
     // COMMON: the monitor manager a helper hands out through GetSubSystem.
