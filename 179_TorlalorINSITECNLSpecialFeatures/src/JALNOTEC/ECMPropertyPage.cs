@@ -29,7 +29,7 @@ namespace Torlalor.JALNOTEC.CNL.SpecialFeatures
         {
             if (!string.IsNullOrEmpty(helpContextID))
             {
-                Help.ShowHelp(this, helpContextID);
+                System.Windows.Forms.Help.ShowHelp(this, helpContextID);
             }
         }
     }
