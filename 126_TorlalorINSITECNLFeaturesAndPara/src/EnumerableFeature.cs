@@ -18,7 +18,7 @@ public class EnumerableFeature : Feature, IEnumerableFnPElement
         // The mapping is taken from Enumeration once and cached; later calls reuse it.
         if (enumAndDisplayValues == null)
         {
-            enumAndDisplayValues = this.Enumeration;
+            enumAndDisplayValues = this.InfoProvider.GetEnumerationInfo(this.EnableId.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         return enumAndDisplayValues;

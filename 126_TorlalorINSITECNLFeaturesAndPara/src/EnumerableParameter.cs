@@ -19,6 +19,16 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 		#region Public Methods
 
 		/// <summary>
+		/// Initializes the parameter and takes its enumeration's display values and their enums.
+		/// </summary>
+		/// <param name="parameterInfo">Information about the parameter</param>
+		public override void Initialize(ParameterInfo parameterInfo)
+		{
+			base.Initialize(parameterInfo);
+			enumerationValuesAndDescriptions = InfoProvider.GetEnumerationInfo(Id.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
 		/// Returns enumerations info for the parameter
 		/// </summary>
 		/// <returns>The display values and their enums</returns>

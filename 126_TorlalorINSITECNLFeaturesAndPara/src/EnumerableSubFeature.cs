@@ -1,8 +1,6 @@
 using Torlalor.INSITE.CCL.UnitOfMeasure;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Attributes;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.SystemGlobal;
 using System;
 using System.Collections.Generic;
 using System.Linq;

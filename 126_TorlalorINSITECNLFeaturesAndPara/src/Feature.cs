@@ -1,11 +1,12 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Constants;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Delegates;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Resources;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
 using Torlalor.INSITE.Kernel.DataServicesPreGTIS45;
 using System.Linq;
@@ -314,6 +315,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="readFromECM"></param>
         public void RefreshElement(bool updateBucket, bool readFromECM)
         {
+            UpdateData(readFromECM);
         }
 
         /// <summary>
@@ -322,6 +324,8 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="tokenId"></param>
         public void ClearDesiredValue(int tokenId)
         {
+            InfoProvider.ClearDesiredValue(tokenId.ToString(CultureInfo.InvariantCulture));
+            DesiredValue = Value;
         }
 
         /// <summary>
@@ -331,9 +335,9 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         {
             get
             {
-                // Returns null when the provider has no display or no format set.
-                if (_iInfoProvider.Display != null && _iInfoProvider.Display.DisplayFormat != null)
-                    return _iInfoProvider.Display.DisplayFormat;
+                // Returns null when the feature has no enable parameter or it has no format set.
+                if (_enableId != 0 && _iInfoProvider.GetDisplayFormat(_enableId) != null)
+                    return _iInfoProvider.GetDisplayFormat(_enableId);
                 else
                     return null;
             }
@@ -408,6 +412,21 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// </summary>
         public virtual void Initialize(FeatureInfo featureInfo)
         {
+            _featureId = featureInfo.Id;
+            _enableId = featureInfo.EnableId;
+            _gtisId = featureInfo.GtisId;
+            _parentModule = featureInfo.Parent;
+            ModuleId = _parentModule != null ? _parentModule.Id : 0;
+            _impactedParameters = featureInfo.ImpactedParameters;
+            _subFeatures = new SubFeatures();
+            // The name is read before InitializeFeature, which builds the full name from it.
+            _name = featureInfo.InfoProvider.GetFeatureName(_featureId.ToString(CultureInfo.InvariantCulture));
+            InitializeFeature(featureInfo);
+            // A feature with an enable parameter shows that parameter's value.
+            if (_enableId != 0)
+            {
+                UpdateData(true);
+            }
         }
 
         #region Refresh and UpdatableValues
@@ -417,6 +436,10 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// </summary>
         public void GetRefreshableChildData(GroupReadHelper readHelper)
         {
+            for (int index = 0; index < _subFeatures.Count; index++)
+            {
+                ((SubFeature)_subFeatures[index]).GetRefreshableChildData(readHelper);
+            }
         }
 
         /// <summary>
@@ -427,7 +450,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // This walks every parameter of the parent module, not only this feature's own
             // parameters. It copies each limit parameter's original value into its raw limit and
             // its original bound value.
-            foreach (Parameter param in _parentModule.ListParameters)
+            foreach (Parameter param in ((Module)_parentModule).ListParameters)
             {
                 // we have to set values from customer xml if values are not available other wise value will be set to null always 
                 if (param.HasUsage(UsageType.LimitUpperBound))
@@ -451,7 +474,17 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// </summary>
         public virtual void UpdateData(bool readFromECM = false)
         {
-
+            if (readFromECM)
+            {
+                RefreshData();
+            }
+            // The value shown is the enable parameter's display value.
+            _value = _enableId != 0 ? _iInfoProvider.GetDisplayValue(_enableId.ToString(CultureInfo.InvariantCulture)) : _rawValue;
+            _desiredValue = _desiredValue ?? _value;
+            if (_updateCallback != null)
+            {
+                _updateCallback(this);
+            }
         }
 
         /// <summary>
@@ -460,6 +493,28 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// </summary>
         public virtual void RefreshData(bool readFromECM = true)
         {
+            if (_enableId != 0)
+            {
+                // The enable parameter is read (from the ECM when readFromECM is set) with its
+                // raw value, limits and access states.
+                string enableParameter = _enableId.ToString(CultureInfo.InvariantCulture);
+                _iInfoProvider.ReadParameter(enableParameter, readFromECM);
+                _rawValue = _iInfoProvider.GetRawValue(enableParameter);
+                _originalValue = _iInfoProvider.GetDisplayValue(enableParameter);
+                _unit = _iInfoProvider.GetValue(enableParameter).Unit;
+                TokenLimitValue limit = _iInfoProvider.GetLimitValue(enableParameter);
+                _minValue = limit.MinValue;
+                _maxValue = limit.MaxValue;
+                _readBlocked = _iInfoProvider.IsParameterReadBlocked(enableParameter);
+                _writeBlocked = _iInfoProvider.IsParameterWriteBlocked(enableParameter);
+                _writable = _iInfoProvider.IsParameterWritable(enableParameter);
+                _gtisLocked = _iInfoProvider.IsGtisLocked(enableParameter);
+                SetLimitValues();
+            }
+            if (_refreshCallback != null)
+            {
+                _refreshCallback(this);
+            }
         }
 
         /// <summary>
@@ -490,53 +545,19 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// </summary>
         protected void InitializeFeature(FeatureInfo featureInfo)
         {
-            bool isCustomerXMLBasedInitialization = false;
+            // The info provider must exist before the value type and full name are read, as both
+            // come from it. The metadata gives no ECM address, pre-validation attributes,
+            // compression or CM number base of a feature (only customer-defined features), so
+            // none of them is set up here.
+            _iInfoProvider = featureInfo.InfoProvider;
 
-            // String data is forced to no compression before the info provider is built, so that
-            // provider sees a DataCompression of 0 for this type whatever the source supplied.
-            if (featureInfo.ValueType == Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums.FnPValueType.StringData)
-                featureInfo.DataCompression = 0;
+            // The value type is that of the feature's enable parameter; a feature without one has
+            // none.
+            _valueType = _enableId != 0 ? _iInfoProvider.GetParameterValueType(_enableId.ToString(CultureInfo.InvariantCulture)) : FnPValueType.None;
 
-            // An AddressType and CMnumberBase of both 0 mark a feature defined only by customer
-            // XML. For such a feature the pre-validation, address, compression and CM base setup
-            // below is skipped.
-            if ((featureInfo.AddressType == 0) && (featureInfo.CMnumberBase == 0))
-                isCustomerXMLBasedInitialization = true;
-
-            // The info provider must exist before the callbacks, value type and full name are
-            // read, as all of them come from it. A parent module that is not a Module is passed on
-            // as null.
-            _iInfoProvider = FeatureHelper.CreateInfoProviderForFeature(_parentModule as Module, featureInfo);
-            UpdateCallback = _iInfoProvider.GetCallback(this, UpdateType.Update);
-            RefreshCallback = _iInfoProvider.GetCallback(this, UpdateType.Refresh);
-
-            // The helper calls below run in this order, with address type set before compression
-            // and CM base. They run only for features that have a real address.
-            if (!isCustomerXMLBasedInitialization)
-            {
-                // Set references to Pre-Validation properties
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.FeatureIntegerCheck);
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.PgnPrioritySASelNum);
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.PgnPrioritySASelType);
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.UnscaledUpdateID);
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.TokenRate);
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.OOB2RState);
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.FeatureBasicChecks);
-                Helper.Classes.FeatureHelper.SetPreValidationReferences(this, Helper.Enums.AttributeType.IgnoreEngineState);
-
-                // Set the Addresstype using the AddressRead property from InfoProvider if addresstype is coming as 0.
-                Helper.Classes.FeatureHelper.SetAddressTypeFromAddressReadIfNotSet(this);
-                Helper.Classes.FeatureHelper.SetFeatureCompression(this);
-                Helper.Classes.FeatureHelper.SetCMnumberBaseForFeature(this);
-            }
-
-            // The value type is taken from the provider rather than from featureInfo, so it
-            // reflects any changes the provider made.
-            _valueType = _iInfoProvider.ValueType;
-
-            // The full name is built from the short name and the provider's parent path. _name
-            // must already be set here, or the result is built from null.
-            _fullName = Helper.Classes.FeatureHelper.CalcFullName(_name, InfoProvider.PathParent);
+            // The full name is the short name with its separators escaped. _name must already be
+            // set here, or the result is built from null.
+            _fullName = _name.Replace(FullNameConstants.SubfeatureEscapeChar, FullNameConstants.EscapedSubfeatureEscapeChar);
         }
 
         /// <summary>Set the minimum and maximum limit values for the module from the scaling entry   for this feature.</summary>
@@ -548,13 +569,13 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             if (_minLimitParameterID != 0)
             {
                 // get the scaling value for the minimum limit value
-                MinRawValueForLimit = _parentModule.ListParameters.GetBySpecifiedParameterID(_minLimitParameterID).RawValue;
+                MinRawValueForLimit = ((Module)_parentModule).ListParameters.GetBySpecifiedParameterID(_minLimitParameterID).RawValue;
             }
 
             if (_maxLimitParameterID != 0)
             {
                 // get the scaling value for the maximum limit value
-                MaxRawValueForLimit = _parentModule.ListParameters.GetBySpecifiedParameterID(_maxLimitParameterID).RawValue;
+                MaxRawValueForLimit = ((Module)_parentModule).ListParameters.GetBySpecifiedParameterID(_maxLimitParameterID).RawValue;
             }
         }
 

@@ -1,9 +1,7 @@
 using Torlalor.INSITE.CCL.UnitOfMeasure;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Attributes;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.SystemGlobal;
 using Torlalor.INSITE.MessageLogger;
 using System;
 using System.Collections.Generic;
@@ -30,7 +28,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             }
             catch (Exception ex)
             {
-                SystemCommon.LogMsg(LogCategory.INFO, $"Exception in Initialize :{ex.Message}", MessageType.Error, ex);
+                MessageLog.Instance.WriteMessage($"Exception in Initialize :{ex.Message}", MessageType.Error);
             }
         }
 

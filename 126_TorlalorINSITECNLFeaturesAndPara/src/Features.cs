@@ -50,7 +50,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // The factory picks the concrete Feature subclass from FeaturesType. Initialize runs
             // before the feature is added, so a failing initialization leaves the collection
             // unchanged.
-            Feature feature = FeatureFactory.CreateInstance(featureInfo.FeaturesType);
+            Feature feature = FeatureFactory.CreateInstance(featureInfo.ObjectType);
             feature.Initialize(featureInfo);
             _features.Add(feature);
             return feature;
@@ -72,7 +72,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                 if (sortOrder == SortOrder.Ascending)
                 {
                     // sort by feature name
-                    if (sortByAttrib == SortBy.FeatureName)
+                    if (sortByAttrib == SortBy.ParameterName)
                     {
                         _features.Sort(FeatureSortHelper.CompareFeaturesByName);
                     }
@@ -85,11 +85,11 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                     // sort Subeatures
                     foreach (Feature feature in _features)
                     {
-                        // Each level is sorted by the same attribute: name when FeatureName is
+                        // Each level is sorted by the same attribute: name when ParameterName is
                         // chosen, and the AKey comparer otherwise.
                         if (feature.SubFeatures != null)
                         {
-                            if (sortByAttrib == SortBy.FeatureName)
+                            if (sortByAttrib == SortBy.ParameterName)
                             {
                                 (feature.SubFeatures as SubFeatures).SortSubFeatures(SubFeatureSortHelper.CompareFeaturesByName, SortParameter.ByName);
                             }
@@ -101,15 +101,15 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                             // sort Parameters
                             foreach (SubFeature subfeature in (feature.SubFeatures as SubFeatures))
                             {
-                                if (subfeature.ListParameters != null)
+                                if (subfeature.Parameters != null)
                                 {
-                                    if (sortByAttrib == SortBy.FeatureName)
+                                    if (sortByAttrib == SortBy.ParameterName)
                                     {
-                                        (subfeature.ListParameters as ListParameters).SortParameters(ParameterSortHelper.CompareFeaturesByName, SortParameter.ByName);
+                                        (subfeature.Parameters as Parameters).SortParameters(ParameterSortHelper.CompareFeaturesByName, SortParameter.ByName);
                                     }
                                     else
                                     {
-                                        (subfeature.ListParameters as ListParameters).SortParameters(ParameterSortHelper.CompareFeaturesByAKey, SortParameter.ByAKey);
+                                        (subfeature.Parameters as Parameters).SortParameters(ParameterSortHelper.CompareFeaturesByAKey, SortParameter.ByAKey);
                                     }
                                 }
                             }
@@ -123,7 +123,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             //to sort Impacted Parameters
             IFeature feture;
             // This pass covers every loaded module, not only this collection. An impacted
-            // parameter list is re-sorted only for FeatureName sorting, and always alphabetically,
+            // parameter list is re-sorted only for sorting by name, and always alphabetically,
             // whatever the sort order.
             foreach (Module module in Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.CNLLibrary.Instance.GetLoadedModules())
             {
@@ -152,7 +152,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                     // is sorted only when there is also no match among the feature settings.
                     if (res != null)
                     {
-                        if (sortByAttrib == SortBy.FeatureName)
+                        if (sortByAttrib == SortBy.ParameterName)
                         {
                             // The sorted copy is stored as a new read-only list. Anyone holding
                             // the old ImpactedParameters collection keeps the old order.
@@ -164,7 +164,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                     }
                     else
                     {
-                        if (res1 == null && sortByAttrib == SortBy.FeatureName)
+                        if (res1 == null && sortByAttrib == SortBy.ParameterName)
                         {
                             IOrderedEnumerable<string> sortedPara = from para in feture.ImpactedParameters
                                                                     orderby para
@@ -174,6 +174,17 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                     }
 
                 }
+            }
+        }
+
+        /// <summary>
+        /// Refreshes every feature's data (from the ECM when readFromECM is set).
+        /// </summary>
+        public void RefreshAllFeatures(bool readFromECM)
+        {
+            foreach (Feature feature in _features)
+            {
+                feature.RefreshData(readFromECM);
             }
         }
 

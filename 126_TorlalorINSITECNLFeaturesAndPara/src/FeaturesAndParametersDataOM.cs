@@ -6,6 +6,8 @@ using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
 using Torlalor.INSITE.Kernel;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
+using Torlalor.INSITE.Kernel.MetadataServices.MetadataProviders;
 using Torlalor.INSITE.MessageLogger;
 using System;
 using System.Collections.Generic;
@@ -37,7 +39,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <summary>
         /// Report query
         /// </summary>
-        private App.Reporting.ReportQuery m_reportQuery = null;
+        private string m_reportQuery = null;
 
         /// <summary>
         /// m_dProg
@@ -45,9 +47,18 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         private Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes.GroupReadHelper m_dProg = new GroupReadHelper();
 
         /// <summary>
-        /// Database connector
+        /// Reader of the kernel's metadata database, which holds the features, their sub-features
+        /// and their parameters.
         /// </summary>
-        private App.Database.DatabaseConnector m_databaseConnector = null;
+        private DatabaseReader m_databaseConnector = null;
+
+        /// <summary>
+        /// The features of an ECU, the sub-features of a feature and the parameters of a sub-feature.
+        /// </summary>
+        private const string FeaturesQuery = "SELECT Id, Name, Type FROM Features WHERE EcuId = ? ORDER BY Id";
+        private const string FeatureQuery = "SELECT Id, Name, Type FROM Features WHERE Id = ?";
+        private const string SubFeaturesQuery = "SELECT Id, Name FROM SubFeatures WHERE ParentFeatureId = ? ORDER BY Id";
+        private const string SubFeatureParametersQuery = "SELECT Parameters.ParameterKey, Parameters.Name FROM SubFeatureParameters INNER JOIN Parameters ON SubFeatureParameters.ParameterId = Parameters.Id WHERE SubFeatureParameters.SubFeaturesId = ? ORDER BY Parameters.ParameterKey";
 
         /// <summary>
         /// Dictonary of Feature To list of FeatureExclusivityInfo
@@ -67,7 +78,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <summary>
         /// m_featureId
         /// </summary>
-        private FeatureIdentifier m_featureId;
+        private FeatureIdentifier m_featureId = FeatureIdentifier.All;
 
         /// <summary>
         /// m_versionNumber
@@ -136,6 +147,19 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         #region [Private Methods]
         private void SetModuleBasedOnMapId(int moduleId)
         {
+            // Later reads and refreshes act on this module; its index is the one in Modules.
+            this.m_moduleId = moduleId;
+            for (int index = 0; this.m_modules != null && index < this.m_modules.Count; index++)
+            {
+                if (this.m_modules[index].Id == moduleId)
+                {
+                    this.m_moduleIndex = index;
+                }
+            }
+            if (this.jpoDpService != null)
+            {
+                this.jpoDpService.SetActiveModule(moduleId);
+            }
         }
 
         private void AddMSpecificFeatures()
@@ -144,25 +168,57 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         private void PopulateModulesInfo()
         {
+            // The modules are the ECUs of the connection; their features come with
+            // AssociateFeaturesWithSubFeatures.
+            this.m_modules = new Modules();
+            foreach (ModuleInfo moduleInfo in this.GetModulesInformation())
+            {
+                ModuleInfo info = moduleInfo;
+                info.InfoProvider = this.infoProviderManager.GetInfoProvider(info.ModuleId);
+                this.m_modules.Add(info);
+            }
+            this.PopulateSmartDevicesInfo();
         }
 
         private void PopulateSmartDevicesInfo()
         {
+            this.m_Smarts = new Modules();
+            foreach (ModuleInfo moduleInfo in this.GetSmartDevicesInformation())
+            {
+                ModuleInfo info = moduleInfo;
+                info.InfoProvider = this.infoProviderManager.GetInfoProvider(info.ModuleId);
+                this.m_Smarts.Add(info);
+            }
         }
 
         private FeatureInfo PopulateBasicFeatureInformation(DataRow drow, IModule module)
         {
-            return null;
+            int featureId = Convert.ToInt32(drow["Id"]);
+            InfoProvider infoProvider = this.infoProviderManager.GetInfoProvider(module.Id);
+            List<FeatureExclusivityInfo> exclusivityInfo;
+            // A feature whose parameters another parameter makes exclusive is a feature-exclusive one.
+            if (this.m_supportedFeatureInfoDict.TryGetValue(featureId, out exclusivityInfo))
+            {
+                return new FeatureInfo(module, featureId, 0, 0, infoProvider, new ReadOnlyCollection<string>(new List<string>()), FeatureObjectType.FeatureExclusive, exclusivityInfo);
+            }
+            return new FeatureInfo(module, featureId, 0, 0, infoProvider, new ReadOnlyCollection<string>(new List<string>()), FeatureObjectType.Generic);
         }
 
         private SubFeatureInfo PopulateSubFeatureInformation(DataRow drow, IFeatureElement parentFeatureElement)
         {
-            return null;
+            SubFeatureInfo subFeatureInfo = new SubFeatureInfo(parentFeatureElement, parentFeatureElement.ModuleId, Convert.ToInt32(drow["Id"]), 0, 0,
+                this.infoProviderManager.GetInfoProvider(parentFeatureElement.ModuleId), new ReadOnlyCollection<string>(new List<string>()), SubFeatureObjectType.Generic);
+            subFeatureInfo.Name = Convert.ToString(drow["Name"]);
+            return subFeatureInfo;
         }
 
         private ParameterInfo PopulateBasicParameterInformation(DataRow drow, IFeatureElement parentFeatureElement)
         {
-            return null;
+            int parameterId = Convert.ToInt32(drow["ParameterKey"]);
+            // A parameter whose values are an enumeration is shown with its display texts.
+            ParameterObjectType objectType = this.jpoDpService.GetEnumerationValue(parameterId.ToString()).Count > 0 ? ParameterObjectType.Enumerable : ParameterObjectType.Generic;
+            return new ParameterInfo(parentFeatureElement, parentFeatureElement.ModuleId, parameterId,
+                this.infoProviderManager.GetInfoProvider(parentFeatureElement.ModuleId), new ReadOnlyCollection<string>(new List<string>()), objectType);
         }
 
         private void SetKernelProperties()
@@ -172,7 +228,10 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             IKernel kernel = (IKernel)this.m_kernel;
             // The service is cast to the concrete ECMServices type, so any other IECMServices
             // implementation fails here.
-            this.m_ecmServices = (ECMServices)kernel.GetAutomationService(AutomationServices.ecmServices);
+            this.m_ecmServices = (Torlalor.INSITE.Kernel.ECMServices.ECMServices)kernel.GetAutomationService(AutomationServices.ecmServices);
+            // The features, sub-features and parameters are read from the kernel's metadata database.
+            this.m_metadataServices = this.m_ecmServices.MetadataServices;
+            this.m_databaseConnector = new DatabaseReader(this.m_metadataServices.GetFileName());
             this.m_logger = new EcmConfiguration.DataLogger();
             // The logger takes its system file path from the kernel, so it has to be created after
             // the kernel is set.
@@ -189,14 +248,47 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         private void PopulateModuleInfo(IModule module)
         {
+            // The module's features are built anew from its ECU's features in the metadata.
+            this.SetModuleBasedOnMapId(module.Id);
+            ((Module)module).ClearFeatures();
+            this.PopulateSupportedFeatures(module.Id);
+            foreach (DataRow drow in this.Query(FeaturesQuery, module.Id))
+            {
+                this.PopulateFeaturesInfo(drow, module);
+            }
         }
 
         private void PopulateFeaturesInfo(DataRow drow, IModule module)
         {
+            int featureCode = Convert.ToInt32(drow["Id"]);
+            // Only the feature asked for (or every feature) that the ECU supports.
+            if ((this.m_featureId != FeatureIdentifier.All && featureCode != (int)this.m_featureId) || !this.IsFeatureSupported(featureCode))
+            {
+                return;
+            }
+            IFeature feature = module.Features.Add(this.PopulateBasicFeatureInformation(drow, module));
+            this.CheckForSpecificFeaturesEx(feature);
+            foreach (DataRow subFeatureRow in this.Query(SubFeaturesQuery, featureCode))
+            {
+                this.PopulateSubFeaturesInfo(subFeatureRow, feature);
+            }
         }
 
         private void PopulateFeaturesInfo(int featureCode, IModule module)
         {
+            foreach (DataRow drow in this.Query(FeatureQuery, featureCode))
+            {
+                this.PopulateFeaturesInfo(drow, module);
+            }
+        }
+
+        /// <summary>
+        /// The rows a query on the metadata database gives; none when there is no database.
+        /// </summary>
+        private IEnumerable<DataRow> Query(string query, params object[] values)
+        {
+            DataSet dataSet = this.m_databaseConnector.GetData(query, values);
+            return dataSet == null || dataSet.Tables.Count == 0 ? Enumerable.Empty<DataRow>() : dataSet.Tables[0].Rows.Cast<DataRow>();
         }
 
         private void CheckForSpecificFeaturesEx(IFeature feature)
@@ -205,6 +297,8 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         private void PopulateSubFeaturesInfo(DataRow drow, IFeature parentFeature)
         {
+            ISubFeature subFeature = parentFeature.SubFeatures.Add(this.PopulateSubFeatureInformation(drow, parentFeature));
+            this.PopulateParameterDependenciesInfo(drow, subFeature);
         }
 
         private void PopulateSubFeatureDependenciesInfo(int subFeatureCode, ISubFeature subFeature)
@@ -213,6 +307,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         private void PopulateSubFeatureParameterDependenciesInfo(DataRow drow, int parameterID, ISubFeature subFeature)
         {
+            subFeature.Parameters.Add(this.PopulateBasicParameterInformation(drow, subFeature));
         }
 
         private void PopulateParameterDependenciesInfo(int parameterID, ISubFeature subFeature)
@@ -221,11 +316,16 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         //This method will fill ParameterStatusInfoContainer for all the parameters of a subFeature
         private void PopulateParameterDependenciesInfo(DataRow drow, ISubFeature subFeature)
         {
+            foreach (DataRow parameterRow in this.Query(SubFeatureParametersQuery, Convert.ToInt32(drow["Id"])))
+            {
+                this.PopulateSubFeatureParameterDependenciesInfo(parameterRow, Convert.ToInt32(parameterRow["ParameterKey"]), subFeature);
+            }
         }
 
         private bool IsFeatureSupported(int featureCode)
         {
-            return true;
+            // The metadata's ECU type of a module is its ECU id.
+            return this.m_metadataServices.FeatureDefinitions.IsFeatureSupported(this.m_moduleId, featureCode);
         }
 
         private void PopulateExecutionLocation()
@@ -238,10 +338,21 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         private void PopulateSupportedFeatures(int moduleId)
         {
+            this.m_supportedFeatureInfoDict = this.jpoDpService.IsFeatureExclusivityFeatureSupported()
+                ? this.jpoDpService.GetFeatureExclusivityParameterData()
+                : new Dictionary<int, List<FeatureExclusivityInfo>>();
         }
 
         private void AssociateFeaturesWithSubFeatures()
         {
+            if (this.m_modules == null)
+            {
+                this.PopulateModulesInfo();
+            }
+            for (int index = 0; index < this.m_modules.Count; index++)
+            {
+                this.PopulateModuleInfo(this.m_modules[index]);
+            }
         }
 
         private void UpdateVirtualParameterValue()
@@ -250,12 +361,13 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         private List<ModuleInfo> GetModulesInformation()
         {
-            return null;
+            this.m_systemName = this.jpoDpService.SystemName;
+            return this.jpoDpService.ReadModuleInfo();
         }
 
         private List<ModuleInfo> GetSmartDevicesInformation()
         {
-            return null;
+            return this.jpoDpService.ReadSmartDeviceInfo();
         }
 
         private bool CheckSupportInformation(int featureCode)
@@ -326,7 +438,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                 {
                     // The logger may not exist yet if the failure happened before it was created,
                     // hence the null-conditional call.
-                    m_logger?.Log("SetkernalForTempPath " + ex.Message, MessageType.Warning);
+                    m_logger?.Log("SetkernalForTempPath " + ex.Message, MessageType.WRN);
                     IKernel kernel = (IKernel)m_kernel;
                     // Common services are loaded before ECM services, then the lookup is repeated;
                     // a second failure here is not caught and leaves the constructor.
@@ -346,12 +458,16 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <summary>
         /// Object Dispose.      
         /// </summary>
-        protected override void Cleanup()
+        protected override void CleanUp()
         {
             // The reader exists only when Initilize ran with a non-empty connection id.
             if (jpoDpService != null)
             {
-                jpoDpService.Dispose();
+                jpoDpService.UnInitilize();
+            }
+            if (m_databaseConnector != null)
+            {
+                m_databaseConnector.Dispose();
             }
         }
 
@@ -406,6 +522,19 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         public void PopulatePrintData(FeatureIdentifier featureId, int moduleID)
         {
+            // Only the one module is built, with the feature asked for.
+            this.m_featureId = featureId;
+            if (this.m_modules == null)
+            {
+                this.PopulateModulesInfo();
+            }
+            for (int index = 0; index < this.m_modules.Count; index++)
+            {
+                if (this.m_modules[index].Id == moduleID)
+                {
+                    this.PopulateModuleInfo(this.m_modules[index]);
+                }
+            }
         }
 
         /// <summary>
@@ -426,10 +555,10 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                 // current map.
                 if (m_mapId != 0)
                 {
-                    IModulesPartial pPartial = m_modules;
-                    // The cast assumes m_modules is a ModulesPartial; a null m_modules or another
+                    IModules pPartial = m_modules;
+                    // The cast assumes m_modules is a Modules; a null m_modules or another
                     // implementation fails here.
-                    ModulesPartial pModulesPartial = (ModulesPartial)pPartial;
+                    Modules pModulesPartial = (Modules)pPartial;
                     pModulesPartial.MapId = m_mapId;
                 }
             }
@@ -461,6 +590,14 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="readFromECM"></param>
         public void RefreshModule(int selectedModuleID, bool readFromECM)
         {
+            for (int index = 0; this.m_modules != null && index < this.m_modules.Count; index++)
+            {
+                if (this.m_modules[index].Id == selectedModuleID)
+                {
+                    this.SetModuleBasedOnMapId(selectedModuleID);
+                    this.m_modules[index].RefreshModule(readFromECM);
+                }
+            }
         }
 
         void IFeaturesAndParametersDataOM.PerformWriteToTemplate(int moduleId, Dictionary<string, object> templateDataToWrite, bool bSaveAs, string newTemplateName)
@@ -479,12 +616,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         public ReadOnlyCollection<string> PerformWrite(int moduleId, Dictionary<string, object> writeData)
         {
             // Logged as a warning so that it shows up at the default log level.
-            m_logger?.Log("DEVECUWRITE PerformWrite in flow ", MessageType.Warning);
+            m_logger?.Log("DEVECUWRITE PerformWrite in flow ", MessageType.WRN);
             // A new list for each call keeps errors from earlier writes out of this result.
             List<string> error_ID_list = new List<string>();            // Clear the Error ID list when a new flow is in place
             // Parameter 3352 is the element whose methods check and perform the write; if it is
             // not found, nothing is written and an empty list is returned.
-            IFnPElement fnpElement = FindFnPElement(moduleId, 3352);
+            Parameter fnpElement = FindFnPElement(moduleId, 3352) as Parameter;
             if (fnpElement != null)
             {
                 // Check if ECM will enable these parameters
@@ -520,6 +657,13 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <returns>FnpElement if found else null</returns>
         public IFnPElement FindFnPElement(int moduleId, int parameterId)
         {
+            for (int index = 0; this.m_modules != null && index < this.m_modules.Count; index++)
+            {
+                if (this.m_modules[index].Id == moduleId)
+                {
+                    return this.FindFnPElement(this.m_modules[index], parameterId);
+                }
+            }
             return null;
         }
 
@@ -544,25 +688,57 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 
         private void ResetDataOM()
         {
+            this.m_modules = null;
+            this.m_Smarts = null;
+            this.m_supportedFeatureInfoDict.Clear();
         }
 
         private IFnPElement FindFnPElement(IModule mdl, int parameterId)
         {
+            for (int index = 0; index < mdl.Features.Count; index++)
+            {
+                IFnPElement element = this.FindFnPElement(mdl.Features[index], parameterId);
+                if (element != null)
+                {
+                    return element;
+                }
+            }
             return null;
         }
 
         private IFnPElement FindFnPElement(IFeature fet, int parameterId)
         {
+            for (int index = 0; index < fet.SubFeatures.Count; index++)
+            {
+                IFnPElement element = this.FindFnPElement(fet.SubFeatures[index], parameterId);
+                if (element != null)
+                {
+                    return element;
+                }
+            }
             return null;
         }
 
         private IFnPElement FindFnPElement(ISubFeature subFet, int parameterId)
         {
-            return null;
+            // A sub-feature's parameters are searched before its nested sub-features.
+            IFnPElement element = this.FindFnPElementInParameters(subFet, parameterId);
+            for (int index = 0; element == null && index < subFet.SubFeatures.Count; index++)
+            {
+                element = this.FindFnPElement(subFet.SubFeatures[index], parameterId);
+            }
+            return element;
         }
 
         private IFnPElement FindFnPElementInParameters(ISubFeature subFet, int parameterId)
         {
+            for (int index = 0; index < subFet.Parameters.Count; index++)
+            {
+                if (subFet.Parameters[index].Id == parameterId)
+                {
+                    return subFet.Parameters[index];
+                }
+            }
             return null;
         }
 

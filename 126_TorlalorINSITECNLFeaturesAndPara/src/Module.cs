@@ -5,9 +5,9 @@ using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Utilities;
 using ECMSERVICESAPILib;
 using COLLECTIONLib;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Constants;
 
 
 namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
@@ -24,6 +24,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 		string moduleMarketingName;
 		Features moduleFeatures;
 		string moduleRetailName;
+		string moduleServiceMarketingName;
 		InfoProvider moduleProvider;
 		#endregion
 
@@ -45,9 +46,9 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			{
 				return moduleID;
 			}
-			// The setter ignores the assigned value; the ID can only be set through Initialize.
 			set
 			{
+				moduleID = value;
 			} // End of set
 		} // End of Module ID
 
@@ -62,6 +63,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			}
 			set
 			{
+				moduleDetectType = value;
 			} // End of set
 		} // End of Module DetectMethod
 
@@ -74,11 +76,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			get
 			{
 				// Read from the provider on every call rather than cached, so it reflects the
-				// current source section; this throws if Initialize has not created the provider.
-				return moduleProvider.SourceSection["EcmMarketingName"];
+				// current source section; this throws if Initialize has not set the provider.
+				return moduleServiceMarketingName ?? moduleProvider.SourceSection[Constants.ECM_MARKETING_NAME];
 			}
 			set
 			{
+				moduleServiceMarketingName = value;
 			} // End of set
 		} // End of Module Marketing Name
 
@@ -93,6 +96,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			}
 			set
 			{
+				moduleSourceAddress = value;
 			} // End of set
 		} // End of Module source address
 
@@ -107,6 +111,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			}
 			set
 			{
+				moduleMarketingName = value;
 			} // End of set
 		} // End of Module market name
 		#endregion
@@ -121,6 +126,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			// The marketing name prefers the BIN part number and falls back to the ECM base part
 			// number only when the BIN entry is null or empty, replacing any name set during
 			// Initialize.
+			moduleProvider.SetActiveModule(this.moduleID);
 			this.moduleMarketingName = string.IsNullOrEmpty(moduleProvider.SourceSection[Constants.BIN_PARTNUMBER]) == true ? moduleProvider.SourceSection[Constants.ECM_BASE_PART_NUMBER] : moduleProvider.SourceSection[Constants.BIN_PARTNUMBER];
 			// Features are refreshed only when readFromECM is false; a request to read from the
 			// ECM updates the marketing name but leaves the features untouched.
@@ -143,19 +149,22 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 		/// <param name="moduleInfo">Information about the module being managed or added</param>
 		public void Initialize(ModuleInfo moduleInfo)
 		{
-			this.moduleID = moduleInfo.Id;
+			this.moduleID = moduleInfo.ModuleId;
 			this.moduleDetectType = moduleInfo.DetectType;
 			this.moduleSourceAddress = moduleInfo.SourceAddress;
-			// Bug # 20942 - Initialized the moduleMarketingName with the marketing provider and then in the RefreshModule method it is taken from the ECM
-		if (FPOMHandlerStaticClass.moduleMarketingValueProvider != null && FPOMHandlerStaticClass.moduleMarketingValueProvider.ModuleMarketingName != null)
+			// Bug # 20942 - Initialized the moduleMarketingName with the module's display name and then in the RefreshModule method it is taken from the ECM
+			if (moduleInfo.ModuleDisplayName != null)
 			{
-				// This provider value is kept only until RefreshModule replaces it with the part
-				// number.
-				this.moduleMarketingName = FPOMHandlerStaticClass.moduleMarketingValueProvider.ModuleMarketingName;
+				// This value is kept only until RefreshModule replaces it with the part number.
+				this.moduleMarketingName = moduleInfo.ModuleDisplayName;
 			}
-			// The provider is keyed by the source address, so the source address must be assigned
-			// before this line.
-			this.moduleProvider = new InfoProvider(InsiteConfiguration.HardwareMode, this.SourceAddress.ToString());
+			if (!string.IsNullOrEmpty(moduleInfo.ServiceMarketName))
+			{
+				this.moduleServiceMarketingName = moduleInfo.ServiceMarketName;
+			}
+			// The provider reads the module's ECU, so it is made the active module first.
+			this.moduleProvider = moduleInfo.InfoProvider;
+			this.moduleProvider.SetActiveModule(this.moduleID);
 			string moduleRetailName = this.moduleProvider.SourceSection[Constants.RETAIL_NAME];
 			// A null or empty retail name leaves any earlier retail name in place.
 			if(!string.IsNullOrEmpty(moduleRetailName))
@@ -165,7 +174,47 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			// A fresh, empty Features object is created each time, discarding features from any
 			// earlier Initialize.
 			this.moduleFeatures = new Features();
+			CNLLibrary.Instance.AddLoadedModule(this);
 		} // End of initialize
+
+		/// <summary>
+		/// Drops the module's features, so that they are built anew.
+		/// </summary>
+		internal void ClearFeatures()
+		{
+			this.moduleFeatures = new Features();
+		}
+
+		/// <summary>
+		/// All parameters of the module's features and sub-features.
+		/// </summary>
+		internal Parameters ListParameters
+		{
+			get
+			{
+				Parameters parameters = new Parameters(this.moduleID);
+				foreach (Feature feature in this.moduleFeatures)
+				{
+					for (int index = 0; index < feature.SubFeatures.Count; index++)
+					{
+						AddParameters(parameters, feature.SubFeatures[index]);
+					}
+				}
+				return parameters;
+			}
+		}
+
+		private static void AddParameters(Parameters parameters, ISubFeature subFeature)
+		{
+			foreach (Parameter parameter in (Parameters)subFeature.Parameters)
+			{
+				parameters.Add(parameter);
+			}
+			for (int index = 0; index < subFeature.SubFeatures.Count; index++)
+			{
+				AddParameters(parameters, subFeature.SubFeatures[index]);
+			}
+		}
 		#endregion
 	} // End of class Module
 } // End of CNL.FeaturesAndParametersDataOM namespace

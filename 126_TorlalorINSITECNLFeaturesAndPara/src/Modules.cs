@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Exceptions;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using FPR45 = Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper;
 
 namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
@@ -55,6 +55,10 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			}
 		} // End of Count
 
+		/// <summary>
+		/// The map the modules' data is read with (F&amp;P or trip information).
+		/// </summary>
+		public MapId MapId { get; set; }
 		#endregion
 
 		#region Public Methods

@@ -10,9 +10,7 @@ using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Delegates;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Utilities;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Properties;
-using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Structures;
 using Torlalor.INSITE.MessageLogger;
 
 namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
@@ -507,11 +505,11 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // Initialize the subfeature's fields based on the information passed in.
             SubFeatureInfo localSubfeatureInfo = subFeatureInfo;
             // The assignments run in this order because the InfoProvider and the flag lookups
-            // below use data from subFeatureInfo. m_id must be set before any get_I_* call that is
-            // keyed by it.
+            // below use data from subFeatureInfo. m_enableId must be set before the lookups keyed
+            // by it.
             m_id = localSubfeatureInfo.Id;
             m_enableId = localSubfeatureInfo.EnableId;
-            m_parentFeature = localSubfeatureInfo.ParentFeature;
+            m_parentFeature = localSubfeatureInfo.Parent;
             m_updateCallback = localSubfeatureInfo.UpdateCallback;
             m_refreshCallback = localSubfeatureInfo.RefreshCallback;
             // This goes through the protected ModuleId setter rather than the field, so a derived
@@ -519,9 +517,8 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             ModuleId = localSubfeatureInfo.ModuleId;
 
             // Initialize the name.
-            m_name = ValueProvider.GetTokenValue(localSubfeatureInfo.Name);
-            // The name is resolved through its tokens once, at initialization. Later changes to
-            // token values are not reflected in Name or FullName.
+            m_name = localSubfeatureInfo.Name;
+            // The name is taken once, at initialization.
             m_impactedParameters = localSubfeatureInfo.ImpactedParameters;
 
             // Create the Subfeatures and Parameters objects for this subfeature.
@@ -530,27 +527,26 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // ModuleId as set above.
             m_parameters = new Parameters(localSubfeatureInfo.ModuleId);
 
-            // Create infoProvider object for this subfeature.
-            m_infoProvider = new InfoProvider(localSubfeatureInfo);
+            // The info provider of the subfeature's module.
+            m_infoProvider = localSubfeatureInfo.InfoProvider;
 
-            // Set level-related properties of the subfeature.
-            ParametersRep parameters = m_infoProvider.Parameters;
-            SubFeaturesRep subFeatures = m_infoProvider.SubFeatures;
-            // Both repositories are required. If either is missing, initialization fails with an
-            // exception, and the flags keep the restrictive defaults set by the constructor.
-            if ((parameters != null) && (subFeatures != null))
+            // Set level-related properties of the subfeature: those of its enable parameter. A
+            // subfeature without one (enable id 0) is open for reads and writes.
+            // The provider is required. If it is missing, initialization fails with an exception,
+            // and the flags keep the restrictive defaults set by the constructor.
+            if (m_infoProvider != null)
             {
-                m_isWritable = subFeatures.get_I_WRITABLE(m_id);
-                // Write and read blocking are looked up separately for the same ID, using the
-                // DataOperationType value as the second key.
-                m_writeBlocked = parameters.get_I_BLOCKED(m_id, (int)DataOperationType.Write);
-                m_readBlocked = parameters.get_I_BLOCKED(m_id, (int)DataOperationType.Read);
-                m_isLocked = parameters.get_I_ECMLOCKED(m_id);
-                m_isGtisLocked = parameters.get_I_GTISLOCKED(m_id);
+                string enableParameter = m_enableId.ToString(CultureInfo.InvariantCulture);
+                m_isWritable = m_enableId == 0 || m_infoProvider.IsParameterWritable(enableParameter);
+                // Write and read blocking are looked up separately for the same ID.
+                m_writeBlocked = m_enableId != 0 && m_infoProvider.IsParameterWriteBlocked(enableParameter);
+                m_readBlocked = m_enableId != 0 && m_infoProvider.IsParameterReadBlocked(enableParameter);
+                m_isLocked = false;
+                m_isGtisLocked = m_enableId != 0 && m_infoProvider.IsGtisLocked(enableParameter);
             }
             else
             {
-                throw new ErrorCategoryException(ErrorCategory.INSITEError, Resources.ErrorRetrievingSubFeatureParametersProperties, InternalHelper.LogCategory.General, this);
+                throw new InvalidOperationException(Properties.Resources.ErrorRetrievingSubFeatureParametersProperties);
             }
         }
         #endregion
@@ -587,6 +583,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="readFromECM">read from ECM</param>
         public void RefreshElement(bool updateBucket, bool readFromECM)
         {
+            UpdateData(readFromECM);
         }
 
         /// <summary>
@@ -595,6 +592,8 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="tokenId">token ID</param>
         public void ClearDesiredValue(int tokenId)
         {
+            InfoProvider.ClearDesiredValue(tokenId.ToString(CultureInfo.InvariantCulture));
+            DesiredValue = Value;
         }
 
         /// <summary>
@@ -603,52 +602,19 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="subFeatureInfo">subfeature information</param>
         public virtual void Initialize(SubFeatureInfo subFeatureInfo)
         {
-            // The base initialization runs first. It creates m_infoProvider, which the repository
-            // lookups below depend on.
+            // The base initialization runs first. It sets m_infoProvider, which the lookups below
+            // depend on.
             BLib.AssertValid(this);
             SubFeatureInfo localSubfeatureInfo = subFeatureInfo;
             InitializeSubFeature(localSubfeatureInfo);
-            SubFeaturesRep subFeatures = m_infoProvider.SubFeatures;
-            ParametersRep parameters = m_infoProvider.Parameters;
-            TokenList tokenList = m_infoProvider.TokenList;
 
-            // Get the list of parameters for this subfeature and update each one's info.
-            int parameterCount = parameters.get_ParameterCount();
-            for (int i = 0; i < parameterCount; i++)
+            // A subfeature with an enable parameter shows that parameter's value and unit.
+            if (m_enableId != 0)
             {
-                ParamStructInfo paramInfo;
-                paramInfo.Id = parameters.get_ID(i);
-                // Only a parameter whose ID equals this subfeature's own parameter ID is
-                // processed. Every other parameter in the repository is skipped.
-                if (subFeatures.get_I_ID(m_id) == paramInfo.Id)
-                {
-                    paramInfo.EnableId = subFeatures.get_I_ENABLE(m_id);
-                    paramInfo.Instance = parameters.get_I_INSTANCE(paramInfo.Id);
-                    paramInfo.Type = (FnPValueType)parameters.get_I_TYPE(paramInfo.Id);
-
-                    // The parameter's name might contain tokens. Convert each one found by using the appropriate token value
-                    paramInfo.Name = ValueProvider.GetTokenValue(parameters.get_I_NAME(paramInfo.Id));
-                    // A unit is appended only when all of these hold: the Service flag is set in
-                    // the subfeature type, the parameter is SCALED or INT, and it is flagged as
-                    // the second unit. The flag test checks whether OR-ing Service into the type
-                    // leaves the type unchanged.
-                    if ((SubFeatureInfo.SubfeatureType.Service | subFeatureInfo.Type) == subFeatureInfo.Type && (paramInfo.Type == FnPValueType.SCALED || paramInfo.Type == FnPValueType.INT)
-                   && parameters == m_infoProvider.Parameters && parameters.get_I_IS_UNIT2(paramInfo.Id))
-                    {
-                        // Several matching parameters build up a combined unit separated by "/".
-                        // For example, "km" followed by "h" gives "km/h". m_unit starts empty, so
-                        // the first unit gets no leading separator.
-                        if (m_unit.Length != 0)
-                        {
-                            m_unit += "/";
-                        }
-
-                        // The unit text comes from the enum's embedded token. If there is no
-                        // entry, the default from CustomConstants is used.
-                        m_unit += tokenList.get_EMBEDDED(parameters.get_I_ENUM_TYPE(paramInfo.Id), CustomConstants.TokenlistEnumDefault).ToString();
-                    }
-                }
-            }                   
+                UpdateData(true);
+                // The unit text comes from the enable parameter's value.
+                m_unit = m_infoProvider.GetValue(m_enableId.ToString(CultureInfo.InvariantCulture)).Unit ?? string.Empty;
+            }
         }
 
         /// <summary>
@@ -659,78 +625,25 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         {
             BLib.AssertValid(this);
 
-            SubFeaturesRep subFeatures = m_infoProvider.SubFeatures;
-            ParametersRep parameters = m_infoProvider.Parameters;
-
-            try
-            {   
-                // If either repository is missing, this silently adds nothing to the read helper.
-                if (parameters != null && subFeatures != null)
+            // Child subfeatures are visited first. The recursion is depth-first, so the
+            // children's parameters are queued before this subfeature's own parameters.
+            for (int i = 0; i < m_subFeatures.Count; i++)
+            {
+                // Get the subfeature.
+                SubFeature feature = m_subFeatures[i] as SubFeature;
+                if (feature != null)
                 {
-                    int count = subFeatures.get_SubFeatureCount(m_id);
-                    // Child subfeatures are matched by position. Index i into m_subFeatures must
-                    // line up with the repository's ordering, and any index beyond the local
-                    // collection is skipped.
-                    for (int i = 0; i < count; i++)
-                    {
-                        // Get the subfeature ID.
-                        int id = subFeatures.get_I_ID(m_id);
-
-                        // make sure we have a valid id
-                        if (m_subFeatures.Count > i && !subFeatures.get_OHD_STATUS(m_id).Is_HiddenStatus())
-                        {
-                            // Get the subfeature.
-                            ISubFeature feature = m_subFeatures[i];
-
-                            // The recursion is depth-first, so the children's parameters are
-                            // queued before this subfeature's own parameters.
-                            if (feature != null)
-                            {
-                                // get the refreshable children
-                                feature.GetRefreshableChildData(readHelper);
-                            }
-                        }
-                    }
-
-                    // Get the parameter count.
-                    int paramCount = parameters.get_ParameterCount();
-
-                    // Update all the parameters for this subfeature.
-                    for (int i = 0; i < paramCount; i++)
-                    {
-                        // The repository index i is turned into a parameter ID. The instance and
-                        // enable lookups after this point are keyed by that ID, not by i.
-                        int id = parameters.get_ID(i);
-                        int instance = parameters.get_I_INSTANCE(id);
-
-                        ReadDataParameters readDataParameters = new ReadDataParameters
-                        {
-                            ModuleId = ModuleId,
-                            ModuleInstance = instance,
-                            SubFeatureParamId = m_infoProvider.SubFeatures.get_I_ID(m_id),
-                            SubFeatureEnableId = m_infoProvider.SubFeatures.get_I_ENABLE(m_id),
-                            ParameterId = parameters.get_ID(i),
-                            ParameterEnableId = parameters.get_I_ENABLE(id),
-                            IsWritable = m_isWritable,
-                            IsImperial = IsImperial(parameters.get_I_TYPE(id))
-                        };
-
-                        // Get the list of dependent parameters
-                        readDataParameters.DependentParameterIDs.Add(feature_store.dependentParameterList.dependentParameterListInstance().GetLstDependentParameters(id));
-
-                        // The read is only queued here. The values are fetched later, when the
-                        // GroupReadHelper runs its batch.
-                        readHelper.Add(readDataParameters);
-                    }
+                    // get the refreshable children
+                    feature.GetRefreshableChildData(readHelper);
                 }
             }
-            catch (ErrorCategoryException ex)
+
+            // Update all the parameters for this subfeature.
+            for (int i = 0; i < m_parameters.Count; i++)
             {
-                // Force the subfeature to read its data from the ECM before performing integrity check.
-                RefreshData(true);
-                // On a repository error the subfeature falls back to an immediate read of its own
-                // data, and the error is logged as a warning rather than rethrown.
-                MessageAdapter.LogWarning(ex.Message, InternalHelper.LogCategory.General, this);
+                // The read is only queued here. The values are fetched later, when the
+                // GroupReadHelper runs its batch.
+                readHelper.Add(m_parameters[i].Id.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -746,71 +659,23 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // the children unchanged.
             BLib.AssertValid(this);
 
-            SubFeaturesRep subFeatures = m_infoProvider.SubFeatures;
-            ParametersRep parameters = m_infoProvider.Parameters;
-
-            try
+            for (int i = 0; i < m_subFeatures.Count; i++)
             {
-                if (parameters != null && subFeatures != null)
+                // Get the subfeature.
+                SubFeature feature = m_subFeatures[i] as SubFeature;
+                if (feature != null)
                 {
-                    // Get the subfeature count.
-                    int count = subFeatures.get_SubFeatureCount(m_id);
-                    for (int i = 0; i < count; i++)
-                    {
-                        // Get the subfeature ID.
-                        int id = subFeatures.get_I_ID(m_id);
-
-                        // make sure we have a valid id
-                        if (m_subFeatures.Count > i && !subFeatures.get_OHD_STATUS(m_id).Is_HiddenStatus())
-                        {
-                            // Get the subfeature.
-                            ISubFeature feature = m_subFeatures[i];
-
-                            if (feature != null)
-                            {
-                                // get the refreshable children
-                                feature.GetRefreshableChildData(groupReadHelperForSubFeatures, groupReadHelperForParameters);
-                            }
-                        }
-                    }
-
-                    // Get the parameter count.
-                    int paramCount = parameters.get_ParameterCount();
-
-                    // Update all the parameters for this subfeature.
-                    for (int i = 0; i < paramCount; i++)
-                    {
-                        int id = parameters.get_ID(i);
-                        int instance = parameters.get_I_INSTANCE(id);
-
-                        ReadDataParameters readDataParameters = new ReadDataParameters
-                        {
-                            ModuleId = ModuleId,
-                            ModuleInstance = instance,
-                            SubFeatureParamId = m_infoProvider.SubFeatures.get_I_ID(m_id),
-                            SubFeatureEnableId = m_infoProvider.SubFeatures.get_I_ENABLE(m_id),
-                            ParameterId = parameters.get_ID(i),
-                            ParameterEnableId = parameters.get_I_ENABLE(id),
-                            IsWritable = m_isWritable,
-                            IsImperial = IsImperial(parameters.get_I_TYPE(id))
-                        };
-
-                        // Get the list of dependent parameters
-                        readDataParameters.DependentParameterIDs.Add(feature_store.dependentParameterList.dependentParameterListInstance().GetLstDependentParameters(id));
-
-                        // Parameter reads go to the parameter helper only. Nothing in this method
-                        // adds entries to groupReadHelperForSubFeatures.
-                        groupReadHelperForParameters.Add(readDataParameters);
-                    }
+                    // get the refreshable children
+                    feature.GetRefreshableChildData(groupReadHelperForSubFeatures, groupReadHelperForParameters);
                 }
             }
-            catch (ErrorCategoryException ex)
+
+            // Update all the parameters for this subfeature.
+            for (int i = 0; i < m_parameters.Count; i++)
             {
-                // Force the subfeature to read its data from the ECM before performing integrity check.
-                RefreshData(true);
-                // The error is logged after the fallback read. If RefreshData itself throws, the
-                // warning is not written.
-                MessageAdapter.LogWarning(ex.Message, InternalHelper.LogCategory.General, this);
+                // Parameter reads go to the parameter helper only. Nothing in this method adds
+                // entries to groupReadHelperForSubFeatures.
+                groupReadHelperForParameters.Add(m_parameters[i].Id.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -831,32 +696,32 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                 RefreshData();
             }
 
-            // SoftECM set SubFeature value to raw value, then subFeature can get value from this.m_value field in actual ECM
-            if (InterOpER.getInstance().InterOpERType == ERType.SOFTECM)
+            // The value shown is the enable parameter's display value; without an enable parameter
+            // it is the raw value.
+            if (m_enableId != 0)
             {
-                SubFeaturesRep subFeatures = m_infoProvider.SubFeatures;
-                if (subFeatures != null)
+                if (m_infoProvider != null)
                 {
-                    m_value = GetCurrentEnumValueFromRawValue(subFeatures.get_I_VALUE(m_id, this.RawValue));
+                    m_value = m_infoProvider.GetDisplayValue(m_enableId.ToString(CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    throw new ErrorCategoryException(ErrorCategory.INSITEError, Resources.ErrorRetrievingSubFeature + m_name, InternalHelper.LogCategory.FAndPService, this);
+                    throw new InvalidOperationException(Properties.Resources.ErrorRetrievingSubFeature + m_name);
                 }
             }
             else
             {
                 m_value = this.RawValue;
-            }            
+            }
 
             //If m_desiredvalue is not set yet, set it to the current m_value.
             this.DesiredValue = m_desiredValue ?? this.m_value;
 
             // Get the subfeature's max value 
-            this.MaxValue = UpdateLimitValue(Enums.LimitType.Max);
+            this.MaxValue = UpdateLimitValue(LimitType.Max);
 
             // Get the subfeature's min value 
-            this.MinValue = UpdateLimitValue(Enums.LimitType.Min);
+            this.MinValue = UpdateLimitValue(LimitType.Min);
         }
 
         /// <summary>
@@ -867,40 +732,25 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         {
             BLib.AssertValid(this);
 
-            ParametersRep parameters = m_infoProvider.Parameters;
-            if (parameters != null)
+            if (m_infoProvider != null && m_enableId != 0)
             {
-                // Imperial-typed data takes the overload that performs the read itself. Other data
-                // is registered first and then read explicitly through the index2/index3
-                // repository cursor.
-                if (IsImperial(parameters.get_I_TYPE(m_id)))
-                {
-                    parameters.put_I_DATA(ModuleId, this.m_id, 0, InterOpER.getInstance().InterOpERType.Is_LaunchType(), readFromECM);
-                }
-                else
-                {
-                    parameters.put_I_DATA(ModuleId, this.m_id, 0);
-                    if (readFromECM)
-                    {
-                        // index2 and index3 must be set before get_I_DATA, because that call takes
-                        // its target from these cursor fields and not from arguments.
-                        parameters.index2 = this.m_id;
-                        parameters.index3 = 0;
-                        parameters.get_I_DATA(InterOpER.getInstance().InterOpERType.Is_LaunchType());
-                    }
-                }
+                // The enable parameter is read (from the ECM when readFromECM is set, else from the
+                // data already read) and its raw value kept.
+                string enableParameter = m_enableId.ToString(CultureInfo.InvariantCulture);
+                m_infoProvider.ReadParameter(enableParameter, readFromECM);
+                m_rawValue = m_infoProvider.GetRawValue(enableParameter);
 
                 // OriginalValue is updated on every refresh, including when readFromECM is false,
                 // in which case it comes from the data already cached.
-                m_originalValue = m_infoProvider.SubFeatures.get_I_Input_VALUE(m_id, this.RawValue);
+                m_originalValue = m_infoProvider.GetDisplayValue(enableParameter);
+            }
 
-                // calls Update callbacks to update the dictionaries in the bucket and in wpf. 
-                if (m_refreshCallback != null)
-                {
-                    // The callback runs only after OriginalValue has been updated, so listeners
-                    // see the refreshed state.
-                    m_refreshCallback(this);
-                }
+            // calls Update callbacks to update the dictionaries in the bucket and in wpf. 
+            if (m_refreshCallback != null)
+            {
+                // The callback runs only after OriginalValue has been updated, so listeners see
+                // the refreshed state.
+                m_refreshCallback(this);
             }
         }
 
@@ -917,18 +767,22 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // Get the full name of its parent.
             string parentName = m_parentFeature.FullName; 
 
-            // Append the count of subfeatures that have the same enable ID.
-            SubFeature feature = (SubFeature)m_parentFeature;
-            SubFeaturesRep subFeatures = feature.m_infoProvider.SubFeatures;
+            // Append the count of sibling subfeatures that have the same enable ID.
+            ISubFeatures subFeatures = m_parentFeature is IFeature ? ((IFeature)m_parentFeature).SubFeatures : ((ISubFeature)m_parentFeature).SubFeatures;
             if (subFeatures != null)
             {
+                int enableCount = 0;
+                for (int i = 0; i < subFeatures.Count; i++)
+                {
+                    enableCount += subFeatures[i].EnableId == m_enableId ? 1 : 0;
+                }
                 // The enable count is formatted with the invariant culture, so the name is the
                 // same under every locale. For example, parent "A" with a count of 2 gives "A-2".
-                parentName += "-" + subFeatures.get_I_ENABLE_COUNT(m_enableId).ToString(CultureInfo.InvariantCulture);
+                parentName += "-" + enableCount.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                throw new ErrorCategoryException(ErrorCategory.INSITEError, Resources.ErrorRetrievingSubFeatureParametersProperties, InternalHelper.LogCategory.General, this);
+                throw new InvalidOperationException(Properties.Resources.ErrorRetrievingSubFeatureParametersProperties);
             }
 
             // Escape only the subfeature-escape character.
@@ -950,21 +804,34 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // the parameters. Null means none was set.
             if (this.m_minRawValue != null)
             {
-                this.MinValue = m_infoProvider.SubFeatures.get_I_VALUE(m_id, this.m_minRawValue, null, false, false);
+                this.MinValue = this.m_minRawValue;
             }
             else
             {
-                this.MinValue = UpdateLimitValue(Enums.LimitType.Min);
+                this.MinValue = UpdateLimitValue(LimitType.Min);
             }
 
             if (this.m_maxRawValue != null)
             {
-                this.MaxValue = m_infoProvider.SubFeatures.get_I_VALUE(m_id, this.m_maxRawValue, null, false, false);
+                this.MaxValue = this.m_maxRawValue;
             }
             else
             {
-                this.MaxValue = UpdateLimitValue(Enums.LimitType.Max);
+                this.MaxValue = UpdateLimitValue(LimitType.Max);
             }
+        }
+
+        /// <summary>
+        /// The limit of the enable parameter; empty for a subfeature without one.
+        /// </summary>
+        private string UpdateLimitValue(LimitType limitType)
+        {
+            if (m_infoProvider == null || m_enableId == 0)
+            {
+                return string.Empty;
+            }
+            TokenLimitValue limit = m_infoProvider.GetLimitValue(m_enableId.ToString(CultureInfo.InvariantCulture));
+            return limitType == LimitType.Max ? limit.MaxValue : limit.MinValue;
         }
         #endregion
     }

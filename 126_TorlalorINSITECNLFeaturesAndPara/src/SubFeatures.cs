@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using Torlalor.INSITE.CNL.Common.Helper;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Comparators;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
@@ -47,9 +48,10 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         public ISubFeature Add(SubFeatureInfo subFeatureInfo)
         {
             SubFeatureInfo subFeatureInfoObj = subFeatureInfo;
-            // The Service type is compared for exact equality here, while Initialize tests it as a
-            // flag. A combined type therefore creates a plain SubFeature.
-            SubFeature subFeature = (subFeatureInfoObj.Type == SubFeatureInfo.SubfeatureType.Service) ? new ServiceSubFeature() : new SubFeature();
+            // The object type picks the sub-feature class; any other type creates a plain
+            // SubFeature.
+            SubFeature subFeature = (subFeatureInfoObj.ObjectType == SubFeatureObjectType.Enumerable) ? new EnumerableSubFeature()
+                : (subFeatureInfoObj.ObjectType == SubFeatureObjectType.FeatureExclusive) ? new FeatureExclusiveSubFeature() : new SubFeature();
             // The element is initialized before it is added, so an initialization that throws
             // leaves the collection unchanged.
             subFeature.Initialize(subFeatureInfoObj);
@@ -106,6 +108,40 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             // throws InvalidOperationException.
             var query = from a in m_features select a;
             return query.GetEnumerator();
+        }
+
+        /// <summary>
+        /// Sorts the subfeatures by name or identifier in the chosen order, and their children by
+        /// the same attribute.
+        /// </summary>
+        private void SortByName(SortOrder order, SortBy sortByAttribute)
+        {
+            if (sortByAttribute == SortBy.ParameterName)
+            {
+                SortSubFeatures(SubFeatureSortHelper.CompareFeaturesByName, SortParameter.ByName);
+            }
+            else
+            {
+                SortSubFeatures(SubFeatureSortHelper.CompareFeaturesByAKey, SortParameter.ByAKey);
+            }
+            if (order == SortOrder.Descending)
+            {
+                m_features.Reverse();
+            }
+        }
+
+        /// <summary>
+        /// Sorts the subfeatures, and each one's subfeatures and parameters, by the comparison.
+        /// </summary>
+        internal void SortSubFeatures(Comparison<SubFeature> comparison, SortParameter sortParameter)
+        {
+            m_features.Sort(comparison);
+            foreach (SubFeature subFeature in m_features)
+            {
+                ((SubFeatures)subFeature.SubFeatures).SortSubFeatures(comparison, sortParameter);
+                ((Parameters)subFeature.Parameters).SortParameters(sortParameter == SortParameter.ByName
+                    ? (Comparison<Parameter>)ParameterSortHelper.CompareFeaturesByName : ParameterSortHelper.CompareFeaturesByAKey, sortParameter);
+            }
         }
         #endregion
     }

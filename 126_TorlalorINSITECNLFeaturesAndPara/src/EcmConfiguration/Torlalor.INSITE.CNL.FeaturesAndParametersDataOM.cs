@@ -288,7 +288,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             GHGIdleShutDownParameters = 36,
             GHGVehicleSpeedLimiterParameters = 37,
             GHGPowertrainParameters = 38,
-            GHGLowIdleParameters = 39
+            GHGLowIdleParameters = 39,
+            /// <summary>
+            /// A parameter that gives other parameters their upper or lower limit.
+            /// </summary>
+            LimitUpperBound,
+            LimitLowerBound
         }
 
         public enum TooltipDependencyType
@@ -299,6 +304,15 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             MinValueDependency,
             MaxValueDependency,
             ReadOrWriteBlockedDependency
+        }
+
+        /// <summary>
+        /// Which limit of an element is meant.
+        /// </summary>
+        public enum LimitType
+        {
+            Min,
+            Max
         }
     }
 
@@ -506,6 +520,22 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             /// Reads the write dependencies for a list of parameters in one group call.
             /// </summary>
             void ReadGroupWriteDependencies(IList<string> parameterIds, bool readFromECM);
+
+            /// <summary>
+            /// Reads the identification of the active module (part numbers, retail and marketing
+            /// names) by the keys of Constants.
+            /// </summary>
+            Dictionary<string, string> ReadSourceSection();
+
+            /// <summary>
+            /// Tells whether the parameter is locked at the GTIS level.
+            /// </summary>
+            bool ReadIsGtisLocked(string parameterId);
+
+            /// <summary>
+            /// Tells whether the reader reads a template rather than a module.
+            /// </summary>
+            bool IsDataReaderForTemplate();
 
             #endregion
         }

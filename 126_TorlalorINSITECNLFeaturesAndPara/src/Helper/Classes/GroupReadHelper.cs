@@ -19,6 +19,14 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
 
         #region Consructors
 
+        /// <summary>
+        /// A helper with neither reader nor provider: it collects tokens but reads nothing.
+        /// </summary>
+        public GroupReadHelper()
+        {
+            this.tokens = new List<string>();
+        }
+
         [CLSCompliant(false)]
         public GroupReadHelper(IDataReader reader)
         {
@@ -97,12 +105,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
                 }
                 else if (this.dataReader != null)
                 {
-                    this.dataReader.ReadGroupWriteDependelcyInfo(this.tokens, readFromECM);
+                    this.dataReader.ReadGroupWriteDependencies(this.tokens, readFromECM);
                 }
             }
             catch (Exception ex)
             {
-                Trace.MessageFormat("{0}", ex);
+                MessageLog.Instance.WriteMessage(ex.ToString(), MessageType.Error);
 
 
             }
@@ -125,7 +133,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
             }
             catch (Exception ex)
             {
-                Trace.MessageFormat("{0}", ex);
+                MessageLog.Instance.WriteMessage(ex.ToString(), MessageType.Error);
             }
         }
 
@@ -146,7 +154,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
             }
             catch (Exception ex)
             {
-                Trace.MessageFormat("{0}", ex);
+                MessageLog.Instance.WriteMessage(ex.ToString(), MessageType.Error);
             }
         }
 
@@ -163,12 +171,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
                 }
                 else if (this.dataReader != null)
                 {
-                    this.dataReader.ReadGroupWriteDependelcyInfo(this.tokens, readFromECM);
+                    this.dataReader.ReadGroupWriteDependencies(this.tokens, readFromECM);
                 }
             }
             catch (Exception ex)
             {
-                Trace.MessageFormat("{0}", ex);
+                MessageLog.Instance.WriteMessage(ex.ToString(), MessageType.Error);
             }
         }
         /// <summary>

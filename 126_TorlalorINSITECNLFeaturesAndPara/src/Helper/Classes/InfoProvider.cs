@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
-using Torlalor.INSITE.CNL.CommonServices.PerformanceManagement;
-using Torlalor.INSITE.CNL.DataServicesAdapter.Communication;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Delegates;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures;
-using ECMSERVICESAPILib;
 using Torlalor.INSITE.MessageLogger;
-using Torlalor.INSITE.CNL.Common.Classes;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper;
-using Torlalor.INSITE.CNL.CommonServices.Structures.DataProviderStructures;
 
 namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
 {
@@ -69,15 +64,8 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// <exception>InvalidOperationException</exception>
         public virtual TokenValue GetValue(string parameterId)
         {
-            // Value is always zero here, so only the limits and the default come from the module,
-            // and each needs its own read.
-            return new TokenValue()
-            {
-                MinValue = Convert.ToDouble(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.MIN_VALUE)),
-                MaxValue = Convert.ToDouble(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.MAX_VALUE)),
-                DefaultValue = Convert.ToString(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.DEFAULT)),
-                Value = 0
-            };
+            // The raw value, display value and unit come from one read of the module.
+            return this.dataReader.ReadValue(parameterId);
         }
 
         /// <summary>
@@ -89,13 +77,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// <exception>InvalidOperationException</exception>
         public virtual TokenLimitValue GetLimitValue(string parameterId)
         {
-            // Each limit is a separate read, so the two bounds may come from different reads if
-            // the module changes in between.
-            return new TokenLimitValue()
-            {
-                MinValue = Convert.ToDouble(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.MIN_VALUE)),
-                MaxValue = Convert.ToDouble(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.MAX_VALUE))
-            };
+            return this.dataReader.ReadLimitValue(parameterId);
         }
 
         /// <summary>
@@ -121,9 +103,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         {
             string value;
 
-            // Convert.ToString turns a null reader result into an empty string, so this method
-            // never returns null.
-            value = Convert.ToString(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.DEFAULT));
+            value = this.dataReader.ReadRawValue(parameterId);
 
             return value == null ? null : value;
         }
@@ -139,30 +119,26 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         {
             object value = null;
             string displayValue = null;
-            IParameterValueOld ecmComVal;
-            // An unknown parameter skips the lookup and returns null rather than throwing.
-            if (this.dataReader.Parameters.Exists(parameterId))
+            value = this.dataReader.ReadRawValue(parameterId);
+            displayValue = Convert.ToString(this.dataReader.ReadDisplayValue(parameterId));
+            // The raw value is checked case-insensitively, but the display value below only
+            // matches lower-case "illegal".
+            if (Convert.ToString(value).ToLower().Contains("illegal"))
             {
-                // Reads from the current snapshot, so a frozen snapshot is never consulted here.
-                ecmComVal = this.dataReader.Parameters[parameterId, SnapshotFreezeState.Snapshot_Current];
-                value = ecmComVal.DefaultValue;
-                displayValue = Convert.ToString(ecmComVal.DisplayValue);
-                // The default value is checked case-insensitively, but the display value below
-                // only matches lower-case "illegal".
-                if (value.ToString().ToLower().Contains("illegal"))
-                {
-                    // Each branch reads the display value again from the current snapshot, so a
-                    // value that changed since the first read is picked up.
-                    displayValue = Convert.ToString(this.dataReader.Parameters[parameterId, SnapshotFreezeState.Snapshot_Current].DisplayValue);
-                }
-                else if (displayValue.Contains("illegal"))
-                {
-                    displayValue = Convert.ToString(this.dataReader.Parameters[parameterId, SnapshotFreezeState.Snapshot_Current].DisplayValue);
-                }
-                else if (string.IsNullOrEmpty(displayValue))
-                {
-                    displayValue = Convert.ToString(this.dataReader.Parameters[parameterId, SnapshotFreezeState.Snapshot_Current].DisplayValue);
-                }
+                // Each branch reads the parameter again from the module, so a value that changed
+                // since the first read is picked up.
+                this.dataReader.ReadParameter(parameterId, true);
+                displayValue = Convert.ToString(this.dataReader.ReadDisplayValue(parameterId));
+            }
+            else if (displayValue.Contains("illegal"))
+            {
+                this.dataReader.ReadParameter(parameterId, true);
+                displayValue = Convert.ToString(this.dataReader.ReadDisplayValue(parameterId));
+            }
+            else if (string.IsNullOrEmpty(displayValue))
+            {
+                this.dataReader.ReadParameter(parameterId, true);
+                displayValue = Convert.ToString(this.dataReader.ReadDisplayValue(parameterId));
             }
             return displayValue;
         }
@@ -172,12 +148,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// </summary>
         public virtual string GetFeatureName(string featureId)
         {
-            return this.dataReader.GetFeatureName(featureId);
+            return this.dataReader.ReadFeatureName(featureId);
         }
 
         public virtual string GetParameterName(string parameterId)
         {
-            return this.dataReader.GetParameterName(parameterId);
+            return this.dataReader.ReadParameterName(parameterId);
         }
 
         /// <summary>
@@ -189,14 +165,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         public virtual bool IsParameterReadBlocked(string parameterId)
         {
             // The reader decides read blocking; no cached dependency data is consulted here.
-            return this.dataReader.IsParameterReadBlocked(parameterId);
+            return this.dataReader.ReadIsReadBlocked(parameterId);
         }
 
         public virtual bool IsParameterWritable(string parameterId)
         {
-            // Convert.ToBoolean throws on a string other than "True" or "False", and a null result
-            // becomes false.
-            return Convert.ToBoolean(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.ISWRITABLE));
+            return this.dataReader.ReadIsWritable(parameterId);
             
         }
 
@@ -211,7 +185,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         {
 
             // Goes to the reader directly and does not use the write-dependency cache.
-            return dataReader.IsParameterWriteBlocked(parameterId);
+            return dataReader.ReadIsWriteBlocked(parameterId);
         }
 
         /// <summary>
@@ -223,7 +197,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// <exception>InvalidOperationException</exception>
         public virtual bool IsGtisLocked(string parameterId)
         {
-            return Convert.ToBoolean(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.ISGTISLOCKED));
+            return this.dataReader.ReadIsGtisLocked(parameterId);
         }
 
         /// <summary>
@@ -235,10 +209,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// <exception>InvalidOperationException</exception>
         public virtual bool IsTokenHasUsage(string parameterId, UsageType usage)
         {
-            // The usage check needs the numeric token id, so the string id is resolved first; an
-            // unknown id fails in the reader.
-            long TokenID = this.dataReader.GetTokenID(parameterId);
-            return this.dataReader.ParameterIsCompatibleWith(TokenID, usage);
+            return this.dataReader.TokenHasUsage(parameterId, usage);
         }
 
         /// <summary>
@@ -247,7 +218,9 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// </summary>
         /// <param name="ds">The data source</param>
         public virtual void SetDataSource(DataSource ds)
-        {}
+        {
+            this.dataReader.SetDataSource(ds);
+        }
 
         /// <summary>
         /// The API to set the active module id.
@@ -256,6 +229,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// <returns>void</returns>
         public virtual void SetActiveModule(int moduleId)
         {
+            this.dataReader.SetActiveModule(moduleId);
         }
 
         /// <summary>
@@ -263,14 +237,12 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// </summary>
         public virtual string GetGtisValue(string parameterId)
         {
-            return Convert.ToString(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.GTIS_VALUE));
+            return this.dataReader.ReadGtisValue(parameterId);
         }
 
         public FnPValueType GetParameterValueType(string parameterId)
         {
-            // Convert.ToUInt16 throws on a negative value or one above 65535 before the cast, so
-            // out-of-range types fail here rather than yielding an odd enum.
-            return (FnPValueType)Convert.ToUInt16(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.VALUE_TYPE));
+            return this.dataReader.ReadValueType(parameterId);
         }
 
         /// <summary>
@@ -292,6 +264,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// <param name="tokenIds">The list of parameters</param>
         public virtual void ReadGroupForGTIS(List<string> tokenIds, bool readFromECM)
         {
+            this.dataReader.ReadGroupForGTIS(tokenIds, readFromECM);
         }
 
         /// <summary>
@@ -301,8 +274,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
         /// <param name="tokenIds">The list of parameters</param>
         public virtual void ReadGroupWriteDependencies(List<string> tokenIds, bool readFromECM)
         {
-            // The reader method is called under this spelling, so a rename must change both sides.
-            this.dataReader.ReadGroupWriteDependelcyInfo(tokenIds, readFromECM);
+            this.dataReader.ReadGroupWriteDependencies(tokenIds, readFromECM);
         }
 
         /// <summary>
@@ -322,8 +294,8 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
          /// <returns>A dictionary of enumeration value and the corresponding double value associated</returns>
          public virtual Dictionary<string, double> GetEnumerationInfo(string parameterId)
          {
-             // Always empty, so callers get no enumeration entries from this provider.
-             var enumerationMap = new Dictionary<string, double>();
+             // Empty for a parameter without an enumeration.
+             var enumerationMap = this.dataReader.GetEnumerationValue(parameterId);
              return enumerationMap;
          }
         
@@ -350,17 +322,17 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
              // The value stays zero only if the read succeeds with zero; a failed conversion
              // throws.
              int value = 0;
-             value = Convert.ToInt32(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.GTIS_VALUE));
+             value = Convert.ToInt32(this.dataReader.ReadGtisValue(parameterId));
 
              // An id starting with 'P' or 'p' is set as a boolean, any other as an integer; an
              // empty id throws IndexOutOfRangeException.
              if (char.ToUpper(parameterId[0]) == 'P')
              {
-                 SetDesiredValue(parameterId, value, FnPValueType.FNP_TYPE_BOOL);
+                 SetDesiredValue(parameterId, value, FnPValueType.Binary);
              }
              else
              {
-                 SetDesiredValue(parameterId, value, FnPValueType.FNP_TYPE_INT);
+                 SetDesiredValue(parameterId, value, FnPValueType.Long);
              }
             
              return value;
@@ -375,10 +347,10 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
          {
              // The desired value is set only when locked, so an unlocked parameter keeps its
              // existing desired value.
-             bool isGTISLocked = Convert.ToBoolean(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.ISGTISLOCKED));
+             bool isGTISLocked = this.dataReader.ReadIsGtisLocked(parameterId);
              if (isGTISLocked)
              {
-                 SetDesiredValue(parameterId, Convert.ToInt32(this.dataReader.GetParameterValue(ParameterId: parameterId, valueType: Constants.GTIS_VALUE)), FnPValueType.FNP_TYPE_INT);
+                 SetDesiredValue(parameterId, Convert.ToInt32(this.dataReader.ReadGtisValue(parameterId)), FnPValueType.Long);
              }
              return isGTISLocked;
          }
@@ -390,8 +362,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
          /// <returns></returns>
          public string GetDisplayFormat(int parameterId)
          {
-             // The numeric id is sent as its decimal text, so 42 is looked up as "42".
-             string isDisplayFormat = Convert.ToString(this.dataReader.GetParameterValue(ParameterId: parameterId.ToString(), valueType: Constants.UNIT));
+             string isDisplayFormat = this.dataReader.GetDisplayFormat(parameterId);
             
              return isDisplayFormat;
          }
@@ -401,6 +372,22 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
          {
              return dataReader.IsDataReaderForTemplate();
          }
+
+        /// <summary>
+        /// The identification of the active module (part numbers, retail and marketing names).
+        /// </summary>
+        public virtual Dictionary<string, string> SourceSection
+        {
+            get { return this.dataReader.ReadSourceSection(); }
+        }
+
+        /// <summary>
+        /// Writes the values to the module; the ids written come back.
+        /// </summary>
+        public virtual System.Collections.ObjectModel.Collection<string> WriteGroup(int moduleId, Dictionary<string, object> writeData)
+        {
+            return ((EcmConfiguration.IDataWriter)this.dataReader).WriteGroup(moduleId, writeData);
+        }
 
     }//Class - InfoProvider
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
+using Torlalor.INSITE.Kernel;
 
 namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
 {
@@ -26,6 +27,15 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
             // Every provider this manager creates shares this one reader.
             this.dataReader = dataReader;
             this.currentInfoProvider = null;
+        }
+
+        /// <summary>
+        /// A manager whose providers read the connection's modules through the kernel.
+        /// </summary>
+        [CLSCompliant(false)]
+        public InfoProviderManager(IKernel kernel, string connectionId)
+            : this(new EcmDataReader(kernel, connectionId))
+        {
         }
 
         #region API
@@ -79,6 +89,14 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
             }
 
             return infoProviderObject;
+        }
+        /// <summary>
+        /// Index 0 is the data reader every provider reads through; any other index is the
+        /// provider of that module.
+        /// </summary>
+        public object GetAnInfoProvider(int index)
+        {
+            return index == 0 ? (object)this.dataReader : this.GetInfoProvider(index);
         }
         #endregion //API
 

@@ -130,7 +130,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures
         /// Gets FeatureExclusivity Info with ParameterID and FeatureFamilyID
         /// </summary>
         /// <value>Contains Either ParameterID or FeatureFamilyID or both</value>
-        public List<FeatureExclusivityInfo> FeatureExclusivityInfo { get; }
+        public List<FeatureExclusivityInfo> FeatureExclusivityInfo { get; set; }
 
         /// <summary>
         /// Gets Array of string containing EnableIDs

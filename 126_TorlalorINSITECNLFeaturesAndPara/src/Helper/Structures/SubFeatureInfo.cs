@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Delegates;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 
@@ -159,5 +160,20 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Structures
         /// </summary>
         /// <value>Contains Either ParameterID or FeatureFamilyID or both</value> 
         public List<FeatureExclusivityInfo> FeatureExclusivityInfo { get; }
+
+        /// <summary>
+        /// Gets or sets the sub feature's name.
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Gets or sets the callback the sub feature calls after an update.
+        /// </summary>
+        public UpdateDataCallback UpdateCallback { get; set; }
+
+        /// <summary>
+        /// Gets or sets the callback the sub feature calls after a refresh.
+        /// </summary>
+        public UpdateDataCallback RefreshCallback { get; set; }
     }
 }
