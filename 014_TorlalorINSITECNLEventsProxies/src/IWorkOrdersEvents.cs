@@ -4,7 +4,6 @@ namespace Torlalor.INSITE.CNL.Events.Proxies
     using System.Diagnostics.CodeAnalysis;
     using System.Runtime.InteropServices;
     using Torlalor.INSITE.CNL.Common;
-    using global::WORKORDERSEVENTSLib;
 
     #region ImageCreatedEventArgs
 

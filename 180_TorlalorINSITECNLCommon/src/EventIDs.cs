@@ -1,0 +1,55 @@
+namespace Torlalor.INSITE.CNL.Common
+{
+    /// <summary>
+    /// The ids of the events the add-ins publish and subscribe to through the common event publisher.
+    /// </summary>
+    public enum EventIDs
+    {
+        None = 0,
+        General,
+        ErrorOccurred,
+        ModuleStart,
+        LocalizationChanged,
+        FuncRefreshRenumberButtons,
+        ComboBoxBadSelectedItem,
+        FailureToLoadUIPage,
+        FailureToUpdateInstructionArea,
+        GetDataFailed,
+        EngineStopped,
+        CNLC_Commfailure,
+        CNLC_ECMNotInListenerMode,
+        StartTest,
+        StopTest,
+        ApplyNewValue,
+        SetTestStarted,
+        SetIdle,
+        RunOperation,
+        StatusMessageDisplayed,
+        ResponseCodeDisplayed,
+        TestStatusUpdated,
+        UpdateTestStatus,
+        TestResultGenerated,
+        TestPercentageUpdated,
+        MonitorUpdated,
+        ToggleButtonState,
+        ResetDialogResults,
+        OpenDialogFile,
+        PrintResults,
+        ECMTestCompleted,
+        ECMRunOperationEvent,
+        ECMTestStatusUpdated,
+        ECMMonitorUpdated,
+        SensorPlausibilityFUNsVerificationSuccess,
+        SensorPlausibilityFUNsVerificationFailed,
+        DEFDosingFUNsVerificationSuccess,
+        DEFDosingFUNsVerificationFailed,
+        ECMCalibrationUpdateSuccessful,
+        ECMCalibrationUpdateFailed,
+        ECMCalibrationRevertSuccessful,
+        STD_TEST_START,
+        STD_OPERATION_END,
+        STE_TEST_STATE,
+        STE_TEST_COMPLETE,
+        STE_SET_MODE
+    }
+}
