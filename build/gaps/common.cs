@@ -24,19 +24,3 @@ namespace CONMANEVENTSLib
         void ConnectionRestored();
     }
 }
-
-namespace Torlalor.INSITE.CNL.Localization
-{
-    /// <summary>Temporary: ERRLOC's localized string provider.</summary>
-    public interface ILocalizedStringProvider
-    {
-    }
-}
-
-namespace Torlalor.INSITE.CNL.Errors
-{
-    /// <summary>Temporary: ERRLOC's error display.</summary>
-    public interface IErrorDisplay
-    {
-    }
-}
