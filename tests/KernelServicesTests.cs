@@ -26,14 +26,14 @@ namespace Torlalor.Tests
         private static readonly string SampleCbf = Path.Combine(Root, "170_NemesisCore", "data", "Sample.cbf");
         private static readonly string SampleImage = Path.Combine(Root, "094_TorlalorINSITEKernel", "data", "Sample.tis");
 
-        private static ECMServices CreateKernel()
+        internal static ECMServices CreateKernel()
         {
             var kernel = new ECMServices();
             kernel.Initialize(Path.Combine(MetadataData, "Metadata.SQLite"), Path.Combine(MetadataData, "xml"), null, IclDataFolder, ConfigFile, null, null);
             return kernel;
         }
 
-        private static ProtocolSimDevice StartSimulatedEcm()
+        internal static ProtocolSimDevice StartSimulatedEcm()
         {
             ConnectionManager.Initialize();
             var device = new ProtocolSimDevice();
@@ -46,14 +46,14 @@ namespace Torlalor.Tests
             return device;
         }
 
-        private static IConnection Connect(ECMServices kernel)
+        internal static IConnection Connect(ECMServices kernel)
         {
             IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
             ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
             return connection;
         }
 
-        private static string TempFile(string name)
+        internal static string TempFile(string name)
         {
             string folder = Path.Combine(Path.GetTempPath(), "kernel-services-" + Guid.NewGuid());
             Directory.CreateDirectory(folder);

@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Xml;
+using Nemesis;
+using Torlalor.INSITE.CNL.ActivityLog;
+using Torlalor.INSITE.CNL.CalibrationProvider;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM;
+using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
+using Torlalor.INSITE.CNL.GraphicalMonitoring;
+using Torlalor.INSITE.CNL.ImageConverter;
+using Torlalor.INSITE.CNL.WOPorting;
+using Torlalor.INSITE.Kernel.ECMServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.SecureCSSComponent;
+using Torlalor.SecureCSSComponent.Helper;
+using Torlalor.Stubs;
+using Xunit;
+using ErrorCode = Torlalor.SecureCSSComponent.Helper.ErrorCode;
+
+namespace Torlalor.Tests
+{
+    /// <summary>
+    /// The common layer's own parts: calibration provider, secure CSS client, features-and-parameters
+    /// model, image converter, work orders and their porting, graphical monitoring, activity log.
+    /// </summary>
+    public class CnlPartsTests
+    {
+        private static readonly string Root = UpdateManagerTests.RepositoryRoot();
+
+        /// <summary>The host's kernel object as the features-and-parameters model asks it for the ECM services.</summary>
+        private class HostKernel : Torlalor.INSITE.Kernel.IKernel
+        {
+            private readonly ECMServices services;
+
+            public HostKernel(ECMServices services)
+            {
+                this.services = services;
+            }
+
+            public object GetAutomationService(Torlalor.INSITE.Kernel.AutomationServices service)
+            {
+                return service == Torlalor.INSITE.Kernel.AutomationServices.ecmServices ? services : null;
+            }
+
+            public void LoadAutomationServices(Torlalor.INSITE.Kernel.AutomationServices service, object configuration)
+            {
+            }
+        }
+
+        [Fact]
+        public void CalibrationProviderFindsTheCalibrationsOfAnEcm()
+        {
+            using (new CalibrationServer("http://127.0.0.1:8145/", Path.Combine(Root, "stubs", "CalibrationServer", "Calibrations.txt"), "insite", "s3cret"))
+            {
+                var downloader = new EcmWebClient.EcmInfoDownloader("http://127.0.0.1:8145/", new CalibrationRequest { ClientId = "insite", ClientSecret = "s3cret" });
+                var provider = new CalibrationDownloads.CalibrationDownloadProvider(downloader, "service");
+                var ecms = new ECMsInformation { new ECMInformation { ECMCode = "CA10234.05", PartNumber = "4921776", SerialNumber = "79123456" } };
+                Assert.True(provider.Validate(ecms, CancellationToken.None));
+                var files = provider.FindFiles(ecms);
+                Assert.Equal(3, files.Count);
+                Assert.Equal("CA10234.05", files[0].Name());
+
+                Assert.Equal("404", downloader.GetCalibrationRevision("XX99999.99").statusCode);
+            }
+        }
+
+        [Fact]
+        public void SecureCssClientAcknowledgesAJobOrderAndSendsItsData()
+        {
+            string libraryFolder = Path.GetDirectoryName(typeof(SecureCssComponentManager).Assembly.Location);
+            File.Copy(Path.Combine(Root, "013_Torlalor", "data", "CSSServerConfig.xml"), Path.Combine(libraryFolder, "CSSServerConfig.xml"), true);
+            using (var server = new CssServer("http://127.0.0.1:8013/css/", "insite-tool", "service.tool@example.com", "tool-password", "ACCS-4711"))
+            {
+                string jobOrder = server.OpenJobOrder("TOOL-000123", "S-42");
+                ICssServerCommunicationHelper css = SecureCssComponentManager.GetCssServerCommunicationHelper();
+                Assert.Equal(ErrorCode.ErrorSuccess, css.SendACKToCSSServer(jobOrder, CSSRequestAcknowledgeCode.Accepted, "S-42").Result);
+                Assert.Equal(ErrorCode.ErrorSuccess, css.SendDataToCSSServer(jobOrder, "{\"CSSJobOrderID\":\"" + jobOrder + "\",\"Faults\":[\"111\"]}").Result);
+                Assert.Single(server.JobData(jobOrder));
+
+                Assert.Equal(ErrorCode.ErrorSendingAck, css.SendACKToCSSServer(jobOrder, CSSRequestAcknowledgeCode.Accepted, "S-42").Result);
+            }
+        }
+
+        [Fact]
+        public void FeaturesAndParametersModelIsBuiltFromTheKernel()
+        {
+            ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = KernelServicesTests.CreateKernel();
+                IConnection connection = KernelServicesTests.Connect(kernel);
+                var model = new FeaturesAndParametersDataOM(new HostKernel(kernel), connection.ConnectionId.ToString());
+                model.PopulateData(FeatureIdentifier.All);
+                var idleSpeed = model.FindFnPElement(1, 1179651);
+                Assert.Equal("700", idleSpeed.Value);
+                Assert.Null(model.FindFnPElement(1, 999));
+
+                Assert.Throws<InvalidCastException>(() => new FeaturesAndParametersDataOM(kernel, connection.ConnectionId.ToString()));
+            }
+            finally
+            {
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+
+        [Fact]
+        public void ImageConverterMakesATemplateOfAnImage()
+        {
+            ECMServices kernel = KernelServicesTests.CreateKernel();
+            var converter = new ImageConverter();
+            converter.Initialize(kernel);
+            string template = KernelServicesTests.TempFile("Sample.tmpl");
+            converter.ConvertImageToTemplate(Path.Combine(Root, "094_TorlalorINSITEKernel", "data", "Sample.tis"), template);
+            var printout = new XmlDocument();
+            printout.Load(kernel.ImageServices.AddTemplateService(template).TransformTemplateForPrinting());
+            Assert.Equal("700", printout.SelectSingleNode("//Parameter[@ID='1179651']/@Value").Value);
+
+            Assert.Equal(ECMServicesErrorCodes.FileNotFound, Assert.Throws<ECMServicesException>(() => converter.ConvertImageToTemplate(Path.Combine(Root, "no_such.tis"), template)).ErrorCode);
+        }
+
+        [Fact]
+        public void WorkOrdersAreListedAndPorted()
+        {
+            var workOrders = new WorkOrdersLib.workOrderDataSetClass();
+            workOrders.AddWorkOrdersToDataList("WO-1", 1, "79123456", "WO-1", "Service", 1, "Fleet Ltd", "U-7", "79123456", "", DateTime.Today, DateTime.Today);
+            Assert.Equal(1, workOrders.getCount());
+            workOrders.moveFirst();
+            Assert.Equal("Fleet Ltd", workOrders.getNextWorkOrderData().CustomerName);
+            workOrders.moveNext();
+            Assert.True(workOrders.getIfEOF());
+            Assert.Null(workOrders.getNextWorkOrderData());
+
+            string store = KernelServicesTests.TempFile("WorkOrders.xml");
+            var porting = new WOPorting(Path.Combine(Root, "051_TorlalorINSITECNLWOPorting", "data", "LegacyWorkOrders.xml"), store);
+            porting.WOPortingTask("Work orders", "Porting");
+            Assert.True(porting.MigrationStatus());
+            var ported = new ADODB.Recordset();
+            ported.Open(store);
+            Assert.Equal(2, ported.RecordCount);
+
+            var missing = new WOPorting(Path.Combine(Root, "no_such.xml"), KernelServicesTests.TempFile("WorkOrders.xml"));
+            missing.WOPortingTask("Work orders", "Porting");
+            Assert.False(missing.MigrationStatus());
+        }
+
+        [Fact]
+        public void GraphicalMonitorPlotsMonitoredValues()
+        {
+            ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = KernelServicesTests.CreateKernel();
+                KernelServicesTests.Connect(kernel);
+                var graph = new GraphicalMonitor();
+                graph.Initialize(kernel, null, new List<IList<int>> { new List<int> { 1179649, 1310721 } });
+                Assert.Throws<ArgumentException>(() => graph.SetInitialSelection(new List<int> { 999 }));
+                graph.SetInitialSelection(new List<int> { 1179649, 1310721 });
+                graph.DisplayGraph();
+                Thread.Sleep(1500);
+                graph.CloseGraph();
+                Assert.False(graph.GraphDisplayed);
+                Assert.Contains(graph.Plot.GetRecords("1179649"), record => record.Details == "800");
+            }
+            finally
+            {
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+
+        [Fact]
+        public void ActivityLogKeepsPlainAndEncryptedRecords()
+        {
+            string file = KernelServicesTests.TempFile("activity.log");
+            // The activity log's interface is an embedded interop type: the writer is handed the log late-bound.
+            var writer = (ActivityLogWriter)Activator.CreateInstance(typeof(ActivityLogWriter), (object)new CILActivityLogLib.CIActivityLog(file));
+            Assert.Throws<InvalidOperationException>(() => writer.LogRecord());
+            writer.SetFieldValue(LogFieldNameEnum.Activity, "Image created");
+            writer.LogRecord();
+            writer.SetFieldValue(LogFieldNameEnum.Details, "secret");
+            writer.LogRecord(true);
+
+            IList<string> records = new CILActivityLogLib.CIActivityLog(file).ReadRecords();
+            Assert.Contains(records, record => record.Contains("Activity=Image created"));
+            Assert.Contains(records, record => record.Contains("Details=secret"));
+            Assert.DoesNotContain("secret", File.ReadAllText(file));
+        }
+    }
+}
