@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Text;
 using Torlalor.INSITE.CNL.AutoConfigure;
 using Torlalor.INSITE.CNL.Localization;
@@ -34,9 +36,15 @@ namespace Helpers
 			s_provider = provider as ILocalizedStringProvider;
 		}
 
+		/// <summary>
+		/// The translatable string a value names: the string itself, its name or its number.
+		/// </summary>
 		private static TranslatableStrings ToTranslatableString(object value)
 		{
-			return default(TranslatableStrings);
+			string name = value as string;
+			return name != null
+				? (TranslatableStrings)Enum.Parse(typeof(TranslatableStrings), name)
+				: (TranslatableStrings)Convert.ToInt32(value, CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
@@ -46,16 +54,18 @@ namespace Helpers
 		/// <returns></returns>
 		public static string TranslateString(this TranslatableStrings value)
 		{
-			return default(string);
+			return ((int)value).TranslateId();
 		}
 		/// <summary>
-		/// Translates a string identifier.
+		/// Translates a string identifier: the provider's text under the number, "#" and the number
+		/// while there is no provider.
 		/// </summary>
 		/// <param name="value"></param>
 		/// <returns></returns>
 		public static string TranslateId(this int value)
 		{
-			return default(string);
+			string id = value.ToString(CultureInfo.InvariantCulture);
+			return s_provider == null ? "#" + id : s_provider.GetString(id);
 		}
 		/// <summary>
 		/// Translates an object.
@@ -64,10 +74,11 @@ namespace Helpers
 		/// <returns></returns>
 		public static string TranslateObject(this object value)
 		{
-			return default(string);
+			return ToTranslatableString(value).TranslateString();
 		}
 		/// <summary>
-		/// Translates an object with format arguments.
+		/// Appends the translation of the key, formatted with the arguments, to the value (a
+		/// StringBuilder, or the text of any other value).
 		/// </summary>
 		/// <param name="value"></param>
 		/// <param name="key"></param>
@@ -75,26 +86,33 @@ namespace Helpers
 		/// <returns></returns>
 		public static StringBuilder TranslateWithArguments(this object value, object key, params object[] args)
 		{
-			return default(StringBuilder);
+			return ToBuilder(value).AppendFormat(CultureInfo.CurrentCulture, key.TranslateObject(), args);
 		}
 		/// <summary>
-		/// Translates an object with a string identifier.
+		/// Appends the translation of the string identifier to the value (a StringBuilder, or the
+		/// text of any other value).
 		/// </summary>
 		/// <param name="value"></param>
 		/// <param name="id"></param>
 		/// <returns></returns>
 		public static StringBuilder TranslateWithId(this object value, int id)
 		{
-			return default(StringBuilder);
+			return ToBuilder(value).Append(id.TranslateId());
 		}
 		/// <summary>
-		/// Returns the localized text of an object.
+		/// Returns the localized text of an object: a translatable string translated, any other
+		/// value in the current culture's format.
 		/// </summary>
 		/// <param name="value"></param>
 		/// <returns></returns>
 		public static string ToLocalizedText(this object value)
 		{
-			return default(string);
+			return value is TranslatableStrings ? ((TranslatableStrings)value).TranslateString() : Convert.ToString(value, CultureInfo.CurrentCulture);
+		}
+
+		private static StringBuilder ToBuilder(object value)
+		{
+			return value as StringBuilder ?? new StringBuilder(Convert.ToString(value, CultureInfo.CurrentCulture));
 		}
 	}
 }

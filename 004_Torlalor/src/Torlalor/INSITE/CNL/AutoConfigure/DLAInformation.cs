@@ -15,20 +15,22 @@ namespace Torlalor.INSITE.CNL.AutoConfigure
         #region Private Members
         /// <summary>
         /// Every field starts with a non-null default. A new instance therefore reports empty
-        /// strings, id 0 and NotAvailable until it is filled in.
+        /// strings, id 0 and Unknown until it is filled in.
         /// </summary>
         private int m_deviceId = 0;
         private string m_port  = String.Empty;
         private string m_deviceName         = String.Empty;
         private string m_deviceDescription  = String.Empty;
         /// <summary>
-        /// NotAvailable is the starting status. Only code in this assembly can change it, through
+        /// Unknown is the starting status. Only code in this assembly can change it, through
         /// the internal setter.
         /// </summary>
-        private DLAStatus m_status          = DLAStatus.NotAvailable;
+        private DLAStatus m_status          = DLAStatus.Unknown;
         private string m_protocol           = String.Empty;
         private string m_vendor             = String.Empty;
         private string m_iniFileName        = String.Empty;
+        /// <summary>The validation of the auto-configuration that listed this device.</summary>
+        private IValidateAdapter m_validateAdapter;
         #endregion Private Members
 
         #region Public Properties
@@ -148,6 +150,12 @@ namespace Torlalor.INSITE.CNL.AutoConfigure
 
         }
 
+        /// <summary>A device that the validation given checks</summary>
+        internal DLAInformation(IValidateAdapter validateAdapter)
+        {
+            m_validateAdapter = validateAdapter;
+        }
+
         /// <summary>Creates a copy of this device information</summary>
         public IDLAInformation Copy()
         {
@@ -157,9 +165,10 @@ namespace Torlalor.INSITE.CNL.AutoConfigure
         }
 
         /// <summary>Validates the configuration of this device</summary>
+        /// <returns>False when no validation was given for it</returns>
         public bool ValidateAdapterConfiguration()
         {
-            return true;
+            return m_validateAdapter != null && m_validateAdapter.ValidateAdapterConfiguration(this);
         }
 
         #endregion Public Methods

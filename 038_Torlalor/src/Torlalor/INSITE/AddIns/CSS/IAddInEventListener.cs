@@ -1,4 +1,5 @@
 using Torlalor.INSITE.AddIns.CSS.Helper;
+using Torlalor.JALNOTEC.AddIns.CSS.Helper;
 
 namespace Torlalor.INSITE.AddIns.CSS;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ActivityLogging;
 using Torlalor.INSITE.AddIns.CSS.Helper;
+using Torlalor.JALNOTEC.AddIns.CSS.Helper;
 using Torlalor.INSITE.CNL.FaultDataProvider;
 using CONMANEVENTSLib;
 using ECMSERVICESAPILib;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CONMANEVENTSLib;
 using Torlalor.INSITE.AddIns.CSS.Helper;
+using Torlalor.JALNOTEC.AddIns.CSS.Helper;
 using Torlalor.INSITE.CNL.FaultDataProvider;
 using ECMSERVICESAPILib;
 

@@ -1,5 +1,6 @@
 using System;
 using Torlalor.INSITE.AddIns.CSS.Helper;
+using Torlalor.JALNOTEC.AddIns.CSS.Helper;
 
 namespace Torlalor.INSITE.AddIns.CSS.Presenter;
 

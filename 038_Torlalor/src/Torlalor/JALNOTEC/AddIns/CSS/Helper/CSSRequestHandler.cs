@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 
 using ActivityLogging;
 using CSSWrapper;
+using Torlalor.INSITE.AddIns.CSS.Helper;
 using Torlalor.JALNOTEC.MessageLogger;
 
 namespace Torlalor.JALNOTEC.AddIns.CSS.Helper
@@ -11,8 +12,8 @@ namespace Torlalor.JALNOTEC.AddIns.CSS.Helper
     {
         #region private members
 
-        private CSSWrapperClass m_WrapperObj;
-        private ActivityLogger log;
+        private CSSWrapperClass m_WrapperObj = new CSSWrapperClass();
+        private ActivityLogger log = new ActivityLogger();
         private string m_CSSJobId = "";
 
         #endregion
