@@ -190,5 +190,59 @@ namespace Torlalor.Tests
             Assert.Contains(records, record => record.Contains("Details=secret"));
             Assert.DoesNotContain("secret", File.ReadAllText(file));
         }
+
+        [Fact]
+        public void AutoConfigureValidatesTheInstalledAdaptersThroughTheKernel()
+        {
+            Environment.SetEnvironmentVariable("WINDIR", Path.Combine(Root, "012_TorlalorDatalinkSelectionControl", "data", "Windows"));
+            ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+            try
+            {
+                var autoConfigure = new Torlalor.INSITE.CNL.AutoConfigure.AutoConfigure(KernelServicesTests.CreateKernel(), null);
+                autoConfigure.Initialize();
+                autoConfigure.StartAutoDetection();
+                var adapters = ((System.Collections.IEnumerable)autoConfigure.DLAinformations).Cast<Torlalor.INSITE.CNL.AutoConfigure.DLAInformation>().ToList();
+                Assert.Equal(Torlalor.INSITE.CNL.AutoConfigure.DLAStatus.Present, adapters.First(adapter => adapter.Protocol == "J1939").Status);
+                // The kernel's physical connections talk J1939 only.
+                Assert.Equal(Torlalor.INSITE.CNL.AutoConfigure.DLAStatus.Absent, adapters.First(adapter => adapter.Protocol == "J1708").Status);
+
+                var selection = new Torlalor.DatalinkSelectionControl.DSCViewModel(true, false);
+                Assert.Contains("Briridex RP1210 Mock", selection.VendorList);
+                Assert.Equal(0, selection.SetDefaultVendorName("Briridex"));
+                Assert.Equal("BRXRP32", selection.DriverPrefix);
+                Assert.Equal(10, selection.SetDefaultVendorName("NoSuchVendor"));
+            }
+            finally
+            {
+                device.StopSimulation();
+                device.DeleteSimInfo();
+            }
+        }
+
+        [Fact]
+        public void FirstRuleFileUpdatersMaintainTheRulesFile()
+        {
+            string rules = KernelServicesTests.TempFile("FIRSTRules.xml");
+            File.Copy(Path.Combine(Root, "070_TorlalorINSITECNLFIRSTRuleFileMa", "data", "FIRSTRules.xml"), rules);
+            var source = new Torlalor.INSITE.CNL.FIRSTRuleFileManager.RuleFileDataSource(rules);
+            var csv = new Torlalor.INSITE.CNL.FIRSTRuleFileManager.J1939DLCsvOutputFileUpdater(source);
+            csv.EnableUpload(true);
+            csv.AddCSVPaths("a,b,a");
+            var csvType = XDocumentOf(rules).Root.Elements("DataType").Single(type => type.Attribute("Name").Value == "INSITE J1939DLCSV Output File");
+            Assert.Equal("true", csvType.Attribute("Upload").Value);
+            Assert.Equal(new[] { "a", "b" }, csvType.Elements("Path").Select(path => path.Value));
+
+            string withoutJson = KernelServicesTests.TempFile("FIRSTRules.xml");
+            var document = XDocumentOf(rules);
+            document.Root.Elements("DataType").Single(type => type.Attribute("Name").Value == "INSITE J1939DLJSON Output File").Remove();
+            document.Save(withoutJson);
+            var json = new Torlalor.INSITE.CNL.FIRSTRuleFileManager.J1939DLJsonOutputFileUpdater(new Torlalor.INSITE.CNL.FIRSTRuleFileManager.RuleFileDataSource(withoutJson));
+            Assert.Throws<InvalidOperationException>(() => json.EnableUpload(true));
+        }
+
+        private static System.Xml.Linq.XDocument XDocumentOf(string path)
+        {
+            return System.Xml.Linq.XDocument.Load(path);
+        }
     }
 }

@@ -4,12 +4,12 @@ using System.Runtime.InteropServices;
 namespace CONMANEVENTSLib
 {
     /// <summary>
-    /// Embedded COM type: only the Guid identifies it to the runtime, so the Guid must match the
-    /// type library interface; renaming the C# interface is harmless.
+    /// COM type: only the Guid identifies it to the runtime, so the Guid must match the type
+    /// library interface; renaming the C# interface is harmless. It is the build's one copy, which
+    /// the host program and the add-ins share, so it is not marked as an embedded copy.
     /// </summary>
     [ComImport]
     [Guid("AF1FBD55-1C0C-4C25-B426-ECFF245CB956")]
-    [TypeIdentifier]
     public interface IConnectionLostEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
