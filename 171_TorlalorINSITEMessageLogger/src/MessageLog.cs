@@ -25,5 +25,11 @@ namespace Torlalor.INSITE.MessageLogger
         {
             LogFile.Write(type.ToString(), message);
         }
+
+        /// <summary>Logs an error with the place it came from.</summary>
+        public static void AddError(string source, string message)
+        {
+            LogFile.Write(MessageType.Error.ToString(), source + ": " + message);
+        }
     }
 }

@@ -184,7 +184,7 @@ namespace Torlalor.INSITE.AddIns.CSS.View
                 {
                     MessageLog.AddError("PredectiveServiceDialog.Grid_MouseClick", ex.Message);
                     errorMessage = "An error occurred when displaying the selected link";
-                    MessageBox.Show(errorMessage);
+                    System.Windows.Forms.MessageBox.Show(errorMessage);
                 }
             }
         }
