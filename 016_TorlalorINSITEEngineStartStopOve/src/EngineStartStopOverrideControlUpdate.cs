@@ -10,6 +10,8 @@ namespace Torlalor.INSITE.EngineStartStopOverride
 		EngineRunningTimeRemaining,
 		MessageBox,
 		InitiateGrid,
+		OperatorIntent,
+		EngineSpeed,
 		Unknown
 	}
 }

@@ -39,11 +39,17 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// </summary>
         private void OnUpdateFeatureUIEvent(object sender, EngineStartStopOverrideUpdateUIEventArgs e)
         {
-            // Only OperatorIntent and EngineSpeed are drawn; any other update kind, including
-            // Unknown, is ignored and leaves the view unchanged.
+            // OperatorIntent, EngineSpeed and the two monitored values are drawn; any other update
+            // kind, including Unknown, is ignored and leaves the view unchanged.
             EngineStartStopOverrideControlUpdate updateUI = e.UpdateUI;
             switch (updateUI)
             {
+                case EngineStartStopOverrideControlUpdate.EngineStartStopOverrideState:
+                    m_FeatureView.UpdateLabel(EngineStartStopOverrideResources.EngineStartStopState, e.Value);
+                    break;
+                case EngineStartStopOverrideControlUpdate.EngineRunningTimeRemaining:
+                    m_FeatureView.UpdateLabel(EngineStartStopOverrideResources.EngineRunningTimeRemaining, e.Value);
+                    break;
                 case EngineStartStopOverrideControlUpdate.OperatorIntent:
                     m_FeatureView.UpdateLabel(EngineStartStopOverrideResources.OperatorIntent, e.Value);
                     break;
@@ -149,6 +155,34 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         public void StopFeature()
         {
             m_FeatureModel.StopFeature();
+        }
+
+        /// <summary>
+        /// Shows the monitored values when the view is loaded.
+        /// </summary>
+        public void PopulateMonitorInitialData()
+        {
+            m_FeatureModel.PopulateMonitorInitialData();
+        }
+
+        /// <summary>
+        /// Stops drawing the model's updates when the view is unloaded.
+        /// </summary>
+        public void OnUnLoad()
+        {
+            if (m_FeatureModel != null)
+            {
+                m_FeatureModel.FeatureUIUpdated -= OnUpdateFeatureUIEvent;
+                m_FeatureModel.FeatureStateUpdated -= OnUpdateFeatureStateEvent;
+            }
+        }
+
+        /// <summary>
+        /// Sets the view the model's updates are drawn on.
+        /// </summary>
+        public void SetView(IEngineStartStopOverrideView featureView)
+        {
+            m_FeatureView = featureView;
         }
         #endregion -- Event Methods --
     }

@@ -7,6 +7,7 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.MessageLogger;
 using System;
 using System.Runtime.InteropServices;
+using SubSystemIDs = Torlalor.INSITE.CNL.SpecialFeatures.SubSystemIDs;
 
 namespace Torlalor.INSITE.EngineStartStopOverride
 {
@@ -136,6 +137,7 @@ namespace Torlalor.INSITE.EngineStartStopOverride
 
                         SetStatusLabel(EngineStartStopOverrideControlUpdate.OperatorIntent, GetLocalizedText(OperatorIntentState.StartRequestInProgress));
 
+                        RunOverrideOperation(OperationArgument.Start);
                         StartMonitor();
                     }
                 }
@@ -160,11 +162,32 @@ namespace Torlalor.INSITE.EngineStartStopOverride
                 UpdateFeatureState(FeatureState.Stopping);
 
             SetStatusLabel(EngineStartStopOverrideControlUpdate.OperatorIntent, GetLocalizedText(OperatorIntentState.StopRequestInProgress));
+
+                RunOverrideOperation(OperationArgument.Stop);
             }
             finally
             {
                 EventLog.CommitOperation(stopRequest);
             }
+        }
+
+        /// <summary>
+        /// Reads the override state, the engine running time remaining and the engine speed from
+        /// the ECM and shows them.
+        /// </summary>
+        public void PopulateMonitorInitialData()
+        {
+            SetStatusLabel(EngineStartStopOverrideControlUpdate.EngineStartStopOverrideState,
+                m_localizedStringProvider.GetLocalizedString(GetEngineOverrideState().ToString()));
+
+            // The ECM gives the running time in seconds; it is shown as hours, minutes and seconds.
+            IParameter runningTime = m_DataService.ReadParameter(Convert.ToInt32(EngineStartStopOverrideTokens.Engine_Running_Time_Remaining));
+            SetStatusLabel(EngineStartStopOverrideControlUpdate.EngineRunningTimeRemaining,
+                TimeSpan.FromSeconds(GetValue(runningTime)).ToString(@"hh\:mm\:ss"));
+
+            IParameter engineSpeed = m_DataService.ReadParameter(Convert.ToInt32(EngineStartStopOverrideTokens.EngineSpeed));
+            SetStatusLabel(EngineStartStopOverrideControlUpdate.EngineSpeed, engineSpeed.DisplayValue,
+                m_ECMServices.MetadataServices.GetUnitShortNameInEnglish(engineSpeed.UnitId));
         }
 
         #endregion - Public Methods -
@@ -205,9 +228,11 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         {
             try
             {
-                // Always opens over SERIAL; a false return leaves the feature in Stopped with no
-                // message, unlike the exception path.
-                bool opened=m_ECMServices.Open(InterfaceType.SERIAL);
+                // The override runs on the connection the host opened for this feature; a closed
+                // or removed connection leaves the feature in Stopped with no message, unlike the
+                // exception path.
+                IConnection connection = m_ECMServices.Connections.Get(ConnectionId);
+                bool opened = connection != null && connection.IsConnected;
                 if (!opened)
                 {
                 return false;
@@ -219,9 +244,9 @@ namespace Torlalor.INSITE.EngineStartStopOverride
             }
             // we catch communication exceptions here to write the appropriate
             // message to screen - all other exceptions are handled by the framework
-            catch (CommunicationException)
+            catch (ECMServicesException)
             {
-                ShowMessageBox(HelpResources.MsgSWTHardwareNotInitialized);
+                ShowMessageBox(EngineStartStopOverrideResources.MsgSWTHardwareNotInitialized);
                 return false;
             }
         }
@@ -250,6 +275,7 @@ namespace Torlalor.INSITE.EngineStartStopOverride
                 EngineStartStopOverrideState EngineStartStopOverrideState = GetEngineOverrideState();
 
                 HandleResponse(EngineStartStopOverrideState);
+                PopulateMonitorInitialData();
             }
         }
 
@@ -300,7 +326,7 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <returns>Parameter object.</returns>
         private IParameter GetStswitchParameter()
         {
-            return m_DataService.GetDescription(EngineStartStopOverrideTokens.Hybrid_Eng_StartStop_Override_State) as IParameter;
+            return m_DataService.ReadParameter(Convert.ToInt32(EngineStartStopOverrideTokens.Hybrid_Eng_StartStop_Override_State));
         }
 
         /// <summary>
@@ -310,7 +336,7 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <returns>Value of parameter.</returns>
         private int GetValue(IParameter parameter)
         {
-            return Convert.ToInt32(parameter.EstimatedValue);
+            return Convert.ToInt32(parameter.RawValue);
         }
 
         /// <summary>
@@ -336,6 +362,19 @@ namespace Torlalor.INSITE.EngineStartStopOverride
             // handler.
             monitor.Stop();
             monitor.DataChanged -= OnRegulationDeviationDataChanged;
+        }
+
+        /// <summary>
+        /// Runs the override operation on the ECM: its test state argument starts or stops the
+        /// override request.
+        /// </summary>
+        /// <param name="argument">Start or Stop.</param>
+        private void RunOverrideOperation(OperationArgument argument)
+        {
+            IParameterValueGroup inputArgs = new Torlalor.INSITE.Kernel.DataServices.ParameterValueGroup();
+            inputArgs.Add(EngineStartStopOverrideConstants.TestState, (int)argument);
+            IGroup outParams;
+            m_DataService.ExecuteOperation(EngineStartStopOverrideConstants.OperationID, inputArgs, out outParams);
         }
 
         private void HandleMonitoringError()
@@ -379,12 +418,12 @@ namespace Torlalor.INSITE.EngineStartStopOverride
             {
                 switch (EngineStartStopOverrideState)
                 {
-                    case EngineStartStopOverrideState.NoOverrideRequest:
+                    case EngineStartStopOverrideState.Inactive:
                     {
                         SetStatusLabel(EngineStartStopOverrideControlUpdate.OperatorIntent, GetLocalizedText(OperatorIntentState.NoOverrideRequest));
                         break;
                     }
-                    case EngineStartStopOverrideState.EngineControlOverride:
+                    case EngineStartStopOverrideState.Active:
                     {
                         SetStatusLabel(EngineStartStopOverrideControlUpdate.OperatorIntent, GetLocalizedText(OperatorIntentState.StartRequestReady));
                         break;

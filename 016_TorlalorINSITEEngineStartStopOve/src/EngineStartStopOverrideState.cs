@@ -1,5 +1,3 @@
-using Torlalor.INSITE.CNL.SpecialFeatures.Resources;
-using Torlalor.INSITE.CNL.SpecialFeatures.Helpers;
 using System.Resources;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 using Torlalor.INSITE.MessageLogger;

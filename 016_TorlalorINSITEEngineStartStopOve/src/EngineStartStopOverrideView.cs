@@ -29,7 +29,7 @@ namespace Torlalor.INSITE.EngineStartStopOverride
     [ProgId("Torlalor.EngineStartStopOverrideView.1")]
     [Guid("54F06AF9-A83D-48B9-9A1A-6FC99688403C")]
     [System.ComponentModel.DesignerCategory("Form")]
-    public class EngineStartStopOverrideView : ECMPropertyPage, IEngineStartStopOverrideView, IHelpInformation
+    public partial class EngineStartStopOverrideView : ECMPropertyPage, IEngineStartStopOverrideView, IHelpInformation
     {
         // FIXED PACKAGE ID
         public System.Guid GUID
@@ -71,12 +71,53 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         public EngineStartStopOverrideView()
             : base()
         {
+            InitializeComponent();
         }
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
         protected override void Init(string regKeyPath)
         {
+            // The page's texts come from the feature's resource table, named as the control texts.
+            LocalizedStringProvider = CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0)) as ILocalizedStringProvider;
+            LocalizedStringProvider.StringTable = EngineStartStopOverrideResources.ResourceManager;
+
+            this.Text = GetText(EngineStartStopOverrideControlText.Title);
+            this.gbxInstructions.Text = GetText(EngineStartStopOverrideControlText.InstructionBox);
+            this.rtbInstructionOEM.Text = GetText(EngineStartStopOverrideControlText.Instructions);
+            this.rtbInstructionDataLink.Text = GetText(EngineStartStopOverrideControlText.StopMessage);
+            this.btnShowInstructions.Text = GetText(EngineStartStopOverrideControlText.Show);
+            this.gbxEngineStartStopOverrideState.Text = GetText(EngineStartStopOverrideControlText.EngineStartStopState);
+            this.btnShowadditionalInfo.Text = GetText(EngineStartStopOverrideControlText.Monitors);
+            this.gbxCommandStatus.Text = GetText(EngineStartStopOverrideControlText.Status);
+            this.btnStart.Text = GetText(EngineStartStopOverrideControlText.Start);
+            this.btnStop.Text = GetText(EngineStartStopOverrideControlText.Stop);
+
+            // The monitor grid: a heading row, then one row for each monitored value.
+            this.gridInfomation[EngineStartStopOverrideConstants.HeadingRow, EngineStartStopOverrideConstants.ColumnIndexZero] = GetText(EngineStartStopOverrideControlText.Monitors);
+            this.gridInfomation[EngineStartStopOverrideConstants.HeadingRow, EngineStartStopOverrideConstants.ColumnIndexOne] = GetText(EngineStartStopOverrideControlText.Value);
+            this.gridInfomation[EngineStartStopOverrideConstants.HeadingRow, EngineStartStopOverrideConstants.ColumnIndexTwo] = GetText(EngineStartStopOverrideControlText.Unit);
+            this.gridInfomation[EngineStartStopOverrideConstants.EngineStartStopOverrideStateRow, EngineStartStopOverrideConstants.ColumnIndexZero] = GetText(EngineStartStopOverrideControlText.EngineStartStopState);
+            this.gridInfomation[EngineStartStopOverrideConstants.EngineRunningTimeRemainingRow, EngineStartStopOverrideConstants.ColumnIndexZero] = GetText(EngineStartStopOverrideControlText.EngineRunningTimeRemaining);
+            this.gridInfomation[EngineStartStopOverrideConstants.EngineRunningTimeRemainingRow, EngineStartStopOverrideConstants.ColumnIndexOne] = EngineStartStopOverrideConstants.EngineRunningTimeZero;
+
+            this.esShowInstruEngineStartStopOverrideView = new Torlalor.INSITE.EngineStartStopOverride.View.ESSOShowInstructionDlg(
+                GetText(EngineStartStopOverrideControlText.InstructionBox),
+                GetText(EngineStartStopOverrideControlText.Instructions) + Environment.NewLine + Environment.NewLine + GetText(EngineStartStopOverrideControlText.StopMessage),
+                GetText(EngineStartStopOverrideControlText.OkButtonText));
+        }
+
+        /// <summary>
+        /// The text of a control from the feature's resource table.
+        /// </summary>
+        private string GetText(EngineStartStopOverrideControlText controlText)
+        {
+            return LocalizedStringProvider.GetLocalizedString(controlText.ToString());
         }
 
         /// <summary>
@@ -85,6 +126,9 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <param name="pUnkHelper">The helper.</param>
         protected override void SetHelper(object pUnkHelper)
         {
+            // The helper is the feature's model; the controller carries the page's events to it.
+            controller = CNL_Factory.Singleton.CreateObject(typeof(EngineStartStopOverrideController)) as IEngineStartStopOverrideController;
+            controller.SetModel(GetDocument<IEngineStartStopOverrideModel>(pUnkHelper));
         }
 
         /// <summary>
@@ -96,7 +140,7 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         {
             // The controller gets this view first, then the initial monitor data is loaded, so it
             // has a view to update.
-            controller.OnLoad(this);
+            controller.Init(this);
 
             controller.PopulateMonitorInitialData();
 
@@ -110,8 +154,8 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void btnStart_Click(object o, System.EventArgs s)
         {
-            // activate the start button without any hardware execution
-            controller.OnStartButtonActivated_Event(EngineStartStopOverrideButton.Start, false);
+            // start the override request
+            controller.StartFeature();
         }
 
         /// <summary>
@@ -121,8 +165,8 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void btnStop_Click(object o, System.EventArgs s)
         {
-            // activate the stop button without any hardware execution
-            controller.OnStopButtonActivated_Event(EngineStartStopOverrideButton.Stop, false);
+            // stop the override request
+            controller.StopFeature();
         }
 
         /// <summary>
@@ -132,8 +176,8 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void OnShowInstButtonActivated_Event(object o, System.EventArgs s)
         {
-            // activate the show-instruction button event
-            controller.OnShowInstructionButtonActivated_Event();
+            // show the instructions in their dialog
+            this.esShowInstruEngineStartStopOverrideView.ShowDialog(this);
         }
 
         /// <summary>
@@ -143,8 +187,8 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <param name="s">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void OnShowAdditionalInfoButtonActivated_Event(object o, System.EventArgs s)
         {
-            // activate the show-additional-info button event
-            controller.OnShowAdditionalInfoButtonActivated_Event();
+            // show or hide the monitor grid
+            this.gridInfomation.Visible = !this.gridInfomation.Visible;
         }
 
         /// <summary>
@@ -225,6 +269,84 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         }
 
         /// <summary>
+        /// Shows a value under its label: the operator intent in the status box, any other value
+        /// in the monitor grid, in the row named by the label or in a new row for a label the grid
+        /// does not hold yet.
+        /// </summary>
+        /// <param name="label">The name of the value.</param>
+        /// <param name="value">The value.</param>
+        /// <param name="unit">The unit of the value; none when null.</param>
+        public void UpdateLabel(string label, string value, string unit = null)
+        {
+            // Model updates come from the monitor's thread as well; they are posted to the UI
+            // thread without waiting, since the model raises them under its state lock.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)delegate { this.UpdateLabel(label, value, unit); });
+                return;
+            }
+            if (label == EngineStartStopOverrideResources.OperatorIntent)
+            {
+                this.UpdateStatus(value);
+                return;
+            }
+            int rowIndex = EngineStartStopOverrideConstants.EngineStartStopOverrideStateRow;
+            while (rowIndex < this.gridInfomation.Rows.Count && !Equals(this.gridInfomation[rowIndex, EngineStartStopOverrideConstants.ColumnIndexZero], label))
+            {
+                rowIndex++;
+            }
+            if (rowIndex == this.gridInfomation.Rows.Count)
+            {
+                this.gridInfomation.Rows.Add();
+                this.gridInfomation[rowIndex, EngineStartStopOverrideConstants.ColumnIndexZero] = label;
+            }
+            this.gridInfomation[rowIndex, EngineStartStopOverrideConstants.ColumnIndexOne] = value;
+            this.gridInfomation[rowIndex, EngineStartStopOverrideConstants.ColumnIndexTwo] = unit;
+        }
+
+        /// <summary>
+        /// The page is ready for a new request: Start is enabled; Stop only while a request runs.
+        /// </summary>
+        public void EnableButtons()
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)this.EnableButtons);
+                return;
+            }
+            this.btnStart.Enabled = true;
+            this.btnStop.Enabled = false;
+        }
+
+        /// <summary>
+        /// A request runs: Start is locked and Stop stays available to end the request.
+        /// </summary>
+        public void DisableButtons()
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)this.DisableButtons);
+                return;
+            }
+            this.btnStart.Enabled = false;
+            this.UpdateButton(EngineStartStopOverrideButton.Stop);
+        }
+
+        /// <summary>
+        /// Shows the status picture while a request is in progress.
+        /// </summary>
+        /// <param name="inProgress">Whether a request is in progress.</param>
+        public void UpdateProgressBar(bool inProgress)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)delegate { this.UpdateProgressBar(inProgress); });
+                return;
+            }
+            this.picStatus.Visible = inProgress;
+        }
+
+        /// <summary>
         /// Populates the monitor initial data.
         /// </summary>
         public void PopulateMonitorInitialData()
@@ -257,10 +379,8 @@ namespace Torlalor.INSITE.EngineStartStopOverride
         /// <param name="message">The message.</param>
         public void ShowMessage(string message)
         {
-            // The message service is cast to the concrete CanlTaskMessenger type. Any other
-            // implementation makes this cast throw InvalidCastException.
-            ICanlTaskMessenger messenger = (CanlTaskMessenger)SystemServices.MessageBoxService;
-            messenger.AddMessage(0, message);
+            // The message goes to the display the host gave the page.
+            errorDisplay.Show(message, this.Text);
         }
 
         /// <summary>

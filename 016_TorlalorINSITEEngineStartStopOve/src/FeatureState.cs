@@ -8,6 +8,11 @@ namespace Torlalor.INSITE.EngineStartStopOverride
 	public enum FeatureState
 	{
 		Running,
-		Stop
+		Stop,
+		Ready,
+		InProgress,
+		Complete,
+		Stopping,
+		Stopped
 	}
 }

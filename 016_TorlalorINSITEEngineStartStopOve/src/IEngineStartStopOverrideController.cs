@@ -14,5 +14,17 @@ namespace Torlalor.INSITE.EngineStartStopOverride
 		void StopFeature();
 
 		void Init(IEngineStartStopOverrideView featureView);
+
+		/// <summary>
+		/// Has the model read the monitored values from the ECM and show them.
+		/// </summary>
+		void PopulateMonitorInitialData();
+
+		/// <summary>
+		/// The view is being unloaded: the controller stops listening to the model.
+		/// </summary>
+		void OnUnLoad();
+
+		void SetView(IEngineStartStopOverrideView featureView);
 	}
 }

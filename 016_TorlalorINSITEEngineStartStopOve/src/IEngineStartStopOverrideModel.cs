@@ -19,5 +19,10 @@ namespace Torlalor.INSITE.EngineStartStopOverride
 		void StartFeature();
 
 		void StopFeature();
+
+		/// <summary>
+		/// Reads the monitored values from the ECM and raises a UI update for each.
+		/// </summary>
+		void PopulateMonitorInitialData();
 	}
 }

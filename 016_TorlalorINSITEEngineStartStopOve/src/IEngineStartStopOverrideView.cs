@@ -19,5 +19,16 @@ namespace Torlalor.INSITE.EngineStartStopOverride
 		void PopulateMonitorInitialData();
 
 		void ShowMessage(string message);
+
+		/// <summary>
+		/// Shows a value under its label (a name from EngineStartStopOverrideResources).
+		/// </summary>
+		void UpdateLabel(string label, string value, string unit = null);
+
+		void EnableButtons();
+
+		void DisableButtons();
+
+		void UpdateProgressBar(bool inProgress);
 	}
 }

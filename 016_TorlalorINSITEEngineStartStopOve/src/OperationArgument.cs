@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
 using Torlalor.INSITE.CNL.Factory;
-using Torlalor.INSITE.CNL.SpecialFeatures.Resources;
-using Torlalor.INSITE.CNL.SpecialFeatures.Helpers;
 using System.Resources;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 

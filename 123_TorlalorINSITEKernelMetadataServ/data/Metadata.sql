@@ -37,3 +37,12 @@ INSERT INTO Features VALUES (2, 'Fan Control', 4, 1);
 INSERT INTO SubFeatures VALUES (1, 1, 'Idle Speed');
 INSERT INTO SubFeatures VALUES (2, 2, 'Fan Mode');
 INSERT INTO SubFeatureParameters VALUES (1, 3);
+
+-- The engine start/stop override: its state (0 inactive, 1 active, 2 unknown), the engine running
+-- time remaining (s) and the engine speed; the override operation (82, known to the ECM by its
+-- name) takes the test state as its argument (0 start, 1 stop).
+INSERT INTO Parameters VALUES (7, 1, 16824570, 'HYBRID_ENG_STARTSTOP_OVERRIDE_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (8, 1, 16824571, 'HYBRID_ENG_RUNNING_TIME_REMAINING', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9, 1, 16782467, 'HYBRID_ENG_SPEED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 8000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (10, 1, 16788037, 'HYBRID_ENG_STARTSTOP_OVERRIDE_TEST_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (11, 1, 82, 'HYBRID_ENG_STARTSTOP_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
