@@ -7,7 +7,6 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.MessageLogger;
 using System;
 using System.Runtime.InteropServices;
-using SubSystemIDs = Torlalor.INSITE.CNL.SpecialFeatures.SubSystemIDs;
 
 namespace Torlalor.INSITE.EngineStartStopOverride
 {

@@ -1,3 +1,4 @@
+using Torlalor.INSITE.CNL.Factory;
 using System;
 using System.Globalization;
 using System.Runtime.InteropServices;

@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using Nemesis;
+using Torlalor.INSITE.CNL.Errors;
+using Torlalor.INSITE.Kernel.ECMServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Xunit;
+using ConnectionType = Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionType;
+using Host = Torlalor.AddInHost.AddInHost;
+
+namespace Torlalor.Tests
+{
+    /// <summary>
+    /// The host example opens an add-in's page (016, Engine Start Stop Override) on a simulator
+    /// connection, and the page's buttons reach the simulated ECM.
+    /// </summary>
+    public class AddInHostTests
+    {
+        private static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static Control Find(Control parent, string text)
+        {
+            return parent.Controls.Cast<Control>().Select(control => control.Text == text ? control : Find(control, text)).FirstOrDefault(found => found != null);
+        }
+
+        private static int ControlRequests(ProtocolSimDevice device)
+        {
+            return device.IncomingRequestTable.Rows.Cast<DataRow>()
+                .Where(row => Convert.ToString(row["RqstType"]) == "Control" && Convert.ToString(row["Data"]) == "HYBRID_ENG_STARTSTOP_OVERRIDE")
+                .Sum(row => Convert.ToInt32(row["Count"]));
+        }
+
+        /// <summary>Answers the page's confirmation question the way a user would.</summary>
+        private static void Answer(string button)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+                Control answer = question == null ? null : Find(question, button);
+                if (answer != null)
+                {
+                    timer.Stop();
+                    ((Button)answer).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void HostOpensThePageWhichShowsAndDrivesTheOverrideOnTheEcm()
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+                try
+                {
+                    ECMServices kernel = Host.CreateKernel(UpdateManagerTests.RepositoryRoot());
+                    IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
+                    ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
+                    Form page = Host.Open(kernel, connection, Host.ViewProgId, Host.ModelProgId, new ErrorDisplay());
+                    Pump(500);
+
+                    C1FlexGrid grid = FindGrid(page);
+                    Assert.Equal("Inactive", Convert.ToString(grid[1, 1]));
+                    Assert.Equal("00:05:00", Convert.ToString(grid[2, 1]));
+
+                    Answer("No");
+                    ((Button)Find(page, "Start")).PerformClick();
+                    Pump(500);
+                    Assert.Equal(0, ControlRequests(device));
+
+                    Answer("Yes");
+                    ((Button)Find(page, "Start")).PerformClick();
+                    Pump(500);
+                    Assert.Equal(1, ControlRequests(device));
+                    page.Close();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                finally
+                {
+                    device.StopSimulation();
+                    device.DeleteSimInfo();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            Assert.True(failure == null, Convert.ToString(failure));
+        }
+
+        private static C1FlexGrid FindGrid(Control parent)
+        {
+            return parent.Controls.Cast<Control>().Select(control => control as C1FlexGrid ?? FindGrid(control)).FirstOrDefault(found => found != null);
+        }
+    }
+}
