@@ -244,5 +244,16 @@ namespace Torlalor.Tests
         {
             return System.Xml.Linq.XDocument.Load(path);
         }
+
+        [Fact]
+        public void UnitOfMeasureConvertsToTheCurrentUnitGroup()
+        {
+            var units = new Torlalor.INSITE.CCL.UnitOfMeasure.UnitOfMeasureGTIS4();
+            Assert.Equal(85.0, Convert.ToDouble(units.ConvertToCurrentUnit(2, 3, 85.0)), 6);
+            units.CurrentGroup = Torlalor.INSITE.CCL.UnitOfMeasure.UnitOfMeasureGTIS4.EnglishGroup;
+            Assert.Equal(185.0, Convert.ToDouble(units.ConvertToCurrentUnit(2, 3, 85.0)), 6);
+            Assert.Throws<ArgumentException>(() => units.Convert(2, 3, 1, 85.0));
+            Assert.Throws<ArgumentException>(() => units.CurrentGroup = "Imperial");
+        }
     }
 }
