@@ -65,7 +65,7 @@ namespace Torlalor.Tests
             Exception failure = null;
             var thread = new Thread(() =>
             {
-                ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+                ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
                 try
                 {
                     ECMServices kernel = Host.CreateKernel(UpdateManagerTests.RepositoryRoot());
@@ -95,8 +95,7 @@ namespace Torlalor.Tests
                 }
                 finally
                 {
-                    device.StopSimulation();
-                    device.DeleteSimInfo();
+                    KernelTests.Stop(device);
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);

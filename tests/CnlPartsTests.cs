@@ -88,7 +88,7 @@ namespace Torlalor.Tests
         [Fact]
         public void FeaturesAndParametersModelIsBuiltFromTheKernel()
         {
-            ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 ECMServices kernel = KernelServicesTests.CreateKernel();
@@ -103,8 +103,7 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 
@@ -151,7 +150,7 @@ namespace Torlalor.Tests
         [Fact]
         public void GraphicalMonitorPlotsMonitoredValues()
         {
-            ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 ECMServices kernel = KernelServicesTests.CreateKernel();
@@ -168,8 +167,7 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 
@@ -195,7 +193,7 @@ namespace Torlalor.Tests
         public void AutoConfigureValidatesTheInstalledAdaptersThroughTheKernel()
         {
             Environment.SetEnvironmentVariable("WINDIR", Path.Combine(Root, "012_TorlalorDatalinkSelectionControl", "data", "Windows"));
-            ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 var autoConfigure = new Torlalor.INSITE.CNL.AutoConfigure.AutoConfigure(KernelServicesTests.CreateKernel(), null);
@@ -214,8 +212,7 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 

@@ -78,7 +78,7 @@ namespace Torlalor.Tests
         [Fact]
         public void ConnectionProxiesAndMonitorsFollowTheSimulatedEcm()
         {
-            ProtocolSimDevice device = KernelServicesTests.StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 ECMServices kernel = KernelServicesTests.CreateKernel();
@@ -109,8 +109,7 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 

@@ -33,19 +33,6 @@ namespace Torlalor.Tests
             return kernel;
         }
 
-        internal static ProtocolSimDevice StartSimulatedEcm()
-        {
-            ConnectionManager.Initialize();
-            var device = new ProtocolSimDevice();
-            DeviceManager.Instance.AddDevices(device);
-            device.DeviceConfig.DeviceType = DeviceTypes.CLIP;
-            device.DeviceConfig.DeviceAddr = 0;
-            device.DeviceConfig.CbfFilePath = SampleCbf;
-            device.CreateSimInfo();
-            device.StartSimulation();
-            return device;
-        }
-
         internal static IConnection Connect(ECMServices kernel)
         {
             IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
@@ -81,7 +68,7 @@ namespace Torlalor.Tests
         [Fact]
         public void DataServicesReadConvertAndWriteOnASimulatorConnection()
         {
-            ProtocolSimDevice device = StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 ECMServices kernel = CreateKernel();
@@ -100,8 +87,7 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 
@@ -153,7 +139,7 @@ namespace Torlalor.Tests
         [Fact]
         public void MonitorServiceLogsTwoParametersAndAMarker()
         {
-            ProtocolSimDevice device = StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 ECMServices kernel = CreateKernel();
@@ -185,15 +171,14 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 
         [Fact]
         public void SimulatorServiceStaysBehindTheSimulatorsLicence()
         {
-            ProtocolSimDevice device = StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 ECMServices kernel = CreateKernel();
@@ -204,15 +189,14 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 
         [Fact]
         public void PreGtisKernelGivesMetadataDataAndMonitorsOverJ1939()
         {
-            ProtocolSimDevice device = StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             try
             {
                 IECMServices preGtis = CreateKernel().PreGTISECMServices;
@@ -254,15 +238,14 @@ namespace Torlalor.Tests
             }
             finally
             {
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
 
         [Fact]
         public void LegacyClientReadsThroughTheComAdapters()
         {
-            ProtocolSimDevice device = StartSimulatedEcm();
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
             string keyPath = @"SOFTWARE\Torlalor Tests\Kernel " + Guid.NewGuid();
             try
             {
@@ -292,8 +275,7 @@ namespace Torlalor.Tests
             finally
             {
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(keyPath, false);
-                device.StopSimulation();
-                device.DeleteSimInfo();
+                KernelTests.Stop(device);
             }
         }
     }

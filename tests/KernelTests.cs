@@ -33,7 +33,7 @@ namespace Torlalor.Tests
             return kernel;
         }
 
-        private static ProtocolSimDevice StartSimulatedEcm()
+        internal static ProtocolSimDevice StartSimulatedEcm()
         {
             ConnectionManager.Initialize();
             var device = new ProtocolSimDevice();
@@ -46,7 +46,7 @@ namespace Torlalor.Tests
             return device;
         }
 
-        private static void Stop(ProtocolSimDevice device)
+        internal static void Stop(ProtocolSimDevice device)
         {
             device.StopSimulation();
             device.DeleteSimInfo();
