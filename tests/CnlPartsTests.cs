@@ -5,9 +5,11 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Xml;
+using Microsoft.Win32;
 using Nemesis;
 using Torlalor.INSITE.CNL.ActivityLog;
 using Torlalor.INSITE.CNL.CalibrationProvider;
+using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums;
 using Torlalor.INSITE.CNL.GraphicalMonitoring;
@@ -54,25 +56,34 @@ namespace Torlalor.Tests
         [Fact]
         public void CalibrationProviderFindsTheCalibrationsOfAnEcm()
         {
+            RegistryKey settings = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Torlalor\INSITE\CalibrationProvider");
+            settings.SetValue("ServiceAddress", "http://127.0.0.1:8145/");
+            settings.SetValue("ClientId", "insite");
+            settings.SetValue("ClientSecret", "s3cret");
             using (new CalibrationServer("http://127.0.0.1:8145/", Path.Combine(Root, "stubs", "CalibrationServer", "Calibrations.txt"), "insite", "s3cret"))
             {
-                var downloader = new EcmWebClient.EcmInfoDownloader("http://127.0.0.1:8145/", new CalibrationRequest { ClientId = "insite", ClientSecret = "s3cret" });
-                var provider = new CalibrationDownloads.CalibrationDownloadProvider(downloader, "service");
-                var ecms = new ECMsInformation { new ECMInformation { ECMCode = "CA10234.05", PartNumber = "4921776", SerialNumber = "79123456" } };
-                Assert.True(provider.Validate(ecms, CancellationToken.None));
-                var files = provider.FindFiles(ecms);
-                Assert.Equal(3, files.Count);
-                Assert.Equal("CA10234.05", files[0].Name());
+                var provider = (CalibrationProvider)CNL_Factory.Singleton.CreateObject("Torlalor.INSITE.CNL.CalibrationProvider.1");
+                provider.Initialize(null, null, "INSITE-1");
+                provider.SetECMsInformation(new ECMsInformation
+                {
+                    new ECMInformation { ECMCode = "CA10234.05", PartNumber = "4921776", SerialNumber = "79123456" },
+                    new ECMInformation { ECMCode = "XX99999.99" }
+                });
+                provider.StartSearch(false);
+                Assert.Equal("3", provider.Revisions.Single(revision => revision.Key == "CA10234.05").Value);
+                Assert.Equal(3, provider.Calibrations.Count);
+                Assert.Equal("CA10234.05_3", provider.Downloads.Single().Location);
 
-                Assert.Equal("404", downloader.GetCalibrationRevision("XX99999.99").statusCode);
+                settings.SetValue("ClientSecret", "wrong");
+                provider.Initialize(null, null, "INSITE-1");
+                provider.StartSearch(false);
+                Assert.Empty(provider.Calibrations);
             }
         }
 
         [Fact]
         public void SecureCssClientAcknowledgesAJobOrderAndSendsItsData()
         {
-            string libraryFolder = Path.GetDirectoryName(typeof(SecureCssComponentManager).Assembly.Location);
-            File.Copy(Path.Combine(Root, "013_Torlalor", "data", "CSSServerConfig.xml"), Path.Combine(libraryFolder, "CSSServerConfig.xml"), true);
             using (var server = new CssServer("http://127.0.0.1:8013/css/", "insite-tool", "service.tool@example.com", "tool-password", "ACCS-4711"))
             {
                 string jobOrder = server.OpenJobOrder("TOOL-000123", "S-42");
@@ -83,6 +94,28 @@ namespace Torlalor.Tests
 
                 Assert.Equal(ErrorCode.ErrorSendingAck, css.SendACKToCSSServer(jobOrder, CSSRequestAcknowledgeCode.Accepted, "S-42").Result);
             }
+        }
+
+        [Fact]
+        public void PersistedCssRequestIsKeptUntilTheServerGivesItsJobId()
+        {
+            var persisted = new Torlalor.INSITE.AddIns.CSS.Helper.PersistedCSSRequestHandler();
+            persisted.SaveCSSRequestToFile("{\"CSSJobOrderID\":\"TMP-JO000001\"}", "TMP-JO000001");
+            persisted.UpdatePersistedFiles("TMP-JO000001", "JO000001");
+            Assert.Equal("{\"CSSJobOrderID\":\"JO000001\"}", persisted.GetCSSRequestFromFile("JO000001.json"));
+            persisted.DeleteCSSRequestFile("JO000001.json");
+            Assert.Throws<FileNotFoundException>(() => persisted.GetCSSRequestFromFile("JO000001.json"));
+
+            // A request without a job id gets a dated one whose number no kept request carries.
+            string input = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torlalor", "INSITE", "CSS", "Input");
+            string kept = DateTime.Now.ToString("yyyyMMdd") + "-0001.json", generated = DateTime.Now.ToString("yyyyMMdd") + "-0002.json";
+            File.WriteAllText(Path.Combine(input, kept), "{}");
+            Torlalor.INSITE.AddIns.CSS.Helper.PersistedCSSRequestHandler.ResetSequence();
+            persisted.SaveCSSRequestToFile("{}", null);
+            bool numbered = File.Exists(Path.Combine(input, generated));
+            persisted.DeleteCSSRequestFile(kept);
+            persisted.DeleteCSSRequestFile(generated);
+            Assert.True(numbered);
         }
 
         [Fact]
@@ -145,6 +178,12 @@ namespace Torlalor.Tests
             var missing = new WOPorting(Path.Combine(Root, "no_such.xml"), KernelServicesTests.TempFile("WorkOrders.xml"));
             missing.WOPortingTask("Work orders", "Porting");
             Assert.False(missing.MigrationStatus());
+
+            string broken = KernelServicesTests.TempFile("LegacyWorkOrders.xml");
+            File.WriteAllText(broken, "<WorkOrders>");
+            var unreadable = new WOPorting(broken, KernelServicesTests.TempFile("WorkOrders.xml"));
+            unreadable.WOPortingTask("Work orders", "Porting");
+            Assert.False(unreadable.MigrationStatus());
         }
 
         [Fact]
@@ -225,9 +264,12 @@ namespace Torlalor.Tests
             var csv = new Torlalor.INSITE.CNL.FIRSTRuleFileManager.J1939DLCsvOutputFileUpdater(source);
             csv.EnableUpload(true);
             csv.AddCSVPaths("a,b,a");
+            csv.AddPaths(new object[] { "c", "A" });
             var csvType = XDocumentOf(rules).Root.Elements("DataType").Single(type => type.Attribute("Name").Value == "INSITE J1939DLCSV Output File");
             Assert.Equal("true", csvType.Attribute("Upload").Value);
-            Assert.Equal(new[] { "a", "b" }, csvType.Elements("Path").Select(path => path.Value));
+            Assert.Equal(new[] { "a", "b", "c" }, csvType.Elements("Path").Select(path => path.Value));
+            new Torlalor.INSITE.CNL.FIRSTRuleFileManager.J1939DLJsonOutputFileUpdater(source).AddCSVPaths(@"D:\Json");
+            Assert.Equal(2, XDocumentOf(rules).Root.Elements("DataType").Single(type => type.Attribute("Name").Value == "INSITE J1939DLJSON Output File").Elements("Path").Count());
 
             string withoutJson = KernelServicesTests.TempFile("FIRSTRules.xml");
             var document = XDocumentOf(rules);

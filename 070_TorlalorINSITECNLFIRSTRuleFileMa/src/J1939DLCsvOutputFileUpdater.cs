@@ -58,6 +58,8 @@ namespace Torlalor.INSITE.CNL.FIRSTRuleFileManager
         {
             try
             {
+                _ruleFileDataSource.RulesFileDataType = "INSITE J1939DLCSV Output File";
+                _ruleFileDataSource.AddPathsForDataType(paths);
             }
             catch (Exception exception)
             {

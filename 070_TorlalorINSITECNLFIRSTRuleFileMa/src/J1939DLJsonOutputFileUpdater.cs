@@ -72,6 +72,8 @@ namespace Torlalor.INSITE.CNL.FIRSTRuleFileManager
         {
             try
             {
+                _ruleFileDataSource.RulesFileDataType = "INSITE J1939DLJSON Output File";
+                _ruleFileDataSource.AddCSVPathsForDataType(paths);
             }
             catch (Exception exception)
             {

@@ -66,7 +66,15 @@ namespace ADODB
                     throw new COMException("File '" + path + "' not found.", unchecked((int)0x800A0BBA));
                 }
                 table = new DataTable();
-                table.ReadXml(path);
+                try
+                {
+                    table.ReadXml(path);
+                }
+                catch (Exception e) when (e is System.Xml.XmlException || e is InvalidOperationException)
+                {
+                    // What ADO raises for a file that holds no saved recordset.
+                    throw new COMException("Recordset cannot be created. Source XML is incomplete or invalid.", unchecked((int)0x80004005));
+                }
             }
             open = true;
             position = 0;

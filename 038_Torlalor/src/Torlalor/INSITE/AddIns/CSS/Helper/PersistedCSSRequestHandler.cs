@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using Torlalor.JALNOTEC.MessageLogger;
 
 namespace Torlalor.INSITE.AddIns.CSS.Helper
 {
@@ -19,7 +22,13 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <summary>
         /// Activity Logger
         /// </summary>
-        private ActivityLogging.ActivityLogger activityLogHelper;
+        private ActivityLogging.ActivityLogger activityLogHelper = new ActivityLogging.ActivityLogger();
+
+        /// <summary>
+        /// The Input folder, where the requests are kept, one file a CSS job: CSS\Input in the
+        /// suite's folder under the common application data folder.
+        /// </summary>
+        private static readonly string InputFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torlalor", "INSITE", "CSS", "Input");
 
         #endregion Private Member
 
@@ -32,6 +41,12 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <param name="cssJobId">cssJobId</param>
         public void SaveCSSRequestToFile(string jsonData, string cssJobId)
         {
+            Directory.CreateDirectory(InputFolder);
+            // A request without a CSS job id is kept under a job id of its own.
+            string jobId = string.IsNullOrEmpty(cssJobId) ? GenerateJobId() : cssJobId;
+            string fileName = jobId + ".json";
+            File.WriteAllText(Path.Combine(InputFolder, fileName), jsonData);
+            SaveLogEntry("SaveCSSRequestToFile", fileName, jobId);
         }
 
         /// <summary>
@@ -41,8 +56,9 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <returns>Json Data</returns>
         public string GetCSSRequestFromFile(string fileName)
         {
-            // Always returns null, so callers must handle null rather than an empty string.
-            return null;
+            string jsonData = File.ReadAllText(Path.Combine(InputFolder, fileName));
+            SaveLogEntry("GetCSSRequestFromFile", fileName, Path.GetFileNameWithoutExtension(fileName));
+            return jsonData;
         }
 
         /// <summary>
@@ -51,6 +67,8 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <param name="fileName">Name of the file to delete</param>
         public void DeleteCSSRequestFile(string fileName)
         {
+            File.Delete(Path.Combine(InputFolder, fileName));
+            SaveLogEntry("DeleteCSSRequestFile", fileName, Path.GetFileNameWithoutExtension(fileName));
         }
 
         /// <summary>
@@ -60,6 +78,15 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <param name="cssJobId">cssJobId</param>
         public void UpdatePersistedFiles(string tempJobId, string cssJobId)
         {
+            // The request kept under the temporary job id is kept under the CSS job id, and its
+            // data names that id.
+            foreach (string tempFile in Directory.GetFiles(InputFolder, tempJobId + ".json"))
+            {
+                string fileName = cssJobId + ".json";
+                File.WriteAllText(Path.Combine(InputFolder, fileName), File.ReadAllText(tempFile).Replace("\"" + tempJobId + "\"", "\"" + cssJobId + "\""));
+                File.Delete(tempFile);
+                SaveLogEntry("UpdatePersistedFiles", fileName, cssJobId);
+            }
         }
 
         /// <summary>
@@ -67,6 +94,7 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// </summary>
         public static void ResetSequence()
         {
+            folderSequence = 1;
         }
 
         /// <summary>
@@ -89,6 +117,7 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <param name="jobID">jobID</param>
         private void SaveLogEntry(string method, string fileName, string jobID)
         {
+            activityLogHelper.LogMessage(MessageType.Information, method + ": " + fileName + " (CSS job " + jobID + ")");
         }
 
         /// <summary>
@@ -97,8 +126,8 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <returns>Job ID</returns>
         private string GenerateJobId()
         {
-            // Always returns null; a caller that builds a file name from this gets no dated ID.
-            return null;
+            // A dated id with the Input folder's next sequence number, e.g. 20240131-0001.
+            return DateTime.Now.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "-" + GenerateSequenceNumber(InputFolder);
         }
 
         /// <summary>
@@ -108,8 +137,12 @@ namespace Torlalor.INSITE.AddIns.CSS.Helper
         /// <returns>Sequence Number</returns>
         private string GenerateSequenceNumber(string folderName)
         {
-            // Always returns null, so any job ID built from it carries no sequence part.
-            return null;
+            // The running number, moved past the numbers that requests kept in the folder carry.
+            while (Directory.GetFiles(folderName, "*-" + folderSequence.ToString("D4", CultureInfo.InvariantCulture) + ".json").Length > 0)
+            {
+                folderSequence++;
+            }
+            return (folderSequence++).ToString("D4", CultureInfo.InvariantCulture);
         }
 
         #endregion Public Methods
