@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -7,6 +8,9 @@ using Nemesis;
 using NemesisCore;
 using Torlalor.INSITE.Kernel.ECMServices;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.DataServices;
+using Torlalor.INSITE.Kernel.EvaluatorServices;
 using Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine;
 using Xunit;
 using ConnectionType = Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionType;
@@ -275,6 +279,69 @@ namespace Torlalor.Tests
             finally
             {
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(keyPath, false);
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void CustomEvaluatorsReadAndWriteNonStandardParametersThroughTheDataService()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                var dataServices = (DataServices)kernel.GetDataServices(connection.ConnectionId);
+                IECUDataService data = dataServices.AddECUDataService(connection.ConnectionId);
+                IEvaluatorServices evaluators = new EvaluatorServices();
+                evaluators.Initialize(kernel.MetadataServices, null, null, kernel.Connections,
+                    ((ICommunicationServices)kernel.CommunicationServices).Connector, dataServices, dataServices.ParameterFactory);
+                INonStandardEntityEvaluator nonStandard = evaluators.GetNonStandardEntityEvaluator(connection.ConnectionId);
+
+                // The field action tool's state SEC_KEY, kept in the ECM parameter at its EEPROM location.
+                Assert.Equal(1, nonStandard.Evaluate(data, 0, 1245186, NonStandardEntityUserAction.Read).RawValueAs<int>());
+                nonStandard.Evaluate(data, 0, 1245186, NonStandardEntityUserAction.Create, 7);
+                Assert.Equal(7, data.ReadParameter(0x00130002).RawValueAs<int>());
+
+                // The master password state (customer information); FAN_CONTROL_MODE is no
+                // evaluator's entity.
+                IList<int> failed;
+                IList<IParameter> states = nonStandard.Evaluate(data, 0, new List<int> { 1020267, 1245185 }, NonStandardEntityUserAction.Read, out failed);
+                Assert.Equal(1, states.Single().RawValueAs<int>());
+                Assert.Equal(new[] { 1245185 }, failed);
+                Assert.Equal(ECMServicesErrorCodes.NonStandardEntityNotFound,
+                    Assert.Throws<ECMServicesException>(() => nonStandard.Evaluate(data, 0, 1245185, NonStandardEntityUserAction.Read)).ErrorCode);
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void ExpressionsEvaluatorEvaluatesQueuedExpressionsOverParameterValues()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+                var evaluator = new Torlalor.JALNOTEC.Kernel.EvaluatorServices.ExpressionsEvaluator(null, 0,
+                    ((ICommunicationServices)kernel.CommunicationServices).Connector.GetReader(connection.ConnectionId), data,
+                    new Torlalor.INSITE.Kernel.ConfigMetadata.ConfigMetadataProvider(ConfigFile));
+                var sum = new Expression(0, "@ENGINE_SPEED + @$1179651");
+                var unknown = new Expression(0, "@10065305 * 2");
+                evaluator.AddExpressionToEvaluate(sum);
+                evaluator.AddExpressionToEvaluate(unknown);
+                evaluator.EvaluateAll();
+
+                Assert.Equal(1500.0, sum.LastEvaluatedValue);
+                // A parameter the ECU does not know reads as no number, and an operation on it gives 0.
+                Assert.Equal(0.0, unknown.LastEvaluatedValue);
+            }
+            finally
+            {
                 KernelTests.Stop(device);
             }
         }

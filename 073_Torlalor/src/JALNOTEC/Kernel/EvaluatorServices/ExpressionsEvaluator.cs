@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 using Torlalor.INSITE.Kernel.CommunicationServices;
@@ -55,10 +56,29 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
 
         /// <summary>
         /// Evaluates the queued expressions against the shared value cache, so values computed
-        /// earlier are available to later expressions.
+        /// earlier are available to later expressions: a parameter is read once a pass. Each
+        /// expression gives its result in LastEvaluatedValue and State; an expression queued twice
+        /// is evaluated once.
         /// </summary>
         public void EvaluateAll()
         {
+            PrepareEvaluation();
+            foreach (Expression expression in mExpressionsToEvaluate)
+            {
+                if (!mExpressionEvalCompleteChecker.Add(mExpressionsToEvaluate.IndexOf(expression)))
+                {
+                    continue;
+                }
+                expression.ValueNeeded += GetParameterValue;
+                try
+                {
+                    expression.Evaluate();
+                }
+                finally
+                {
+                    expression.ValueNeeded -= GetParameterValue;
+                }
+            }
         }
 
 
@@ -66,8 +86,45 @@ namespace Torlalor.JALNOTEC.Kernel.EvaluatorServices
 
         #region Private Methods
 
+        /// <summary>
+        /// Starts a pass with nothing evaluated and nothing read.
+        /// </summary>
         private void PrepareEvaluation()
         {
+            mExpressionEvalCompleteChecker = new HashSet<int>();
+            mAllEvaluatedValues = new ParameterValues();
+            mNonSpecParameters = new List<IParameter>();
+            mParameterLabels = new List<String>();
+            mParameterIds = new List<int>();
+        }
+
+        /// <summary>
+        /// The value of the parameter a label names ("@1234" or "@$1234" for an id, else its
+        /// configuration name), read through the data service the first time the pass asks for it;
+        /// NaN when it cannot be read as a number, which fails the comparisons.
+        /// </summary>
+        private double GetParameterValue(string label)
+        {
+            int index = mParameterLabels.IndexOf(label);
+            if (index < 0)
+            {
+                string name = label.TrimStart('@', '$');
+                int parameterId;
+                if (!int.TryParse(name, out parameterId))
+                {
+                    parameterId = mMetadataProvider.GetParameterId(name);
+                }
+                IParameter parameter = mDataService.ReadParameter(parameterId);
+                mNonSpecParameters.Add(parameter);
+                mParameterLabels.Add(label);
+                mParameterIds.Add(parameterId);
+                mAllEvaluatedValues.Add(parameter.ParameterValue);
+                index = mParameterLabels.Count - 1;
+            }
+            IParameterValue value = mAllEvaluatedValues[index];
+            double number;
+            return value.ReadStatus == ECMServicesErrorCodes.NoError &&
+                double.TryParse(value.ValueAs<string>(), NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : double.NaN;
         }
 
         /// <summary>

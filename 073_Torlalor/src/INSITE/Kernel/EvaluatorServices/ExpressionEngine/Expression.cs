@@ -101,6 +101,11 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
         public event Func<string, int, int, object[], double> ExecuteCallback;
 
         /// <summary>
+        /// This event will be fired whenever the expression needs a variable value.
+        /// </summary>
+        public event Func<string, double> ValueNeeded;
+
+        /// <summary>
         /// The value produced by the last evaluation.
         /// </summary>
         public object LastEvaluatedValue { get; private set; }
@@ -177,6 +182,10 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.ExpressionEngine
 
                 // A new store on every call means no variable values are kept between evaluations.
                 ValueStore valueStore = new ValueStore();
+                if (ValueNeeded != null)
+                {
+                    valueStore.ValueNeeded += name => ValueNeeded(name);
+                }
 
                 // Iterate through the formula.
                 foreach (FormulaConditionPair resolver in m_subExpressions)
