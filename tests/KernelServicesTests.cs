@@ -345,5 +345,45 @@ namespace Torlalor.Tests
                 KernelTests.Stop(device);
             }
         }
+
+        [Fact]
+        public void LegacyClientSuspendsAndResumesItsConnectionAndAddsASecondDataService()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                var adapter = new ECMServicesAdapter.ECMServicesAdapter();
+                adapter.Initialize(Path.Combine(MetadataData, "Metadata.SQLite"), Path.Combine(MetadataData, "xml"), null, IclDataFolder, ConfigFile, null, null);
+                adapter.InitializeECMServicesProperties();
+                dynamic services = adapter;
+                Type connectionTypes = typeof(ECMServicesAdapter.ECMServicesAdapter).Assembly.GetType("ECMSERVICESAPILib.ConnectionTypesEnum");
+                dynamic connection = services.Connections.Add((dynamic)Enum.Parse(connectionTypes, "CT_Simulator"));
+                connection.Connect("");
+                IConnection kernelConnection = ((ECMServices)adapter).Connections.Get(int.Parse(connection.ID));
+                var statuses = new List<ConnectionStatus>();
+                kernelConnection.ConnectionStatusChanged += (sender, e) => statuses.Add(e.Status);
+
+                connection.CloseCLIPSession();
+                connection.ReconnectToPreviousSession("<Session />", kernelConnection.Systems[0].PrimaryECUId.ToString());
+                connection.CloseCLIPSession();
+                connection.ReestablishCommunication("", "", false);
+                Assert.Equal("ConnectionSuspended ConnectionResumed ConnectionSuspended ConnectionResumed", string.Join(" ", statuses));
+
+                Type readTypes = typeof(ECMServicesAdapter.ECMServicesAdapter).Assembly.GetType("ECMSERVICESAPILib.ReadTypesEnum");
+                dynamic data = services.DataServices.Add(connection.ID);
+                Assert.Equal(0, data.CheckDependencies("1179649", (dynamic)Enum.Parse(readTypes, "NO_READ_TYPE")).Count);
+                dynamic second = data.GetNewDataService();
+                Assert.Equal("800.000", second.Read("1179649", (dynamic)Enum.Parse(readTypes, "NO_READ_TYPE")).DisplayValue);
+                Assert.Equal(2, services.DataServices.Count);
+
+                // The legacy connection follows its kernel connection: no system once disconnected.
+                connection.Disconnect();
+                Assert.Null(connection.System);
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
@@ -43,11 +44,15 @@ namespace ECMServicesAdapter
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(OnAssemblyResolve);
         }
 
+        /// <summary>
+        /// A COM host loads this adapter from its own folder, which is not on the host's probing
+        /// path: an assembly the runtime cannot find is loaded from beside the adapter. Null (the
+        /// runtime's failure follows) when it is not there either.
+        /// </summary>
         private Assembly OnAssemblyResolve(object source, ResolveEventArgs e)
         {
-            // Returning null tells the runtime this handler cannot supply the assembly, so normal
-            // resolution failure follows.
-            return null;
+            string path = Path.Combine(Path.GetDirectoryName(typeof(ECMServicesAdapter).Assembly.Location), new AssemblyName(e.Name).Name + ".dll");
+            return File.Exists(path) ? Assembly.LoadFrom(path) : null;
         }
 
         /// <summary>

@@ -24,8 +24,13 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
             m_wrappedConnection = adaptee;
         }
 
+        /// <summary>
+        /// Suspends the kernel connection's communication with its ECUs (ConnectionSuspended);
+        /// requests made meanwhile wait until it is reestablished.
+        /// </summary>
         public void CloseCLIPSession()
         {
+            m_wrappedConnection.SuspendCommunication( PrimaryECUId() );
         }
 
         /// <summary>
@@ -36,7 +41,20 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         {
             m_connectionInfo = connectionInfo;
             ( (ISystemConnector)m_wrappedConnection ).Connect( CreateConfiguration( connectionInfo ) );
+            UpdateSystem();
+        }
+
+        /// <summary>
+        /// Takes the system the kernel connection has now; null when it has none.
+        /// </summary>
+        internal void UpdateSystem()
+        {
             m_systemAdapter = ( m_wrappedConnection.Systems == null || m_wrappedConnection.Systems.Count == 0 ) ? null : new SystemAdapter( m_wrappedConnection, m_wrappedConnection.Systems[0] );
+        }
+
+        private int PrimaryECUId()
+        {
+            return m_wrappedConnection.Systems[0].PrimaryECUId;
         }
 
         private IConnectionConfiguration CreateConfiguration( string connectionInfo )
@@ -107,12 +125,22 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
             }
         }
 
+        /// <summary>
+        /// Resumes the communication with the module (its ECU id); the kernel keeps the session
+        /// itself, so the session information is not used.
+        /// </summary>
         public void ReconnectToPreviousSession( string bstrXMLSessionInfo, string bstrModuleID )
         {
+            m_wrappedConnection.ResumeCommunication( int.Parse( bstrModuleID ) );
         }
 
+        /// <summary>
+        /// Resumes the communication that CloseCLIPSession suspended (ConnectionResumed); the
+        /// serial numbers and the RSGR switch have no counterpart in the kernel.
+        /// </summary>
         public void ReestablishCommunication( string bstrUserSerialNumber, string bstrToolSerialNumber, bool vbRSGREnabled )
         {
+            m_wrappedConnection.ResumeCommunication( PrimaryECUId() );
         }
 
         public void Reinitialize()

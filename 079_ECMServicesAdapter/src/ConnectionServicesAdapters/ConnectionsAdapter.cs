@@ -56,6 +56,7 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
                 return null;
             }
             ConnectionAdapter adapter = new ConnectionAdapter( connection );
+            connection.ConnectionStatusChanged += OnConnectionStatusChangedEvent;
             m_connections[adapter.ID] = adapter;
             m_connectionIds.Add( connection.ConnectionId );
             return adapter;
@@ -101,10 +102,16 @@ namespace ECMServicesAdapter.ConnectionServicesAdapters
         }
 
         /// <summary>
-        /// Not subscribed to any event in the constructor, so status changes reach nothing here.
+        /// A connection added here follows its kernel connection's system: none once it is
+        /// terminated, the rebuilt one after a reinitialization.
         /// </summary>
         private void OnConnectionStatusChangedEvent( object sender, Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionStatusEventArgs connectionStatusEventArgs )
         {
+            ConnectionAdapter adapter;
+            if ( m_connections.TryGetValue( connectionStatusEventArgs.ConnectionId.ToString(), out adapter ) )
+            {
+                adapter.UpdateSystem();
+            }
         }
    }
 }

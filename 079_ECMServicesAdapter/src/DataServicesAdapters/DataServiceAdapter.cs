@@ -21,6 +21,7 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         private ConnectionAdapter connectionAdapter;
         private int moduleId;
         private int connectionId;
+        private DataServicesAdapter dataServices;
 
         /// <summary>
         /// Static, so shared by every instance.
@@ -41,6 +42,13 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         public DataServiceAdapter(IECUDataService adaptee) {
             this.adaptee = adaptee;
         }
+        /// <summary>
+        /// The data services this one was added to.
+        /// </summary>
+        internal DataServicesAdapter DataServices {
+            set { dataServices = value; }
+        }
+
         public ConnectionAdapter ConnectionAdapter {
           set {
             connectionAdapter = value;
@@ -49,8 +57,12 @@ namespace ECMServicesAdapter.DataServicesAdapters {
         }
         #region IDataService Members
         
+        /// <summary>
+        /// The kernel's dependency definitions of the parameter; the kernel has no read types, so
+        /// type changes nothing.
+        /// </summary>
         public IDependencyDefinitions CheckDependencies(string ID, ReadTypesEnum type) {
-            return null;
+            return new DependencyDefinitionsAdapter(adaptee.CheckDependencies(int.Parse(ID)));
         }
 
         public void ClearDesiredValue(string ParameterID) {
@@ -102,8 +114,12 @@ namespace ECMServicesAdapter.DataServicesAdapters {
             return IsReadBlocked(ParameterID);
         }
 
+        /// <summary>
+        /// Readable when its dependencies do not block the read, as the kernel's IsWritable is to
+        /// IsWriteBlocked.
+        /// </summary>
         public bool IsReadable(string ParameterID) {
-            return true;
+            return !IsReadBlocked(ParameterID);
         }
 
         public bool IsWritable(string ParameterID) {
@@ -150,8 +166,17 @@ namespace ECMServicesAdapter.DataServicesAdapters {
             return null;
         }
 
+        /// <summary>
+        /// Another data service on the same connection and module, added to the data services
+        /// this one was added to; null for a data service not made by them.
+        /// </summary>
         public object GetNewDataService() {
-            return null;
+            if (dataServices == null) {
+                return null;
+            }
+            DataServiceAdapter dataService = (DataServiceAdapter)dataServices.Add(connectionId.ToString());
+            dataService.CurrentModuleID = CurrentModuleID;
+            return dataService;
         }
         #endregion
         

@@ -36,7 +36,7 @@ namespace ECMServicesAdapter.DataServicesAdapters {
 		/// Adds a kernel ECU data service on the connection (its id as a string).
 		/// </summary>
 		public IDataServiceOld Add(string connectionID) {
-            DataServiceAdapter dataService = new DataServiceAdapter(adaptee.AddECUDataService(int.Parse(connectionID)));
+            DataServiceAdapter dataService = new DataServiceAdapter(adaptee.AddECUDataService(int.Parse(connectionID))) { DataServices = this };
             if (connections != null) {
                 dataService.ConnectionAdapter = connections.get_Item(connectionID) as ConnectionAdapter;
             }
