@@ -302,6 +302,11 @@ namespace Torlalor.Tests
                 Assert.Equal(1, nonStandard.Evaluate(data, 0, 1245186, NonStandardEntityUserAction.Read).RawValueAs<int>());
                 nonStandard.Evaluate(data, 0, 1245186, NonStandardEntityUserAction.Create, 7);
                 Assert.Equal(7, data.ReadParameter(0x00130002).RawValueAs<int>());
+                var fieldActionTool = new Torlalor.INSITE.Kernel.CustomEvaluators.FieldActionTool();
+                fieldActionTool.Initialize(data, 0);
+                IList<int> unread;
+                Assert.Equal(7, fieldActionTool.ReadAllParameters(out unread).Single().ValueAs<int>());
+                Assert.Empty(unread);
 
                 // The master password state (customer information); FAN_CONTROL_MODE is no
                 // evaluator's entity.
