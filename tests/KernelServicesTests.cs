@@ -120,6 +120,113 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void ImageServiceWritesAnImageOfTheSimulatedEcm()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId).WriteParameter(0x00120003, (object)"750", false, false);
+
+                IImageService imageService = kernel.ImageServices.Add(connection.ConnectionId);
+                imageService.ECUId = connection.Systems[0].GetECUByAddress(0).Id;
+                var sections = new System.Collections.Generic.List<ImageSectionInProcess>();
+                imageService.ImageProcessingStatus += (sender, e) => sections.Add(e.SectionInProcess);
+                string imageFile = TempFile("Ecm.tis");
+                Assert.Equal(ImageCreationResult.Success, imageService.CreateImage(imageFile, "test"));
+                Assert.Contains(ImageSectionInProcess.CompleteImage, sections);
+
+                var image = (Torlalor.INSITE.Kernel.INSITEImageReader.IINSITEImageGTIS45)Torlalor.INSITE.Kernel.INSITEImageReader.INSITEImageReader.ImageReader.OpenImage(imageFile);
+                Assert.Equal(0, image.ECUType);
+                Assert.Equal("800", image.GetParameter("1179649").Value);
+
+                var printout = new XmlDocument();
+                printout.Load(kernel.ImageServices.Add(imageFile).TransformImageForPrinting("1"));
+                Assert.Equal("750", printout.SelectSingleNode("//Parameter[@ID='1179651']/@Value").Value);
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        private static string CompressedTemplate(string templateXml)
+        {
+            string template = TempFile("Template.tmpl");
+            File.WriteAllText(template, templateXml);
+            Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.Utilities.CompressFile(template);
+            return template;
+        }
+
+        [Fact]
+        public void TemplateServiceAppliesATemplateToTheSimulatedEcm()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+                data.WriteParameter(0x00120003, (object)"750", false, false);
+                data.WriteParameter(0x00130001, (object)"Off", true, false);
+
+                IImageService imageService = kernel.ImageServices.Add(connection.ConnectionId);
+                imageService.ECUId = connection.Systems[0].GetECUByAddress(0).Id;
+                var statuses = new System.Collections.Generic.List<TemplateTransferStatus>();
+                imageService.TemplateTransferStatus += (sender, e) => statuses.Add(e.Status);
+                IParameterGroup unwritten;
+                string template = CompressedTemplate(File.ReadAllText(Path.Combine(Root, "050_Torlalor", "data", "SampleTemplate.xml")));
+                Assert.Equal(TemplateTransferResult.Success, imageService.TransferTemplateToECU(template, new PasswordsStruct(), out unwritten));
+
+                Assert.Null(unwritten);
+                Assert.Equal(TemplateTransferStatus.Succeeded, statuses.Last());
+                Assert.Equal(700, data.ReadParameter(0x00120003).RawValueAs<int>());
+                Assert.Equal("Auto", data.ReadParameter(0x00130001).DisplayValue);
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void TemplateTransferLeavesOutFeaturesTheEcuLacksAndListsTheValuesItCouldNotWrite()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                IImageService imageService = kernel.ImageServices.Add(connection.ConnectionId);
+                imageService.ECUId = connection.Systems[0].GetECUByAddress(0).Id;
+                IParameterGroup unwritten;
+
+                // Feature 1's setting is no fan control mode, so neither it nor its sub-feature is
+                // applied; the ECU has no feature 99, so what it holds does not apply.
+                string template = CompressedTemplate(
+                    "<Template ModType='0'><Features>" +
+                    "<Feature ID='1' EnableId='1245185' V='Turbo'><Parameters><Parameter ID='1179651' V='650' /></Parameters>" +
+                    "<SubFeatures><SubFeature ID='2' EnableId='1245185' V='On' /></SubFeatures></Feature>" +
+                    "<Feature ID='99' EnableId='1245185' V='On'><Parameters><Parameter ID='1179650' V='90' /></Parameters></Feature>" +
+                    "</Features></Template>");
+                Assert.Equal(TemplateTransferResult.Success, imageService.TransferTemplateToECU(template, new PasswordsStruct(), out unwritten));
+                Assert.Equal(new[] { 1179651, 1245185 }, unwritten.OrderBy(id => id));
+
+                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+                Assert.Equal(700, data.ReadParameter(0x00120003).RawValueAs<int>());
+                Assert.Equal("Auto", data.ReadParameter(0x00130001).DisplayValue);
+                Assert.Equal(85, data.ReadParameter(0x00120002).RawValueAs<int>());
+
+                Assert.Equal(TemplateTransferResult.TemplateLoadFailure, imageService.TransferTemplateToECU(CompressedTemplate("<Image />"), new PasswordsStruct(), out unwritten));
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
         public void FormulaEngineEvaluatesFormulasAndConditions()
         {
             double a = 4;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using Torlalor.INSITE.Kernel.DataServicesPreGTIS45;
@@ -23,6 +24,21 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
         protected object _lockObject = new object();
         private int _ecuId;
         private string _toolInstance;
+        private int _detectType;
+
+        // Node names of a setup image, as the image reader (043) reads them.
+        private const string DocumentNode = "DeviceSetupImageDoc";
+        private const string ModuleImageNode = "ModuleImage";
+        private const string ParameterArrayPictureNode = "ParameterArrayPicture";
+        private const string KeyParametersNode = "KeyParameters";
+        private const string ParameterNode = "Parameter";
+        private const string ArrayNode = "Array";
+        private const string DimensionNode = "Dimension";
+        private const string ValueNode = "Value";
+        private const string OtherDevicesNode = "OtherDevices";
+        private const string DeviceNode = "Device";
+        /// <summary>The address of the module node that carries the image header.</summary>
+        private const int DevicesAddress = 254;
 
         public XmlImageBuilder(IMetadataServices metadataServices, IConnection connection, IECUDataService dataService, ISystemDataService sysDataService)
         {
@@ -43,10 +59,16 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
             // The flag is reset at the start of each build, so a cancel requested before this call
             // has no effect.
             _cancelled = false;
+            _ecuId = ecuId;
             XmlTextWriter imageWriter = null;
 
             try
             {
+                // The metadata knows an ECU's detect type by the type of its system
+                // (MetadataServices.GetECUInformation), so the image's detect and system type are both
+                // the system's type.
+                int systemType = _connection.Systems[0].SystemType;
+
                 // The image is written as ASCII, so any character outside that range cannot be
                 // stored as itself in the file.
                 imageWriter = new XmlTextWriter(imageFilePath, Encoding.ASCII);
@@ -56,7 +78,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
                 // without leading spaces.
                 imageWriter.Indentation = 0;
                 imageWriter.WriteStartDocument();
-                imageWriter.WriteStartElement("File");
+                imageWriter.WriteStartElement(DocumentNode);
                 // The file version is stored as the numeric value of the enum member, not its
                 // name.
                 imageWriter.WriteElementString("Version", ((int)XmlFileVersion.PreGTIS45Detect).ToString());
@@ -66,7 +88,7 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
                 // writing does not change the result here.
                 lock (_lockObject)
                 {
-                    WriteHeader(imageWriter, _connection.Systems[0].GetECU(ecuId).ECUType, (int)ConnectionStatus.ConnectionPathEstablished, (int)ConnectionStatus.ConnectionPathEstablished);
+                    WriteHeader(imageWriter, _connection.Systems[0].GetECU(ecuId).ECUType, systemType, systemType);
                 }
 
                 if (_cancelled)
@@ -82,11 +104,11 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
                 }
                 else
                 {
-                    WriteParameters(imageWriter, (int)ConnectionStatus.ConnectionPathEstablished);
-                    WriteArrays(imageWriter, (int)ConnectionStatus.ConnectionPathEstablished);
-                    WriteOtherData(imageWriter, (int)ConnectionStatus.ConnectionPathEstablished);
+                    WriteParameters(imageWriter, systemType);
+                    WriteArrays(imageWriter, systemType);
+                    WriteOtherData(imageWriter, systemType);
 
-                    imageWriter.WriteEndElement(); // File
+                    imageWriter.WriteEndElement(); // DeviceSetupImageDoc
                     imageWriter.WriteEndDocument();
                     // Closing here flushes the document before Success is set; the finally block
                     // closes again, which XmlTextWriter allows.
@@ -170,17 +192,32 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
         }
 
         /// <summary>
-        /// Base versions of these members do nothing or return null; derived builders supply the
-        /// content of each section.
+        /// The parameters the metadata gives for the detect type.
         /// </summary>
         protected virtual IParameterGroup GetSupportedParameters(int detectType)
         {
-            return null;
+            return _metadataServices.GetParametersForECU(detectType);
         }
 
+        /// <summary>
+        /// Writes the image's header: the module node at the devices address with the image version,
+        /// the ECU type and the detect and system type, as the image reader reads them.
+        /// </summary>
         protected virtual void WriteHeader(XmlTextWriter imageWriter, int ecuType, int detectType, int systemType)
         {
+            FireImageProcessingStatusEvent(ImageProcessStatus.InProgress, 0, ImageSectionInProcess.Header);
 
+            _sourceAddress = _connection.Systems[0].GetECU(_ecuId).SourceAddress;
+
+            imageWriter.WriteStartElement(ModuleImageNode);
+            imageWriter.WriteAttributeString("sourceaddress", DevicesAddress.ToString());
+            imageWriter.WriteAttributeString("returnpid", ((int)XmlFileVersion.PreGTIS45Detect).ToString());
+            imageWriter.WriteAttributeString("ecutype", ecuType.ToString());
+            imageWriter.WriteAttributeString("DetectType", detectType.ToString());
+            imageWriter.WriteAttributeString("SystemType", systemType.ToString());
+            imageWriter.WriteEndElement();
+
+            FireImageProcessingStatusEvent(ImageProcessStatus.Succeeded, 100, ImageSectionInProcess.Header);
         }
 
         /// <summary>
@@ -189,16 +226,76 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
         /// </summary>
         protected virtual List<IParameter> GetSystemParameters()
         {
-            return null;
+            List<IParameter> parameters = new List<IParameter>();
+            IParameterGroup supportedParameters = GetSupportedParameters(_detectType);
+
+            // The ECU the image is made of; its read reports its progress as the image's.
+            _dataService.ECUId = _ecuId;
+            Action<int> progress = _dataService_GroupReadProgressStatus;
+            _dataService.GroupReadProgressStatus += progress;
+            try
+            {
+                // The pre-GTIS4.5 data services read no groups (null).
+                IGroup group = _dataService.ReadGroup(supportedParameters);
+                if (group != null)
+                {
+                    parameters.AddRange(group);
+                }
+            }
+            finally
+            {
+                _dataService.GroupReadProgressStatus -= progress;
+            }
+            return parameters;
         }
 
+        /// <summary>
+        /// Writes the ECU's parameters under its source address in the parameter picture.
+        /// </summary>
         protected virtual void WriteParameters(XmlTextWriter imageWriter, int detectType)
         {
+            FireImageProcessingStatusEvent(ImageProcessStatus.InProgress, 0, ImageSectionInProcess.Parameters);
 
+            _detectType = detectType;
+            List<IParameter> parameters = GetSystemParameters();
+
+            imageWriter.WriteStartElement(ParameterArrayPictureNode);
+            imageWriter.WriteStartElement(KeyParametersNode);
+            imageWriter.WriteAttributeString("sourceaddress", _sourceAddress.ToString());
+            for (int i = 0; i < parameters.Count; i++)
+            {
+                IStructure structure = parameters[i] as IStructure;
+                if (structure != null)
+                {
+                    WriteStructure(imageWriter, structure);
+                }
+                else
+                {
+                    WriteParameter(imageWriter, parameters[i]);
+                }
+                FireImageProcessingStatusEvent(ImageProcessStatus.InProgress, (i + 1) * 100.0 / parameters.Count, ImageSectionInProcess.Parameters);
+            }
+            imageWriter.WriteEndElement(); // KeyParameters
+            imageWriter.WriteEndElement(); // ParameterArrayPicture
+
+            FireImageProcessingStatusEvent(ImageProcessStatus.Succeeded, 100, ImageSectionInProcess.Parameters);
         }
 
+        /// <summary>
+        /// Writes a parameter with its id, source address, read status and the value read (as the
+        /// ECU gave it); a parameter that was not read has no value.
+        /// </summary>
         protected virtual void WriteParameter(XmlTextWriter imageWriter, IParameter parameter)
         {
+            imageWriter.WriteStartElement(ParameterNode);
+            imageWriter.WriteAttributeString("PID_MID_SID", parameter.Id.ToString());
+            imageWriter.WriteAttributeString("sourceaddress", _sourceAddress.ToString());
+            imageWriter.WriteAttributeString("status", ((int)parameter.LastReadStatus).ToString());
+            if (parameter.RawValue != null)
+            {
+                imageWriter.WriteAttributeString("value", TrimParameterCharacters(Convert.ToString(parameter.RawValue, CultureInfo.InvariantCulture)));
+            }
+            imageWriter.WriteEndElement();
         }
 
         /// <summary>
@@ -206,6 +303,34 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
         /// </summary>
         protected virtual void WriteArrays(XmlTextWriter imageWriter, int detectType)
         {
+            FireImageProcessingStatusEvent(ImageProcessStatus.InProgress, 0, ImageSectionInProcess.Arrays);
+
+            IParameterGroup arrayIds = _metadataServices.GetArraysForECU(detectType);
+            // The pre-GTIS4.5 data services read no arrays (null).
+            IList<IArray> arrays = arrayIds.Count > 0 ? _dataService.ReadArrays(arrayIds) : null;
+            if (arrays != null)
+            {
+                imageWriter.WriteStartElement(ParameterArrayPictureNode);
+                imageWriter.WriteStartElement(KeyParametersNode);
+                imageWriter.WriteAttributeString("sourceaddress", _sourceAddress.ToString());
+                for (int i = 0; i < arrays.Count; i++)
+                {
+                    // A parameter node of the array's id holds it.
+                    imageWriter.WriteStartElement(ParameterNode);
+                    imageWriter.WriteAttributeString("PID_MID_SID", arrayIds[i].ToString());
+                    imageWriter.WriteAttributeString("sourceaddress", _sourceAddress.ToString());
+                    if (arrays[i] != null)
+                    {
+                        WriteArray(imageWriter, arrays[i]);
+                    }
+                    imageWriter.WriteEndElement();
+                    FireImageProcessingStatusEvent(ImageProcessStatus.InProgress, (i + 1) * 100.0 / arrays.Count, ImageSectionInProcess.Arrays);
+                }
+                imageWriter.WriteEndElement(); // KeyParameters
+                imageWriter.WriteEndElement(); // ParameterArrayPicture
+            }
+
+            FireImageProcessingStatusEvent(ImageProcessStatus.Succeeded, 100, ImageSectionInProcess.Arrays);
         }
 
         /// <summary>
@@ -213,6 +338,18 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
         /// </summary>
         protected virtual void WriteArray(XmlTextWriter imageWriter, IArray array)
         {
+            imageWriter.WriteStartElement(ArrayNode);
+            imageWriter.WriteAttributeString("id", array.Id.ToString());
+            imageWriter.WriteAttributeString("dimension", array.Dimension.ToString());
+            if (array.Dimension > 1)
+            {
+                WriteMultiDimensionalArray(imageWriter, array);
+            }
+            else
+            {
+                WriteSingleDimensionalArray(imageWriter, array);
+            }
+            imageWriter.WriteEndElement();
         }
 
         /// <summary>
@@ -220,21 +357,57 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
         /// </summary>
         protected virtual void WriteMultiDimensionalArray(XmlTextWriter imageWriter, IArray array)
         {
+            // The array gives its elements in one run (Item(index) up to Count), so each is written
+            // with that index and the array's dimension.
+            imageWriter.WriteStartElement(DimensionNode);
+            imageWriter.WriteAttributeString("count", array.Count.ToString());
+            for (int i = 0; i < array.Count; i++)
+            {
+                imageWriter.WriteStartElement(ValueNode);
+                imageWriter.WriteAttributeString("dim", array.Dimension.ToString());
+                imageWriter.WriteAttributeString("index", i.ToString());
+                imageWriter.WriteString(TrimParameterCharacters(Convert.ToString(array.Item(i), CultureInfo.InvariantCulture)));
+                imageWriter.WriteEndElement();
+            }
+            imageWriter.WriteEndElement();
         }
 
+        /// <summary>
+        /// Writes the elements of an array of one dimension, each with its index and its value as
+        /// the ECU gave it.
+        /// </summary>
         protected virtual void WriteSingleDimensionalArray(XmlTextWriter imageWriter, IArray array)
         {
-
+            imageWriter.WriteStartElement(DimensionNode);
+            imageWriter.WriteAttributeString("count", array.Count.ToString());
+            for (int i = 0; i < array.Count; i++)
+            {
+                imageWriter.WriteStartElement(ValueNode);
+                imageWriter.WriteAttributeString("dim", "1");
+                imageWriter.WriteAttributeString("row", i.ToString());
+                imageWriter.WriteAttributeString("column", "0");
+                imageWriter.WriteString(TrimParameterCharacters(Convert.ToString(array.Item(i), CultureInfo.InvariantCulture)));
+                imageWriter.WriteEndElement();
+            }
+            imageWriter.WriteEndElement();
         }
 
+        /// <summary>
+        /// Writes a structure (a PGN) as a parameter, followed by each of its fields as a parameter
+        /// of its own.
+        /// </summary>
         protected virtual void WriteStructure(XmlTextWriter imageWriter, IStructure structureParam)
         {
-
+            WriteParameter(imageWriter, structureParam);
+            for (int i = 0; i < structureParam.FieldCount; i++)
+            {
+                WriteParameter(imageWriter, structureParam[i]);
+            }
         }
 
         protected virtual void FireImageProcessingStatusEvent(ImageProcessStatus status, double percentComplete, ImageSectionInProcess section)
         {
-
+            ImageProcessingStatus?.Invoke(this, new ImageProcessEventArgs(status, (int)percentComplete, section));
         }
 
         /// <summary>
@@ -242,7 +415,33 @@ namespace Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.ImageBuilders
         /// </summary>
         protected virtual void WriteOtherData(XmlTextWriter imageWriter, int detectType)
         {
+            FireImageProcessingStatusEvent(ImageProcessStatus.InProgress, 0, ImageSectionInProcess.SpecialData);
 
+            // The system's devices other than Torlalor ECUs: each by its address, with a module
+            // node of its own that gives its type.
+            IECUs otherDevices = _connection.Systems[0].OtherDevices;
+            if (otherDevices.Count > 0)
+            {
+                imageWriter.WriteStartElement(OtherDevicesNode);
+                foreach (IECU device in otherDevices)
+                {
+                    imageWriter.WriteStartElement(DeviceNode);
+                    imageWriter.WriteAttributeString("destinationaddress", device.SourceAddress.ToString());
+                    imageWriter.WriteEndElement();
+                }
+                imageWriter.WriteEndElement();
+
+                foreach (IECU device in otherDevices)
+                {
+                    imageWriter.WriteStartElement(ModuleImageNode);
+                    imageWriter.WriteAttributeString("sourceaddress", device.SourceAddress.ToString());
+                    imageWriter.WriteAttributeString("ecutype", device.ECUType.ToString());
+                    imageWriter.WriteAttributeString("DetectType", device.ECUDetectType.ToString());
+                    imageWriter.WriteEndElement();
+                }
+            }
+
+            FireImageProcessingStatusEvent(ImageProcessStatus.Succeeded, 100, ImageSectionInProcess.SpecialData);
         }
 
         private string TrimParameterCharacters(string orig)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 
 using Torlalor.INSITE.Kernel.MetadataServices;
@@ -136,7 +137,12 @@ namespace Torlalor.INSITE.Kernel.ImageServices
         }
 
         /// <summary>
-        /// Transfer template to ecu.
+        /// Transfer template to ecu. Each feature and sub-feature of the template is a group: its
+        /// setting (V) is written to the parameter that enables it (EnableId), then its parameter
+        /// values, each as the template holds it (the value the ECU gives, as in an image). A group
+        /// of a feature the ECU does not have is not applicable and is left out with all it holds;
+        /// a group whose setting was not written, or whose parent group was not, is locked and its
+        /// values are not written.
         /// </summary>
         /// <param name="xtr">template xml reader</param>
         /// <param name="Passwords">Structure for Passwords</param>
@@ -146,56 +152,269 @@ namespace Torlalor.INSITE.Kernel.ImageServices
         {
             unwrittenParameterValues = null;
             unwrittenPasswordValues = null;
-            return TemplateTransferResult.None;
+
+            xtr.MoveToContent();
+            if (xtr.NodeType != XmlNodeType.Element || xtr.Name != "Template")
+            {
+                return TemplateTransferResult.TemplateLoadFailure;
+            }
+
+            IParameterValueGroup failedParameterValues = new DataServices.ParameterValueGroup();
+            IParameterValueGroup failedPasswordValues = new DataServices.ParameterValueGroup();
+            _enumDefinitions = new Dictionary<int, Torlalor.INSITE.Kernel.ECMServicesAPI.IEnumeration>();
+            m_transferedGrpId = new Dictionary<int, int>();
+            m_lockedGrpId = new Dictionary<int, int>();
+            m_featureExclusiveParameters = new Dictionary<int, List<FeatureExclusiveParameterinfo>>();
+            m_isPasswordNotGranted = !ApplyPasswordsToECU();
+            ((IECUDataService)m_dataService).ECUId = m_iEcuId;
+            SetECUFeatureMappings();
+            SrvTemplateTransferStatus(ECMServicesAPI.TemplateTransferStatus.InProgress, m_iEcuId);
+
+            // The groups open at the reader's position, innermost last.
+            Stack<int> openGroups = new Stack<int>();
+            while (xtr.Read())
+            {
+                if (xtr.NodeType == XmlNodeType.EndElement && (xtr.Name == Image.TemplateConstants.Feature || xtr.Name == Image.TemplateConstants.SubFeature))
+                {
+                    openGroups.Pop();
+                }
+                else if (xtr.NodeType == XmlNodeType.Element && (xtr.Name == Image.TemplateConstants.Feature || xtr.Name == Image.TemplateConstants.SubFeature))
+                {
+                    int groupId = Int32.Parse(xtr.GetAttribute("ID"));
+                    string setting = xtr.GetAttribute("V");
+                    if (!_metadataServices.FeatureDefinitions.IsFeatureSupported(EcuType, groupId))
+                    {
+                        SetNAForParameterFeatureMapping(groupId, setting);
+                        SetContainerNA(xtr);
+                        continue;
+                    }
+                    if (!m_featureExclusiveParameters.ContainsKey(groupId))
+                    {
+                        SetECUFeatureMappings();
+                    }
+
+                    // A group starts locked under its parent and is unlocked once its setting is written.
+                    m_lockedGrpId[groupId] = openGroups.Count > 0 ? openGroups.Peek() : 0;
+                    if (!xtr.IsEmptyElement)
+                    {
+                        openGroups.Push(groupId);
+                    }
+                    ApplyGroupValuesToECU(groupId, setting, xtr.GetAttribute(Image.TemplateConstants.EnableId), Passwords, ref failedParameterValues, ref failedPasswordValues);
+                }
+                else if (xtr.NodeType == XmlNodeType.Element && xtr.Name == Image.TemplateConstants.Parameter)
+                {
+                    int parameterId = Int32.Parse(xtr.GetAttribute("ID"));
+                    string value = xtr.GetAttribute("V");
+                    bool notApplicable = m_featureExclusiveParameters.Values.Any(infos => infos.Any(info => info.ParameterId == parameterId && info.IsExclusive && info.IsNotApplicable));
+                    if (notApplicable)
+                    {
+                        continue;
+                    }
+                    if (openGroups.Count > 0 && m_lockedGrpId.ContainsKey(openGroups.Peek()))
+                    {
+                        failedParameterValues[parameterId] = value;
+                        continue;
+                    }
+                    try
+                    {
+                        m_dataService.WriteParameter(parameterId, (object)value, true, true);
+                    }
+                    catch (ECMServicesException exception)
+                    {
+                        Logger.Log(MessageType.Diagnostic, "Template value " + value + " of parameter " + parameterId + " not written: " + exception.Message);
+                        failedParameterValues[parameterId] = value;
+                    }
+                }
+            }
+
+            if (failedParameterValues.Count > 0)
+            {
+                unwrittenParameterValues = failedParameterValues;
+            }
+            if (failedPasswordValues.Count > 0)
+            {
+                unwrittenPasswordValues = failedPasswordValues;
+            }
+            SrvTemplateTransferStatus(failedParameterValues.Count == 0 && failedPasswordValues.Count == 0 ? ECMServicesAPI.TemplateTransferStatus.Succeeded : ECMServicesAPI.TemplateTransferStatus.Failed, m_iEcuId);
+            return m_isPasswordNotGranted ? TemplateTransferResult.TemplateNotWriteable : TemplateTransferResult.Success;
         }
 
+        /// <summary>
+        /// Tells the listeners the transfer's status; the event's number is the module's id.
+        /// </summary>
         private void SrvTemplateTransferStatus(ECMServicesAPI.TemplateTransferStatus eTransferStatus, int iModuleID)
         {
-
+            m_templateTransferStatus?.Invoke(this, new TemplateTransferEventArgs(eTransferStatus, iModuleID));
         }
 
-
+        /// <summary>
+        /// Writes the group's setting to the parameter that enables the group, when its parent
+        /// group was written and the setting is one the parameter takes; the group is unlocked
+        /// then. Otherwise the setting goes to the failed values (the password values, when the
+        /// passwords were not granted) and the group stays locked.
+        /// </summary>
         private void ApplyGroupValuesToECU(int iGroupID, string sFilterID, string sParameterID, PasswordsStruct Passwords, ref IParameterValueGroup rParameterValueTransferFailed, ref IParameterValueGroup rPasswordValueTransferFailed)
         {
+            int parameterId = Int32.Parse(sParameterID);
+            if (!CheckRelationShip(iGroupID))
+            {
+                rParameterValueTransferFailed[parameterId] = sFilterID;
+                return;
+            }
+            if (m_isPasswordNotGranted)
+            {
+                rPasswordValueTransferFailed[parameterId] = sFilterID;
+                return;
+            }
+
+            IParameterDefinition definition = _metadataServices.ParameterDefinitions.GetParameterDefinition(EcuType, parameterId);
+            if (FilterIdentifierToParameterValue(iGroupID, definition != null ? definition.EnumerationId : 0, sFilterID) == EnumerationValueType.NotSupported)
+            {
+                rParameterValueTransferFailed[parameterId] = sFilterID;
+                return;
+            }
+
+            try
+            {
+                m_dataService.WriteParameter(parameterId, (object)sFilterID, true, true);
+                m_transferedGrpId[iGroupID] = m_lockedGrpId[iGroupID];
+                m_lockedGrpId.Remove(iGroupID);
+            }
+            catch (ECMServicesException exception)
+            {
+                Logger.Log(MessageType.Diagnostic, "Template group " + iGroupID + " not applied: " + exception.Message);
+                rParameterValueTransferFailed[parameterId] = sFilterID;
+            }
         }
 
+        /// <summary>
+        /// Whether the setting is a value of the enumeration: NotApplicable when the group's enable
+        /// parameter has no fixed enumeration (the setting is then not filtered).
+        /// </summary>
         private EnumerationValueType FilterIdentifierToParameterValue(int iGroupId, int iEnumerationId, string rSetting)
         {
-
-            return default;
+            Torlalor.INSITE.Kernel.ECMServicesAPI.IEnumeration enumeration;
+            if (!_enumDefinitions.TryGetValue(iEnumerationId, out enumeration))
+            {
+                enumeration = iEnumerationId != 0 ? _metadataServices.Enumerations.GetEnumeration(iEnumerationId, m_connection.ConnectionId, m_iEcuId) : null;
+                _enumDefinitions[iEnumerationId] = enumeration;
+            }
+            if (enumeration == null || enumeration.IsDynamic)
+            {
+                return EnumerationValueType.NotApplicable;
+            }
+            if (enumeration.GetRawValue(rSetting) == -1)
+            {
+                Logger.Log(MessageType.Diagnostic, "Template group " + iGroupId + ": " + rSetting + " is no value of enumeration " + iEnumerationId);
+                return EnumerationValueType.NotSupported;
+            }
+            return EnumerationValueType.Supported;
         }
 
+        /// <summary>
+        /// The passwords struct carries no passwords and the data services have no password
+        /// request, so there is nothing to apply: the transfer is granted.
+        /// </summary>
         private bool ApplyPasswordsToECU()
         {
             
             return true;
         }
 
+        /// <summary>
+        /// Maps each feature of the ECU that the metadata gives, and that is not mapped yet, to its
+        /// parameters, and marks the parameters that each feature has alone.
+        /// </summary>
         private void SetECUFeatureMappings()
         {
+            foreach (int featureId in _metadataServices.FeatureDefinitions.GetFeaturesForECU(EcuType))
+            {
+                IFeatureDefinition feature = _metadataServices.FeatureDefinitions.GetFeatureDefinition(EcuType, featureId);
+                if (feature != null && !m_featureExclusiveParameters.ContainsKey(featureId))
+                {
+                    m_featureExclusiveParameters[featureId] = feature.Parameters.Select(parameterId => new FeatureExclusiveParameterinfo { FeatureId = featureId, ParameterId = parameterId }).ToList();
+                }
+            }
+            foreach (List<FeatureExclusiveParameterinfo> infos in m_featureExclusiveParameters.Values)
+            {
+                for (int i = 0; i < infos.Count; i++)
+                {
+                    FeatureExclusiveParameterinfo info = infos[i];
+                    SetFeatureMapping(ref info);
+                }
+            }
         }
 
-
+        /// <summary>
+        /// A group can be applied when its parent group was (a feature has none).
+        /// </summary>
         private bool CheckRelationShip(int groupId)
-        {           
-            return true;
+        {
+            int parentGroupId = m_lockedGrpId[groupId];
+            return parentGroupId == 0 || m_transferedGrpId.ContainsKey(parentGroupId);
         }
 
+        /// <summary>
+        /// ApplyPasswordsToECU opens no access, so there is none to close.
+        /// </summary>
         private void UnlockECU()
         {            
         }
 
+        /// <summary>
+        /// The parameter is exclusive to its feature when no other feature of the ECU has it.
+        /// </summary>
         private void SetFeatureMapping(ref FeatureExclusiveParameterinfo featureExclusiveParameterinfo)
         {
+            FeatureExclusiveParameterinfo info = featureExclusiveParameterinfo;
+            info.IsExclusive = !m_featureExclusiveParameters.Any(feature => feature.Key != info.FeatureId && feature.Value.Any(other => other.ParameterId == info.ParameterId));
         }
 
+        /// <summary>
+        /// The feature does not apply to the ECU: the parameters exclusive to it are not written.
+        /// </summary>
         private void SetNAForParameterFeatureMapping(int GroupId, string sFeatureIdentifier)
         {
-
+            Logger.Log(MessageType.Diagnostic, "Template feature " + GroupId + " (" + sFeatureIdentifier + ") does not apply to the ECU.");
+            List<FeatureExclusiveParameterinfo> infos;
+            if (m_featureExclusiveParameters.TryGetValue(GroupId, out infos))
+            {
+                foreach (FeatureExclusiveParameterinfo info in infos)
+                {
+                    info.IsNotApplicable = true;
+                }
+            }
         }
 
+        /// <summary>
+        /// Leaves out the container at the reader's position with all it holds: each feature and
+        /// sub-feature in it does not apply either. The reader ends on the container's end.
+        /// </summary>
         private void SetContainerNA(System.Xml.XmlReader oXmlReader)
         {
+            if (oXmlReader.IsEmptyElement)
+            {
+                return;
+            }
+            using (XmlReader container = oXmlReader.ReadSubtree())
+            {
+                container.Read();
+                while (container.Read())
+                {
+                    if (container.NodeType == XmlNodeType.Element && (container.Name == Image.TemplateConstants.Feature || container.Name == Image.TemplateConstants.SubFeature))
+                    {
+                        SetNAForParameterFeatureMapping(Int32.Parse(container.GetAttribute("ID")), container.GetAttribute("V"));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The type of the ECU the template is transferred to.
+        /// </summary>
+        private int EcuType
+        {
+            get { return m_connection.Systems[0].GetECU(m_iEcuId).ECUType; }
         }
         #endregion
     }
