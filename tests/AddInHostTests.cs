@@ -104,6 +104,45 @@ namespace Torlalor.Tests
             Assert.True(failure == null, Convert.ToString(failure));
         }
 
+        [Fact]
+        public void HostStopsTheRunningPageWhenTheConnectionIsLost()
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+                try
+                {
+                    ECMServices kernel = Host.CreateKernel(UpdateManagerTests.RepositoryRoot());
+                    IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
+                    ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
+                    Form page = Host.Open(kernel, connection, Host.ViewProgId, Host.ModelProgId, new ErrorDisplay());
+                    Answer("Yes");
+                    ((Button)Find(page, "Start")).PerformClick();
+                    Pump(500);
+                    Assert.False(Find(page, "Start").Enabled);
+
+                    connection.Disconnect(true);
+                    Pump(500);
+                    Assert.True(Find(page, "Start").Enabled);
+                    Assert.False(Find(page, "Stop").Enabled);
+                    page.Close();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                finally
+                {
+                    KernelTests.Stop(device);
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            Assert.True(failure == null, Convert.ToString(failure));
+        }
+
         private static C1FlexGrid FindGrid(Control parent)
         {
             return parent.Controls.Cast<Control>().Select(control => control as C1FlexGrid ?? FindGrid(control)).FirstOrDefault(found => found != null);

@@ -107,6 +107,83 @@ namespace Torlalor.Tests
             }
         }
 
+        /// <summary>Runs a job on the data object model of a simulated ECM's connection, built with all its features.</summary>
+        private static void OnPopulatedModel(Action<FeaturesAndParametersDataOM, ProtocolSimDevice> job)
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = KernelServicesTests.CreateKernel();
+                IConnection connection = KernelServicesTests.Connect(kernel);
+                var model = new FeaturesAndParametersDataOM(new HostKernel(kernel), connection.ConnectionId.ToString());
+                model.PopulateData(FeatureIdentifier.All);
+                job(model, device);
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void FeaturesAndParametersModelWritesValuesToTheEcm()
+        {
+            OnPopulatedModel((model, device) =>
+            {
+                var writeData = new Dictionary<string, object> { { "1179651", "750" } };
+                Assert.Empty(model.PerformWrite(1, writeData));
+                Assert.Equal("750", device.DataManager.GetStringParameterValue(0x00120003));
+                Assert.Empty(writeData);
+
+                // A value the ECM refuses is reported by its id.
+                Assert.Equal(new[] { "1179651" }, model.PerformWrite(1, new Dictionary<string, object> { { "1179651", "5000" } }));
+            });
+        }
+
+        [Fact]
+        public void FeaturesAndParametersModelRefreshesAModuleFromTheEcm()
+        {
+            OnPopulatedModel((model, device) =>
+            {
+                device.DataManager.SetParameterValue(0x00120003, "650", null);
+                var idleSpeed = model.FindFnPElement(1, 1179651);
+                model.RefreshModule(1, false);
+                Assert.Equal("700", idleSpeed.Value);
+                model.RefreshModule(1, true);
+                Assert.Equal("650", idleSpeed.Value);
+            });
+        }
+
+        [Fact]
+        public void FeaturesAndParametersModelCommitsTheChangedSystemIdToTheEcm()
+        {
+            OnPopulatedModel((model, device) =>
+            {
+                var systemId = model.FindFnPElement(1, 3352);
+                systemId.DesiredValue = "1234";
+                model.CommitSystemIdDataplate(1, null);
+                Assert.Equal("1234", device.DataManager.GetStringParameterValue(3352));
+                Assert.Equal("1234", systemId.Value);
+            });
+        }
+
+        [Fact]
+        public void FeaturesAndParametersModelWritesValuesToATemplate()
+        {
+            string template = KernelServicesTests.TempFile("Sample.tmpl");
+            File.Copy(Path.Combine(Root, "050_Torlalor", "data", "SampleTemplate.xml"), template);
+            Torlalor.INSITE.Kernel.ImageServicesPreGTIS45.Utilities.CompressFile(template);
+            ECMServices kernel = KernelServicesTests.CreateKernel();
+            IFeaturesAndParametersDataOM model = new FeaturesAndParametersDataOM(new HostKernel(kernel), template, true);
+            model.PerformWriteToTemplate(0, new Dictionary<string, object> { { "1179651", "750" }, { "1245185", "On" } }, false, null);
+            model.PerformWriteToTemplateOnSaveAs(0, true, "Copy.tmpl");
+
+            var printout = new XmlDocument();
+            printout.Load(kernel.ImageServices.AddTemplateService(Path.Combine(Path.GetDirectoryName(template), "Copy.tmpl")).TransformTemplateForPrinting());
+            Assert.Equal("750", printout.SelectSingleNode("//Parameter[@ID='1179651']/@Value").Value);
+            Assert.Equal("On", printout.SelectSingleNode("//SubFeature[@ID='2']/@Value").Value);
+        }
+
         [Fact]
         public void ImageConverterMakesATemplateOfAnImage()
         {

@@ -46,3 +46,11 @@ INSERT INTO Parameters VALUES (8, 1, 16824571, 'HYBRID_ENG_RUNNING_TIME_REMAININ
 INSERT INTO Parameters VALUES (9, 1, 16782467, 'HYBRID_ENG_SPEED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 8000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (10, 1, 16788037, 'HYBRID_ENG_STARTSTOP_OVERRIDE_TEST_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (11, 1, 82, 'HYBRID_ENG_STARTSTOP_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The system ID and dataplate feature (3429, FeatureIdentifier.SystemIDDataPlateGTIS45) and its
+-- system ID (3352), the element through which the features-and-parameters data object model
+-- (126) writes a module's values; the code gives the parameter no name, so it carries its role's.
+INSERT INTO Parameters VALUES (3352, 1, 3352, 'SYSTEM_ID', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1001, NULL, NULL, 0);
+INSERT INTO Features VALUES (3429, 'System ID and Dataplate', 4, 1);
+INSERT INTO SubFeatures VALUES (3430, 3429, 'System ID');
+INSERT INTO SubFeatureParameters VALUES (3430, 3352);

@@ -13,8 +13,11 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Xml;
 
 namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 {
@@ -596,16 +599,49 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                 {
                     this.SetModuleBasedOnMapId(selectedModuleID);
                     this.m_modules[index].RefreshModule(readFromECM);
+                    // The module's parameters are read again too (from the ECM when readFromECM is set).
+                    foreach (Parameter parameter in ((Module)this.m_modules[index]).ListParameters)
+                    {
+                        parameter.RefreshElement(false, readFromECM);
+                    }
                 }
             }
         }
 
+        /// <summary>
+        /// Writes the values to the template file: each parameter with the id (and each feature and
+        /// sub-feature it enables) takes its value. The template is saved in place, or on save-as
+        /// under the new name (beside it unless a full path), which later writes then go to.
+        /// </summary>
         void IFeaturesAndParametersDataOM.PerformWriteToTemplate(int moduleId, Dictionary<string, object> templateDataToWrite, bool bSaveAs, string newTemplateName)
         {
+            XmlDocument template = new XmlDocument { XmlResolver = null };
+            using (Stream templateStream = Kernel.ImageServicesPreGTIS45.Utilities.ExtractFile(m_templateFilePath))
+            {
+                template.Load(templateStream);
+            }
+            foreach (XmlElement element in template.GetElementsByTagName("*"))
+            {
+                string parameterId = element.Name == "Parameter" ? element.GetAttribute("ID") : element.GetAttribute("EnableId");
+                if (templateDataToWrite.ContainsKey(parameterId))
+                {
+                    element.SetAttribute("V", Convert.ToString(templateDataToWrite[parameterId], CultureInfo.InvariantCulture));
+                }
+            }
+            if (bSaveAs)
+            {
+                m_templateFilePath = Path.Combine(Path.GetDirectoryName(m_templateFilePath), newTemplateName);
+            }
+            template.Save(m_templateFilePath);
+            Kernel.ImageServicesPreGTIS45.Utilities.CompressFile(m_templateFilePath);
         }
 
+        /// <summary>
+        /// Saves the template (under the new name on save-as) with no values changed.
+        /// </summary>
         void IFeaturesAndParametersDataOM.PerformWriteToTemplateOnSaveAs(int moduleId, bool bSaveAs, string newTemplateName)
         {
+            ((IFeaturesAndParametersDataOM)this).PerformWriteToTemplate(moduleId, new Dictionary<string, object>(), bSaveAs, newTemplateName);
         }
 
         /// <summary>
@@ -647,6 +683,29 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="kernel"></param>
         public void CommitSystemIdDataplate(int moduleId, object kernel)
         {
+            // The parameters of the module's system ID and dataplate feature whose desired value
+            // was changed are written, and read again from the ECM.
+            var changed = new List<Parameter>();
+            for (int index = 0; this.m_modules != null && index < this.m_modules.Count; index++)
+            {
+                foreach (Parameter parameter in ((Module)this.m_modules[index]).ListParameters)
+                {
+                    if (this.m_modules[index].Id == moduleId && FeatureOf(parameter.Parent).Id == (int)FeatureIdentifier.SystemIDDataPlateGTIS45 && parameter.DesiredValue != parameter.Value)
+                    {
+                        changed.Add(parameter);
+                    }
+                }
+            }
+            this.PerformWrite(moduleId, changed.ToDictionary(parameter => parameter.Id.ToString(CultureInfo.InvariantCulture), parameter => (object)parameter.DesiredValue));
+            changed.ForEach(parameter => parameter.RefreshElement(false, true));
+        }
+
+        /// <summary>
+        /// The feature a feature element belongs to.
+        /// </summary>
+        private static IFeature FeatureOf(IFeatureElement element)
+        {
+            return element as IFeature ?? FeatureOf(((ISubFeature)element).ParentFeature);
         }
 
         /// <summary>

@@ -2,7 +2,9 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
+using CONMANEVENTSLib;
 using Torlalor.INSITE.CNL.Errors;
+using Torlalor.INSITE.CNL.Events.Proxies;
 using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 using Torlalor.INSITE.Kernel.ECMServices;
@@ -71,8 +73,9 @@ namespace Torlalor.AddInHost
 
         /// <summary>
         /// The host's part: creates the add-in's model (its page helper) and view by ProgId, hands
-        /// them the kernel, the open connection and its primary ECU and the error display, and shows
-        /// the page. Closing the page unloads both.
+        /// them the kernel, the open connection and its primary ECU and the error display, advises a
+        /// model that is a connection-lost sink to the connection's events, and shows the page.
+        /// Closing the page unloads both.
         /// </summary>
         public static Form Open(IECMServices kernel, IConnection connection, string viewProgId, string modelProgId, IErrorDisplay errorDisplay)
         {
@@ -84,10 +87,16 @@ namespace Torlalor.AddInHost
             page.SetKernel(kernel, null, errorDisplay);
             page.SetHelper(helper);
             page.Init(RegistryPath);
+            var connectionEvents = new ConnectionEventsSource(connection);
+            if (helper is IConnectionLostEvents sink)
+            {
+                connectionEvents.Advise(sink);
+            }
 
             Form form = (Form)page;
             form.FormClosed += delegate
             {
+                connectionEvents.Dispose();
                 page.UnLoad();
                 helper.UnLoad();
             };
