@@ -21,11 +21,12 @@ namespace Torlalor.Tests
         [Fact]
         public void Rp1210MockServerPassesAPacketBetweenTwoClients()
         {
-            Assert.NotNull(Nemesis.RP1210MockServerFactory.Instance);
+            RP1210MockServer local = Nemesis.RP1210MockServerFactory.Instance;
             // The object URI is the factory's hidden string, here its placeholder.
             var server = (IRP1210MockServer)Activator.GetObject(typeof(IRP1210MockServer), "http://127.0.0.1:1210/diEE97sja0");
             short sender = server.ClientConnect(1, null, null, 0, 0, 0);
-            short receiver = server.ClientConnect(1, Encoding.UTF8.GetBytes("UDS"), null, 0, 0, 0);
+            // A client of the factory's instance (the simulator's) is on the same server.
+            short receiver = local.ClientConnect(1, Encoding.UTF8.GetBytes("UDS"), null, 0, 0, 0);
             try
             {
                 Assert.Equal(0, server.SendMessage(sender, new byte[] { 0x18, 0xEA, 0x00 }, 3, 0, 0));
@@ -45,19 +46,21 @@ namespace Torlalor.Tests
             Assert.Equal(129, server.SendMessage(sender, new byte[] { 1 }, 1, 0, 0));
         }
 
+        /// <summary>Starts the server and connects a client of the factory's instance.</summary>
         private static void StartSerialMockServer()
         {
-            Assert.NotNull(SerialMockServerFactory.Instance);
+            AppDomain.CurrentDomain.SetData("reader", SerialMockServerFactory.Instance.SerialClientConnect(0));
         }
 
         [Fact]
         public void SerialMockServerCopiesAWriteToTheOtherClient()
         {
             // Both factories register a channel named "http": the serial server runs in a domain of its own.
-            AppDomain.CreateDomain("SerialMockServer", null, new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(typeof(DeviceSimulatorTests).Assembly.Location) }).DoCallBack(StartSerialMockServer);
+            AppDomain domain = AppDomain.CreateDomain("SerialMockServer", null, new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(typeof(DeviceSimulatorTests).Assembly.Location) });
+            domain.DoCallBack(StartSerialMockServer);
             var server = (ISerialMockServer)Activator.GetObject(typeof(ISerialMockServer), "http://127.0.0.1:1220/SerialMockServer");
             short writer = server.SerialClientConnect(0);
-            short reader = server.SerialClientConnect(0);
+            short reader = (short)domain.GetData("reader");
             try
             {
                 server.SerialWriteFile(writer, new byte[] { 0x41, 0x42 }, 2);

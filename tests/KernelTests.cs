@@ -83,6 +83,8 @@ namespace Torlalor.Tests
                 IParameterValues outArgs;
                 Assert.Equal(0, Connector(kernel).GetOperator(id).ExecuteOperation("Reset fault codes", new Dictionary<object, object> { { "SEC_KEY", 1 } }, 0, Protocol.Simulator, out outArgs));
                 Assert.NotNull(outArgs);
+                // An operation the ECM's CBF does not define is refused.
+                Assert.Equal(ECMServicesErrorCodes.ModuleRejected, Assert.Throws<ECMServicesException>(() => Connector(kernel).GetOperator(id).ExecuteOperation("No such operation", null, 0, Protocol.Simulator, out outArgs)).ErrorCode);
 
                 // An id the ECM does not know comes back with its error.
                 Assert.Equal(ECMServicesErrorCodes.ErrorFromECU, reader.GetParameterValue(0x00999999u, 0, Protocol.Simulator).ReadStatus);
@@ -98,6 +100,101 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void SimulatorConnectionReadsArraysTablesDataPlateAndDm30Messages()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
+                ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
+                IReader reader = Connector(kernel).GetReader(connection.ConnectionId);
+
+                // Array 0x15 is the ECM's table 0x0015 (INJECTOR_TRIM_1..4).
+                Assert.Equal(new[] { 5, -3, 0, 2 }, reader.GetArrayValue(0x15, 0, Protocol.Simulator).ValueAsCollection<int>());
+                Connector(kernel).GetWriter(connection.ConnectionId).SetArrayValueByIndex(0x15, 1, 7, 0, Protocol.Simulator);
+                IParameterValue[,] table = reader.Get2DParameterValue(0x15, "INJECTOR_TRIM", 2, 2, 0, Protocol.Simulator);
+                Assert.Equal(7, table[1, 0].ValueAs<int>());
+                Assert.Equal(0, table[0, 1].ValueAs<int>());
+                Assert.Equal(ECMServicesErrorCodes.ErrorFromECU, reader.GetArrayValue(0x99, 0, Protocol.Simulator).ReadStatus);
+
+                Assert.Equal(79012345, reader.GetDataPlateParameterValue(0x00160001, 0, Protocol.Simulator).ValueAs<int>());
+                Assert.Equal(new List<string> { "800" }, reader.GetDM30MessageValue(null, 0, Protocol.Simulator, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(0x00120001, 0) }));
+                connection.Disconnect(false);
+            }
+            finally
+            {
+                Stop(device);
+            }
+        }
+
+        [Fact]
+        public void DataServicesWriteAnEnumerationByItsText()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = KernelServicesTests.CreateKernel();
+                IConnection connection = KernelServicesTests.Connect(kernel);
+                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+                data.WriteParameter(0x00130001, (object)"Off", false, false);
+                Assert.Equal("Off", device.DataManager.GetStringParameterValue(0x00130001));
+            }
+            finally
+            {
+                Stop(device);
+            }
+        }
+
+        [Fact]
+        public void BroadcastMonitorHandsTheEcmsBroadcastsToItsClient()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                device.BroadcastManager.AddBroadcast(1, "ENGINE_SPEED=800");
+                device.BroadcastManager.SaveConfiguration(device.NemesisCoreResponseManager, 0, 50);
+                ECMServices kernel = KernelServicesTests.CreateKernel();
+                IConnection connection = KernelServicesTests.Connect(kernel);
+                IMonitorService monitor = kernel.MonitorServices.AddBroadcastMonitorService(connection.ConnectionId);
+                monitor.AddParameter(1179649, connection.Systems[0].GetECUByAddress(0).Id, 0, TriggerType.Periodic);
+                var received = new System.Collections.Concurrent.BlockingCollection<MonitorParameterReceivedEventArgs>();
+                monitor.MonitorParameterReceived += (sender, e) => received.Add(e);
+                monitor.StartMonitoring();
+                MonitorParameterReceivedEventArgs value;
+                Assert.True(received.TryTake(out value, 2000));
+                monitor.StopMonitoring();
+
+                Assert.Equal("ENGINE_SPEED", value.Parameter);
+                Assert.Equal("800", value.Value);
+            }
+            finally
+            {
+                Stop(device);
+            }
+        }
+
+        [Fact]
+        public void ConnectionReportsItsEcuLostWhenTheSimulatedEcmStops()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            var statuses = new List<ConnectionStatus>();
+            IConnection connection;
+            try
+            {
+                connection = CreateKernel().Connections.Add(ConnectionType.Simulator, true);
+                ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
+                connection.ConnectionStatusChanged += (sender, e) => statuses.Add(e.Status);
+            }
+            finally
+            {
+                Stop(device);
+            }
+            Assert.Equal(ConnectionStatus.ConnectionToECULost, Assert.Single(statuses));
+            connection.Disconnect(false);
+        }
+
+        [Fact]
         public void ImageConnectionReadsTheImagesParameters()
         {
             ECMServices kernel = CreateKernel();
@@ -109,6 +206,7 @@ namespace Torlalor.Tests
             Assert.Equal("700", reader.GetParameterValue("1179651", 0, Protocol.Image).ValueAs<string>());
             Assert.Equal("Auto", reader.GetParameterValue("1245185", 0, Protocol.Image).ValueAs<string>());
             Assert.Equal(ECMServicesErrorCodes.InvalidToken, reader.GetParameterValue("999", 0, Protocol.Image).ReadStatus);
+            Assert.Equal("700", reader.GetDataPlateParameterValue(1179651, 0, Protocol.Image).ValueAs<string>());
             connection.Disconnect(false);
             Assert.False(connection.IsConnected);
         }
@@ -135,6 +233,12 @@ namespace Torlalor.Tests
                 ISystems systems = kernel.Connections.Detect(new PhysicalConnectionConfiguration());
                 Assert.Equal(0, systems[0].GetECUByAddress(0).SourceAddress);
                 Assert.Equal(0, kernel.Connections.Count);
+
+                // A connection for the detected system reaches its ECM.
+                IConnection connection = kernel.Connections.AddConnectionForSystem(systems[0]);
+                Assert.True(connection.IsConnected);
+                Assert.Equal(800, Connector(kernel).GetReader(connection.ConnectionId).GetParameterValue("ENGINE_SPEED", 0, Protocol.J1939).ValueAs<int>());
+                connection.Disconnect(false);
 
                 Assert.Empty(kernel.NetworkServices.Detect(new SimulatorConnectionConfiguration(), 1));
             }

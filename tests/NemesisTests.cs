@@ -165,6 +165,52 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void RunsTheOperationsItsCbfDefinesAndRefusesOthers()
+        {
+            ProtocolSimDevice device = CreateDevice(6, SampleCbf);
+            try
+            {
+                device.StartSimulation();
+                // The override's test state 0 (start) sets its state to 1 (active), its output.
+                var request = new CallbackData(CallbackData.RequestTypes.Control, new List<uint> { 16788037 }, "HYBRID_ENG_STARTSTOP_OVERRIDE");
+                request.Values[16788037] = "0";
+                CallbackData answer = ConnectionManager.Instance.SendRequest(device.SimID, request);
+                Assert.Equal(CoreTask.CommandErrorCode.CMD_NO_ERROR, answer.ErrorCode);
+                Assert.Equal(new Dictionary<uint, string> { { 16824570, "1" } }, answer.Values);
+                Assert.Equal("1", device.DataManager.GetStringParameterValue(16824570));
+
+                // Its input missing; an operation, and a service, the CBF does not define.
+                Assert.Equal(CoreTask.CommandErrorCode.CMD_ERROR_INVALID_PARAMETER, ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Control, null, "HYBRID_ENG_STARTSTOP_OVERRIDE")).ErrorCode);
+                Assert.Equal(CoreTask.CommandResponseType.CMD_RESPONSE_NACK, ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Control, null, "No such operation")).ResponseType);
+                Assert.Equal(CoreTask.CommandResponseType.CMD_RESPONSE_ACK, ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Service, new List<uint> { 1 }, null)).ResponseType);
+                Assert.Equal(CoreTask.CommandResponseType.CMD_RESPONSE_NACK, ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Service, new List<uint> { 9 }, null)).ResponseType);
+            }
+            finally
+            {
+                Remove(device);
+            }
+        }
+
+        [Fact]
+        public void AResetSwitchesAGtis4Device()
+        {
+            ProtocolSimDevice device = CreateDevice(7, SampleCbf);
+            try
+            {
+                device.DeviceConfig.DeviceType = DeviceTypes.GTIS4;
+                device.StartSimulation();
+                int switched = -1;
+                device.DeviceSwitch += simId => switched = simId;
+                ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Reset, null, null));
+                Assert.Equal(device.SimID, switched);
+            }
+            finally
+            {
+                Remove(device);
+            }
+        }
+
+        [Fact]
         public unsafe void J1939CppCommandsAreSecuredWhileSecKeyReadsZero()
         {
             ProtocolSimDevice device = CreateDevice(5, SampleCbf);

@@ -16,8 +16,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         private CommunicationImplementor _Implementor;
 
         /// <summary>
-        /// For a link lost from the module's side; the implementors of this build report no such
-        /// loss, so it is not raised.
+        /// For a link lost from the module's side; the implementors of this build report such a
+        /// loss to the connector (Connector.ModuleLost), so it is not raised.
         /// </summary>
         public event Action<object> Disconnected;
 

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.MessageLogger;
@@ -95,5 +98,64 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         /// Takes a single pairing of two strings for a parameter.
         /// </summary>
         public abstract void SetCBFForParameter(KeyValuePair<string, string> cbfToParam);
+
+        /// <summary>
+        /// The id of an array's element: array NNNN is the module's name table NNNN, element i
+        /// the parameter at offset i + 1.
+        /// </summary>
+        protected static uint ElementId(object arrayId, int index)
+        {
+            return ((uint)Convert.ToInt32(arrayId, CultureInfo.InvariantCulture) << 16) | (uint)(index + 1);
+        }
+
+        /// <summary>
+        /// The array as one value whose children are its elements, read up to the first the module
+        /// does not have; an array it does not have reads with the error of its first element.
+        /// </summary>
+        protected IParameterValue ReadArray(int connectionId, int sourceAddress, Protocol protocol, int arrayId)
+        {
+            var elements = new List<IParameterValue>();
+            IParameterValue element;
+            while ((element = GetParameterValue(connectionId, sourceAddress, protocol, ElementId(arrayId, elements.Count))).ReadStatus == ECMServicesErrorCodes.NoError)
+            {
+                elements.Add(element);
+            }
+            return new ParameterValue(arrayId, null, ParameterValueType.Array, elements.Count > 0 ? ECMServicesErrorCodes.NoError : element.ReadStatus, children: elements);
+        }
+
+        /// <summary>
+        /// The table of zParameter (an array, row by row) as an xElementCount by yElementCount
+        /// array: cell (x, y) is element y * xElementCount + x; a cell the module does not have
+        /// reads with its error.
+        /// </summary>
+        protected IParameterValue[,] ReadTable(int connectionId, int sourceAddress, Protocol protocol, object zParameter, short xElementCount, short yElementCount)
+        {
+            var values = new IParameterValue[xElementCount, yElementCount];
+            for (int index = 0; index < xElementCount * yElementCount; index++)
+            {
+                values[index % xElementCount, index / xElementCount] = GetParameterValue(connectionId, sourceAddress, protocol, ElementId(zParameter, index));
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// DM30 messages: the message of a parameter is its value, that of an SPN the value of the
+        /// parameter of that id at the source address paired with it. A message the module does
+        /// not have throws its error.
+        /// </summary>
+        protected List<string> ReadDM30Messages(int connectionId, int sourceAddress, Protocol protocol, object parameter, List<KeyValuePair<int, int>> spnData)
+        {
+            var reads = (null != parameter) ? new List<KeyValuePair<object, int>> { new KeyValuePair<object, int>(parameter, sourceAddress) }
+                : spnData.Select(spn => new KeyValuePair<object, int>(spn.Key, spn.Value)).ToList();
+            var messages = new List<string>();
+            foreach (KeyValuePair<object, int> read in reads)
+            {
+                IParameterValue message = GetParameterValue(connectionId, read.Value, protocol, read.Key);
+                if (message.ReadStatus != ECMServicesErrorCodes.NoError)
+                    throw new ECMServicesException(message.ReadStatus, string.Format(ResourceStrings.NoDM30Message, read.Key, read.Value));
+                messages.Add(message.ValueAs<string>());
+            }
+            return messages;
+        }
     }
 }

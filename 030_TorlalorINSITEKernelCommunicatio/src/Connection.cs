@@ -132,15 +132,14 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         #region Public Functionality
 
         /// <summary>
-        /// Connect to the ECM being accessed by this connection. A connection made for a given
-        /// system connects that system; otherwise the ECM's properties are kept.
+        /// Connect to the ECM being accessed by this connection and keep the ECM's properties; a
+        /// connection made for a given system then connects that system.
         /// </summary>
         public void Connect()
         {
+            _systemProperties = Library.Connect(_connectionId, _connectionConfiguration);
             if (null != _system)
                 Library.Connect(_connectionId, _connectionConfiguration, _system);
-            else
-                _systemProperties = Library.Connect(_connectionId, _connectionConfiguration);
         }
 
         /// <summary>

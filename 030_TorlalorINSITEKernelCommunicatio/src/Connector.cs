@@ -34,6 +34,18 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
             }
         }
 
+        public event Action<int, int> ModuleLost;
+
+        /// <summary>
+        /// A communication library reports that the module at the source address no longer
+        /// answers on the connection.
+        /// </summary>
+        internal void ReportModuleLost(int connectionId, int sourceAddress)
+        {
+            if (null != GetConnection(connectionId))
+                ModuleLost?.Invoke(connectionId, sourceAddress);
+        }
+
         public IList<int> Detect(IConnectionConfiguration detectionConfiguration)
         {
             return DetectSystem(detectionConfiguration).Select(ecuProperties => ecuProperties.SourceAddress).ToList();

@@ -51,5 +51,11 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         void RemoveModules(System.Collections.Generic.IList<int> sourceAddresses, int connectionId);
 
         void ConnectSystem(int connectionId, Torlalor.INSITE.Kernel.ECMServicesAPI.IConnectionConfiguration configuration, Torlalor.INSITE.Kernel.ECMServicesAPI.ISystem system);
+
+        /// <summary>
+        /// Raised with a connection's id and the source address of a module that no longer answers
+        /// on it.
+        /// </summary>
+        event System.Action<int, int> ModuleLost;
     }
 }

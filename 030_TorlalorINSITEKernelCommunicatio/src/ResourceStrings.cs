@@ -20,6 +20,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         public const string DM30MessageReadRequest08 = "DM30 messages read.";
         public const string DM30MessageReadRequest09 = "Reading all DM30 messages.";
         public const string DM30MessageReadRequest10 = "All DM30 messages read.";
+        public const string NoDM30Message = "The module at source address {1} has no DM30 message for {0}.";
         public const string DataPlateReadRequest01 = "Reading data plate item {0}.";
         public const string DataPlateReadRequest02 = "Data plate item read.";
         public const string DataPlateReadRequestFailed = "Data plate item {0} was read, but no value came back.";
@@ -38,5 +39,6 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
         public const string ParameterNotWritten = "The ECM at source address {0} did not take the value {1} for parameter {2}.";
         public const string NotSupportedForImages = "{0} is not supported on an image connection.";
         public const string RequestCallbackFailed = "The callback of an asynchronous request failed: {0}";
+        public const string BroadcastCallbackFailed = "The callback of a broadcast failed: {0}";
     }
 }

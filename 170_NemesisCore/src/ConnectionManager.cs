@@ -23,10 +23,12 @@ namespace NemesisCore
             CONN_INST_CLIP = 1,
             CONN_INST_J1939CPP = 2,
             CONN_INST_TRACE = 3,
+            CONN_INST_KWP2000 = 5,
             CONN_INST_J1939Public = 6,
             CONN_INST_UDS = 7,
             CONN_INST_GTIS4 = 8,
-            CONN_INST_MON = 9
+            CONN_INST_MON = 9,
+            CONN_INST_KWP2000_CAN = 10
         }
 
         /// <summary>
@@ -80,6 +82,9 @@ namespace NemesisCore
                 }
             }
         }
+
+        /// <summary>Raised with the address of a running device that stops.</summary>
+        public event Action<uint> SimulatorStopped;
 
         /// <summary>Makes the connection manager ready, with the RP1210 mock server as datalink.</summary>
         public static void Initialize()
@@ -200,6 +205,14 @@ namespace NemesisCore
                 }
             }
             NemesisPCLTraceMessage.UpdateLog("ConnectionManager", "Simulator " + simId + " stopped");
+            try
+            {
+                SimulatorStopped?.Invoke(sim.Address);
+            }
+            catch (Exception ex)
+            {
+                NemesisPCLTraceMessage.UpdateLog("ConnectionManager", "Stop callback failed: " + ex.Message);
+            }
         }
 
         public DataManager GetDataManager(int simId)
@@ -270,6 +283,12 @@ namespace NemesisCore
                     case CallbackData.RequestTypes.Write:
                         WriteValues(simId, request);
                         break;
+                    case CallbackData.RequestTypes.Control:
+                        RunOperation(sim.DataManager, request);
+                        break;
+                    case CallbackData.RequestTypes.Service:
+                        AnswerService(sim, request);
+                        break;
                     case CallbackData.RequestTypes.ReadByAddress:
                     case CallbackData.RequestTypes.WriteByAddress:
                     case CallbackData.RequestTypes.ReadParamAddress:
@@ -292,15 +311,22 @@ namespace NemesisCore
                 try
                 {
                     sim.Callback.NotifyRequest(request);
-                    // A reset moves a GTIS4 device from its boot ROM to its application (or back).
-                    if (request.Type == CallbackData.RequestTypes.Reset && sim.Protocol == ConnInstructionProtocol.CONN_INST_GTIS4)
-                    {
-                        sim.Callback.NotifySwitch();
-                    }
                 }
                 catch (Exception ex)
                 {
                     NemesisPCLTraceMessage.UpdateLog("ConnectionManager", "Request callback failed: " + ex.Message);
+                }
+                // A reset moves a GTIS4 device from its boot ROM to its application (or back).
+                if (request.Type == CallbackData.RequestTypes.Reset && sim.Protocol == ConnInstructionProtocol.CONN_INST_GTIS4)
+                {
+                    try
+                    {
+                        sim.Callback.NotifySwitch();
+                    }
+                    catch (Exception ex)
+                    {
+                        NemesisPCLTraceMessage.UpdateLog("ConnectionManager", "Switch callback failed: " + ex.Message);
+                    }
                 }
             }
             return request;
@@ -323,6 +349,62 @@ namespace NemesisCore
                     request.ErrorCode = Task.CommandErrorCode.CMD_ERROR_INVALID_PARAMETER;
                 }
             }
+        }
+
+        /// <summary>
+        /// Runs the operation the CBF defines under the request's name (its data) with the values
+        /// of the request as inputs: the answer's values are the operation's outputs. A name the
+        /// CBF does not define is refused (NACK, CMD_ERROR_INVALID_REQUEST_FORMAT); a missing or
+        /// invalid input gives CMD_ERROR_INVALID_PARAMETER.
+        /// </summary>
+        internal static void RunOperation(DataManager dataManager, CallbackData request)
+        {
+            Dictionary<uint, string> outputs;
+            try
+            {
+                outputs = dataManager.RunOperation(request.Data as string, request.Values);
+            }
+            catch (NemesisException ex)
+            {
+                NemesisPCLTraceMessage.UpdateLog("ConnectionManager", ex.Message);
+                request.ErrorCode = Task.CommandErrorCode.CMD_ERROR_INVALID_PARAMETER;
+                return;
+            }
+            if (outputs == null)
+            {
+                request.ErrorCode = Task.CommandErrorCode.CMD_ERROR_INVALID_REQUEST_FORMAT;
+                request.ResponseType = Task.CommandResponseType.CMD_RESPONSE_NACK;
+                return;
+            }
+            request.Values.Clear();
+            foreach (var output in outputs)
+            {
+                request.Values.Add(output.Key, output.Value);
+            }
+        }
+
+        /// <summary>
+        /// Acknowledges a service request whose ids the CBF's SERVICE lines name (J1939 and KWP2000
+        /// devices in table 1, the others in table 2); any other is refused (NACK,
+        /// CMD_ERROR_INVALID_REQUEST_FORMAT).
+        /// </summary>
+        private static void AnswerService(SimInfo sim, CallbackData request)
+        {
+            int selector = (sim.Protocol == ConnInstructionProtocol.CONN_INST_J1939Public || sim.Protocol == ConnInstructionProtocol.CONN_INST_KWP2000
+                || sim.Protocol == ConnInstructionProtocol.CONN_INST_KWP2000_CAN) ? 1 : 2;
+            try
+            {
+                request.IdList.ForEach(id => sim.DataManager.GetServiceName(id.ToString(System.Globalization.CultureInfo.InvariantCulture), selector));
+                if (request.IdList.Count > 0)
+                {
+                    return;
+                }
+            }
+            catch (NemesisException)
+            {
+            }
+            request.ErrorCode = Task.CommandErrorCode.CMD_ERROR_INVALID_REQUEST_FORMAT;
+            request.ResponseType = Task.CommandResponseType.CMD_RESPONSE_NACK;
         }
 
         /// <summary>

@@ -13,13 +13,17 @@ namespace NemesisCore
     /// with '#' are skipped. A parameter line is <c>id;name;type;value;formula</c>: the id in
     /// decimal or 0x-hex, the type <c>INT min..max</c> (or <c>INT</c>) or
     /// <c>ENUM text|text|...</c>, the starting value, and an optional formula. A service line is
-    /// <c>SERVICE;selector;id;name</c>.
+    /// <c>SERVICE;selector;id;name</c>. An operation line is
+    /// <c>OPERATION;name;inputs;sets;outputs</c>: the parameters (by name) the operation takes, the
+    /// <c>NAME=expression</c> values it sets, and the parameters whose values it gives back, each
+    /// a list separated by '|' (empty for none).
     /// <para/>
     /// The PCL value (the number the datalink carries) of an INT parameter is the value itself,
     /// that of an ENUM parameter is the index of its text. A formula is an NCalc expression that
     /// gives the value on every read; it may use the other parameters by name and the constants
     /// PI and TIME (resolved by Module1.convertConstantToValue). An empty formula, or "0", means the
-    /// stored value is read.
+    /// stored value is read. An operation's expression is such a formula, in which the name of an
+    /// input gives the value passed for it; a text of an ENUM is taken as that text.
     /// </remarks>
     public class DataManager
     {
@@ -34,10 +38,18 @@ namespace NemesisCore
             public string Formula;
         }
 
+        private class Operation
+        {
+            public List<string> Inputs;
+            public List<KeyValuePair<string, string>> Sets;
+            public List<string> Outputs;
+        }
+
         private readonly object syncObj = new object();
         private readonly Dictionary<uint, Parameter> parameters = new Dictionary<uint, Parameter>();
         private readonly Dictionary<string, Parameter> parametersByName = new Dictionary<string, Parameter>(StringComparer.Ordinal);
         private readonly Dictionary<string, string> services = new Dictionary<string, string>(StringComparer.Ordinal);
+        private readonly Dictionary<string, Operation> operations = new Dictionary<string, Operation>(StringComparer.Ordinal);
 
         /// <summary>
         /// Replaces the table with the parameters and services of the CBF file.
@@ -51,6 +63,7 @@ namespace NemesisCore
 
             var newParameters = new List<Parameter>();
             var newServices = new Dictionary<string, string>(StringComparer.Ordinal);
+            var newOperations = new Dictionary<string, Operation>(StringComparer.Ordinal);
             string[] lines = File.ReadAllLines(cbfFilePath);
             for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
             {
@@ -67,6 +80,16 @@ namespace NemesisCore
                         newServices[ServiceKey(ParseId(fields[2]).ToString(CultureInfo.InvariantCulture), int.Parse(fields[1], CultureInfo.InvariantCulture))] = fields[3].Trim();
                         continue;
                     }
+                    if (string.Equals(fields[0].Trim(), "OPERATION", StringComparison.OrdinalIgnoreCase))
+                    {
+                        newOperations[fields[1].Trim()] = new Operation
+                        {
+                            Inputs = Items(fields[2]),
+                            Sets = Items(fields[3]).ConvertAll(set => new KeyValuePair<string, string>(set.Substring(0, set.IndexOf('=')).Trim(), set.Substring(set.IndexOf('=') + 1).Trim())),
+                            Outputs = Items(fields[4])
+                        };
+                        continue;
+                    }
                     var parameter = new Parameter { Id = ParseId(fields[0]), Name = fields[1].Trim() };
                     ParseType(parameter, fields[2].Trim());
                     if (!IsValid(parameter, fields[3].Trim()))
@@ -77,7 +100,7 @@ namespace NemesisCore
                     parameter.Formula = fields.Length > 4 ? NoFormulaAsNull(fields[4].Trim()) : null;
                     newParameters.Add(parameter);
                 }
-                catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is IndexOutOfRangeException)
+                catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is IndexOutOfRangeException || ex is ArgumentOutOfRangeException)
                 {
                     throw new NemesisException("Invalid CBF line: " + line + " (" + ex.Message + ")", NemesisExceptionCode_t.NEMESIS_ERR_INVALID_PARAM, NemesisErrorType_t.FileProcessingError, cbfFilePath, (uint)(lineIndex + 1));
                 }
@@ -96,6 +119,11 @@ namespace NemesisCore
                 foreach (var service in newServices)
                 {
                     services.Add(service.Key, service.Value);
+                }
+                operations.Clear();
+                foreach (var operation in newOperations)
+                {
+                    operations.Add(operation.Key, operation.Value);
                 }
             }
         }
@@ -214,6 +242,48 @@ namespace NemesisCore
             }
         }
 
+        /// <summary>
+        /// Runs the operation of the CBF's OPERATION line: with every input given (values by
+        /// parameter id), it stores the values it sets, in their order, and returns the values of
+        /// its outputs by parameter id. Null when the CBF defines no operation of that name; a
+        /// missing input, or an input its parameter cannot take, throws.
+        /// </summary>
+        public Dictionary<uint, string> RunOperation(string operationName, IDictionary<uint, string> inputs)
+        {
+            lock (syncObj)
+            {
+                Operation operation;
+                if (operationName == null || !operations.TryGetValue(operationName, out operation))
+                {
+                    return null;
+                }
+                var inputValues = new Dictionary<string, double>(StringComparer.Ordinal);
+                foreach (string input in operation.Inputs)
+                {
+                    Parameter parameter;
+                    string value;
+                    if (!parametersByName.TryGetValue(input, out parameter) || !inputs.TryGetValue(parameter.Id, out value) || !IsValid(parameter, value))
+                    {
+                        throw new NemesisException("Operation " + operationName + ": no valid value for its input " + input, NemesisExceptionCode_t.INVALID_ARGUMENTS, NemesisErrorType_t.INVALID_PARAMETER, "DataManager.RunOperation", 0u);
+                    }
+                    inputValues[input] = ToPCLValue(parameter, value);
+                }
+                foreach (KeyValuePair<string, string> set in operation.Sets)
+                {
+                    Parameter parameter = Find(GetParameterId(set.Key));
+                    parameter.Value = IsValid(parameter, set.Value) ? set.Value : Limited(parameter, Evaluate(set.Value, set.Key, 0, inputValues));
+                    parameter.Formula = null;
+                }
+                var outputs = new Dictionary<uint, string>();
+                foreach (string output in operation.Outputs)
+                {
+                    Parameter parameter = Find(GetParameterId(output));
+                    outputs[parameter.Id] = CurrentValue(parameter, 0);
+                }
+                return outputs;
+            }
+        }
+
         private Parameter Find(uint parameterId)
         {
             Parameter parameter;
@@ -235,14 +305,26 @@ namespace NemesisCore
                 throw new NemesisException("Formula of " + parameter.Name + " refers to itself", NemesisExceptionCode_t.NEMESIS_ERR_INVALID_PARAM, NemesisErrorType_t.LOGICAL_ERR, "DataManager", 0u);
             }
 
-            double result;
+            return Limited(parameter, Evaluate(parameter.Formula, parameter.Name, depth, null));
+        }
+
+        /// <summary>
+        /// The value of a formula; a name is an input (when given), a parameter or a constant.
+        /// </summary>
+        private double Evaluate(string formula, string owner, int depth, IDictionary<string, double> inputs)
+        {
             try
             {
-                var expression = new NCalc.Expression(parameter.Formula);
+                var expression = new NCalc.Expression(formula);
                 expression.EvaluateParameter += delegate (string name, NCalc.ParameterArgs args)
                 {
                     Parameter other;
-                    if (parametersByName.TryGetValue(name, out other))
+                    double input;
+                    if (inputs != null && inputs.TryGetValue(name, out input))
+                    {
+                        args.Result = input;
+                    }
+                    else if (parametersByName.TryGetValue(name, out other))
                     {
                         args.Result = (double)ToPCLValue(other, CurrentValue(other, depth + 1));
                     }
@@ -252,7 +334,7 @@ namespace NemesisCore
                         Module1.convertConstantToValue(name, args);
                     }
                 };
-                result = Convert.ToDouble(expression.Evaluate(), CultureInfo.InvariantCulture);
+                return Convert.ToDouble(expression.Evaluate(), CultureInfo.InvariantCulture);
             }
             catch (NemesisException)
             {
@@ -260,10 +342,15 @@ namespace NemesisCore
             }
             catch (Exception ex)
             {
-                throw new NemesisException("Formula of " + parameter.Name + " failed: " + ex.Message, NemesisExceptionCode_t.NEMESIS_ERR_INVALID_PARAM, NemesisErrorType_t.LOGICAL_ERR, "DataManager", 0u);
+                throw new NemesisException("Formula of " + owner + " failed: " + ex.Message, NemesisExceptionCode_t.NEMESIS_ERR_INVALID_PARAM, NemesisErrorType_t.LOGICAL_ERR, "DataManager", 0u);
             }
+        }
 
-            // The result is kept within what the parameter can take.
+        /// <summary>
+        /// The result of a formula kept within what the parameter can take.
+        /// </summary>
+        private static string Limited(Parameter parameter, double result)
+        {
             long whole = (long)Math.Round(result);
             if (parameter.Enumeration != null)
             {
@@ -336,6 +423,11 @@ namespace NemesisCore
         private static string NoFormulaAsNull(string formula)
         {
             return string.IsNullOrEmpty(formula) || formula.Trim().Length == 0 || formula.Trim() == "0" ? null : formula.Trim();
+        }
+
+        private static List<string> Items(string field)
+        {
+            return new List<string>(Array.FindAll(field.Split('|'), item => item.Trim().Length > 0)).ConvertAll(item => item.Trim());
         }
 
         private static string ServiceKey(string serviceId, int selector)

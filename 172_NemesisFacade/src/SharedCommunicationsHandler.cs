@@ -26,7 +26,14 @@ namespace NemesisFacade
 
         private SharedCommunicationsHandler()
         {
+            ConnectionManager.Instance.SimulatorStopped += OnSimulatorStopped;
         }
+
+        /// <summary>
+        /// Raised with an open connection's id and a source address when the simulated ECM there
+        /// stops.
+        /// </summary>
+        public event Action<int, int> ConnectionLost;
 
         public static SharedCommunicationsHandler Instance
         {
@@ -110,7 +117,8 @@ namespace NemesisFacade
 
         /// <summary>
         /// Writes each parameter in a request of its own; a value the ECM refuses (unknown
-        /// parameter, value it cannot take) is listed in unwrittenParameters.
+        /// parameter, value it cannot take) is listed in unwrittenParameters. An ENUM's value may
+        /// be its PCL value, the index of its text.
         /// </summary>
         public void SetParameterValues(int connectionId, int sourceAddress, Protocol protocol, IDictionary<object, object> paramValues, out IEnumerable<object> unwrittenParameters)
         {
@@ -124,7 +132,7 @@ namespace NemesisFacade
                 if (id.HasValue)
                 {
                     var request = new CallbackData(CallbackData.RequestTypes.Write, new List<uint> { id.Value }, null);
-                    request.Values[id.Value] = Convert.ToString(paramValue.Value, CultureInfo.InvariantCulture);
+                    request.Values[id.Value] = ValueText(dataManager, id.Value, paramValue.Value);
                     if (MapError(Send(simId, request)) == ECMServicesErrorCodes.NoError)
                     {
                         continue;
@@ -138,7 +146,7 @@ namespace NemesisFacade
 
         /// <summary>
         /// Runs the operation as a control request carrying the input arguments, and returns the
-        /// values of the answer.
+        /// values of the answer (the operation's outputs); an operation the ECM refuses throws.
         /// </summary>
         public IParameterValues ExecuteOperation(int connectionId, int sourceAddress, Protocol protocol, string operationName, IDictionary<object, object> inArgs)
         {
@@ -156,7 +164,7 @@ namespace NemesisFacade
                         "Operation " + operationName + ": the ECM at source address " + sourceAddress + " has no parameter " + inArg.Key);
                 }
                 request.IdList.Add(id.Value);
-                request.Values[id.Value] = Convert.ToString(inArg.Value, CultureInfo.InvariantCulture);
+                request.Values[id.Value] = ValueText(dataManager, id.Value, inArg.Value);
                 arguments[id.Value] = inArg.Key;
             }
 
@@ -223,6 +231,31 @@ namespace NemesisFacade
             {
                 return null;
             }
+        }
+
+        /// <summary>
+        /// The text the ECM takes for a value: a PCL value (for an ENUM the index of its text)
+        /// gives its text; any other value is sent as it is.
+        /// </summary>
+        private static string ValueText(DataManager dataManager, uint id, object value)
+        {
+            string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+            int pclValue;
+            return (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out pclValue) ? dataManager.ConvertPCLValueToString(id, pclValue) : null) ?? text;
+        }
+
+        /// <summary>
+        /// Tells of the open connections that lost the ECM at the address, unless another runs
+        /// there.
+        /// </summary>
+        private void OnSimulatorStopped(uint address)
+        {
+            List<int> lost;
+            lock (syncObj)
+            {
+                lost = ConnectionManager.Instance.FindRunningSimulator(address) < 0 ? connections.ToList() : new List<int>();
+            }
+            lost.ForEach(connectionId => ConnectionLost?.Invoke(connectionId, (int)address));
         }
 
         private static ParameterValueType ValueType(DataManager dataManager, uint id)

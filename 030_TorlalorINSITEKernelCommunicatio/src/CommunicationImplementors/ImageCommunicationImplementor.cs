@@ -101,19 +101,17 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Retrieve DM30 message value. Not supported for images.
+        /// Retrieve DM30 message values from the image's parameters.
         /// </summary>
         /// <param name="connectionId">Unique identifier for the communications connection.</param>
         /// <param name="sourceAddress">ECU source address.</param>
         /// <param name="protocol">Currently running protocol.</param>
         /// <param name="parameter">Parameter object (string or integer) to retrieve value for.</param>
         /// <param name="spnData">List of miscellaneous data.</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The messages.</returns>
         public override List<string> GetDM30MessageValue(int connectionId, int sourceAddress, Protocol protocol, object parameter, List<KeyValuePair<int, int>> spnData)
         {
-            // Returns null, not an empty list, for every SPN request. spnData is not read or
-            // changed.
-            return null;
+            return ReadDM30Messages(connectionId, sourceAddress, protocol, parameter, spnData);
         }
 
         /// <summary>
@@ -197,17 +195,16 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Get Array value. Not supported for images.
+        /// Get Array value: the image's parameters of the array's name table.
         /// </summary>
         /// <param name="connectionId">Unique identifier for the communications connection.</param>
         /// <param name="sourceAddress">ECU source address.</param>
         /// <param name="protocol">Currently running protocol.</param>
         /// <param name="arrayId">Identifier for the array to read.</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The array, its elements as children.</returns>
         public override IParameterValue GetArrayValue(int connectionId, int sourceAddress, Protocol protocol, int arrayId)
         {
-            // Returns null for every arrayId, including negative or unknown ids.
-            return null;
+            return ReadArray(connectionId, sourceAddress, protocol, arrayId);
         }
 
         /// <summary>
@@ -294,23 +291,22 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Gets a parameter value from the data plate. Not supported for images.
+        /// Gets a parameter value from the data plate: the image's parameter of that id.
         /// </summary>
         /// <param name="connectionId">The connection identifier.</param>
         /// <param name="sourceAddress"> The module source address.</param>
         /// <param name="protocol">The protocol.</param>
         /// <param name="dataPlateItem">Nameplate Item a value is being requested for</param>
         /// <returns>
-        /// Always null.
+        /// The value; an item the image does not hold has ReadStatus InvalidToken.
         /// </returns>
         public override IParameterValue GetDataPlateParameterValue(int connectionId, int sourceAddress, Protocol protocol, int dataPlateItem)
         {
-            // Returns null for every dataPlateItem value.
-            return null;
+            return GetParameterValue(connectionId, sourceAddress, protocol, dataPlateItem);
         }
 
         /// <summary>
-        /// Queries the values of a tabular parameter. Not supported for images.
+        /// Queries the values of a tabular parameter from the image (its array, row by row).
         /// </summary>
         /// <param name="connectionId">Unique connectionId for the communications session</param>
         /// <param name="sourceAddress">Unique address for each module attached to the vehicle network</param>
@@ -319,12 +315,10 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// <param name="tableName">Name of the Table that the data for the given parameter appears in</param>
         /// <param name="xElementCount">Number of columns in the data table</param>
         /// <param name="yElementCount">Number of rows in the data table</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The values, xElementCount by yElementCount.</returns>
         public override IParameterValue[,] Get2DParameterValue(int connectionId, int sourceAddress, Protocol protocol, object zParameter, string tableName, short xElementCount, short yElementCount)
         {
-            // Returns null rather than an xElementCount by yElementCount array, so no element
-            // counts, zero or negative, are checked.
-            return null;
+            return ReadTable(connectionId, sourceAddress, protocol, zParameter, xElementCount, yElementCount);
         }
 
         /// <summary>

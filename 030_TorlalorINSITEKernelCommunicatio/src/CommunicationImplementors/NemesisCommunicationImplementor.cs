@@ -1,7 +1,10 @@
 namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Text;
+    using System.Threading;
     using Torlalor.INSITE.Kernel.CommunicationServices.Common;
     using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
     using ECMServicesAPI;
@@ -18,6 +21,11 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// SSS Enabled member
         /// </summary>
         private bool isSSSEnabled = false;
+
+        /// <summary>
+        /// The RP1210 client of each connection's broadcast channel.
+        /// </summary>
+        private readonly Dictionary<int, short> broadcastClients = new Dictionary<int, short>();
         #endregion Fields
 
         #region Constructors
@@ -38,6 +46,8 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
                 // later instance is built after the setting changes.
                 SharedCommunicationsHandler.SSSEnabled = true;
             }
+            // A simulated ECM that stops is a module lost to the kernel's connector.
+            SharedCommunicationsHandler.Instance.ConnectionLost += (connectionId, sourceAddress) => CommunicationLibraryManager.Manager.Connector?.ReportModuleLost(connectionId, sourceAddress);
         }
         #endregion Constructors
 
@@ -66,22 +76,25 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Closes the connection to the simulated ECMs.
+        /// Closes the connection to the simulated ECMs, and its broadcast channel.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         public override void Disconnect(int connectionId)
         {
+            StopBroadcastMonitoring(connectionId);
             SharedCommunicationsHandler.Instance.Disconnect(connectionId);
         }
 
         /// <summary>
-        /// Placeholder method
+        /// An empty read: throws when no simulated ECM answers at the source address.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress">source address for the module</param>
         /// <param name="protocol">protocol currently being used for communications</param>
         public override void PingECU(int connectionId, int sourceAddress, Protocol protocol)
         {
+            IEnumerable<object> unreadParameters;
+            SharedCommunicationsHandler.Instance.GetParameterValues(connectionId, sourceAddress, protocol, new object[0], out unreadParameters);
         }
 
         /// <summary>
@@ -163,29 +176,26 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         public override int ExecuteOperation(int connectionId, int sourceAddress, Protocol protocol, string operationName, IDictionary<object, object> inArgs, out IParameterValues outArgs)
         {
             // The shared handler returns the output arguments directly, and they are placed in
-            // outArgs. Any exception it throws propagates to the caller.
+            // outArgs. An operation the ECM refuses throws, so a return is a success (0).
             outArgs = SharedCommunicationsHandler.Instance.ExecuteOperation(connectionId, sourceAddress, protocol, operationName, inArgs);
-            // The status is always 0, whatever the handler did; the operation's result is
-            // available only through outArgs.
             return 0;
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Reads the array: the ECM's name table of the array's id.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress"> module sourceaddress</param>
         /// <param name="protocol"> active running protocol</param>
         /// <param name="arrayId">array id of the parameter to be fetched</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The array, its elements as children.</returns>
         public override IParameterValue GetArrayValue(int connectionId, int sourceAddress, Protocol protocol, int arrayId)
         {
-            // Returns null for every arrayId.
-            return null;
+            return ReadArray(connectionId, sourceAddress, protocol, arrayId);
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Writes a field of the parameter: the element of its array at the field's index.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress"> module sourceaddress</param>
@@ -195,6 +205,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// <param name="value">paramter and parameter to be set from bit field</param>
         public override void SetFieldParameterValue(int connectionId, int sourceAddress, Protocol protocol, object parameter, object fieldParameter, object value)
         {
+            SetArrayValueByIndex(connectionId, sourceAddress, protocol, parameter, value, Convert.ToInt32(fieldParameter, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -207,7 +218,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Writes the array's element at the index; throws when the ECM does not take it.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress"> module sourceaddress</param>
@@ -217,25 +228,41 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// <param name="index">paramter array index to be set</param>
         public override void SetArrayValueByIndex(int connectionId, int sourceAddress, Protocol protocol, object parameter, object value, int index)
         {
+            SetParameterValue(connectionId, sourceAddress, protocol, ElementId(parameter, index), value);
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Connects the detected system on a connection Connect opened: each of its ECUs must still
+        /// answer.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="configuration">The connection configuration.</param>
-        /// <param name="system">NI Vi-serial Communication system</param>
+        /// <param name="system">The detected system</param>
         public override void Connect(int connectionId, IConnectionConfiguration configuration, ISystem system)
         {
+            foreach (ITorlalorECU ecu in system.TorlalorECUs)
+            {
+                PingECU(connectionId, ecu.SourceAddress, CommunicationLibraryManager.Manager.GetProtocol(configuration.ConnectionType));
+            }
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Opens the connection's broadcast channel: a J1939 client of the RP1210 mock server the
+        /// simulated ECMs broadcast on.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="connConfig">connectionConfiguration for the communications session</param>
         public override void OpenJ1939BroadcastConnection(int connectionId, IConnectionConfiguration connConfig)
         {
+            lock (broadcastClients)
+            {
+                if (broadcastClients.ContainsKey(connectionId))
+                    return;
+                short client = Nemesis.RP1210MockServerFactory.Instance.ClientConnect(0, Encoding.ASCII.GetBytes("J1939"), null, 0, 0, 0);
+                if (client > 127)
+                    throw new ECMServicesException(ECMServicesErrorCodes.DatalinkError, Nemesis.RP1210MockServerFactory.Instance.GetErrorMsg(client));
+                broadcastClients[connectionId] = client;
+            }
         }
 
         /// <summary>
@@ -251,54 +278,90 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Hands each broadcast of a listed parameter to the callback, from a thread of its own,
+        /// until StopBroadcastMonitoring: a broadcast is the text NAME=VALUE. The broadcast channel
+        /// must be open.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="parameters">parameters list to monitor the value changes </param>
         /// <param name="paramValueReceivedCallback">To receive parameter value from the monitoring thread </param>
         public override void StartBroadcastMonitoring(int connectionId, List<string> parameters, ParameterValueReceived paramValueReceivedCallback)
         {
+            short client;
+            lock (broadcastClients)
+            {
+                if (!broadcastClients.TryGetValue(connectionId, out client))
+                    throw new ECMServicesException(ECMServicesErrorCodes.ConnectionNotActive, string.Format(ResourceStrings.ConnectionNotOpen, connectionId));
+            }
+            var listener = new Thread(() =>
+            {
+                byte[] message;
+                // The read ends (129) once the channel is closed.
+                while (Nemesis.RP1210MockServerFactory.Instance.ReadMessage(client, out message, short.MaxValue, true) != 129)
+                {
+                    string[] broadcast = (null == message) ? new string[0] : Encoding.ASCII.GetString(message, 4, message.Length - 4).Split(new[] { '=' }, 2);
+                    if (broadcast.Length == 2 && parameters.Contains(broadcast[0]))
+                    {
+                        try
+                        {
+                            paramValueReceivedCallback(broadcast[0], new ParameterValue(broadcast[0], broadcast[1], ParameterValueType.String));
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageLog.Instance.WriteMessage(ExceptionFormatter.FormatString(ResourceStrings.BroadcastCallbackFailed, ex), MessageType.ERR);
+                        }
+                    }
+                }
+            });
+            listener.IsBackground = true;
+            listener.Start();
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Ends the broadcast monitoring and closes the broadcast channel.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         public override void StopBroadcastMonitoring(int connectionId)
         {
+            short client;
+            lock (broadcastClients)
+            {
+                if (!broadcastClients.TryGetValue(connectionId, out client))
+                    return;
+                broadcastClients.Remove(connectionId);
+            }
+            Nemesis.RP1210MockServerFactory.Instance.ClientDisconnect(client);
         }
 
         /// <summary>
-        /// Placeholder method to receive  DM 30 message
+        /// Reads DM30 messages from the ECM.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress">source address for the module</param>
         /// <param name="protocol">protocol currently being used for communications</param>
         /// <param name="parameter">The Spn parameter</param>
         /// <param name="spnData">List of Spn data</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The messages.</returns>
         public override List<string> GetDM30MessageValue(int connectionId, int sourceAddress, Protocol protocol, object parameter, List<KeyValuePair<int, int>> spnData)
         {
-            // Returns null, not an empty list; spnData is left untouched.
-            return null;
+            return ReadDM30Messages(connectionId, sourceAddress, protocol, parameter, spnData);
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Reads a data plate item: the ECM's parameter of that id.
         /// </summary>
         /// <param name="connectionId">connectionId for the communications session</param>
         /// <param name="sourceAddress"> module sourceaddress</param>
         /// <param name="protocol"> active running protocol</param>
         /// <param name="dataPlateItem">the Ios Name or SPN</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The value; an item the ECM does not have carries its error in ReadStatus.</returns>
         public override IParameterValue GetDataPlateParameterValue(int connectionId, int sourceAddress, Protocol protocol, int dataPlateItem)
         {
-            // Returns null for every dataPlateItem.
-            return null;
+            return GetParameterValue(connectionId, sourceAddress, protocol, dataPlateItem);
         }
 
         /// <summary>
-        /// Placeholder method
+        /// Reads the table of zParameter from the ECM (its array, row by row).
         /// </summary>
         /// <param name="connectionId">Unique connectionId for the communications session</param>
         /// <param name="sourceAddress">Unique address for each module attached to the vehicle network</param>
@@ -307,11 +370,10 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices.CommunicationImplementors
         /// <param name="tableName">Name of the Table that the data for the given parameter appears in</param>
         /// <param name="xElementCount">Number of columns in the data table</param>
         /// <param name="yElementCount">Number of rows in the data table</param>
-        /// <returns>Always null.</returns>
+        /// <returns>The values, xElementCount by yElementCount.</returns>
         public override IParameterValue[,] Get2DParameterValue(int connectionId, int sourceAddress, Protocol protocol, object zParameter,string tableName,short xElementCount, short yElementCount)
         {
-            // Returns null; the table name and element counts are not examined.
-            return null;
+            return ReadTable(connectionId, sourceAddress, protocol, zParameter, xElementCount, yElementCount);
         }
 
         /// <summary>

@@ -27,6 +27,14 @@ namespace Briridex
             _connections = new List<PacketQueue>();
         }
 
+        /// <summary>
+        /// The factory publishes this one object for as long as the process runs: no lease.
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
         public short ClientConnect(short deviceId, byte[] protocol, byte[] fpchProtocol, long txBufferSize, long rcvBufferSize, short isAppPacketizingIncomingMsgs)
         {
             // Shared by all clients, so the last connect that passes a non-null array wins.

@@ -229,7 +229,7 @@ namespace Nemesis
 
                             System.Runtime.Remoting.Channels.Http.HttpChannel serverChannel = new System.Runtime.Remoting.Channels.Http.HttpChannel ( 1210 ) ;
                             RegisterChannel ( serverChannel , false ) ;
-                            RegisterWellKnownType ( GetTypeFromHandle ( typeof ( Briridex.RP1210MockServer ).TypeHandle ) , BoxValue ( 0 ) , System.Runtime.Remoting.WellKnownObjectMode.Singleton ) ;
+                            Publish ( instance , BoxValue ( 0 ) ) ;
                         }
                     }
                     finally
@@ -266,5 +266,9 @@ namespace Nemesis
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void RegisterWellKnownType ( System . Type t , object o , System . Runtime . Remoting . WellKnownObjectMode m  ){ System . Runtime . Remoting . RemotingConfiguration . RegisterWellKnownServiceType ( t , ( string ) o , m ) ; }
+
+        /// <summary>The factory's own server object is the one remote clients reach.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void Publish ( System . MarshalByRefObject server , object o ){ System . Runtime . Remoting . RemotingServices . Marshal ( server , ( string ) o ) ; }
     }
 }

@@ -150,6 +150,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
 
             lock (_lock)
             {
+                _connector.ModuleLost -= OnModuleLost;
                 _connector.Disconnect(_connectionId);
                 Clean();
             }
@@ -213,6 +214,18 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices
             NetworkServices.Systems systems = new NetworkServices.Systems();
             systems.Add(system);
             _systems = systems;
+        }
+
+        /// <summary>
+        /// A module of this connection no longer answers (the connector's ModuleLost): the
+        /// connection reports its ECU lost.
+        /// </summary>
+        protected void OnModuleLost(int connectionId, int sourceAddress)
+        {
+            if (connectionId == _connectionId)
+            {
+                FireConnectionStatusChanged(ECMServicesAPI.ConnectionStatus.ConnectionToECULost);
+            }
         }
 
         /// <summary>

@@ -22,6 +22,14 @@ namespace TorroVia
             obj = new object();
         }
 
+        /// <summary>
+        /// The factory publishes this one object for as long as the process runs: no lease.
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public short SerialClientConnect(short clientID)
         {

@@ -26,7 +26,8 @@ namespace TorroVia
                             instance = new SerialMockServer();
                             HttpChannel channel = new HttpChannel(1220);
                             ChannelServices.RegisterChannel(channel, false);
-                            RemotingConfiguration.RegisterWellKnownServiceType(typeof(SerialMockServer), "SerialMockServer", WellKnownObjectMode.Singleton);
+                            // The factory's own server object is the one remote clients reach.
+                            RemotingServices.Marshal(instance, "SerialMockServer");
                         }
                     }
                 }

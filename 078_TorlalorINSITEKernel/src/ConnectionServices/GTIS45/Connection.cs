@@ -79,7 +79,8 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices.GTIS45
 
         /// <summary>
         /// Runs the connector's connect, then builds the systems from what it reports and prepares
-        /// the ECUs. A failure is logged and passed on; the connection then stays unconnected.
+        /// the ECUs; a module it loses later is reported (OnModuleLost). A failure is logged and
+        /// passed on; the connection then stays unconnected.
         /// </summary>
         private IConnection Connected(IConnectionConfiguration connectionConfiguration, global::System.Action connect)
         {
@@ -99,6 +100,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServices.GTIS45
                     throw;
                 }
                 _isConnected = true;
+                _connector.ModuleLost += OnModuleLost;
             }
             FireConnectionStatusChanged(ConnectionStatus.ConnectionEstablished);
             return this;

@@ -13,25 +13,32 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
     internal class BroadcastMonitor : Monitor
     {
         /// <summary>
-        /// Names of the parameters to monitor, kept as strings rather than the integer ids that
-        /// AddParameter receives. Nothing in this class assigns or reads it, so its value stays
-        /// null.
+        /// Names (configuration names) of the parameters to monitor, kept as strings rather than
+        /// the integer ids that AddParameter receives: the broadcasts name their parameters.
         /// </summary>
-        private List<string> parametersForMonitoring;
+        private List<string> parametersForMonitoring = new List<string>();
+
+        public BroadcastMonitor(int connectionId, MonitoredParameterManager parameterManager) : base(connectionId, parameterManager)
+        {
+        }
+
         #region Public Overridden Methods
 
         /// <summary>
-        /// Declared but never raised here, so a handler attached to this event receives nothing
-        /// from this class. StartMonitoring, StopMonitoring and AddParameter all have empty bodies,
-        /// and AddParameter ignores notifyClients.
+        /// Raised with each broadcast value of a monitored parameter while the session runs.
+        /// AddParameter ignores notifyClients.
         /// </summary>
         public override event System.EventHandler<ECMServicesAPI.MonitorParameterReceivedEventArgs> MonitorParameterReceived;
 
         /// <summary>
-        /// Starts monitoring session.
+        /// Starts monitoring session: the monitor becomes a client of its connection's broadcast
+        /// listener.
         /// </summary>
         public override void StartMonitoring()
         {
+            BroadcastParameterListener listener = MonitoredParameterManager.GetManager(m_connectionId).BroadcastParameterMonitor;
+            listener.AddClientForBroadcastMonitoring(new BroadcastMonitorClientInfo(m_clientId, parametersForMonitoring, (sender, e) => MonitorParameterReceived?.Invoke(this, e)));
+            listener.BeginBroadcastMonitoring(parametersForMonitoring);
         }
 
         /// <summary>
@@ -39,6 +46,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public override void StopMonitoring()
         {
+            BroadcastParameterListener listener = MonitoredParameterManager.GetManager(m_connectionId).BroadcastParameterMonitor;
+            listener.RemoveClientFromBroadcastMonitoring(m_clientId);
+            listener.EndBroadcastMonitoring();
         }
 
         /// <summary>
@@ -55,6 +65,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         public override void AddParameter(int parameterId, int ECUId, int samplingRate,
                                  ECMServicesAPI.TriggerType triggerType, bool notifyClients)
         {
+            parametersForMonitoring.Add(Utilities.GetParameterConfigName(parameterId));
         }
 
         #endregion

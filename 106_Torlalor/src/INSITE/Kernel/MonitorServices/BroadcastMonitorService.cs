@@ -7,12 +7,19 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 namespace Torlalor.INSITE.Kernel.MonitorServices
 {
     /// <summary>
-    /// Every override below has an empty body and the event is never raised. A service of this type
-    /// accepts calls but starts nothing, stops nothing and records no parameter. Unlike
-    /// BroadcastMonitor, its AddParameter takes no notifyClients flag.
+    /// A monitor service whose monitor takes the parameters' values from the broadcasts on its
+    /// connection. Unlike BroadcastMonitor, its AddParameter takes no notifyClients flag.
     /// </summary>
     internal class BroadcastMonitorService : MonitorService
     {
+        public BroadcastMonitorService(int connectionId, MonitoredParameterManager parameterManager)
+        {
+            _Id = System.Threading.Interlocked.Increment(ref _nextMonitorServiceId) - 1;
+            _connectionId = connectionId;
+            _monitor = new BroadcastMonitor(connectionId, parameterManager);
+            _monitor.MonitorParameterReceived += (sender, e) => MonitorParameterReceived?.Invoke(this, e);
+        }
+
         #region MonitorParameterReceived
 
         /// <inheritdoc/>
@@ -27,6 +34,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public override void StartMonitoring()
         {
+            _monitor.StartMonitoring();
         }
 
         /// <summary>
@@ -34,6 +42,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public override void StopMonitoring()
         {
+            _monitor.StopMonitoring();
         }
 
         /// <summary>
@@ -45,6 +54,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="triggerType">The type of trigger to use.</param>
         public override void AddParameter(int parameterId, int ECUId, int samplingRate, TriggerType triggerType)
         {
+            _monitor.AddParameter(parameterId, ECUId, samplingRate, triggerType, true);
         }
 
         #endregion

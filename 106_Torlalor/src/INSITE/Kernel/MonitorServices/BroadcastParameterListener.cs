@@ -23,10 +23,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
 
         /// <summary>
         /// Keyed by an int, which matches the clientID taken by
-        /// RemoveClientFromBroadcastMonitoring. It is never created, so it is null until something
-        /// assigns it.
+        /// RemoveClientFromBroadcastMonitoring.
         /// </summary>
-        Dictionary<int, BroadcastMonitorClientInfo> broadcastMonitorClientInfo;
+        Dictionary<int, BroadcastMonitorClientInfo> broadcastMonitorClientInfo = new Dictionary<int, BroadcastMonitorClientInfo>();
         /// <summary>
         /// Dedicated lock target. It is private and never handed out, so no outside code can take
         /// the same lock.
@@ -39,7 +38,8 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         private int connectionID;
         /// <summary>
-        /// Delegate field that is never assigned here, so it is null.
+        /// The callback the connector hands the broadcast values to while monitoring runs; null
+        /// otherwise.
         /// </summary>
         private ParameterValueReceived m_parameterValueReceived;
 
@@ -66,6 +66,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public void AddClientForBroadcastMonitoring(BroadcastMonitorClientInfo clientInfo)
         {
+            lock (lockObject)
+            {
+                broadcastMonitorClientInfo[clientInfo.ClientID] = clientInfo;
+            }
         }
 
         /// <summary>
@@ -73,13 +77,30 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public void RemoveClientFromBroadcastMonitoring(int clientID)
         {
+            lock (lockObject)
+            {
+                broadcastMonitorClientInfo.Remove(clientID);
+            }
         }
 
         /// <summary>
-        /// Begin the data monitoring
+        /// Begin the data monitoring: opens the connection's broadcast channel and monitors the
+        /// parameters of every client (monitoring already running starts again with them).
         /// </summary>
         public void BeginBroadcastMonitoring(List<string> parametersForMonitoring)
         {
+            List<string> parameters;
+            lock (lockObject)
+            {
+                parameters = broadcastMonitorClientInfo.Values.SelectMany(client => client.MonitorParameters).Union(parametersForMonitoring).ToList();
+                if (m_parameterValueReceived != null)
+                {
+                    Utilities.Connector.StopBroadcastMonitoring(connectionID);
+                }
+                m_parameterValueReceived = (parameter, value) => Monitor_MonitorParameterReceived(value, connectionID);
+            }
+            Utilities.Connector.OpenBroadcastChannel(connectionID);
+            Utilities.Connector.StartBroadcastMonitoring(connectionID, parameters, m_parameterValueReceived);
         }
 
         /// <summary>
@@ -88,6 +109,15 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public void EndBroadcastMonitoring()
         {
+            lock (lockObject)
+            {
+                if (m_parameterValueReceived == null)
+                {
+                    return;
+                }
+                m_parameterValueReceived = null;
+            }
+            Utilities.Connector.StopBroadcastMonitoring(connectionID);
         }
 
         #endregion Public Methods
@@ -101,7 +131,20 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <param name="destinationConnectionId">the connection the value is meant for.</param>
         private void Monitor_MonitorParameterReceived(IParameterValue parameterValue, int destinationConnectionId)
         {
-           
+            if (destinationConnectionId != connectionID)
+            {
+                return;
+            }
+            string parameter = parameterValue.ParameterAs<string>();
+            List<BroadcastMonitorClientInfo> clients;
+            lock (lockObject)
+            {
+                clients = broadcastMonitorClientInfo.Values.Where(client => client.MonitorParameters.Contains(parameter)).ToList();
+            }
+            foreach (BroadcastMonitorClientInfo client in clients)
+            {
+                client.BroadcastParameterValueReceived?.Invoke(this, new MonitorParameterReceivedEventArgs(parameter, parameterValue.ValueAs<object>()));
+            }
         }
 
         #endregion Private Methods

@@ -93,9 +93,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// <returns>Monitor Service ID</returns>
         public IMonitorService AddBroadcastMonitorService(int connectionId)
         {
-            // Callers receive null here as well, so the same null check applies to the broadcast
-            // variant.
-            return null;
+            BroadcastMonitorService monitorService = new BroadcastMonitorService(connectionId, MonitoredParameterManager.GetManager(connectionId));
+            lock (_monitorServices)
+            {
+                _monitorServices.Add(monitorService.Id, monitorService);
+            }
+            return monitorService;
         }
 
         /// <summary>
