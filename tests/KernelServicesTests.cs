@@ -243,6 +243,131 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void PreGtisDataServiceReadsArraysAndAGroupOverJ1939()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                IECMServices preGtis = CreateKernel().PreGTISECMServices;
+                IConnection connection = preGtis.Connections.Add(ConnectionType.J1939, true);
+                ((ISystemConnector)connection).Connect(new PhysicalConnectionConfiguration());
+                IECUDataService data = preGtis.DataServices.AddECUDataService(connection.ConnectionId);
+
+                // Array 0x12 is the ECM's table 0x0012 (ENGINE_SPEED, COOLANT_TEMPERATURE,
+                // IDLE_SPEED_SETPOINT); the ECM has no table 0x99.
+                var arrays = data.ReadArrays(new System.Collections.Generic.List<int> { 0x12, 0x99 });
+                Assert.Equal(new object[] { 800, 85, 700 }, Enumerable.Range(0, arrays[0].Count).Select(arrays[0].Item));
+                Assert.Equal(0, arrays[1].Count);
+                Assert.Equal(ECMServicesErrorCodes.ErrorFromECU, arrays[1].LastReadStatus);
+
+                IGroup group = data.ReadGroup(new ParameterGroup { 0x00120003, 0x00120001 });
+                Assert.Equal(new[] { 700, 800 }, group.Select(parameter => parameter.RawValueAs<int>()));
+                Assert.Equal(ECMServicesErrorCodes.NoError, group.LastStatus);
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void PreGtisParameterIsShownInTheUnitOfItsDefinition()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                IECMServices preGtis = CreateKernel().PreGTISECMServices;
+                IConnection connection = preGtis.Connections.Add(ConnectionType.J1939, true);
+                ((ISystemConnector)connection).Connect(new PhysicalConnectionConfiguration());
+                IParameter speed = preGtis.DataServices.AddECUDataService(connection.ConnectionId).ReadParameter(0x00120001);
+                Assert.Equal("800", speed.DisplayValue);
+                Assert.Equal("rpm", preGtis.MetadataServices.GetUnitShortNameInEnglish(speed.UnitId));
+
+                // The ICL data files convert no units: no family shows another unit than its own.
+                bool convertable = true;
+                Torlalor.INSITE.Kernel.DataServicesPreGTIS45.ValueConverter.GetCurrentUnitId(preGtis.MetadataServices.ParameterDefinitions.GetParameterDefinition(0, 0x00120001), ref convertable);
+                Assert.False(convertable);
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void PreGtisMonitorRaisesACustomTriggeredValueOnlyWhenItsTriggerMatches()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                IECMServices preGtis = CreateKernel().PreGTISECMServices;
+                IConnection connection = preGtis.Connections.Add(ConnectionType.J1939, true);
+                ((ISystemConnector)connection).Connect(new PhysicalConnectionConfiguration());
+                IMonitorService monitor = preGtis.MonitorServices.Add(connection.ConnectionId);
+                int ecuId = connection.Systems[0].GetECUByAddress(0).Id;
+
+                ICustomTriggerManager triggers = monitor.CustomTriggerManager;
+                int fast = triggers.AddTriggerWithValueCheck(0x00120001, ecuId, CustomTriggerOperator.GreaterThan, 1000);
+                int belowSpeed = triggers.AddTriggerWithParameterCheck(0x00120003, ecuId, CustomTriggerOperator.LessThan, 0x00120001);
+                Assert.Equal(new[] { fast }, triggers.GetTriggersForParameter(0x00120001, ecuId).Select(trigger => trigger.Id));
+                Assert.Equal(0x00120001, triggers.GetTrigger(belowSpeed).OperandParameterId);
+
+                // ENGINE_SPEED (800) is never above 1000; IDLE_SPEED_SETPOINT (700) is below it.
+                var raised = new System.Collections.Concurrent.ConcurrentBag<int>();
+                monitor.RawValueUpdated += (sender, e) => raised.Add(e.ParameterID);
+                monitor.AddParameter(0x00120001, ecuId, 100, TriggerType.Custom);
+                monitor.AddParameter(0x00120003, ecuId, 100, TriggerType.Custom);
+                monitor.StartMonitoring();
+                Thread.Sleep(800);
+                monitor.StopMonitoring();
+                Assert.Contains(0x00120003, raised);
+                Assert.DoesNotContain(0x00120001, raised);
+
+                triggers.RemoveTrigger(belowSpeed);
+                Assert.Null(triggers.GetTrigger(belowSpeed));
+                Assert.Empty(triggers.GetTriggersForParameter(0x00120003, ecuId));
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void PreGtisLogNotesAPauseOfMonitoring()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                IECMServices preGtis = CreateKernel().PreGTISECMServices;
+                IConnection connection = preGtis.Connections.Add(ConnectionType.J1939, true);
+                ((ISystemConnector)connection).Connect(new PhysicalConnectionConfiguration());
+                IMonitorService monitor = preGtis.MonitorServices.Add(connection.ConnectionId);
+                monitor.AddParameter(0x00120001, connection.Systems[0].GetECUByAddress(0).Id, 250, TriggerType.Periodic);
+                string logFile = TempFile("pause.xml");
+                monitor.Logger.LogFilePath = logFile;
+                monitor.Logger.AutoWriteFrequency = 1;
+                monitor.Logger.StartLogging();
+                monitor.StartMonitoring();
+                Thread.Sleep(500);
+                monitor.StopMonitoring();
+                Thread.Sleep(1500);
+                monitor.StartMonitoring();
+                Thread.Sleep(1500);
+                monitor.StopMonitoring();
+                monitor.Logger.StopLogging();
+
+                var log = new XmlDocument();
+                log.Load(logFile);
+                Assert.Single(log.SelectNodes("//Samples/Pause").Cast<XmlNode>());
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
         public void LegacyClientReadsThroughTheComAdapters()
         {
             ProtocolSimDevice device = KernelTests.StartSimulatedEcm();

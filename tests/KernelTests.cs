@@ -172,6 +172,34 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void PreGtisOperationGivesTheEcmsAnswerNotItsArguments()
+        {
+            ProtocolSimDevice device = StartSimulatedEcm();
+            try
+            {
+                IECMServices preGtis = CreateKernel().PreGTISECMServices;
+                IConnection connection = preGtis.Connections.Add(ConnectionType.J1939, true);
+                ((ISystemConnector)connection).Connect(new PhysicalConnectionConfiguration());
+                var writer = ((PreGTIS45Communication.CommunicationServices)preGtis.CommunicationServices).Connector.GetWriter(connection.ConnectionId);
+                var arguments = new Dictionary<object, object> { { "SEC_KEY", 1 } };
+
+                // The outputs are the ECM's answer: the argument SEC_KEY is not one of them.
+                PreGTIS45.IParameterValues outputs = writer.ExecuteOperation("Reset fault codes", arguments, 0, PreGTIS45.Protocol.J1939);
+                Assert.DoesNotContain(outputs, value => System.Convert.ToUInt32(value.ParameterAs<object>()) == 0x00130002u);
+
+                // An operation the ECM refuses comes back failed (null), one it runs with its outputs.
+                bool refused = ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Control, null, "No such operation")).ErrorCode
+                    != NemesisCore.Task.CommandErrorCode.CMD_NO_ERROR;
+                Assert.Equal(refused, writer.ExecuteOperation("No such operation", arguments, 0, PreGTIS45.Protocol.J1939) == null);
+                connection.Disconnect(false);
+            }
+            finally
+            {
+                Stop(device);
+            }
+        }
+
+        [Fact]
         public void EcuModuleAccessServesTheIclDefinitionsTheKernelWasGiven()
         {
             CreateKernel();

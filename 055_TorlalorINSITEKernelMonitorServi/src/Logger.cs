@@ -95,9 +95,14 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private Thread m_thread = null;
 		/// <summary>
-		/// Nothing shown creates this event, so it remains null until it is assigned.
+		/// Set to stop the worker thread.
 		/// </summary>
 		private ManualResetEvent m_threadStopEvent;
+
+		/// <summary>
+		/// Guards the logfile, which the monitor's reads, the worker thread and the callers write.
+		/// </summary>
+		private readonly object m_logLock = new object();
 
 		#region Server Side Logging variables
 		/// <summary>
@@ -143,9 +148,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <param name="description">event Description</param>
 		public void AddEventDescription( int eventId, string description )
 		{
-			if (m_running)
+			lock (m_logLock)
 			{
-				m_logfile.AddEvent(eventId, DateTime.Now, description);
+				if (m_running)
+				{
+					m_logfile.AddEvent(eventId, DateTime.Now, description);
+				}
 			}
 		}
 
@@ -238,12 +246,20 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 				m_logfile.AddHeaderInfo(headerItem.Key, headerItem.Value);
 			}
 			m_chargedECUs.Clear();
-			m_running = true;
-			m_resumeTime = DateTime.Now;
-			if (m_monitor.IsActive)
+			m_pauseDurations = new Dictionary<DateTime, TimeSpan>();
+			m_pauseStartTime = DateTime.MinValue;
+			lock (m_logLock)
 			{
-				AddChargedECUInformation();
+				m_running = true;
+				m_resumeTime = DateTime.Now;
+				if (m_monitor.IsActive)
+				{
+					AddChargedECUInformation();
+				}
 			}
+			m_threadStopEvent = new ManualResetEvent(false);
+			m_thread = new Thread(PreGtis45LoggerThread) { IsBackground = true, Name = "MonitorServicesPreGTIS45.LoggerThread" };
+			m_thread.Start();
 		}
 
 		/// <summary>
@@ -251,11 +267,15 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public void StopLogging()
 		{
-			if (!m_running)
+			lock (m_logLock)
 			{
-				return;
+				if (!m_running)
+				{
+					return;
+				}
+				m_running = false;
 			}
-			m_running = false;
+			StopLoggingThread();
 			m_logfile.Save();
 		}
 
@@ -282,9 +302,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void monitor_SetupCompleted(object sender, System.EventArgs e)
 		{
-			if (m_running)
+			lock (m_logLock)
 			{
-				AddChargedECUInformation();
+				if (m_running)
+				{
+					AddChargedECUInformation();
+				}
 			}
 		}
 
@@ -293,9 +316,12 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void monitorPlugin_RawValueUpdated(object sender, RawValueUpdatedEventArgs e)
 		{
-			if (m_running)
+			lock (m_logLock)
 			{
-				m_logfile.AddSample(0, e.ParameterID, e.Value, e.Timestamp, e.SourceAddress);
+				if (m_running)
+				{
+					m_logfile.AddSample(0, e.ParameterID, e.Value, e.Timestamp, e.SourceAddress);
+				}
 			}
 		}
 
@@ -311,17 +337,49 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void monitor_ParameterChanged(object sender, MonitorUpdatedEventArgs e)
 		{
-			if (m_running && e.UpdateType == MonitorUpdateType.ParameterRemoved)
+			lock (m_logLock)
 			{
-				m_logfile.AddParameterRemovedNotification(DateTime.Now, e.ParameterId, e.SourceAddress);
+				if (m_running && e.UpdateType == MonitorUpdateType.ParameterRemoved)
+				{
+					m_logfile.AddParameterRemovedNotification(DateTime.Now, e.ParameterId, e.SourceAddress);
+				}
 			}
 		}
 
 		/// <summary>
 		/// background thread for updating logfiles
 		/// </summary>
+		/// <remarks>
+		/// Every AutoWriteFrequency seconds (never when it is 0) until logging stops: a pause of
+		/// monitoring is noted in the logfile once monitoring has resumed, with the time it was
+		/// first seen paused and its duration, and the ECUs charged since the last check are added.
+		/// </remarks>
 		private void PreGtis45LoggerThread()
 		{
+			int period = m_autoWriteFrequency > 0 ? m_autoWriteFrequency * 1000 : Timeout.Infinite;
+			while (!m_threadStopEvent.WaitOne(period))
+			{
+				lock (m_logLock)
+				{
+					if (!m_monitor.IsActive)
+					{
+						if (m_pauseStartTime == DateTime.MinValue)
+						{
+							m_pauseStartTime = DateTime.Now;
+						}
+						continue;
+					}
+					if (m_pauseStartTime != DateTime.MinValue)
+					{
+						m_resumeTime = DateTime.Now;
+						TimeSpan pauseDuration = m_resumeTime - m_pauseStartTime;
+						m_pauseDurations[m_pauseStartTime] = pauseDuration;
+						m_logfile.AddLoggingResumedNotification(m_pauseStartTime, pauseDuration);
+						m_pauseStartTime = DateTime.MinValue;
+					}
+					AddChargedECUInformation();
+				}
+			}
 		}
 
 		/// <summary>
@@ -350,6 +408,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		private void StopLoggingThread()
 		{
+			m_threadStopEvent.Set();
+			m_thread.Join();
+			m_thread = null;
+			m_threadStopEvent.Close();
 		}
 		#endregion
 

@@ -13,7 +13,8 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 {
 	/// <summary>
 	/// The monitor service of a pre-GTIS4.5 connection: it reads its parameters through the
-	/// connection's reader, each at its sampling rate, while it monitors, and raises each value.
+	/// connection's reader, each at its sampling rate, while it monitors, and raises each value;
+	/// a parameter with the Custom trigger type only when one of its custom triggers matches.
 	/// It is the Utilities instance the log files format their timestamps with.
 	/// </summary>
 	internal class Monitor : Utilities, IMonitorService
@@ -28,6 +29,8 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <summary>The monitored parameters by id.</summary>
 		private readonly Dictionary<int, ParameterSetting> parameters = new Dictionary<int, ParameterSetting>();
 		private readonly List<GroupInfo> groups = new List<GroupInfo>();
+		/// <summary>The last value read of each parameter.</summary>
+		private readonly Dictionary<int, object> lastValues = new Dictionary<int, object>();
 		private CancellationTokenSource polling;
 
 		public Monitor(int connectionId, IDataService dataService)
@@ -208,7 +211,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 				{
 					int samplingRate = parameter.Value.SamplingRate > 0 ? parameter.Value.SamplingRate : 1000;
 					nextReads[parameter.Key] = (nextReads.ContainsKey(parameter.Key) ? nextReads[parameter.Key] : now).AddMilliseconds(samplingRate);
-					Read(parameter.Key, parameter.Value.ECUId);
+					Read(parameter.Key, parameter.Value.ECUId, parameter.Value.TriggerType);
 				}
 				DateTime next;
 				lock (parameters)
@@ -226,8 +229,22 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 			}
 		}
 
-		/// <summary>Reads a parameter and raises its value (null when it could not be read).</summary>
-		private void Read(int parameterId, int ecuId)
+		/// <summary>The last value read of the parameter (null when none).</summary>
+		public object GetLastValue(int parameterId)
+		{
+			lock (lastValues)
+			{
+				object value;
+				lastValues.TryGetValue(parameterId, out value);
+				return value;
+			}
+		}
+
+		/// <summary>
+		/// Reads a parameter and raises its value (null when it could not be read); with the
+		/// Custom trigger type, only a value one of its custom triggers matches.
+		/// </summary>
+		private void Read(int parameterId, int ecuId, TriggerType triggerType)
 		{
 			DateTime timestamp = DateTime.Now;
 			int sourceAddress = 0;
@@ -241,6 +258,15 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 				if (read.ReadStatus == ECMServicesErrorCodes.NoError)
 				{
 					value = read.ValueAs<object>();
+					lock (lastValues)
+					{
+						lastValues[parameterId] = value;
+					}
+				}
+				int customTriggerId;
+				if ((triggerType & TriggerType.Custom) == TriggerType.Custom && !customTriggerManager.Evaluate(ecuId, parameterId, read, out customTriggerId))
+				{
+					return;
 				}
 			}
 			catch (ECMServicesException ex)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
@@ -15,6 +16,30 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 	/// </summary>
 	class CustomTrigger : ICustomTrigger
     {
+		private readonly int id;
+		private readonly int parameterId;
+		private readonly int ecuId;
+		private readonly CustomTriggerOperator triggerOperator;
+		private readonly CustomTriggerOperandType operandType;
+		private readonly object operandValue;
+		private readonly int operandParameterId;
+
+		/// <summary>
+		/// A trigger comparing the monitored parameter with a constant (operandValue) or with
+		/// another parameter (operandParameterId).
+		/// </summary>
+		public CustomTrigger(int id, int parameterId, int ecuId, CustomTriggerOperator triggerOperator,
+			CustomTriggerOperandType operandType, object operandValue, int operandParameterId)
+		{
+			this.id = id;
+			this.parameterId = parameterId;
+			this.ecuId = ecuId;
+			this.triggerOperator = triggerOperator;
+			this.operandType = operandType;
+			this.operandValue = operandValue;
+			this.operandParameterId = operandParameterId;
+		}
+
 		#region Interface ICustomTrigger methods
 
 		/// <summary>
@@ -24,9 +49,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		{
 			get
 			{
-				// Always 0, so callers cannot tell which ECU a trigger belongs to from this
-				// property.
-				return 0;
+				return ecuId;
 			}
 		}
 
@@ -35,11 +58,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public int Id
 		{
-			// Always 0, the same value AddTriggerWithParameterCheck and AddTriggerWithValueCheck
-			// return, so Id is consistent with what those calls give back.
 			get
 			{
-				return 0;
+				return id;
 			}
 		}
 
@@ -48,11 +69,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public int OperandParameterId
 		{
-			// Always 0 whatever operand type the trigger has, so read this only when OperandType
-			// says the operand is a parameter.
+			// 0 unless OperandType says the operand is a parameter.
 			get
 			{
-				return 0;
+				return operandParameterId;
 			}
 		}
 
@@ -61,13 +81,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public CustomTriggerOperandType OperandType
 		{
-			// default(CustomTriggerOperandType) is the enum member whose value is 0, or plain 0 if
-			// no member has that value.
 			get
 			{
-				// This default applies to every instance, so all triggers report the same operand
-				// type.
-				return default(CustomTriggerOperandType);
+				return operandType;
 			}
 		}
 
@@ -76,11 +92,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public object OperandValue
 		{
-			// Always null, so a caller comparing against OperandValue must handle null before
-			// unboxing or calling members on it.
+			// Null unless OperandType says the operand is a value.
 			get
 			{
-				return null;
+				return operandValue;
 			}
 		}
 
@@ -89,11 +104,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public CustomTriggerOperator Operator
 		{
-			// default(CustomTriggerOperator) is the operator member with value 0, so every trigger
-			// reports that same operator.
 			get
 			{
-				return default(CustomTriggerOperator);
+				return triggerOperator;
 			}
 		}
 
@@ -102,11 +115,9 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </summary>
 		public int ParameterId
 		{
-			// Always 0, so GetTriggersForParameter-style filtering by ParameterId would match only
-			// parameter 0.
 			get
 			{
-				return 0;
+				return parameterId;
 			}
 		}
 
@@ -118,6 +129,15 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 	/// </summary>
 	class CustomTriggerManager : ICustomTriggerManager
     {
+		/// <summary>The monitor whose values the triggers compare.</summary>
+		private readonly Monitor monitor;
+
+		/// <summary>The triggers by id.</summary>
+		private readonly Dictionary<int, CustomTrigger> triggers = new Dictionary<int, CustomTrigger>();
+
+		/// <summary>The id given to the trigger added last; ids start at 1.</summary>
+		private int lastTriggerId;
+
 		#region constructors
 
 		/// <summary>
@@ -126,6 +146,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <param name="monitor">Monitor instance</param>
 		public CustomTriggerManager(Monitor monitor)
         {
+			this.monitor = monitor;
         }
 
 		#endregion
@@ -147,9 +168,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		public int AddTriggerWithParameterCheck(int parameterId, int ECUId, CustomTriggerOperator triggerOperator,
 			int operandParameterId)
         {
-			// Returns 0 for any arguments, so every created trigger gets the same Id and the Ids
-			// cannot tell triggers apart.
-			return 0;
+			return Add(parameterId, ECUId, triggerOperator, CustomTriggerOperandType.Parameter, null, operandParameterId);
         }
 
 		/// <summary>
@@ -170,9 +189,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		public int AddTriggerWithValueCheck(int parameterId, int ECUId, CustomTriggerOperator triggerOperator,
 			object operandValue)
         {
-            // Returns 0 for any arguments, including a null operandValue, so the caller gets the
-            // same Id as from AddTriggerWithParameterCheck.
-            return 0;
+            return Add(parameterId, ECUId, triggerOperator, CustomTriggerOperandType.Value, operandValue, 0);
         }
 
 		/// <summary>
@@ -182,9 +199,13 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <returns>CustomTrigger instance</returns>
 		public ICustomTrigger GetTrigger(int triggerId)
         {
-			// Returns null for every triggerId, so callers must check for null before reading
-			// trigger properties.
-			return null;
+			// Null for an id that is not (or no longer) a trigger.
+			lock (triggers)
+			{
+				CustomTrigger trigger;
+				triggers.TryGetValue(triggerId, out trigger);
+				return trigger;
+			}
         }
 
 		/// <summary>
@@ -195,9 +216,18 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <returns>ICustomTriggers instance</returns>
 		public ICustomTriggers GetTriggersForParameter(int parameterId, int ECUId)
         {
-            // Returns null rather than an empty CustomTriggers list, so callers enumerating the
-            // result must check for null first.
-            return null;
+            CustomTriggers found = new CustomTriggers();
+            lock (triggers)
+            {
+                foreach (CustomTrigger trigger in triggers.Values)
+                {
+                    if (trigger.ParameterId == parameterId && trigger.ECUId == ECUId)
+                    {
+                        found.Add(trigger);
+                    }
+                }
+            }
+            return found;
         }
 
 		/// <summary>
@@ -206,6 +236,11 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <param name="triggerId">Id of the trigger to be deleted</param>
 		public void RemoveTrigger(int triggerId)
         {
+			// An id that is not a trigger is ignored.
+			lock (triggers)
+			{
+				triggers.Remove(triggerId);
+			}
         }
 
 		/// <summary>
@@ -218,15 +253,61 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// <returns>true if we found a match, false otherwise</returns>
 		public bool Evaluate(int ecuId, int parameterId, IParameterValue parameterValue, out int customTriggerId)
         {
-			// The out value is always 1 regardless of ecuId, parameterId or parameterValue, and it
-			// does not match the Id 0 that the Add methods return.
-			customTriggerId = 1;
-            // Always reports a match, so a caller that acts on a match acts on every evaluated
-            // sample.
-            return true;
+			// The first trigger of the parameter whose comparison holds matches; an operand
+			// parameter is compared by its last value read (none: no match).
+			customTriggerId = 0;
+			if (parameterValue == null || parameterValue.ReadStatus != ECMServicesErrorCodes.NoError)
+			{
+				return false;
+			}
+			foreach (ICustomTrigger trigger in GetTriggersForParameter(parameterId, ecuId))
+			{
+				object operand = trigger.OperandType == CustomTriggerOperandType.Value ? trigger.OperandValue : monitor.GetLastValue(trigger.OperandParameterId);
+				if (operand != null && Holds(trigger.Operator, Compare(parameterValue.ValueAs<object>(), operand)))
+				{
+					customTriggerId = trigger.Id;
+					return true;
+				}
+			}
+			return false;
 		}
 
 		#endregion
+
+		private int Add(int parameterId, int ecuId, CustomTriggerOperator triggerOperator, CustomTriggerOperandType operandType, object operandValue, int operandParameterId)
+		{
+			lock (triggers)
+			{
+				lastTriggerId++;
+				triggers.Add(lastTriggerId, new CustomTrigger(lastTriggerId, parameterId, ecuId, triggerOperator, operandType, operandValue, operandParameterId));
+				return lastTriggerId;
+			}
+		}
+
+		/// <summary>Compares two values as numbers when both are numbers, else as text.</summary>
+		private static int Compare(object value, object operand)
+		{
+			double left, right;
+			string leftText = Convert.ToString(value, CultureInfo.InvariantCulture), rightText = Convert.ToString(operand, CultureInfo.InvariantCulture);
+			if (double.TryParse(leftText, NumberStyles.Float, CultureInfo.InvariantCulture, out left) && double.TryParse(rightText, NumberStyles.Float, CultureInfo.InvariantCulture, out right))
+			{
+				return left.CompareTo(right);
+			}
+			return string.Compare(leftText, rightText, StringComparison.Ordinal);
+		}
+
+		private static bool Holds(CustomTriggerOperator triggerOperator, int comparison)
+		{
+			switch (triggerOperator)
+			{
+				case CustomTriggerOperator.Equal: return comparison == 0;
+				case CustomTriggerOperator.LessThan: return comparison < 0;
+				case CustomTriggerOperator.LessThanOrEqual: return comparison <= 0;
+				case CustomTriggerOperator.GreaterThan: return comparison > 0;
+				case CustomTriggerOperator.GreaterThanOrEqual: return comparison >= 0;
+				default: return comparison != 0;
+			}
+		}
 	}
 
 	/// <summary>

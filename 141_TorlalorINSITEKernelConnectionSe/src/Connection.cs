@@ -159,7 +159,20 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 
         protected virtual void BuildSystem() { }
 
-        protected virtual void PrepareConnection() { }
+        /// <summary>
+        /// Opens a session with each Torlalor ECU of the connection's systems, so the connector
+        /// keeps the modules in use.
+        /// </summary>
+        protected virtual void PrepareConnection()
+        {
+            foreach (ISystem system in _systems ?? new Systems())
+            {
+                foreach (ITorlalorECU ecu in system.TorlalorECUs)
+                {
+                    _connector.OpenSession(_connectionId, ecu.SourceAddress, null);
+                }
+            }
+        }
 
         #endregion
 

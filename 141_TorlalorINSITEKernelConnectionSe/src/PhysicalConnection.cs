@@ -11,8 +11,8 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 {
     /// <summary>
     /// A connection over a datalink adapter: it connects through the connector (the communication
-    /// layer), builds one system from the ECUs found there, and hands suspend, resume and the
-    /// firmware question to the connector. Each connection made gets the next id.
+    /// layer), builds one system from the ECUs found there and opens a session with each, and hands
+    /// suspend, resume and the firmware question to the connector. Each connection made gets the next id.
     /// </summary>
     internal abstract class PhysicalConnection : Connection
     {
@@ -143,6 +143,7 @@ namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
             }
             _ecuProperties = found == null ? null : found.Where(ecu => moduleAddresses == null || moduleAddresses.Contains(ecu.SourceAddress)).ToList();
             BuildSystem();
+            PrepareConnection();
             IsConnected = _systems != null;
             return this;
         }

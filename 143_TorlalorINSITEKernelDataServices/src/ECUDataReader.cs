@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
+using Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions;
 
 namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
 {
@@ -42,10 +43,15 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Array Value</returns>
         public override IArray ReadArray(int sourceAddress, int arrayId, bool forceRead)
         {
-            // Always null here; callers must handle a missing array.
-            IArray array = null;
-
-            // Returns null on every call.
+            // The factory keeps no arrays, so the array is read from the ECU each time; an array
+            // the ECU does not have reads with its error and no elements.
+            IParameterValue arrayValue;
+            lock (_connection)
+            {
+                arrayValue = _reader.GetArrayValue(arrayId, sourceAddress, Protocols.GetProtocol(_connection.ConnectionType));
+            }
+            DataDefinitions.Array array = new DataDefinitions.Array(arrayId, _connection.ConnectionId, sourceAddress) { DependencyEvaluator = _dependencyEvaluator };
+            array.SetValue(arrayValue, _parameterFactory, false);
             return array;
         }
 
@@ -59,8 +65,8 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Array of Values</returns>
         public override IList<IArray> ReadArrays(int sourceAddress, IList<int> arrayIds, bool forceRead)
         {
-            // Always null; callers must handle no array list.
-            return null;
+            // One array for each id, in the order of the ids.
+            return arrayIds.Select(arrayId => ReadArray(sourceAddress, arrayId, forceRead)).ToList();
         }
 
         /// <summary>
@@ -74,8 +80,40 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         /// <returns>Array of parameter values</returns>
         public override IGroup ReadGroup(int sourceAddress, IParameterGroup groupForRead, bool forceRead, bool checkDependency)
         {
-            // Always null; callers must handle no group.
-            return null;
+            // The group's parameters in its order. Those to read go to the ECU in one request:
+            // without forceRead only those not read yet, and with checkDependency none whose read
+            // its dependencies block (it keeps its last value). The group's status is the first
+            // error read.
+            Group group = new Group();
+            List<object> parametersToRead = new List<object>();
+            foreach (int parameterId in groupForRead)
+            {
+                DataDefinitions.Parameter parameter = _parameterFactory.GetParameter(sourceAddress, parameterId);
+                group.Add(parameter);
+                if ((forceRead || !parameter.HasValue) && !(checkDependency && _dependencyEvaluator.IsReadBlocked(sourceAddress, parameterId)))
+                {
+                    parametersToRead.Add(parameterId);
+                }
+            }
+
+            if (parametersToRead.Count > 0)
+            {
+                IParameterValues values;
+                lock (_connection)
+                {
+                    values = _reader.GetParameterValues(parametersToRead, sourceAddress, Protocols.GetProtocol(_connection.ConnectionType));
+                }
+                foreach (IParameterValue value in values)
+                {
+                    DataDefinitions.Parameter parameter = _parameterFactory.UpdateParameter(sourceAddress, value.ParameterAs<int>(), value, false);
+                    if (group.LastStatus == ECMServicesErrorCodes.NoError)
+                    {
+                        group.LastStatus = parameter.LastReadStatus;
+                    }
+                }
+            }
+
+            return group;
         }
 
 #if PREGTIS45_LEFT_OUT // the group caches (cacheGroups, groupableParams, DependencyId, ParamData) and the reader of dependencies it splits groups by exist in no part; only the left-out group read calls it

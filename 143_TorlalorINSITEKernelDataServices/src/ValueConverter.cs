@@ -129,17 +129,23 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
         #region 10.0.67 code
 
         /// <summary>
-        /// Always returns 0 and never assigns the ref flag, so it keeps whatever value the caller
-        /// passed in.
+        /// The unit the parameter is shown in, as its definition gives it; isConvetableUnitFamily
+        /// tells whether its family shows values in another unit than the one they are kept in.
         /// </summary>
         public static int GetCurrentUnitId(IParameterDefinition parameterDefinition, ref bool isConvetableUnitFamily)
         {
-            return 0;
+            isConvetableUnitFamily = IsConvertableUnitFamily(parameterDefinition);
+            return parameterDefinition.CurrentUnitId;
         }
 
+        /// <summary>
+        /// True for a definition of a unit family whose values are shown in another unit than the
+        /// one they are kept in.
+        /// </summary>
         private static bool IsConvertableUnitFamily(object parameterDefinition)
         {
-            return true;
+            IParameterDefinition definition = parameterDefinition as IParameterDefinition;
+            return definition != null && definition.UnitFamilyId != 0 && definition.CurrentUnitId != definition.UnitId;
         }
 
         private static string GetDisplayValue(int unitId, ref bool isVolatageUnitNotKnown)

@@ -182,6 +182,15 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
             SetDisplayValue();
         }
 
+#else
+        /// <summary>
+        /// The array value's children, in the type of their value types, are the elements.
+        /// </summary>
+        public override void SetValue(IParameterValue rawValue, ParameterFactory parameterFactory, bool applyDecimalPrecision)
+        {
+            base.SetValue(rawValue, parameterFactory, applyDecimalPrecision);
+            _elements = _rawValue as List<object> ?? new List<object>();
+        }
 #endif
         /// <summary>
         /// Add element

@@ -34,9 +34,14 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
                 _parameter = parameter;
             }
 
+            /// <summary>The unit the value is shown in.</summary>
             public int UnitId
             {
-                get { return _parameter.Definition == null ? 0 : _parameter.Definition.UnitId; }
+                get
+                {
+                    bool isConvertableUnitFamily = false;
+                    return _parameter.Definition == null ? 0 : ValueConverter.GetCurrentUnitId(_parameter.Definition, ref isConvertableUnitFamily);
+                }
             }
 
             public int UnitFamilyId

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using Nemesis;
 using NemesisCore;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
@@ -11,29 +10,22 @@ using Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45;
 namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
 {
     /// <summary>
-    /// The J1939 communication library. Its datalink adapter is the RP1210 mock server; the ECMs on
-    /// the link are the simulated ECMs that Nemesis runs in this process (running devices on CAN,
-    /// found by their address), which answer reads, writes and operations through the simulator's
-    /// connection manager. Parameters are named by id or by name. An array of an ECM is one of its
-    /// parameter tables: array NNNN holds ids 0xNNNN0001, 0xNNNN0002, ..., element i at offset i + 1.
+    /// The J1939 communication library. The ECMs it reaches are the simulated ECMs that Nemesis runs
+    /// in this process (running devices on CAN, found by their address); its requests go to them
+    /// through the simulator's connection manager, not over a datalink adapter, as the simulated
+    /// ECMs take no requests from the datalink. Parameters are named by id or by name. An array of
+    /// an ECM is one of its parameter tables: array NNNN holds ids 0xNNNN0001, 0xNNNN0002, ...,
+    /// element i at offset i + 1.
     /// </summary>
     internal class J1939CommunicationImplementor : CommunicationImplementor
     {
         private const uint MaxArrayLength = 255;
-
-        /// <summary>RP1210 client of each connection.</summary>
-        private readonly Dictionary<int, short> _datalinkClients = new Dictionary<int, short>();
 
         /// <summary>Modules kept on each connection.</summary>
         private readonly Dictionary<int, List<int>> _modules = new Dictionary<int, List<int>>();
 
         public override ISystemProperties Connect(int connectionId, IConnectionConfiguration configuration)
         {
-            short client = RP1210MockServerFactory.Instance.ClientConnect(0, Encoding.ASCII.GetBytes("J1939"), null, 0, 0, 0);
-            if (client > 127)
-            {
-                throw new InvalidOperationException("The RP1210 adapter refused the connection: " + RP1210MockServerFactory.Instance.GetErrorMsg(client));
-            }
             SystemProperties properties = new SystemProperties(connectionId);
             foreach (ProtocolSimDevice device in RunningDevices())
             {
@@ -47,12 +39,10 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
             }
             if (properties.Count == 0)
             {
-                RP1210MockServerFactory.Instance.ClientDisconnect(client);
                 throw new InvalidOperationException("No ECU answered on the J1939 datalink: no simulated ECM is running");
             }
             lock (_modules)
             {
-                _datalinkClients[connectionId] = client;
                 _modules[connectionId] = properties.Select(ecu => ecu.SourceAddress).ToList();
             }
             return properties;
@@ -78,14 +68,10 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
 
         public override void Disconnect(int connectionId)
         {
-            short client;
             lock (_modules)
             {
-                if (!_datalinkClients.TryGetValue(connectionId, out client)) return;
-                _datalinkClients.Remove(connectionId);
                 _modules.Remove(connectionId);
             }
-            RP1210MockServerFactory.Instance.ClientDisconnect(client);
         }
 
         /// <summary>
@@ -195,8 +181,9 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
         }
 
         /// <summary>
-        /// A control request naming the operation and carrying its arguments; the output is the
-        /// values of the answer.
+        /// A control request naming the operation and carrying its arguments. The output is what
+        /// the ECU's answer holds beyond the arguments as they were sent (the answer is the request
+        /// filled in); the result is the ECU's error code, 0 when it ran the operation.
         /// </summary>
         public override int ExecuteOperation(int connectionId, int sourceAddress, Protocol protocol, string operationName, IDictionary<object, object> inArgs, out IParameterValues outArgs)
         {
@@ -208,21 +195,25 @@ namespace Torlalor.JALNOTEC.Kernel.CommunicationServicesPreGTIS45
                 request.IdList.Add(id);
                 request.Values[id] = Convert.ToString(inArg.Value, CultureInfo.InvariantCulture);
             }
+            Dictionary<uint, string> sent = new Dictionary<uint, string>(request.Values);
             CallbackData answer = ConnectionManager.Instance.SendRequest(device.SimID, request);
-            outArgs = new ParameterValues(answer.Values.Select(value => (IParameterValue)new ParameterValue(value.Key, value.Value, TypeOf(value.Value))));
+            string input;
+            outArgs = new ParameterValues(answer.Values.Where(value => !sent.TryGetValue(value.Key, out input) || input != value.Value)
+                .Select(value => (IParameterValue)new ParameterValue(value.Key, value.Value, TypeOf(value.Value))));
             return (int)answer.ErrorCode;
         }
 
         /// <summary>
-        /// The adapter is the RP1210 mock server; its firmware is the version of its library.
+        /// The connection uses no datalink adapter: its firmware is the version of the simulator
+        /// core that serves its ECUs.
         /// </summary>
         public override string GetFirmwareVersion(int connectionId)
         {
             lock (_modules)
             {
-                if (!_datalinkClients.ContainsKey(connectionId)) throw new InvalidOperationException("Connection " + connectionId + " is not connected");
+                if (!_modules.ContainsKey(connectionId)) throw new InvalidOperationException("Connection " + connectionId + " is not connected");
             }
-            return typeof(Briridex.RP1210MockServer).Assembly.GetName().Version.ToString();
+            return typeof(ConnectionManager).Assembly.GetName().Version.ToString();
         }
 
         private static List<ProtocolSimDevice> RunningDevices()
