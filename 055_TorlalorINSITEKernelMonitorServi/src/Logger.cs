@@ -356,8 +356,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 		/// </remarks>
 		private void PreGtis45LoggerThread()
 		{
-			int period = m_autoWriteFrequency > 0 ? m_autoWriteFrequency * 1000 : Timeout.Infinite;
-			while (!m_threadStopEvent.WaitOne(period))
+			while (!m_threadStopEvent.WaitOne(m_autoWriteFrequency > 0 ? m_autoWriteFrequency * 1000 : Timeout.Infinite))
 			{
 				lock (m_logLock)
 				{

@@ -242,7 +242,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 
 		/// <summary>
 		/// Reads a parameter and raises its value (null when it could not be read); with the
-		/// Custom trigger type, only a value one of its custom triggers matches.
+		/// Custom trigger type (alone), only a value one of its custom triggers matches.
 		/// </summary>
 		private void Read(int parameterId, int ecuId, TriggerType triggerType)
 		{
@@ -264,7 +264,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45
 					}
 				}
 				int customTriggerId;
-				if ((triggerType & TriggerType.Custom) == TriggerType.Custom && !customTriggerManager.Evaluate(ecuId, parameterId, read, out customTriggerId))
+				if (triggerType == TriggerType.Custom && !customTriggerManager.Evaluate(ecuId, parameterId, read, out customTriggerId))
 				{
 					return;
 				}
