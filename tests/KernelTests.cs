@@ -291,10 +291,8 @@ namespace Torlalor.Tests
                 PreGTIS45.IParameterValues outputs = writer.ExecuteOperation("Reset fault codes", arguments, 0, PreGTIS45.Protocol.J1939);
                 Assert.DoesNotContain(outputs, value => System.Convert.ToUInt32(value.ParameterAs<object>()) == 0x00130002u);
 
-                // An operation the ECM refuses comes back failed (null), one it runs with its outputs.
-                bool refused = ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Control, null, "No such operation")).ErrorCode
-                    != NemesisCore.Task.CommandErrorCode.CMD_NO_ERROR;
-                Assert.Equal(refused, writer.ExecuteOperation("No such operation", arguments, 0, PreGTIS45.Protocol.J1939) == null);
+                // An operation the ECM does not define comes back refused (null).
+                Assert.Null(writer.ExecuteOperation("No such operation", arguments, 0, PreGTIS45.Protocol.J1939));
                 connection.Disconnect(false);
             }
             finally
