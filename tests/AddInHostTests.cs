@@ -20,7 +20,7 @@ namespace Torlalor.Tests
     /// </summary>
     public class AddInHostTests
     {
-        private static void Pump(int milliseconds)
+        internal static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
@@ -30,20 +30,21 @@ namespace Torlalor.Tests
             }
         }
 
-        private static Control Find(Control parent, string text)
+        internal static Control Find(Control parent, string text)
         {
             return parent.Controls.Cast<Control>().Select(control => control.Text == text ? control : Find(control, text)).FirstOrDefault(found => found != null);
         }
 
-        private static int ControlRequests(ProtocolSimDevice device)
+        /// <summary>How often the simulated ECM was asked to run the operation.</summary>
+        internal static int ControlRequests(ProtocolSimDevice device, string operation)
         {
             return device.IncomingRequestTable.Rows.Cast<DataRow>()
-                .Where(row => Convert.ToString(row["RqstType"]) == "Control" && Convert.ToString(row["Data"]) == "HYBRID_ENG_STARTSTOP_OVERRIDE")
+                .Where(row => Convert.ToString(row["RqstType"]) == "Control" && Convert.ToString(row["Data"]) == operation)
                 .Sum(row => Convert.ToInt32(row["Count"]));
         }
 
         /// <summary>Answers the page's confirmation question the way a user would.</summary>
-        private static void Answer(string button)
+        internal static void Answer(string button)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
@@ -59,8 +60,12 @@ namespace Torlalor.Tests
             timer.Start();
         }
 
-        [Fact]
-        public void HostOpensThePageWhichShowsAndDrivesTheOverrideOnTheEcm()
+        /// <summary>
+        /// Runs a test on an add-in's page: on an STA thread, with a simulated ECM running, the host
+        /// opens the page by its ProgIds on a simulator connection; the page is closed and the ECM
+        /// stopped afterwards, and a failure on the thread fails the test.
+        /// </summary>
+        internal static void OnPage(string viewProgId, string modelProgId, Action<Form, ProtocolSimDevice, IConnection> test)
         {
             Exception failure = null;
             var thread = new Thread(() =>
@@ -71,23 +76,16 @@ namespace Torlalor.Tests
                     ECMServices kernel = Host.CreateKernel(UpdateManagerTests.RepositoryRoot());
                     IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
                     ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
-                    Form page = Host.Open(kernel, connection, Host.ViewProgId, Host.ModelProgId, new ErrorDisplay());
+                    Form page = Host.Open(kernel, connection, viewProgId, modelProgId, new ErrorDisplay());
                     Pump(500);
-
-                    C1FlexGrid grid = FindGrid(page);
-                    Assert.Equal("Inactive", Convert.ToString(grid[1, 1]));
-                    Assert.Equal("00:05:00", Convert.ToString(grid[2, 1]));
-
-                    Answer("No");
-                    ((Button)Find(page, "Start")).PerformClick();
-                    Pump(500);
-                    Assert.Equal(0, ControlRequests(device));
-
-                    Answer("Yes");
-                    ((Button)Find(page, "Start")).PerformClick();
-                    Pump(500);
-                    Assert.Equal(1, ControlRequests(device));
-                    page.Close();
+                    try
+                    {
+                        test(page, device, connection);
+                    }
+                    finally
+                    {
+                        page.Close();
+                    }
                 }
                 catch (Exception e)
                 {
@@ -102,48 +100,47 @@ namespace Torlalor.Tests
             thread.Start();
             thread.Join();
             Assert.True(failure == null, Convert.ToString(failure));
+        }
+
+        [Fact]
+        public void HostOpensThePageWhichShowsAndDrivesTheOverrideOnTheEcm()
+        {
+            OnPage(Host.ViewProgId, Host.ModelProgId, (page, device, connection) =>
+            {
+                C1FlexGrid grid = FindGrid(page);
+                Assert.Equal("Inactive", Convert.ToString(grid[1, 1]));
+                Assert.Equal("00:05:00", Convert.ToString(grid[2, 1]));
+
+                Answer("No");
+                ((Button)Find(page, "Start")).PerformClick();
+                Pump(500);
+                Assert.Equal(0, ControlRequests(device, "HYBRID_ENG_STARTSTOP_OVERRIDE"));
+
+                Answer("Yes");
+                ((Button)Find(page, "Start")).PerformClick();
+                Pump(500);
+                Assert.Equal(1, ControlRequests(device, "HYBRID_ENG_STARTSTOP_OVERRIDE"));
+            });
         }
 
         [Fact]
         public void HostStopsTheRunningPageWhenTheConnectionIsLost()
         {
-            Exception failure = null;
-            var thread = new Thread(() =>
+            OnPage(Host.ViewProgId, Host.ModelProgId, (page, device, connection) =>
             {
-                ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
-                try
-                {
-                    ECMServices kernel = Host.CreateKernel(UpdateManagerTests.RepositoryRoot());
-                    IConnection connection = kernel.Connections.Add(ConnectionType.Simulator, true);
-                    ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
-                    Form page = Host.Open(kernel, connection, Host.ViewProgId, Host.ModelProgId, new ErrorDisplay());
-                    Answer("Yes");
-                    ((Button)Find(page, "Start")).PerformClick();
-                    Pump(500);
-                    Assert.False(Find(page, "Start").Enabled);
+                Answer("Yes");
+                ((Button)Find(page, "Start")).PerformClick();
+                Pump(500);
+                Assert.False(Find(page, "Start").Enabled);
 
-                    connection.Disconnect(true);
-                    Pump(500);
-                    Assert.True(Find(page, "Start").Enabled);
-                    Assert.False(Find(page, "Stop").Enabled);
-                    page.Close();
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-                finally
-                {
-                    KernelTests.Stop(device);
-                }
+                connection.Disconnect(true);
+                Pump(500);
+                Assert.True(Find(page, "Start").Enabled);
+                Assert.False(Find(page, "Stop").Enabled);
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            Assert.True(failure == null, Convert.ToString(failure));
         }
 
-        private static C1FlexGrid FindGrid(Control parent)
+        internal static C1FlexGrid FindGrid(Control parent)
         {
             return parent.Controls.Cast<Control>().Select(control => control as C1FlexGrid ?? FindGrid(control)).FirstOrDefault(found => found != null);
         }
