@@ -296,6 +296,25 @@ namespace Torlalor.Tests
             }
         }
 
+        [Fact]
+        public void PushApp_PushCheckReadsTheLocationItsSettingsNameAndEndsWithNoPushUpdates()
+        {
+            // The silent checks' location in the Update Manager's settings defaults to Internet: the update server.
+            File.Copy(Path.Combine(Samples, "internet", UpdateManagerConstants.UpdatesDefinitionLocation), Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation), true);
+            using (new UpdateServer(Path.Combine(Samples, "internet"), ServerPrefix))
+            {
+                PushAppController controller = new PushAppController(new ManualResetEvent(false));
+
+                List<Update> updates = controller.GetAvailablePushUpdates(out TimeSpan pushFrequency);
+
+                // The samples hold no push updates; the definitions set the next check a day later
+                // and the products are known by name for the notifications.
+                Assert.Empty(updates);
+                Assert.Equal(TimeSpan.FromDays(1), pushFrequency);
+                Assert.Equal(Torlalor.UpdateManager.Localization.Strings.INSITEName, controller.GetProductName(UpdateManagerConstants.INSITEProductID));
+            }
+        }
+
         /// <summary>Presses the named button of the form once it is shown.</summary>
         private static void ClickWhenShown<TForm>(string button)
             where TForm : Form

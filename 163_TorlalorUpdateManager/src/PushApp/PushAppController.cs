@@ -179,7 +179,7 @@ namespace Torlalor.UpdateManager.PushApp
             List<string> bundleIDsWithNoUpdates;
 
             // Get the list of available updates
-            updatesList = UpdateProvider.GetAvailableUpdates(new UpdateRequest(ProductTypes.All, UpdateLocation.Any, true, false), out bundleIDsWithNoUpdates);
+            updatesList = UpdateProvider.GetAvailableUpdates(new UpdateRequest(ProductTypes.All, Settings.Default.UpdateLocationForSilentChecks, true, false), out bundleIDsWithNoUpdates);
 
             // Add all the prerequisites for the available updates
             List<Update> finalUpdatesList = new List<Update>();

@@ -13,7 +13,6 @@ namespace Torlalor.UpdateManager.UpdateModel
         NetworkDrive,
         Remote,
         Stream,
-        Download,
-        Any
+        Download
     }
 }
