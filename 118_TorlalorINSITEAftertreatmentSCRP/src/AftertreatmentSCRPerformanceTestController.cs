@@ -20,8 +20,10 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.MessageLogger;
 using ECMTESTAPILib;
 using ECMSERVICESAPILib;
+#if SCRPERFORMANCE_LEFT_OUT // the ECM test API's Constants and EventIDs exist in no part, and nothing here uses them
 using FIConstants = ECMTESTAPILib.Constants;
 using ECMEventIDs = ECMTESTAPILib.EventIDs;
+#endif
 using EventIDs = Torlalor.INSITE.CNL.Common.EventIDs;
 
 namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
@@ -75,15 +77,24 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 			this._view = testView;
 
 			// Wire up events from view
-			this._view.RequestLoadUIPage += this.OnLoadUIPageRequested;
-			this._view.RequestStartTest += this.OnStartTestRequested;
-			this._view.RequestStopTest += this.OnStopTestRequested;
-			this._view.RequestUnload += this.OnUnloadRequested;
+			this._view.LoadUIPage += this.LoadUIPage;
+			this._view.OnStartTest += this.StartTest;
+			this._view.OnStopTest += this.StopTest;
+			this._view.Unload += this.Unload;
+			this._view.SetModel += this.SetModel;
+			this._view.OnInit += this.Init;
+			this._view.ExecuteCallbackForIsTestActive += this.IsTestActive;
+			this._view.ExecuteCallbackForCanExitTest += this.CanExitTest;
+#if SCRPERFORMANCE_LEFT_OUT // the view has no help or previous-page requests
 			this._view.RequestCloseHelp += this.RequestCloseHelp;
 			this._view.RequestHelp += this.RequestHelp;
 			this._view.RequestPreviousPage += this.OnPreviousPageRequested;
+#endif
 		}
 
+#if SCRPERFORMANCE_LEFT_OUT // written against a support result class (IsSupported, Error), a token manager, the model's
+		// monitor data (GetMonitorData, EnabledData) and a FIM interface that exist in no part; the
+		// part's SCRPerformanceTestSupport is an enum. The model's IsTestSupported makes this check.
 		/// <summary>
 		/// IsTestSupported(), function to call when status is requested
 		/// of SCR Performance Test
@@ -161,6 +172,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 			DisplayHelper.Message("fimComparisonOutputs " + fimComparisonOutputs.Results.Count.ToString() + "fimComparisonOutputs" + fimComparisonOutputs.TroubleshootingEventIdentifiers.Count.ToString(), Torlalor.INSITE.MessageLogger.MessageType.Error, true);
 				return true;
 		}
+#endif
 
 		/// <summary>
 		/// SetModel(ISCRPerformanceTestModel model), function to set reference to SCR performance 
@@ -186,6 +198,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		/// <param name="errorDisplayValue">error display control of INSITE</param>        
 		public void Init(string regKeyPath, object errorDisplayValue, object kernel)
 		{
+#if SCRPERFORMANCE_LEFT_OUT // written against an application services layer (AppServices, DisplayHelper, the view's calibration and display-list calls, operation events and prompts on the kernel, a model made by the controller) that exists in no part
 			try
 			{
 				DisplayHelper.SetEngineContext();
@@ -266,6 +279,54 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 			{
 				AppServices.ErrorDisplay.PublishError(exc.Message);
 			}
+#else
+			// The model is the page's helper, set before; the view hands over the host's error
+			// display and kernel.
+			try
+			{
+				this._errorMessageDisplay = errorDisplayValue as IErrorDisplay;
+				this._operationId = SCRPerformanceTestConstants.OperationID;
+				this._appLook = CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0)) as ILocalizedStringProvider;
+				this._appLook.StringTable = AftertreatmentSCRPerformanceTestResources.ResourceManager;
+
+				//subscribe the events published by the model
+				this._model.ErrorOccurred += this.OnModelErrorOccurred;
+				this._model.ErrorOccurredInOperation += this.ProcessRunOperationCallback;
+				this._model.SCRPerformanceTestStatusUpdated += this.OnModelTestStatusUpdated;
+				this._model.SCRNOxTestStatusUpdated += this.OnModelNOxOutTestStatusUpdated;
+				this._model.SCRNOxInTestStatusUpdated += this.OnModelNOxInTestStatusUpdated;
+				this._model.SCRCatalystTestStatusUpdated += this.OnModelCatalystTestStatusUpdated;
+				this._model.MonitorUpdated += this.OnMonitorDataUpdatedUpdated;
+				this._model.TestStopped += this.OnModelTestStopped;
+
+				this._view.SetTitle(this.GetText(SCRPerformanceTestString.Title));
+				this._view.SetSubtitle(this.GetText(SCRPerformanceTestString.Subtitle));
+				this._view.InitializeUI(this.GetText(SCRPerformanceTestString.StatusHeader), this.GetText(SCRPerformanceTestString.MonitorsHeader));
+				this._view.DisplayCautionMessage(this.GetText(SCRPerformanceTestString.Instructions) + Environment.NewLine + Environment.NewLine + this.GetText(SCRPerformanceTestString.CautionMessage),
+					this.GetText(SCRPerformanceTestString.InstructionsHeader));
+				this._view.SetGridHeader(this.GetText(SCRPerformanceTestString.Parameter_NAME), this.GetText(SCRPerformanceTestString.Parameter_VALUE), this.GetText(SCRPerformanceTestString.Parameter_UNITS));
+				foreach (var monitor in MonitorRows)
+				{
+					ParameterDisplayInfo displayInfo = this._model.GetParameterDisplayInfo(monitor.Token);
+					this._view.PopulateMonitorGrid(monitor.Row, this.GetText(monitor.Name), displayInfo.DisplayUnits);
+					this._view.UpdateMonitorGridParameterValue(monitor.Row, this._model.GetDisplayValue(monitor.Token));
+				}
+
+				// The support check, then the ECM's readouts of the test.
+				if (this._model.IsTestSupported() == SCRPerformanceTestSupport.NotSupported)
+				{
+					this.UpdateStatusLine(OverallStatusLine, this.GetText(SCRPerformanceTestString.TestNotSupported));
+				}
+				else
+				{
+					this._model.CheckPrecondition();
+				}
+			}
+			catch (Exception exc)
+			{
+				this._errorMessageDisplay.ShowError(exc);
+			}
+#endif
 		}
 
 		/// <summary>
@@ -273,6 +334,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		/// </summary>
 		public void StartTest()
 		{
+#if SCRPERFORMANCE_LEFT_OUT // written against the application services layer, a display-update facade and a run-operation thread of the model that exist in no part
 			// During application shutdown the test is not started; the display is terminated and
 			// exited instead.
 			if (!AppServices.Operation.DisplayClosingForApplicationShutdown)
@@ -305,6 +367,28 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 				this.TerminateTest();
 				this._view.ExecuterExitPoint();
 			}
+#else
+			// A test the ECM does not support is not started.
+			if (this._model.IsTestSupported() == SCRPerformanceTestSupport.NotSupported)
+			{
+				this.UpdateStatusLine(OverallStatusLine, this.GetText(SCRPerformanceTestString.TestNotSupported));
+				return;
+			}
+
+			if (this._view.DisplayWarningMessage(this.GetText(SCRPerformanceTestString.StartWarning), this.GetText(SCRPerformanceTestString.WarningHeader)) != DialogResult.OK)
+			{
+				return;
+			}
+
+			// While the ECM does not let the user select the test, it is refused; the readouts the
+			// precondition check shows give the ECM's reason.
+			if (this._model.CheckPrecondition() == SCRPerformanceTestState.Precondition)
+			{
+				return;
+			}
+
+			this._isRunning = this._model.StartTest() == SCRPerformanceTestState.Running;
+#endif
 		}
 
 		/// <summary>
@@ -312,6 +396,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		/// </summary>
 		public void StopTest()
 		{
+#if SCRPERFORMANCE_LEFT_OUT // written against the model's SCR pump functions, operation thread and end states, and the view's result and export calls, that exist in no part
 
 			// Stopping the pump runs on its own thread, but Join blocks the caller until
 			// StopScrTest returns, so the stop is effectively synchronous.
@@ -380,6 +465,16 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 			}
 
 			this._view.CanExport = true;
+#else
+			// A running test is stopped on the ECM; one the ECM has ended keeps its readouts.
+			if (this._model.GetCurrentTestState() == SCRPerformanceTestState.Running
+				&& this._model.StopTest() == SCRPerformanceTestState.Stopped)
+			{
+				this.UpdateStatusLine(OverallStatusLine, this.GetText(SCRPerformanceTestString.TestStoppedMsg));
+			}
+
+			this._isRunning = false;
+#endif
 		}
 
 		/// <summary>
@@ -387,6 +482,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		/// </summary>
 		public void Unload()
 		{
+#if SCRPERFORMANCE_LEFT_OUT // written against the concrete model's events and operation thread and the view's export flag, that exist in no part
 			// Export is disabled first because StopTest re-enables it when it finishes.
 			this._view.CanExport = false;
 
@@ -438,8 +534,30 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 			// from Unload because it requires a non-null model.
 			this._model = null;
 			this.TerminateTest();
+#else
+			// Stop the test
+			this.StopTest();
+
+			if (null != this._model)
+			{
+				this._model.AbortSilmulatorThread();
+
+				// Unsubscribe model
+				this._model.ErrorOccurred -= this.OnModelErrorOccurred;
+				this._model.ErrorOccurredInOperation -= this.ProcessRunOperationCallback;
+				this._model.SCRPerformanceTestStatusUpdated -= this.OnModelTestStatusUpdated;
+				this._model.SCRNOxTestStatusUpdated -= this.OnModelNOxOutTestStatusUpdated;
+				this._model.SCRNOxInTestStatusUpdated -= this.OnModelNOxInTestStatusUpdated;
+				this._model.SCRCatalystTestStatusUpdated -= this.OnModelCatalystTestStatusUpdated;
+				this._model.MonitorUpdated -= this.OnMonitorDataUpdatedUpdated;
+				this._model.TestStopped -= this.OnModelTestStopped;
+			}
+
+			this._model = null;
+#endif
 		}
 
+#if SCRPERFORMANCE_LEFT_OUT // the application-shutdown exit goes through the application services layer and the view's related flag, that exist in no part
 		private void TerminateTest()
 		{
 			// Wait for a short time before terminating the test to allow log file to be exported to USB in case of app exit
@@ -457,12 +575,14 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 				thread.Start();
 			}
 		}
+#endif
 
 		#endregion
 
 
 		#region Private Static Methods
 
+#if SCRPERFORMANCE_LEFT_OUT // the master run operation, SWT field names and failure information: written against the model's test sequence and end states, SCRPerformanceTestStatus members and a parameter display service that exist in no part
 		/// <summary>
 		/// RunSCRPerformanceTestOperation(), function to run the master 
 		/// AftertreatmentSCR performance test operation 
@@ -588,6 +708,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 
 			return failureInfo;
 		}
+#endif
 		#endregion Private Static Methods
 
 		#region Private Methods
@@ -601,7 +722,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		{
 			/* Display error message */
 			ErrorOccurredEventArgs args = e;
-			this._view.DisplayErrorMessage(args.Error);
+			this._errorMessageDisplay.ShowError(args.Error);
 		}
 
 		/// <summary>
@@ -611,6 +732,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		/// <param name="e">reference to event argument</param>
 		private void ProcessRunOperationCallback(object sender, RunOperationEventArgs e)
 		{
+#if SCRPERFORMANCE_LEFT_OUT // written against an error object with an error code, the model's operation status and end states and the view's result calls, that exist in no part
 			RunOperationEventArgs args = e;
 
 			// A zero OperationStatus is treated as a failure even when no error object is present.
@@ -650,6 +772,13 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 			{
 				this._view.ExecuteDisplayListOp(false);
 			}
+#else
+			// A failed start or stop is shown in the status area.
+			RunOperationEventArgs args = e;
+			this.UpdateStatusLine(OverallStatusLine, this.GetText(args.Error == RunOperationEventError.StartOperationFailed
+				? SCRPerformanceTestString.STARTCmdFailed
+				: SCRPerformanceTestString.STOPCmdFailed));
+#endif
 		}
 
 
@@ -666,7 +795,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		private void OnModelTestStatusUpdated(object sender, TestStatusUpdatedEventArgs e)
 		{
 			TestStatusUpdatedEventArgs args = e as TestStatusUpdatedEventArgs;
-			this._view.ModelTestStatusUpdate(args.TestStatus);
+			this.UpdateStatusLine(OverallStatusLine, this.GetText(GetStatusString(args.TestStatus)));
 		}
 
 		/// <summary>
@@ -677,7 +806,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		private void OnModelNOxOutTestStatusUpdated(object sender, NOxTestStatusUpdatedEventArgs e)
 		{
 			NOxTestStatusUpdatedEventArgs args = e as NOxTestStatusUpdatedEventArgs;
-			this._view.NOxModelTestStatusUpdate(args.NOxStatus);
+			this.UpdateStatusLine(NOxOutStatusLine, this.GetText(GetNOxOutStatusString(args.NOxStatus)));
 		}
 
 		/// <summary>
@@ -688,7 +817,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		private void OnModelNOxInTestStatusUpdated(object sender, NOxInTestStatusUpdatedEventArgs e)
 		{
 			NOxInTestStatusUpdatedEventArgs args = e as NOxInTestStatusUpdatedEventArgs;
-			this._view.NOxInModelTestStatusUpdate(args.NOxInStatus);
+			this.UpdateStatusLine(NOxInStatusLine, this.GetText(GetNOxInStatusString(args.NOxInStatus)));
 		}
 
 		/// <summary>
@@ -699,7 +828,7 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		private void OnModelCatalystTestStatusUpdated(object sender, CatalystTestStatusUpdatedEventArgs e)
 		{
 			CatalystTestStatusUpdatedEventArgs args = e as CatalystTestStatusUpdatedEventArgs;
-			this._view.ModelCatalystTestStatusUpdate(args.CatalystStatus);
+			this.UpdateStatusLine(CatalystStatusLine, this.GetText(GetCatalystStatusString(args.CatalystStatus)));
 		}
 
 		/// <summary>
@@ -716,10 +845,11 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 
 			MonitorUpdatedEventArgs args = e as MonitorUpdatedEventArgs;
 			// call our ViewForm PasssFailFunction
-			this._view.MonitorDataUpdateHandler(args.TokenId, args.Status);
+			this._view.UpdateMonitorGridParameterValue(GetMonitorRow(args.TokenId), args.Status);
 
 		}
 
+#if SCRPERFORMANCE_LEFT_OUT // the model raises no pending change, and the view has no pending display
 		/// <summary>
 		/// OnModelIsPendingChanged(), call when ispending changed        
 		/// </summary>
@@ -730,7 +860,9 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 			System.EventArgs args = e as System.EventArgs;
 			this._view.ModelIsPendingChanged();
 		}
+#endif
 
+#if SCRPERFORMANCE_LEFT_OUT // the previous-page navigation, the run-operation thread, the SCR pump stop and the CSV export of a sensor serial-number and calibration form (pen-drive lookup, CreateNewLoggerDataCsvFile, STW, CreateNewMonitorDataFile, test parameter lists): written against view, model and application services members that exist in no part
 		/// <summary>
 		/// OnStopTestRequested (), event function to Stop the test
 		/// </summary>
@@ -939,6 +1071,130 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 				);
 			return monitorData;
 		}
+#endif
+		#endregion
+
+		#region Joining the view and the model
+
+		/* The lines of the status area: the test's status, then its intake NOx, outlet NOx and catalyst results */
+		private const int OverallStatusLine = 0;
+		private const int NOxInStatusLine = 1;
+		private const int NOxOutStatusLine = 2;
+		private const int CatalystStatusLine = 3;
+
+		private readonly string[] _statusLines = new string[4];
+
+		/* The monitor grid: the row of each monitored token and its name */
+		private static readonly (int Row, string Token, SCRPerformanceTestString Name)[] MonitorRows =
+		{
+			(SCRPerformanceTestConstants.AFTInjectorStatusRow, SCRPerformanceTestTokens.AFTInjectorStatus, SCRPerformanceTestString.AFTInjectorStatus),
+			(SCRPerformanceTestConstants.AFTDPFSootLoadRow, SCRPerformanceTestTokens.AFTDPFSootLoad, SCRPerformanceTestString.AFTDPFSootLoad),
+			(SCRPerformanceTestConstants.AFTDPFIntakeTemperatureRow, SCRPerformanceTestTokens.AFTDPFIntakeTemperature, SCRPerformanceTestString.AFTDPFIntakeTemperature),
+			(SCRPerformanceTestConstants.AFTIntakeNOxRow, SCRPerformanceTestTokens.AFTIntakeNOx, SCRPerformanceTestString.AFTIntakeNOx),
+			(SCRPerformanceTestConstants.AFTSCROutletTemperatureRow, SCRPerformanceTestTokens.AFTSCROutletTemperature, SCRPerformanceTestString.AFTSCROutletTemperature),
+			(SCRPerformanceTestConstants.AFTSCRIntakeTemperatureRow, SCRPerformanceTestTokens.AFTSCRIntakeTemperature, SCRPerformanceTestString.AFTSCRIntakeTemperature),
+			(SCRPerformanceTestConstants.AFTOutletNOxRow, SCRPerformanceTestTokens.AFTOutletNOx, SCRPerformanceTestString.AFTOutletNOx),
+			(SCRPerformanceTestConstants.AFTDOCIntakeTemperatureRow, SCRPerformanceTestTokens.AFTDOCIntakeTemperature, SCRPerformanceTestString.AFTDOCIntakeTemperature),
+			(SCRPerformanceTestConstants.BarometricAirPressureRow, SCRPerformanceTestTokens.BarometricAirPressure, SCRPerformanceTestString.BarometricAirPressure),
+			(SCRPerformanceTestConstants.ExhaustVolumetricFlowrateRow, SCRPerformanceTestTokens.ExhaustVolumetricFlowrate, SCRPerformanceTestString.ExhaustVolumetricFlowrate),
+			(SCRPerformanceTestConstants.OEMAmbientAirTemperatureRow, SCRPerformanceTestTokens.OEMAmbientAirTemperature, SCRPerformanceTestString.OEMAmbientAirTemperature)
+		};
+
+		/// <summary>
+		/// The host asks whether the test runs.
+		/// </summary>
+		private bool IsTestActive()
+		{
+			return null != this._model && this._model.GetCurrentTestState() == SCRPerformanceTestState.Running;
+		}
+
+		/// <summary>
+		/// The host may leave the page once the test does not run.
+		/// </summary>
+		private bool CanExitTest()
+		{
+			return !this.IsTestActive();
+		}
+
+		/// <summary>
+		/// OnModelTestStopped(), call when the test has completed or stopped
+		/// </summary>
+		private void OnModelTestStopped(object sender, System.EventArgs e)
+		{
+			this._isRunning = false;
+		}
+
+		/// <summary>
+		/// The text of a string of the test, from its resources.
+		/// </summary>
+		private string GetText(SCRPerformanceTestString text)
+		{
+			return this._appLook.GetLocalizedString(text.ToString());
+		}
+
+		/// <summary>
+		/// Shows a line of the status area; the others stay as they are.
+		/// </summary>
+		private void UpdateStatusLine(int line, string text)
+		{
+			lock (this._statusLines)
+			{
+				this._statusLines[line] = text;
+				this._view.UpdateStatusArea(string.Join(Environment.NewLine, Array.FindAll(this._statusLines, shown => null != shown)));
+			}
+		}
+
+		private static int GetMonitorRow(string tokenId)
+		{
+			foreach (var monitor in MonitorRows)
+			{
+				if (monitor.Token == tokenId)
+				{
+					return monitor.Row;
+				}
+			}
+			return SCRPerformanceTestConstants.HeaderRow;
+		}
+
+		/// <summary>
+		/// The string of a test status: the strings follow the status names, not their numbers.
+		/// </summary>
+		private static SCRPerformanceTestString GetStatusString(SCRPerformanceTestStatus status)
+		{
+			SCRPerformanceTestString text;
+			if (status == SCRPerformanceTestStatus.INACTIVE)
+			{
+				return SCRPerformanceTestString.SCRPerformanceTestStopped;
+			}
+			if (status == SCRPerformanceTestStatus.ECM_PROHIBITED)
+			{
+				return SCRPerformanceTestString.SCRPerformanceStatus_ECMProhibited;
+			}
+			return Enum.TryParse("SCRPerformanceStatus_" + status, out text) ? text : SCRPerformanceTestString.NA;
+		}
+
+		private static SCRPerformanceTestString GetNOxOutStatusString(NOxOutTestStatus status)
+		{
+			SCRPerformanceTestString text;
+			return Enum.TryParse("NOxStatus_" + status, out text) ? text : SCRPerformanceTestString.NA;
+		}
+
+		private static SCRPerformanceTestString GetCatalystStatusString(SCRCatalystPerforamnceStatus status)
+		{
+			SCRPerformanceTestString text;
+			return Enum.TryParse("CatalystStatus_" + status, out text) ? text : SCRPerformanceTestString.NA;
+		}
+
+		/// <summary>
+		/// The intake NOx strings run in the order of NOxInTestStatus, from NOxInStatus_FAIL.
+		/// </summary>
+		private static SCRPerformanceTestString GetNOxInStatusString(NOxInTestStatus status)
+		{
+			return status >= NOxInTestStatus._SCR_COMPLETE_FAIL && status <= NOxInTestStatus._SCR_NOT_SUPPORTED
+				? (SCRPerformanceTestString)((int)status + (int)SCRPerformanceTestString.NOxInStatus_FAIL)
+				: SCRPerformanceTestString.NA;
+		}
+
 		#endregion
 	}
 }

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using CONMANEVENTSLib;
+using ECMTESTAPILib;
 using Torlalor.INSITE.CNL.Errors;
 using Torlalor.INSITE.CNL.Events.Proxies;
 using Torlalor.INSITE.CNL.Factory;
@@ -94,6 +95,18 @@ namespace Torlalor.AddInHost
             }
 
             Form form = (Form)page;
+            if (page is IECMTestPageOperation test)
+            {
+                // The shell starts and stops a test page from its own bar.
+                var bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
+                var start = new Button { Text = "Start" };
+                var stop = new Button { Text = "Stop" };
+                start.Click += delegate { test.StartTest(); };
+                stop.Click += delegate { test.StopTest(); };
+                bar.Controls.AddRange(new Control[] { start, stop });
+                form.Controls.Add(bar);
+                form.Height += bar.Height;
+            }
             form.FormClosed += delegate
             {
                 connectionEvents.Dispose();
