@@ -54,3 +54,25 @@ INSERT INTO Parameters VALUES (3352, 1, 3352, 'SYSTEM_ID', 3, NULL, NULL, NULL, 
 INSERT INTO Features VALUES (3429, 'System ID and Dataplate', 4, 1);
 INSERT INTO SubFeatures VALUES (3430, 3429, 'System ID');
 INSERT INTO SubFeatureParameters VALUES (3430, 3352);
+
+-- The aftertreatment SCR system cleaning test (040): the SCR intake temperature and its target
+-- (°C), the cleaning method (0 low/soot cleaning, 1 medium/desorb, 2 high/decoke), the engine
+-- state, the elapsed and minimum test time and the desorb and decoke timers (s), the moderate
+-- loading level (%), the test status (the device codes of the test's TestStatus), the
+-- aftertreatments the cleaning is enabled on (1 the first, 2 the second, 3 both) and the leg (the
+-- aftertreatment under test); the cleaning operation (212, known to the ECM by the test's name, as
+-- the code names none) takes the test state (0 start, 1 stop) and the leg. The engine speed
+-- (16782467) and the test state (16788037) are the engine start/stop override's.
+INSERT INTO Parameters VALUES (16817528, 1, 16817528, 'AFT_SCR_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 1000, 480, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827720, 1, 16827720, 'AFT_SCR_CLEANING_METHOD', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827722, 1, 16827722, 'AFT_SCR_CLEANING_ENGINE_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827723, 1, 16827723, 'AFT_SCR_TARGET_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', 0, 1000, 500, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827724, 1, 16827724, 'AFT_SCR_CLEANING_ELAPSED_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827725, 1, 16827725, 'AFT_SCR_CLEANING_MINIMUM_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1800, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827712, 1, 16827712, 'AFT_SCR_DESORB_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1800, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827714, 1, 16827714, 'AFT_SCR_DECOKE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 3600, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830159, 1, 16830159, 'AFT_SCR_MODERATE_LOADING_LEVEL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 40, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827731, 1, 16827731, 'AFT_SCR_CLEANING_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830839, 1, 16830839, 'AFT_SCR_CLEANING_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 3, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827124, 1, 16827124, 'AFT_SCR_CLEANING_LEG_NUMBER', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (212, 1, 212, 'AFT_SCR_SYSTEM_CLEANING_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

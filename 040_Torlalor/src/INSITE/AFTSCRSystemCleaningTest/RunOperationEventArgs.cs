@@ -2,6 +2,7 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
 {
   using Factory = Torlalor.INSITE.CNL.Factory;
   using System;
+  using Torlalor.JALNOTEC.AFTSCRSystemCleaningTest;
 
 #pragma warning disable SA1101 // Prefix local calls with this
 

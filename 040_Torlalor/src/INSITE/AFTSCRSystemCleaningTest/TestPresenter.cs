@@ -11,6 +11,8 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
   using Torlalor.INSITE.MessageLogger;
   using ECMTESTAPILib;
   using Torlalor.INSITE.Kernel.ECMServicesAPI;
+  using Torlalor.JALNOTEC.AFTSCRSystemCleaningTest;
+  using MessageBox = System.Windows.Forms.MessageBox;
 
   /// <summary>
   /// Presenter for the cleaning test: it starts and stops the test through the model, subscribes to
@@ -76,9 +78,36 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
 
     public void LoadUIPage()
     {
-      // The first argument picks the aftertreatment layout and the second passes the state of the
-      // checkbox for the other one.
-      view.Initialize(isAftiSelected ? SupportedAft.Cool : SupportedAft.Hot, isAftiSelected ? view.cbSupportedAftHot.Checked : view.cbSupportedAftCool.Checked);
+      // The texts, the aftertreatments the device supports and the grids with the values read
+      // from it.
+      view.SetTitle(stringProvider.GetValue(TestStrings.Title));
+      view.SetSubtitle(stringProvider.GetValue(TestStrings.Subtitle));
+      view.InitializeUI(stringProvider.GetValue(TestStrings.StatusHeader), stringProvider.GetValue(TestStrings.MonitorsHeader),
+        stringProvider.GetValue(TestStrings.Aftertreatment1), stringProvider.GetValue(TestStrings.Aftertreatment2));
+      view.SetMonitorGridHeader(stringProvider.GetValue(TestStrings.Col1), stringProvider.GetValue(TestStrings.Col2), stringProvider.GetValue(TestStrings.Col3));
+      view.SetComboBox(new List<string> { stringProvider.GetValue(TestStrings.Aftertreatment1), stringProvider.GetValue(TestStrings.Aftertreatment2), stringProvider.GetValue(TestStrings.Both) });
+      view.setDropDown(model.SupportedAft);
+      view.SetMonitorGridRowCount(model.SupportedMonitorParametersList.Count + 1);
+      for (int row = 1; row <= model.SupportedMonitorParametersList.Count; row++)
+      {
+        ParameterDisplayInfo info = model.GetParameterDisplayInfo(model.SupportedMonitorParametersList[row - 1]);
+        view.PopulateMonitorGrid(row, info.DisplayName, info.DisplayUnit);
+        view.UpdateMonitorGridParameterValue(row, model.GetDisplayValue(model.SupportedMonitorParametersList[row - 1]));
+      }
+      for (int row = 1; row <= model.AFT1ParameterList.Count; row++)
+      {
+        ParameterDisplayInfo info = model.GetParameterDisplayInfo(model.AFT1ParameterList[row - 1]);
+        view.PopulateAFT1MonitorGrid(row, info.DisplayName, info.DisplayUnit);
+        view.UpdateAFT1GridParameterValue(row, model.GetDisplayValue(model.AFT1ParameterList[row - 1]));
+      }
+      for (int row = 1; row <= model.AFT2ParameterList.Count; row++)
+      {
+        ParameterDisplayInfo info = model.GetParameterDisplayInfo(model.AFT2ParameterList[row - 1]);
+        view.PopulateAFT2MonitorGrid(row, info.DisplayName, info.DisplayUnit);
+      }
+      view.EnableAft1Grid(model.SupportedAft != SupportedAft.Aft2);
+      view.EnableAft2Grid(!model.IsSingleModule || model.SupportedAft == SupportedAft.Aft2);
+      view.UpdateStatusArea(stringProvider.GetValue(model.CheckTestStatus()), false);
     }
 
     public void enableStartButton(bool value)
@@ -96,6 +125,11 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     {
       // The timer is created before the argument checks, so it exists even when Init throws.
       this._ElapsedTimer = new Timer();
+      this._ElapsedTimer.Interval = 1000;
+      this._ElapsedTimer.Tick += timer1_Tick;
+      this.eventPublisher = new EventPublisher();
+      this.stringProvider = (ILocalizedStringProvider)CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0));
+      this.stringProvider.StringTable = TestResources.ResourceManager;
 
       if (errorDisplayValue == null)
       {
@@ -122,7 +156,7 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
       model.InitModel();
 
       // The cleaning method shows Medium until the controller reports one, and Start stays
-      // disabled until something enables it.
+      // disabled until an aftertreatment is chosen.
       view.SetValue(TestConstants.CleaningMethod, SupportedCleaningMethod.Medium.ToString());
 
       enableStartButton(false);
@@ -138,26 +172,35 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
       }
       else
       {
-        // Only the Start button for the current aftertreatment is disabled. It stays disabled even
-        // when RunDiagnosticTest returns an error.
-        if (isAftiSelected)
+        // Start stays disabled while the test runs; a refused start enables it again.
+        int selectedIndex = view.GetSelectedIndexFromComboBox();
+        isAftiSelected = selectedIndex == TestConstants.Aftertreatment2;
+        _IsAFT1Stopped = false;
+        view.StartBtnEnabled = false;
+        if (model.CheckPrecondition(selectedIndex) != TestState.Precondition)
         {
-          view.btnStartAFT2.Enabled = false;
+          view.UpdateStatusArea(stringProvider.GetValue(model.TestStatus), false);
+          enableStartButton(true);
+          return;
         }
-        else
-        {
-          view.btnStartAFT1.Enabled = false;
-        }
-        // The handlers are subscribed only on NoError. Every other TestError leaves the presenter
+        // The handlers are subscribed only when the test runs; otherwise the presenter stays
         // unsubscribed and IsTestRunning unchanged.
-        switch (model.RunDiagnosticTest())
+        switch (model.StartTest(selectedIndex))
         {
-          case TestError.NoError:
+          case TestState.Running:
             this.view.IsTestRunning = true;
+            this.view.DisableComboBox(false);
+            this.model.ResetStartRemainingTime();
+            this.view.SetPopUpDialog(stringProvider.GetValue(TestStrings.Msg3017title), stringProvider.GetValue(TestStrings.Msg3017),
+              stringProvider.GetValue(TestStrings.TimeRemaining), TimeSpan.FromSeconds(this.model.StartRemainingTime).ToString());
             eventPublisher.Subscribe(this, EventIDs.ECMTestCompleted, new EventHandler<ErrorOccurredEventArgs>(OnECMTestCompleteCallback));
             eventPublisher.Subscribe(this, EventIDs.ECMRunOperationEvent, new EventHandler<RunOperationEventArgs>(OnRunOperationCallback));
             eventPublisher.Subscribe(this, EventIDs.ECMTestStatusUpdated, new EventHandler<TestStatusUpdatedEventArgs>(OnECMTestStatusUpdatedCallback));
             eventPublisher.Subscribe(this, EventIDs.ECMMonitorUpdated, new EventHandler<MonitorUpdatedEventArgs>(OnECMMonitorUpdatedCallback));
+            break;
+          default:
+            view.UpdateStatusArea(stringProvider.GetValue(TestStrings.ReadOperationFailed), false);
+            enableStartButton(true);
             break;
         }
       }
@@ -165,7 +208,7 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
 
     public void StopTest()
     {
-      model.StopTest();
+      model.StopTest(view.GetSelectedIndexFromComboBox());
     }
 
     public void Unload()
@@ -209,19 +252,13 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
 
     private void OnRunOperationCallback(object o, RunOperationEventArgs s)
     {
-      switch (s.Error.Type)
+      switch (s.Error)
       {
-        case RunOperationEventError.ErrorType.OperationIDNoLongerExists:
-          // On OperationIDNoLongerExists, every monitor in the view's control group is stopped,
-          // because the operation they report on is gone.
-          ITestView testView = view as ITestView;
-          foreach (CMonitors monitor in (testView.BindingSource1.Parent).ECMControlGroup1.Monitors)
-          {
-            if (monitor != null)
-            {
-              monitor.Stop();
-            }
-          }
+        case RunOperationEventError.ReadOperationFailed:
+          // When the monitors can no longer be read, the test is stopped, which stops every
+          // monitor of the model.
+          view.UpdateStatusArea(stringProvider.GetValue(TestStrings.ReadOperationFailed), _IsAFT1Stopped);
+          model.StopTest(view.GetSelectedIndexFromComboBox());
           break;
       }
     }
@@ -232,26 +269,29 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     private void OnECMTestStatusUpdatedCallback(object o, TestStatusUpdatedEventArgs s)
     {
       int startRemainingTime = 0;
+      if (s.IsAFT1Stopped)
+        view.updateAft2Statusarea(stringProvider.GetValue(s.Status));
+      else
+        view.UpdateStatusArea(stringProvider.GetValue(s.Status), s.IsAFT1Stopped);
       switch (s.Status)
       {
         // Pending shows the stop control only while the first aftertreatment has not been stopped.
-        case TestStatus.Pending:/**< @brief Test status is Pending */
+        case TestStatus._TIS_OPERATION_INITIATED:/**< @brief Test status is Pending */
           _IsTestStopped = false;
           if (s.IsAFT1Stopped == false)
             view.IsStopAFTVisible = true;
           break;
-        case TestStatus.Succeeded:/**< @brief Test status is Succeeded */
-          // The first Succeeded only stops the first aftertreatment and sets _IsAFT1Stopped.
-          // Cleanup happens on the next Succeeded, so each run needs two Succeeded reports.
-          if (!_IsAFT1Stopped)
+        case TestStatus.TEST_PASS:/**< @brief Test status is Succeeded */
+          // With both aftertreatments the first pass stops the first one (the model then starts
+          // the second) and sets _IsAFT1Stopped; cleanup happens on the second one's pass.
+          if (!_IsAFT1Stopped && view.GetSelectedIndexFromComboBox() == TestConstants.Both)
           {
-            model.StopTest();
+            model.StopTest(TestConstants.Aftertreatment1);
             _IsAFT1Stopped = true;
             return;
           }
           EndRunningTest();
           view.ClearMonitorGrid();
-          view.CAFT2LSCRID.Clear();
           view.IsStopAFTVisible = false;
           this.model.ResetStartRemainingTime();
           view.UpdateStartRemainingTime();
@@ -259,7 +299,7 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
             enableStartButton(true);
           this._ElapsedTimer.Enabled = false;
           break;
-        case TestStatus.Running:// /**< @brief Test is running */
+        case TestStatus.ACTIVE:// /**< @brief Test is running */
           _IsTestStopped = false;
 
           // With the second aftertreatment selected, timing starts only within ±5 of the target
@@ -273,10 +313,9 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
             enableStartButton(false);
           }
           break;
-        case TestStatus.Failed: /**< @brief Test status is Failed, This does not stop the test */
+        case TestStatus.TEST_FAIL: /**< @brief Test status is Failed, This does not stop the test */
           int status = 0;
-          // GetParamValue always returns -1, so paramErrStatus is never 0 and this branch never
-          // runs. Only the Unload below takes effect.
+          // The elapsed time is read from the controller; a failed read skips the cleanup.
           int paramErrStatus = GetParamValue(TestConstants.ElapsedTestTime, false, out startRemainingTime);
           if (_IsTestStopped == false && paramErrStatus == 0)
           {
@@ -284,7 +323,6 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
             _IsTestStopped = true;
             EndRunningTest();
             view.ClearMonitorGrid();
-            view.CAFT2LSCRID.Clear();
             view.IsStopAFTVisible = false;
 
             if (status == 0 && startRemainingTime != this.model.MinimumTestTime)
@@ -316,9 +354,8 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
             double temparature;
             double newSCRTemparatures;
 
-            // Convert.ToInt32 throws FormatException on a non-integer reading such as "450.5". The
-            // double conversion above accepts it.
-            this.SCRTemparates = Convert.ToInt32(s.Value);
+            // A reading such as "450.5" is taken in whole degrees.
+            this.SCRTemparates = (int)sCRTemparates;
             view.SetIntakeValue(s.IsAFT1Stopped, TestConstants.AftertreatmentSCRIntakeTemperature, s.Value);
             // The range bounds use integer arithmetic and truncate. For a target of 500, the lower
             // bound is 430 and the upper bound is 565.
@@ -428,6 +465,10 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     /// This reads CleaningUserSelectable, but GetParamValue always returns -1, so only the error
     /// text is set.
     /// </summary>
+#if DESORB_BUTTON_LEFT_OUT
+    // The desorb button and the user-selectable notification below belong to a page control
+    // (ECMMonitors, BtnDesorbVisible/Enabled, IsUserSelectableBitSet, CNLExceptions) that exists
+    // in no part; nothing raises or calls them.
     void _pECMControl_UserSelectableChanged(object obj, System.EventArgs e)
     {
       if (isAftiSelected)
@@ -464,14 +505,24 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
       }
     }
 
+#endif
+
     /// <summary>
-    /// Placeholder that always returns -1 and sets u to -1, so callers always take their error
-    /// path.
+    /// Reads a parameter's value from the controller through the model: 0 and the value, or -1
+    /// (and -1) when it cannot be read.
     /// </summary>
     private int GetParamValue(string o, bool s, out int u)
     {
-      u = -1;
-      return -1;
+      try
+      {
+        u = (int)Convert.ToDouble(model.GetDisplayValue(o), System.Globalization.CultureInfo.InvariantCulture);
+        return 0;
+      }
+      catch (Exception)
+      {
+        u = -1;
+        return -1;
+      }
     }
     private void UnsubScribed()
     {
@@ -483,7 +534,7 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     private void timer1_Tick(object sender, EventArgs e)
     {
       // The countdown drops by one per tick, and only while the model reports Running.
-      if (TestStatus.Running == model.ETestStatus)
+      if (TestStatus.ACTIVE == model.TestStatus)
       {
         this.model.StartRemainingTime -= 1;
         this.view.UpdateStartRemainingTime();
@@ -504,23 +555,23 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
       
       //reset IsRunning variable
       this.view.IsTestRunning = false;
-      // IsTestRunning was set to false on the line above, so the stop control is always made
-      // visible here.
-      view.IsStopAFTVisible = !this.view.IsTestRunning;
+      view.IsStopAFTVisible = this.view.IsTestRunning;
+      view.DisableComboBox(true);
+      view.CloseWarningPopUpDialog();
 
       //set Status Strip text
       if ((_IsECMDisconnected == true) && this._ElapsedTimer.Enabled == false)
       {
         this.view.StatusStripText = stringProvider.GetValue(Strings.TestCompletedMessage); ;
         // Write to message log
-        MessageLogger.MessageLogWriteLine(MessageType.Information, stringProvider.GetValue(Strings.TestCompletedMessage));
+        Logger.Log(MessageType.Info, stringProvider.GetValue(Strings.TestCompletedMessage));
 
       }
       else if ((_IsECMDisconnected == false))
       {
         this.view.StatusStripText = stringProvider.GetValue(Strings.BtnStop_Click);
         // Write to message log
-        MessageLogger.MessageLogWriteLine(MessageType.Information, stringProvider.GetValue(Strings.BtnStop_Click));
+        Logger.Log(MessageType.Info, stringProvider.GetValue(Strings.BtnStop_Click));
 
       }
 
@@ -529,14 +580,14 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
       {
         this.view.StatusStripText = stringProvider.GetValue(Strings.TestCompletedMessage);
         // Write to message log
-        MessageLogger.MessageLogWriteLine(MessageType.Information, stringProvider.GetValue(Strings.TestCompletedMessage));
+        Logger.Log(MessageType.Info, stringProvider.GetValue(Strings.TestCompletedMessage));
       }
 
       else
       {
         this.view.StatusStripText = stringProvider.GetValue(Strings.TestFailedMessage);
         // Write to message log
-        MessageLogger.MessageLogWriteLine(MessageType.Error, stringProvider.GetValue(Strings.TestFailedMessage));
+        Logger.Log(MessageType.Error, stringProvider.GetValue(Strings.TestFailedMessage));
 
       }
 
@@ -548,26 +599,24 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
 
       if (isAftiSelected)
       {
-        // The second aftertreatment is stopped only when the model is NOT_RUNNING. Any other state
+        // The second aftertreatment is stopped only when the model is Stopped. Any other state
         // returns without stopping it.
-        if (model.TestState != TestState.NOT_RUNNING)
+        if (model.CurrentTestState != TestState.Stopped)
           return;
-        model.StopTest();
-        view.AddMonitors("16827709");
+        model.StopTest(TestConstants.Aftertreatment2);
       }
       else
 
       {
-        switch (model.TestState)
+        switch (model.CurrentTestState)
         {
-          case TestState.NOT_RUNNING:
-            model.StopTest();
-            view.AddMonitors("16827709");
+          case TestState.Stopped:
+            model.StopTest(view.GetSelectedIndexFromComboBox());
             break;
 
-          // While monitors are still updating, the test is stopped but no monitors are re-added.
-          case TestState.RUNNING_UPDATE_MONITORS:
-            this.model.StopTest();
+          // While monitors are still updating, the test is stopped.
+          case TestState.Running:
+            this.model.StopTest(view.GetSelectedIndexFromComboBox());
             break;
         }
       }

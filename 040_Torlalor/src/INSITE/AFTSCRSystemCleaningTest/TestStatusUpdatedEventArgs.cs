@@ -1,6 +1,7 @@
 namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
 {
   using System;
+  using Torlalor.JALNOTEC.AFTSCRSystemCleaningTest;
 
   /// <summary>
   /// Event Arguments for Monitored Test Status Update events.

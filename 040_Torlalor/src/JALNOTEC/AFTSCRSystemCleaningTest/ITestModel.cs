@@ -1,5 +1,7 @@
 using Torlalor.JALNOTEC.CNL.Localization;
 using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.AFTSCRSystemCleaningTest;
 using System;
 using System.Collections.Generic;
 
@@ -158,5 +160,63 @@ namespace Torlalor.JALNOTEC.AFTSCRSystemCleaningTest
         /// stores test configuration provided
         /// </summary>
         SupportedAft SupportedAft { get; set; }
+
+        /// <summary>
+        /// Reads the test's configuration from the device (supported aftertreatment units, monitor
+        /// lists, minimum test time) before the page is loaded.
+        /// </summary>
+        void InitModel();
+
+        /// <summary>
+        /// Minimum time (s) the cleaning must run, as the device gives it for the cleaning method.
+        /// </summary>
+        int MinimumTestTime { get; set; }
+
+        /// <summary>
+        /// Time (s) left until the minimum test time is reached.
+        /// </summary>
+        int StartRemainingTime { get; set; }
+
+        /// <summary>
+        /// Sets the time left back to the minimum test time.
+        /// </summary>
+        void ResetStartRemainingTime();
+
+        /// <summary>
+        /// Lower and upper spread of the SCR intake temperature around its target.
+        /// </summary>
+        int SCRTempRange1 { get; set; }
+
+        int SCRTempRange2 { get; set; }
+
+        /// <summary>
+        /// Sets the lower spread back to none.
+        /// </summary>
+        void ResetSCRTempRange1();
+
+        /// <summary>
+        /// Target SCR intake temperature the device reports.
+        /// </summary>
+        int TargetAftertreatmentSCRIntakeTemperature { get; set; }
+
+        /// <summary>
+        /// The last SCR intake temperature found within the target range.
+        /// </summary>
+        int TemparatureRange1Count { get; set; }
+
+        /// <summary>
+        /// The cleaning method the device reports.
+        /// </summary>
+        SupportedCleaningMethod CleaningMethod { get; set; }
+
+        /// <summary>
+        /// Sets the minimum test time to the cleaning time of a cleaning method.
+        /// </summary>
+        void ResetCleaningTime(SupportedCleaningMethod cleaningMethod);
+
+        /// <summary>
+        /// Counts down once for each elapsed-time report past the minimum test time.
+        /// </summary>
+        int NetTimerValue { get; set; }
     }
 }

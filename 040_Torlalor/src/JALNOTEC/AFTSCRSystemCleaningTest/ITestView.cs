@@ -1,4 +1,4 @@
-using Torlalor.JALNOTEC.CNL.Errors;
+using Torlalor.INSITE.CNL.Errors;
 using System;
 using System.Collections.Generic;
 
@@ -201,5 +201,81 @@ namespace Torlalor.JALNOTEC.AFTSCRSystemCleaningTest
         /// Aft1 offers a single unit, while both lets the user choose either unit or both.
         /// </summary>
         void setDropDown(SupportedAft aft);
+
+        /// <summary>
+        /// Turns the start button on or off.
+        /// </summary>
+        void EnableStartButton(bool value);
+
+        /// <summary>
+        /// Whether the start button can be used.
+        /// </summary>
+        bool StartBtnEnabled { get; set; }
+
+        /// <summary>
+        /// Whether the stop button can be used.
+        /// </summary>
+        bool IsStopAFTVisible { get; set; }
+
+        /// <summary>
+        /// Whether a test runs; a running test keeps the page open.
+        /// </summary>
+        bool IsTestRunning { get; set; }
+
+        /// <summary>
+        /// The text of the page's status strip.
+        /// </summary>
+        string StatusStripText { get; set; }
+
+        /// <summary>
+        /// Shows a value in the row of its parameter, in the monitor grid or the grid of the
+        /// aftertreatment under test; with a display name, that name goes into the row too.
+        /// </summary>
+        void SetValue(string parameterId, string value);
+
+        void SetValue(string displayName, string parameterId, string value);
+
+        /// <summary>
+        /// Shows an SCR intake temperature (or its target) of the first or, once it has stopped,
+        /// the second aftertreatment.
+        /// </summary>
+        void SetIntakeValue(bool isAft1Stopped, string parameterId, string value);
+
+        /// <summary>
+        /// Shows the model's time left until the minimum test time.
+        /// </summary>
+        void UpdateStartRemainingTime();
+
+        /// <summary>
+        /// Clears the values of the monitor and aftertreatment grids.
+        /// </summary>
+        void ClearMonitorGrid();
+
+        /// <summary>
+        /// Whether the SCR intake temperature, the SCR temperature, the hydrocarbon level and the
+        /// elapsed time are still wanted from the running test.
+        /// </summary>
+        bool IsIntakeRequired { get; set; }
+
+        bool IsSCRRequired { get; set; }
+
+        bool IsCummulativeHCRequired { get; set; }
+
+        bool IsElapsedTimeRequired { get; set; }
+
+        /// <summary>
+        /// Set once an SCR intake temperature within the target range has been shown.
+        /// </summary>
+        bool IsSCRParamUploaded { get; set; }
+
+        /// <summary>
+        /// Set once the SCR temperature is within its target range.
+        /// </summary>
+        bool IsTemperatureVisible { get; set; }
+
+        /// <summary>
+        /// Set once an elapsed time has been shown.
+        /// </summary>
+        bool IsOutputPageUploaded { get; set; }
     }
 }
