@@ -4,7 +4,6 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
   using System.Collections.Generic;
   using System.Globalization;
   using System.Runtime.InteropServices;
-  using System.Threading;
   using Torlalor.INSITE.CNL.Common;
   using Torlalor.INSITE.CNL.Events;
   using Torlalor.INSITE.CNL.Factory;
@@ -34,7 +33,7 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     private readonly List<IMonitor> runningMonitors = new List<IMonitor>();
     private IECUDataService dataService;
     private IMonitorManager monitorManager;
-    private SynchronizationContext uiContext;
+    private System.Windows.Forms.Control uiThread;
     private int runningIndex;
     private SupportedCleaningMethod cleaningTimeMethod = (SupportedCleaningMethod)(-1);
 
@@ -123,6 +122,8 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
         {
           this.monitorManager.DataChanged -= this.OnMonitorDataChanged;
         }
+
+        this.uiThread?.Dispose();
       }
       catch (Exception ex)
       {
@@ -138,7 +139,8 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     /// </summary>
     public void InitModel()
     {
-      this.uiContext = SynchronizationContext.Current;
+      this.uiThread = new System.Windows.Forms.Control();
+      this.uiThread.CreateControl();
       this.monitorParameters.Clear();
       this.monitorParameters.AddRange(new[] { TestConstants.EngineSpeed, TestConstants.CleaningMethod, TestConstants.EngineState, TestConstants.MinimumTestTime, TestConstants.TargetAftertreatmentSCRIntakeTemperature });
       this.aft1Parameters.Clear();
@@ -472,11 +474,11 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
       string value = Convert.ToString(e.Value, CultureInfo.InvariantCulture);
       if (e.ParameterToken == TestTokens.TestStatus)
       {
-        this.TestStatus = (TestStatus)Convert.ToInt32(e.Value, CultureInfo.InvariantCulture);
+        this.TestStatus = (TestStatus)(int)Convert.ToDouble(value, CultureInfo.InvariantCulture);
       }
       else if (e.ParameterToken == TestConstants.TargetAftertreatmentSCRIntakeTemperature)
       {
-        this.TargetAftertreatmentSCRIntakeTemperature = Convert.ToInt32(e.Value, CultureInfo.InvariantCulture);
+        this.TargetAftertreatmentSCRIntakeTemperature = (int)Convert.ToDouble(value, CultureInfo.InvariantCulture);
       }
 
       MonitorUpdatedEventArgs args = new MonitorUpdatedEventArgs(e.ParameterToken, value, this.IsAFT1Stopped);
@@ -508,14 +510,14 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     /// </summary>
     private void Raise(Action raise)
     {
-      SynchronizationContext context = this.uiContext;
-      if (context == null || context == SynchronizationContext.Current)
+      System.Windows.Forms.Control control = this.uiThread;
+      if (control == null || !control.InvokeRequired)
       {
         raise();
       }
-      else
+      else if (!control.IsDisposed)
       {
-        context.Post(state => raise(), null);
+        control.BeginInvoke(raise);
       }
     }
   }

@@ -450,9 +450,9 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
             break;
 
           case TestConstants.TestStatus:
-            // A status delivered as a monitor value is passed to the status handler with
-            // IsAFT1Stopped set to false.
-            this.OnECMTestStatusUpdatedCallback(o, new TestStatusUpdatedEventArgs((TestStatus)Convert.ToInt32(s.Value), false));
+            // A status delivered as a monitor value is passed to the status handler with the
+            // aftertreatment it belongs to.
+            this.OnECMTestStatusUpdatedCallback(o, new TestStatusUpdatedEventArgs((TestStatus)Convert.ToInt32(s.Value), s.IsAFT1Stopped));
             break;
 
           default:

@@ -28,7 +28,7 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
     public TestStatusUpdatedEventArgs(TestStatus status, bool isAft1Stopped)
     {
       this.Status = status;
-      // Monitor-based status updates always pass false here.
+      // True when the status is the second aftertreatment's.
       this.IsAFT1Stopped = isAft1Stopped;
     }
 

@@ -307,11 +307,13 @@ public sealed partial class TestView : ECMTestPage, IHelpInformation, ECMTESTAPI
         return aftComboBox.SelectedItem == null ? -1 : aftNames.IndexOf((string)aftComboBox.SelectedItem);
     }
     /// <summary>
-    /// The argument is an enabled flag: true lets the aftertreatment be chosen.
+    /// The argument is an enabled flag: true lets the aftertreatment be chosen (and, with one
+    /// chosen, the test start).
     /// </summary>
     public void DisableComboBox(bool isEnabled)
     {
         aftComboBox.Enabled = isEnabled;
+        OnLoadComboBox(aftComboBox, EventArgs.Empty);
     }
     public void SetPopUpDialog(string title, string warningMessage, string timeRemaingLabel, string timeRemaingTextValue)
     {
