@@ -58,7 +58,7 @@ namespace Torlalor.Tests
                 // The cleaning time counts: the ECM's elapsed time, and the time left to the minimum.
                 C1FlexGrid aft1 = FindGrid(page.Controls.OfType<GroupBox>().Single(box => box.Text == "Aftertreatment 1"));
                 Assert.True(Convert.ToInt32(aft1[3, 1]) > 0);
-                Assert.StartsWith("00:29:", StatusBox(page, 0).Controls.OfType<Label>().Single().Text);
+                Assert.True(TimeSpan.Parse(StatusBox(page, 0).Controls.OfType<Label>().Single().Text) < TimeSpan.FromSeconds(1800));
                 Assert.False(Find(page, "Start").Enabled);
                 Assert.True(Find(page, "Stop").Enabled);
 

@@ -55,8 +55,8 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
 
     public TestPresenter(ITestView testView)
     {
-      // Starts with the first aftertreatment selected, so LoadUIPage opens the Hot layout until
-      // isAftiSelected is set.
+      // Starts with the first aftertreatment selected; StartTest sets isAftiSelected when the
+      // second is chosen.
       isAftiSelected = false;
       this.view = testView;
     }
@@ -461,11 +461,10 @@ namespace Torlalor.INSITE.AFTSCRSystemCleaningTest
       }
     }
 
-    /// <summary>
-    /// This reads CleaningUserSelectable, but GetParamValue always returns -1, so only the error
-    /// text is set.
-    /// </summary>
 #if DESORB_BUTTON_LEFT_OUT
+    /// <summary>
+    /// This reads CleaningUserSelectable and shows the desorb button when the bit allows it.
+    /// </summary>
     // The desorb button and the user-selectable notification below belong to a page control
     // (ECMMonitors, BtnDesorbVisible/Enabled, IsUserSelectableBitSet, CNLExceptions) that exists
     // in no part; nothing raises or calls them.
