@@ -68,8 +68,8 @@ namespace Torlalor.INSITE.AFTDosingLearnReset
 		event EventHandler<ModelArgs> SetModel;
 		event EventHandler<InitArgs> OnInit;
 		/// <summary>
-		/// Raised when the user asks for a reset; the handler should check the key state and show
-		/// ShowKeyOffMessage rather than reset while the key is on.
+		/// Raised when the user asks for a reset; the handler runs it and, once the ECM has taken
+		/// it, shows ShowKeyOffMessage, as the reset is not actioned while the key is on.
 		/// </summary>
 		event EventHandler OnResetClicked;
 		#endregion

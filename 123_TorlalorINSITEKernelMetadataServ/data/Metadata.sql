@@ -85,3 +85,7 @@ INSERT INTO Parameters VALUES (16790569, 1, 16790569, 'BAROMETRIC_AIR_PRESSURE',
 INSERT INTO Parameters VALUES (16823942, 1, 16823942, 'EXHAUST_VOLUMETRIC_FLOWRATE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11803', 0, 5000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16783439, 1, 16783439, 'OEM_AMBIENT_AIR_TEMPERATURE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '3', -40, 80, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (87, 1, 87, 'AFT_SCR_PERFORMANCE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- AFT dosing learn reset (017): the reset operation (0x00170001, known to the ECM by its name),
+-- which takes no argument. The add-in names no id, so it carries the feature's name.
+INSERT INTO Parameters VALUES (1507329, 1, 1507329, 'AFT_DOSING_LEARN_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
