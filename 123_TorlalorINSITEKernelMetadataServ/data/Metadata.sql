@@ -106,3 +106,7 @@ INSERT INTO Parameters VALUES (16827731, 1, 16827731, 'AFT_SCR_CLEANING_TEST_STA
 INSERT INTO Parameters VALUES (16830839, 1, 16830839, 'AFT_SCR_CLEANING_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 3, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16827124, 1, 16827124, 'AFT_SCR_CLEANING_LEG_NUMBER', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (212, 1, 212, 'AFT_SCR_SYSTEM_CLEANING_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- AFT dosing learn reset (017): the reset operation (0x00170001, known to the ECM by its name),
+-- which takes no argument. The add-in names no id, so it carries the feature's name.
+INSERT INTO Parameters VALUES (1507329, 1, 1507329, 'AFT_DOSING_LEARN_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
