@@ -1,6 +1,9 @@
 namespace Torlalor.INSITE.AdefSystemLeakTest
 {
-	public enum AdefSystemLeakTestError
+	/// <summary>
+	/// The test's error ids; the error objects the logic reports are AdefSystemLeakTestError.
+	/// </summary>
+	public enum AdefSystemLeakTestErrorId
 	{
 		/// <summary>
 		/// The members that follow count up to 42003, so inserting one here renumbers the later

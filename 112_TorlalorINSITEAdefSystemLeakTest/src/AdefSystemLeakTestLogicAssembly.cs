@@ -13,6 +13,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Globalization;
 using C1.Win.C1FlexGrid;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Torlalor.INSITE.AdefSystemLeakTest
 {
@@ -446,6 +447,9 @@ namespace Torlalor.INSITE.AdefSystemLeakTest
                         // start/stop and response tokens registered in StartTest have no case here
                         // and are ignored.
                         OnMonitorUpdated(e.Parameters.ParameterId, e.Parameters.Value);
+                        // A new test status is evaluated: a final result ends the test.
+                        if (e.Parameters.ParameterId == AdefSystemLeakTestToken.TestStatus)
+                            GetTestStatus();
                         break;
                     case AdefSystemLeakTestToken.TestEnable:
                         {

@@ -1,4 +1,5 @@
 using System;
+using Torlalor.INSITE.CNL.Common.Enums;
 using Torlalor.INSITE.CNL.Errors;
 using Torlalor.INSITE.CNL.Events;
 using Torlalor.INSITE.CNL.Factory;

@@ -1,9 +1,10 @@
 namespace Torlalor.INSITE.AdefSystemLeakTest
 {
 	/// <summary>
-	/// Start is 0 and Stop is 1, so inserting a member above either would change its value.
+	/// The values of the test's start/stop command. Start is 0 and Stop is 1, so inserting a
+	/// member above either would change its value.
 	/// </summary>
-	public enum AdefTestState
+	public enum AdefTestCommand
 	{
 		Start,
 		Stop

@@ -54,3 +54,20 @@ INSERT INTO Parameters VALUES (3352, 1, 3352, 'SYSTEM_ID', 3, NULL, NULL, NULL, 
 INSERT INTO Features VALUES (3429, 'System ID and Dataplate', 4, 1);
 INSERT INTO SubFeatures VALUES (3430, 3429, 'System ID');
 INSERT INTO SubFeatureParameters VALUES (3430, 3352);
+
+-- The ADEF system leak test (112): the test's enable (1 enabled), counts and status (0 not
+-- started, 2 under way, 1 passed, -1 failed), the DEF doser state (a DoserState number) and the
+-- DEF pressure (kPa) it monitors; its start/stop command (written: 0 start, 1 stop) and the
+-- command's response (0 success); the ECM code, SO number, engine distance (km) and engine run
+-- time (s) of its external file data. The part names the ids, not the names.
+INSERT INTO Parameters VALUES (16824033, 1, 16824033, 'ADEF_SYSTEM_LEAK_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16806694, 1, 16806694, 'ADEF_SYSTEM_LEAK_TEST_COUNTS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824072, 1, 16824072, 'ADEF_SYSTEM_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', -1, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16823953, 1, 16823953, 'DEF_DOSER_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 15, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16808328, 1, 16808328, 'DEF_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 900, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040360, 1, 1040360, 'ADEF_SYSTEM_LEAK_TEST_START_STOP', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040363, 1, 1040363, 'ADEF_SYSTEM_LEAK_TEST_RESPONSE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16777346, 1, 16777346, 'ECM_CODE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16785851, 1, 16785851, 'SO_NUMBER', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16789270, 1, 16789270, 'ENGINE_DISTANCE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11202', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16777244, 1, 16777244, 'ENGINE_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
