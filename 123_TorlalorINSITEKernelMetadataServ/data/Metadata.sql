@@ -54,3 +54,11 @@ INSERT INTO Parameters VALUES (3352, 1, 3352, 'SYSTEM_ID', 3, NULL, NULL, NULL, 
 INSERT INTO Features VALUES (3429, 'System ID and Dataplate', 4, 1);
 INSERT INTO SubFeatures VALUES (3430, 3429, 'System ID');
 INSERT INTO SubFeatureParameters VALUES (3430, 3352);
+
+-- AFT SCR maintenance (006, through the ConMan worker of 187): the feature's status, the replaced
+-- component the AFT RCM reset takes (its input) and the two operations (known to the ECM by their
+-- names): SYS_RESET and the AFT RCM reset, which carries the feature's name as the code names none.
+INSERT INTO Parameters VALUES (393217, 1, 393217, 'AFT_SCR_MAINTENANCE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 14, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (393218, 1, 393218, 'AFT_SCR_REPLACED_COMPONENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 8, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (393220, 1, 393220, 'SYS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (393221, 1, 393221, 'AFT SCR Maintenance', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -14,5 +14,6 @@ public enum ConnectionTypesEnum
 	CT_Image,
 	CT_PCL_PJ1939,
 	CT_PCL_UDS,
-	CT_Image_Print
+	CT_Image_Print,
+	KERNEL_CONNECTION
 }

@@ -9,6 +9,7 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using CONMANEVENTSLib;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using Torlalor.JALNOTEC.AFTSCRMaintenance;
 
 namespace Torlalor.INSITE.AFTSCRMaintenance
 {
@@ -123,6 +124,9 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         //Represents the INSITE Kernel's Class Registry
         private IECMServices kernelServices;
         private IDataService dataService;
+
+        //Represents the feature's ECM on the kernel's connection.
+        private ECM ecm;
         #endregion
 
         #region Properties
@@ -134,6 +138,22 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return (ConnectionTypesEnum)ECM.GetConnectedConnectionType(); }
+        }
+
+        /// <summary>
+        /// The feature's ECM: the connection and ECU the host gave the helper.
+        /// </summary>
+        public ECM ECM
+        {
+            get { return ecm ?? (ecm = new ECM(ECMServices, ConnectionId, ModuleId)); }
+        }
+
+        /// <summary>
+        /// The connection to the feature's ECM.
+        /// </summary>
+        public IConnectionManager ConnectionManager
+        {
+            get { return ECM; }
         }
         #endregion
 
@@ -147,6 +167,8 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Init(string regKeyPath)
         {
+            //The INSITE Kernel is the one the host handed the helper.
+            KernelInitializer.Kernel = ECMServices;
             // Order matters: kernelServices must be set before CreateManagedObject. If the kernel
             // does not implement IECMServices, the as-cast gives null and the create call throws.
             try
@@ -330,7 +352,9 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         /// <version>1.0.0</version>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ConnectionInterrupted()
-        {            
+        {
+            //The ECM no longer answers: the user is told.
+            OnErrorOccurred(FeatureError.ECMCommunicationError);
         }
 
         /// <summary>
@@ -339,7 +363,9 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         /// <version>1.0.0</version>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ConnectionRestored()
-        {            
+        {
+            //The ECM answers again: no error, the user may reset again.
+            OnErrorOccurred(FeatureError.NoError);
         }
 
         /// <summary>
@@ -349,6 +375,12 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowKeyOffMessage()
         {
+            //A completed replacement takes effect at the next key cycle: the user is told to turn the key off.
+            FeatureStatus status = CheckStatus();
+            if (status >= FeatureStatus.AFTIntakeNOxSensorReplacementComplete && status <= FeatureStatus.AFTOutletNOxSensorReplacementComplete)
+            {
+                ShowMessageBox(Torlalor.Insite.AFTSCRMaintenance.Properties.Resources.ResourceManager.GetString("sf_keyoff_message"));
+            }
         }
         #endregion
     }

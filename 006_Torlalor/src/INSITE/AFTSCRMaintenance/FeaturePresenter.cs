@@ -8,9 +8,13 @@ using Torlalor.INSITE.MessageLogger;
 using Torlalor.Insite.AFTSCRMaintenance.Properties;
 using ECMSERVICESAPILib;
 using System.Runtime.CompilerServices;
+using Torlalor.JALNOTEC.AFTSCRMaintenance;
 
 namespace Torlalor.INSITE.AFTSCRMaintenance
 {
+    // In the one library, the global namespace Resources (150's) would hide the feature's resources.
+    using Resources = Torlalor.Insite.AFTSCRMaintenance.Properties.Resources;
+
     /// <summary>
     /// Class that represents a Presenter-First(MVP) implementation of the
     /// SCRLevelMaintenance feature. 
@@ -42,7 +46,7 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         private object logMgr;
 
         /// <summary>
-        /// Holds whatever status a caller assigns. Nothing in this class writes it.
+        /// The status the ECM reported at the last reset's check.
         /// </summary>
         private FeatureStatus currentstatus;
         #endregion
@@ -188,6 +192,30 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         }
 
         /// <summary>
+        /// Performs the reset for the replacement option the user chose (the view's
+        /// ResetButtonClickedEvent), shows whether the ECM took it and, when the inducement check
+        /// is chosen, the feature's status the ECM reports; then the key off message if the
+        /// feature needs it.
+        /// </summary>
+        /// <param name="replacementOption">The replacement option string.</param>
+        public void ResetButtonClicked(string replacementOption)
+        {
+            this.featureView.AllowUserEdits(false);
+            int result = featureModel.PerformReset(GetSCRLevelFileReplacementType(replacementOption));
+            string status = result == (int)ModuleCommandMessageReturnCodes.kMessageDelivered
+                ? Resources.ResourceManager.GetString("sf_status_reset_sent", Resources.Culture)
+                : string.Format(Resources.ResourceManager.GetString("sf_status_reset_failed", Resources.Culture), result);
+            if (this.featureView.InducementChecked)
+            {
+                Currentstatus = featureModel.CheckStatus();
+                status += Environment.NewLine + (Resources.ResourceManager.GetString("sf_featurestatus_" + Currentstatus, Resources.Culture) ?? "#" + (int)Currentstatus);
+            }
+            this.featureView.UpdateStatusArea(status);
+            featureModel.ShowKeyOffMessage();
+            this.featureView.AllowUserEdits(true);
+        }
+
+        /// <summary>
         /// Called when [error occurred in engine operation].
         /// </summary>
         /// <param name="o">The o.</param>
@@ -248,6 +276,12 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Unload()
         {
+            //The model's errors no longer reach this presenter.
+            if (this.featureModel != null)
+            {
+                this.featureModel.ErrorOccurred -= new EventHandler<ErrorOccurredEventArgs>(this.ErrorOccurred);
+                this.featureModel.ErrorOccurredInOperation -= new EventHandler<RunOperationEventArgs>(this.ErrorOccurredInEngineOperation);
+            }
         }
 
         /// <summary>

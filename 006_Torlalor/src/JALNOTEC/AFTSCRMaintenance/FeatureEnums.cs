@@ -42,6 +42,11 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// SCR Component is already replaced(Can't repeat the same procedure as last time if feature is rerun)
         /// </summary>
         ProhibitedSameComponentReplace = 14,
+
+        /// <summary>
+        /// The status could not be checked (no answer from the ECM); no value the ECM reports
+        /// </summary>
+        NotAttemptedFault = -1,
     }
 
     /// <summary>
@@ -69,6 +74,18 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// Aftertreatment Intake NOx Sensor Replacement was selected
         /// </summary>
         AftertreatmentIntakeNoxSensorReplacement = 8,
+        /// <summary>
+        /// Replace all was selected: a system reset (SYS_RESET) instead of an AFT RCM reset
+        /// </summary>
+        ReplaceAll = 1,
+        /// <summary>
+        /// The second replacement option of the INSITE page
+        /// </summary>
+        ReplaceNeverAttained = 2,
+        /// <summary>
+        /// The third replacement option of the INSITE page
+        /// </summary>
+        ReplaceGenericName = 3,
     }
 
 
@@ -91,5 +108,34 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// Failed to Enforce the Feature Status Enum  (Read Parameter)
         /// </summary>
         FailedToReadFeatureStatusEnum = 48001,
+
+        /// <summary>
+        /// No error: the INSITE page's name of None
+        /// </summary>
+        NoError = None,
+        /// <summary>
+        /// The ECM could not be reached
+        /// </summary>
+        ECMCommunicationError = 1,
+        /// <summary>
+        /// The ECM answered with an error
+        /// </summary>
+        ECMResponseError = 2,
+        /// <summary>
+        /// The CSS response was an error
+        /// </summary>
+        ECMCommunicationErrorCSS = 3,
+        /// <summary>
+        /// The EGR response was an error
+        /// </summary>
+        ECMCommunicationErrorEGR = 4,
+        /// <summary>
+        /// The urea (DEF) response was an error
+        /// </summary>
+        ECMCommunicationErrorUREA = 5,
+        /// <summary>
+        /// The DEF type is not compatible
+        /// </summary>
+        ECMCommunicationErrorDEF = 6,
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Torlalor.JALNOTEC.CNL.Errors;
 using ECMSERVICESAPILib;
+using Torlalor.INSITE.AFTSCRMaintenance;
 
 namespace Torlalor.JALNOTEC.AFTSCRMaintenance
 {
@@ -92,6 +93,47 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// Sets the Combobox Values of the UI
         /// </summary>
         void SetComboboxValues();
+
+        /// <summary>
+        /// Shows the UI on a kernel connection: the reset is not offered
+        /// </summary>
+        void ShowKernelConnectionViewState();
+
+        /// <summary>
+        /// Shows the UI on a connection to an ECM
+        /// </summary>
+        void ShowConnectedViewState();
+
+        /// <summary>
+        /// Enables or disables the inducement (status) check after the reset
+        /// </summary>
+        bool PerformInducementCheckEnabled { set; }
+
+        /// <summary>
+        /// Enables or disables the reset button
+        /// </summary>
+        bool PerformResetEnabled { set; }
+
+        /// <summary>
+        /// Sets the text of the reset button
+        /// </summary>
+        string PerformResetText { set; }
+
+        /// <summary>
+        /// Whether the inducement (status) check is chosen
+        /// </summary>
+        bool InducementChecked { get; set; }
+
+        /// <summary>
+        /// The text of the replacement option selected in the combobox
+        /// </summary>
+        string CfgReplacementOptionsComboBox { get; }
+
+        /// <summary>
+        /// Lets the user change the options and reset, or not
+        /// </summary>
+        /// <param name="allow"></param>
+        void AllowUserEdits(bool allow);
     }
 
     /// <summary>
