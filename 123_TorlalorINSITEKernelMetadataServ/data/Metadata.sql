@@ -55,10 +55,37 @@ INSERT INTO Features VALUES (3429, 'System ID and Dataplate', 4, 1);
 INSERT INTO SubFeatures VALUES (3430, 3429, 'System ID');
 INSERT INTO SubFeatureParameters VALUES (3430, 3352);
 
--- AFT SCR maintenance (006, through the ConMan worker of 187): the feature's status, the replaced
--- component the AFT RCM reset takes (its input) and the two operations (known to the ECM by their
--- names): SYS_RESET and the AFT RCM reset, which carries the feature's name as the code names none.
-INSERT INTO Parameters VALUES (393217, 1, 393217, 'AFT_SCR_MAINTENANCE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 14, 0, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (393218, 1, 393218, 'AFT_SCR_REPLACED_COMPONENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 8, 0, NULL, NULL, 0);
+-- AFT SCR maintenance v2 (021): the feature status (a FeatureStatus number: 0 inactive, 8 engine
+-- running, 10-13 a replacement complete, 14 the same component again) and the reset operation
+-- (0x00210004, known to the ECM by its name), which takes the replaced component (5-8) as its
+-- argument. The add-in names no ids, so they carry the feature's name.
+INSERT INTO Parameters VALUES (2162689, 1, 2162689, 'AFT_SCR_MAINTENANCE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 14, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2162690, 1, 2162690, 'AFT_SCR_MAINTENANCE_REPLACEMENT_TYPE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 5, 8, 5, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2162692, 1, 2162692, 'AFT_SCR_MAINTENANCE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment SCR performance test (118): its enable, user-selectable and status tokens
+-- (overall status, intake and outlet NOx sensor and catalyst results, as the test's enumerations
+-- number them), the monitored aftertreatment values, and the test operation (0x57, which the code
+-- names no name for: it carries the test's), whose test state argument (16788037) starts (0) or
+-- stops (1) it. Id is the ParameterKey.
+INSERT INTO Parameters VALUES (16824865, 1, 16824865, 'AFT_SCR_PERF_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824877, 1, 16824877, 'AFT_SCR_PERF_TEST_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824878, 1, 16824878, 'AFT_SCR_PERF_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825215, 1, 16825215, 'AFT_NOX_IN_SENSOR_PERF_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16796308, 1, 16796308, 'AFT_NOX_OUT_SENSOR_PERF_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824879, 1, 16824879, 'AFT_SCR_CATALYST_PERF_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16805165, 1, 16805165, 'AFT_INJECTOR_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16805181, 1, 16805181, 'AFT_DPF_SOOT_LOAD', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16796704, 1, 16796704, 'AFT_DPF_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820129, 1, 16820129, 'AFT_INTAKE_NOX', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11801', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16817645, 1, 16817645, 'AFT_SCR_OUTLET_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16817528, 1, 16817528, 'AFT_SCR_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820174, 1, 16820174, 'AFT_OUTLET_NOX', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11801', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16796087, 1, 16796087, 'AFT_DOC_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16790569, 1, 16790569, 'BAROMETRIC_AIR_PRESSURE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '11802', 0, 150, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16823942, 1, 16823942, 'EXHAUST_VOLUMETRIC_FLOWRATE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11803', 0, 5000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16783439, 1, 16783439, 'OEM_AMBIENT_AIR_TEMPERATURE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '3', -40, 80, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (87, 1, 87, 'AFT_SCR_PERFORMANCE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- AFT SCR maintenance (006, through the ConMan worker of 187): the reset of a component and the
+-- status are 021's; "replace all" runs the system reset (known to the ECM by its name, SYS_RESET;
+-- the code names no id).
 INSERT INTO Parameters VALUES (393220, 1, 393220, 'SYS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (393221, 1, 393221, 'AFT SCR Maintenance', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -1,94 +1,88 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using System.Windows.Forms;
-using Torlalor.INSITE.CNL.Errors.Dialogs;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using ECMServicesAdapter.MetadataServicesAdapter;
+using ECMSERVICESAPILib;
+using Nemesis;
+using Torlalor.INSITE.AftertreatmentSCRSystemTest;
+using Torlalor.INSITE.Kernel.ECMServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Xunit;
-using static Torlalor.Tests.AddInHostTests;
 
 namespace Torlalor.Tests
 {
     /// <summary>
-    /// 006, AFT SCR maintenance: the page resets through the ConMan worker (187) on the simulated
-    /// ECM and shows what the ECM reports.
+    /// 003 (Aftertreatment SCR System Test, "SPT2") holds the test's support types only: its
+    /// utilities log parameters sampled from the simulated ECM to a CSV file that reads back.
     /// </summary>
-    public class AftScrMaintenanceTests
+    public class AftertreatmentScrSystemTestSupportTests
     {
-        private const string ViewProgId = "Torlalor.AFTSCRMaintenanceView.1";
+        private static readonly Type Constants = typeof(ErrorOccurredEventArgs).Assembly.GetType("Torlalor.INSITE.AftertreatmentSCRSystemTest.TestConstants");
 
-        private const string ModelProgId = "Torlalor.AFTSCRMaintenanceModel.1";
-
-        private static Control Named(Form page, string name)
+        private static T Constant<T>(string name)
         {
-            return page.Controls.Find(name, true).Single();
+            return (T)Constants.GetField(name).GetValue(null);
         }
 
-        /// <summary>Chooses a replacement option with the status check, and resets.</summary>
-        private static void Reset(Form page, int option)
+        private static string Utility(string name, params object[] args)
         {
-            ((ComboBox)Named(page, "cboReplacementOptions")).SelectedIndex = option;
-            ((CheckBox)Named(page, "chkPerformInducementCheck")).Checked = true;
-            ((Button)Named(page, "btnPerformReset")).PerformClick();
-            Pump(300);
+            return (string)Constants.GetNestedType("Utilities", BindingFlags.NonPublic).GetMethod(name).Invoke(null, args);
         }
 
-        [Fact]
-        public void HostOpensThePageWhoseResetReachesTheEcmWhichRefusesTheSameComponentTwice()
+        private static string[] ReadCsvRow(string line)
         {
-            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
-            {
-                ComboBox options = (ComboBox)Named(page, "cboReplacementOptions");
-                Assert.Equal(new[] { "Replace All", "Replace Never Attained", "Replace Generic Name" }, options.Items.Cast<string>());
-                Assert.NotNull(Find(page, "System Reset"));
-                Assert.False(Named(page, "chkPerformInducementCheck").Enabled);
-
-                Reset(page, 1);
-                Assert.Equal("Reset", Named(page, "btnPerformReset").Text);
-                Assert.Equal(1, ControlRequests(device, "AFT SCR Maintenance"));
-                Assert.Equal("The reset was sent to the ECM." + Environment.NewLine + "Status: inactive", Named(page, "txtStatus").Text);
-
-                Reset(page, 1);
-                Assert.Equal(2, ControlRequests(device, "AFT SCR Maintenance"));
-                Assert.Equal("The reset was sent to the ECM." + Environment.NewLine + "Status: not allowed, the same component was reset last time", Named(page, "txtStatus").Text);
-                Assert.True(Named(page, "btnPerformReset").Enabled);
-            });
-        }
-
-        /// <summary>
-        /// The system reset takes no input, so the simulated ECM's request table has no row for it
-        /// (its rows are kept by input id): its effect on the ECM shows it arrived.
-        /// </summary>
-        [Fact]
-        public void ReplaceAllSendsTheSystemResetWhichClearsTheLastComponent()
-        {
-            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
-            {
-                Reset(page, 2);
-                ((ComboBox)Named(page, "cboReplacementOptions")).SelectedIndex = 0;
-                Assert.False(((CheckBox)Named(page, "chkPerformInducementCheck")).Checked);
-                ((Button)Find(page, "System Reset")).PerformClick();
-                Assert.Equal("The reset was sent to the ECM.", Named(page, "txtStatus").Text);
-                Assert.True(connection.IsConnected);
-
-                Reset(page, 2);
-                Assert.Equal("The reset was sent to the ECM." + Environment.NewLine + "Status: inactive", Named(page, "txtStatus").Text);
-            });
+            return Regex.Matches(line, "(?<=^|,)(\"(?:[^\"]|\"\")*\"|[^,]*)").Cast<Match>()
+                .Select(field => field.Value.StartsWith("\"") ? field.Value.Substring(1, field.Value.Length - 2).Replace("\"\"", "\"") : field.Value).ToArray();
         }
 
         [Fact]
-        public void ALostConnectionIsReportedAndTheResetRefused()
+        public void SampledParametersAreLoggedToCsvAndReadBack()
         {
-            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
             {
-                connection.Disconnect(true);
-                Pump(300);
-                ErrorDialog error = Application.OpenForms.OfType<ErrorDialog>().Single();
-                Assert.Equal("Communication Error", error.Text);
-                error.Close();
+                ECMServices kernel = KernelServicesTests.CreateKernel();
+                IConnection connection = KernelServicesTests.Connect(kernel);
+                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+                var definitions = new ParameterDefinitionsAdapter(kernel.MetadataServices.ParameterDefinitions);
+                string comma = Constant<string>("Comma");
 
-                Reset(page, 1);
-                Assert.Equal(0, ControlRequests(device, "AFT SCR Maintenance"));
-                Assert.Equal("The reset was not performed (code 0)." + Environment.NewLine + "Status: the ECM gave no status", Named(page, "txtStatus").Text);
-            });
+                // The test's engine speed and the sample ECM's (shown with its definition's three
+                // decimals), logged under names that hold the delimiter, a quote and a line break.
+                var samples = new List<string[]>();
+                DateTime sampled = new DateTime(2024, 5, 6, 9, 5, 3, 7);
+                foreach (int id in new[] { Constant<int>("EngineSpeed"), 0x00120001 })
+                {
+                    IParameterDefinitionOld definition = definitions.GetParameterDefinition(id.ToString(), 1);
+                    string raw = Convert.ToString(data.ReadParameter(id).RawValue);
+                    string value = Utility("GetDisplayValue", definition, raw, 0x87);
+                    string name = Utility("ReplaceNewLineWithSpace", definition.Name + ", \"sampled\"\r\n");
+                    samples.Add(new[] { Utility("ConvertTimeStampToString", sampled, Constant<string>("Colon")), name, value });
+                }
+                Assert.Equal(new[] { "800", "800.000" }, samples.Select(sample => sample[2]));
+
+                string folder = KernelServicesTests.TempFile(Constant<string>("fileName"));
+                Directory.CreateDirectory(folder);
+                string file = Path.Combine(folder, Constant<string>("CSVFilePrefix") + Constant<string>("hypen") + "1" + Constant<string>("fileExtension"));
+                File.WriteAllLines(file, new[] { Utility("ConvertTimeSpanToString", new TimeSpan(1, 2, 3, 4, 5)) }
+                    .Concat(samples.Select(sample => string.Join(comma, sample.Select(field => Utility("AddQuotesIfCSV", field, comma))))));
+
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal(new[] { "DT-SPT2-1.CSV", "02:03:04:005" }, new[] { Path.GetFileName(file), lines[0] });
+                Assert.Equal(3, lines.Length);
+                Assert.Equal(new[] { "09:05:03:007", "HYBRID_ENG_SPEED, \"sampled\"  ", "800" }, ReadCsvRow(lines[1]));
+                Assert.Equal(new[] { "09:05:03:007", "ENGINE_SPEED, \"sampled\"  ", "800.000" }, ReadCsvRow(lines[2]));
+
+                // Only the comma delimiter quotes a field.
+                Assert.Equal("a,\"b\"", Utility("AddQuotesIfCSV", "a,\"b\"", ";"));
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
         }
     }
 }

@@ -24,19 +24,20 @@ namespace CONMANAPILib
         public const int SysResetOperationId = 0x00060004;
 
         /// <summary>
-        /// The aftertreatment RCM reset operation, given the replaced component.
+        /// The aftertreatment RCM reset operation, given the replaced component: the ECM's AFT SCR
+        /// maintenance reset (AFT_SCR_MAINTENANCE_RESET, as 021 names it).
         /// </summary>
-        public const int AftRcmResetOperationId = 0x00060005;
+        public const int AftRcmResetOperationId = 0x00210004;
 
         /// <summary>
-        /// The input of the AFT RCM reset: the replaced component.
+        /// The input of the AFT RCM reset: the replaced component (5-8).
         /// </summary>
-        public const int AftReplacedComponentId = 0x00060002;
+        public const int AftReplacedComponentId = 0x00210002;
 
         /// <summary>
-        /// The aftertreatment SCR maintenance status the module reports.
+        /// The aftertreatment SCR maintenance status the module reports (a FeatureStatus number).
         /// </summary>
-        public const int AftScrMaintenanceStatusId = 0x00060001;
+        public const int AftScrMaintenanceStatusId = 0x00210001;
 
         /// <summary>
         /// No caller holds the datalink.

@@ -79,13 +79,15 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// </summary>
         ReplaceAll = 1,
         /// <summary>
-        /// The second replacement option of the INSITE page
+        /// The INSITE page's second replacement option; the AFT RCM reset takes a component's
+        /// number and the code names none for it: the first component's
         /// </summary>
-        ReplaceNeverAttained = 2,
+        ReplaceNeverAttained = SCRCatalystReplacement,
         /// <summary>
-        /// The third replacement option of the INSITE page
+        /// The INSITE page's third replacement option; the AFT RCM reset takes a component's
+        /// number and the code names none for it: the second component's
         /// </summary>
-        ReplaceGenericName = 3,
+        ReplaceGenericName = AftertreatmentDosingUnitReplacement,
     }
 
 
