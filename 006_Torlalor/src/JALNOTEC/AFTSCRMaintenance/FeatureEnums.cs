@@ -42,6 +42,11 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// SCR Component is already replaced(Can't repeat the same procedure as last time if feature is rerun)
         /// </summary>
         ProhibitedSameComponentReplace = 14,
+
+        /// <summary>
+        /// The status could not be checked (no answer from the ECM); no value the ECM reports
+        /// </summary>
+        NotAttemptedFault = -1,
     }
 
     /// <summary>
@@ -69,6 +74,20 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// Aftertreatment Intake NOx Sensor Replacement was selected
         /// </summary>
         AftertreatmentIntakeNoxSensorReplacement = 8,
+        /// <summary>
+        /// Replace all was selected: a system reset (SYS_RESET) instead of an AFT RCM reset
+        /// </summary>
+        ReplaceAll = 1,
+        /// <summary>
+        /// The INSITE page's second replacement option; the AFT RCM reset takes a component's
+        /// number and the code names none for it: the first component's
+        /// </summary>
+        ReplaceNeverAttained = SCRCatalystReplacement,
+        /// <summary>
+        /// The INSITE page's third replacement option; the AFT RCM reset takes a component's
+        /// number and the code names none for it: the second component's
+        /// </summary>
+        ReplaceGenericName = AftertreatmentDosingUnitReplacement,
     }
 
 
@@ -91,5 +110,34 @@ namespace Torlalor.JALNOTEC.AFTSCRMaintenance
         /// Failed to Enforce the Feature Status Enum  (Read Parameter)
         /// </summary>
         FailedToReadFeatureStatusEnum = 48001,
+
+        /// <summary>
+        /// No error: the INSITE page's name of None
+        /// </summary>
+        NoError = None,
+        /// <summary>
+        /// The ECM could not be reached
+        /// </summary>
+        ECMCommunicationError = 1,
+        /// <summary>
+        /// The ECM answered with an error
+        /// </summary>
+        ECMResponseError = 2,
+        /// <summary>
+        /// The CSS response was an error
+        /// </summary>
+        ECMCommunicationErrorCSS = 3,
+        /// <summary>
+        /// The EGR response was an error
+        /// </summary>
+        ECMCommunicationErrorEGR = 4,
+        /// <summary>
+        /// The urea (DEF) response was an error
+        /// </summary>
+        ECMCommunicationErrorUREA = 5,
+        /// <summary>
+        /// The DEF type is not compatible
+        /// </summary>
+        ECMCommunicationErrorDEF = 6,
     }
 }
