@@ -84,6 +84,9 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
     {
       // This call is required by the Windows Form Designer.
       InitializeComponent();
+
+      // The presenter handles this page's events from now on.
+      mPresenter = new FeaturePresenter(this);
     }
 
     #endregion // Constructor
@@ -100,6 +103,7 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
     {
       // drive feature specific initialization code.
       // this method is called just prior to the OnLoadUIPage event
+      mErrorDisplay = errorDisplay;
       OnInit(regKeyPath, mErrorDisplay, Engine);
     }
 
@@ -113,6 +117,17 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
       SpecialFeaturesUtils.VerifyHelpProvider(helpProvider, typeof(IHelpInformation), typeof(IContextSensitiveHelpProvider));
 #endif
 #endregion // Verify provided help provider.
+
+      // The helper is the feature's model too.
+      SetModel(GetDocument<IFeatureModel>(pUnkHelper));
+    }
+
+    /// <summary>
+    /// The kernel the host gave the page.
+    /// </summary>
+    private object Engine
+    {
+      get { return Kernel; }
     }
 
     #endregion // ECMPropertyPage Implementation
@@ -142,6 +157,19 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
     private void OnGridScroll(object sender, EventArgs e)
     {
       PaintGridNotch();
+    }
+
+    /// <summary>
+    /// Clears the grid's notch, the top-left cell where the header row meets the fixed column, to
+    /// the grid's background, after the grid has drawn itself.
+    /// </summary>
+    private void PaintGridNotch()
+    {
+      using (Graphics graphics = this.monitorC1FlexGrid.CreateGraphics())
+      using (Brush brush = new SolidBrush(this.monitorC1FlexGrid.BackColor))
+      {
+        graphics.FillRectangle(brush, 0, 0, this.monitorC1FlexGrid.Cols[0].Width, this.monitorC1FlexGrid.Rows.DefaultSize);
+      }
     }
     #endregion Flex Grid Events
 
@@ -279,6 +307,11 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
     private void OnPanelLoadUIPage(object sender, EventArgs e)
     {
       this.OnLoadUIPage();
+    }
+
+    private void OnResetMonitorButtonClick(object sender, EventArgs e)
+    {
+      this.OnStartFeature();
     }
     #endregion //Event Handlers
 
@@ -445,6 +478,7 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
       this.resetMonitorButton.Size = new System.Drawing.Size(56, 23);
       this.resetMonitorButton.TabIndex = 1;
       this.resetMonitorButton.Text = "Reset Monitor";
+      this.resetMonitorButton.Click += new System.EventHandler(this.OnResetMonitorButtonClick);
       //
       // picTitle Prop
       //

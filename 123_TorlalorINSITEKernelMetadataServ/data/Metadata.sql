@@ -54,3 +54,14 @@ INSERT INTO Parameters VALUES (3352, 1, 3352, 'SYSTEM_ID', 3, NULL, NULL, NULL, 
 INSERT INTO Features VALUES (3429, 'System ID and Dataplate', 4, 1);
 INSERT INTO SubFeatures VALUES (3430, 3429, 'System ID');
 INSERT INTO SubFeatureParameters VALUES (3430, 3352);
+
+-- The AFT SCR system health monitor (047): the SCR conversion efficiency (%), the intake and
+-- outlet NOx (ppm) and the DEF quality (%) it monitors, and its reset operation (4701, known to
+-- the ECM by its name; the part names no id, so the operation carries the feature's name). Its
+-- status (4702: not complete, complete - pass, complete - fail) is an enumeration, defined by the
+-- configuration alone (148_ConfigMetadataCaching/data/Sample.pcfg).
+INSERT INTO Parameters VALUES (16820653, 1, 16820653, 'AFT_SCR_CONVERSION_EFFICIENCY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820130, 1, 16820130, 'AFT_INTAKE_NOX_CORRECTED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '4703', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820175, 1, 16820175, 'AFT_OUTLET_NOX_CORRECTED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '4703', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16816339, 1, 16816339, 'AFT_DEF_QUALITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4701, 1, 4701, 'AFT_SCR_SYSTEM_HEALTH_MONITOR_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
