@@ -3,7 +3,7 @@ using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.Localization;
 using System;
 using System.Collections.Generic;
-using System.Threading;
+using System.ComponentModel;
 
 namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
 {
@@ -33,11 +33,6 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
     /// The grid row of each monitored parameter.
     /// </summary>
     private readonly Dictionary<string, int> mRows = new Dictionary<string, int>();
-
-    /// <summary>
-    /// The page's thread, where the model's updates are shown.
-    /// </summary>
-    private SynchronizationContext mPageContext;
 
     private bool mLoaded;
 
@@ -84,7 +79,6 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
     /// </summary>
     public void LoadUIPage()
     {
-      mPageContext = SynchronizationContext.Current;
       mView.SetTitle(GetText("Title"));
       mView.SetSubtitle(GetText("Subtitle"));
       mView.SetButtonText(GetText("Help"), GetText("ResetMonitor"));
@@ -191,24 +185,26 @@ namespace Torlalor.INSITE.AFTSCRSystemHealthMonitor
     #region Private Methods
 
     /// <summary>
-    /// Runs the update on the page's thread, while the page is loaded.
+    /// Runs the update on the page's thread (the view is a control there), while the page is
+    /// loaded.
     /// </summary>
     private void OnPage(Action update)
     {
-      SendOrPostCallback show = state =>
+      Action show = () =>
       {
         if (mLoaded)
         {
           update();
         }
       };
-      if (mPageContext == null || mPageContext == SynchronizationContext.Current)
+      ISynchronizeInvoke page = mView as ISynchronizeInvoke;
+      if (page != null && page.InvokeRequired)
       {
-        show(null);
+        page.BeginInvoke(show, null);
       }
       else
       {
-        mPageContext.Post(show, null);
+        show();
       }
     }
 

@@ -35,7 +35,10 @@ namespace Torlalor.Tests
 
                 // The monitor follows the ECM.
                 device.DataManager.SetParameterValue(16820175, "40", null);
-                Pump(2000);
+                for (int wait = 0; wait < 50 && Convert.ToString(grid[3, 2]) != "40"; wait++)
+                {
+                    Pump(100);
+                }
                 Assert.Equal("40", Convert.ToString(grid[3, 2]));
 
                 Answer("Yes");
