@@ -129,3 +129,13 @@ INSERT INTO Parameters VALUES (16777244, 1, 16777244, 'ENGINE_RUN_TIME', 1, NULL
 -- status are 021's; "replace all" runs the system reset (known to the ECM by its name, SYS_RESET;
 -- the code names no id).
 INSERT INTO Parameters VALUES (393220, 1, 393220, 'SYS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT SCR system health monitor (047): the SCR conversion efficiency (%), the intake and
+-- outlet NOx (ppm) and the DEF quality (%) it monitors, and its reset operation (4701, known to
+-- the ECM by its name; the part names no id, so the operation carries the feature's name). Its
+-- status (4702: not complete, complete - pass, complete - fail) is an enumeration, defined by the
+-- configuration alone (148_ConfigMetadataCaching/data/Sample.pcfg).
+INSERT INTO Parameters VALUES (16820653, 1, 16820653, 'AFT_SCR_CONVERSION_EFFICIENCY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820130, 1, 16820130, 'AFT_INTAKE_NOX_CORRECTED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '4703', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820175, 1, 16820175, 'AFT_OUTLET_NOX_CORRECTED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '4703', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16816339, 1, 16816339, 'AFT_DEF_QUALITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4701, 1, 4701, 'AFT_SCR_SYSTEM_HEALTH_MONITOR_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
