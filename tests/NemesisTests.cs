@@ -184,6 +184,8 @@ namespace Torlalor.Tests
                 Assert.Equal(CoreTask.CommandResponseType.CMD_RESPONSE_NACK, ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Control, null, "No such operation")).ResponseType);
                 Assert.Equal(CoreTask.CommandResponseType.CMD_RESPONSE_ACK, ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Service, new List<uint> { 1 }, null)).ResponseType);
                 Assert.Equal(CoreTask.CommandResponseType.CMD_RESPONSE_NACK, ConnectionManager.Instance.SendRequest(device.SimID, new CallbackData(CallbackData.RequestTypes.Service, new List<uint> { 9 }, null)).ResponseType);
+                // A request without ids is logged too.
+                Assert.Contains(device.IncomingRequestTable.Rows.Cast<System.Data.DataRow>(), row => Convert.ToString(row["Data"]) == "No such operation");
             }
             finally
             {

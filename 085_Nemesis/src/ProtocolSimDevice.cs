@@ -641,11 +641,14 @@ namespace Nemesis
             }
 
             // Drops the two trailing separator characters added after the last id. This relies on
-            // ListSeparator being exactly two characters and on IdList holding at least one id,
-            // since Substring throws on an empty string.
-            requestId = requestId.Substring(0, requestId.Length - 2);
-            // Trims the names list in the same way as the ids, so both lists stay aligned.
-            paramNames = paramNames.Substring(0, paramNames.Length - 2);
+            // ListSeparator being exactly two characters; a request with no ids (an operation
+            // without inputs) has none to drop.
+            if (requestId.Length > 0)
+            {
+                requestId = requestId.Substring(0, requestId.Length - 2);
+                // Trims the names list in the same way as the ids, so both lists stay aligned.
+                paramNames = paramNames.Substring(0, paramNames.Length - 2);
+            }
 
             string requestType;
             // The request table is locked for the whole scan so that a concurrent callback cannot
