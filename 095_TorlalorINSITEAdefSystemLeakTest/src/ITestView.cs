@@ -72,5 +72,20 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
         void UpdateMonitorGridParameterValue(int row, string value);
 
         void SetMonitorGridRowCount(int rowCount);
+
+        // To close the page after a test that cannot run.
+        void CloseTest();
+
+        // To stop the timer without a time-out.
+        void DisableTimer();
+
+        // To let the user start a test (true) or not (false).
+        void ControlActions(bool enable);
+
+        // To return the page to its stopped state when a test ends.
+        void TestCompleted();
+
+        // To close the page.
+        void Close();
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 {
 	/// <summary>
-	/// Event payload that carries the doser state reported by the view or model to the presenter's
+	/// Event payload that carries the doser state reported by the model to the presenter's
 	/// doser-state handler.
 	/// </summary>
 	public class TestDoserStateUpdatedEventArgs : EventArgs

@@ -19,7 +19,9 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 
         OperationFailed = 4,
 
-        InvalidAppState = 5
+        InvalidAppState = 5,
+
+        UserAndPretestValidation = 6
     }
 
     /// <summary>
@@ -38,8 +40,9 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
     }
 
     /// <summary>
-    /// Values are not contiguous (2, 8 and 14 to 20 are unused), so a status cannot be found by
-    /// counting members; Unknown is 0xFF.
+    /// Values are not contiguous (2, 8 and 16 to 20 are unused), so a status cannot be found by
+    /// counting members; Unknown is 0xFF. Fail and Queued are the tool's own statuses of a start
+    /// it refused or accepted.
     /// </summary>
     public enum TestStatus
     {
@@ -62,12 +65,14 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
         /// numbers, not the order, define each status.
         /// </summary>
         OperationFailed = 13,
+        Fail = 14,
+        Queued = 15,
         Unknown = 0xFF
     }
 
     /// <summary>
-    /// Member names mix two styles; Priming is 2 and the datalink error is 0xF, leaving 6 to 14
-    /// unused.
+    /// Member names mix two styles; Priming is 2 and the datalink error is 0xF, leaving 7 to 14
+    /// unused. Idle is the tool's own state of a doser it no longer follows.
     /// </summary>
     public enum DoserState
     {
@@ -77,6 +82,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
         SCR_DOSER_DOSING = 3,    //SCR_DOSER_DOSING
         SCR_DOSER_PURGING = 4,   //SCR_DOSER_PURGING
         SCR_DOSER_WAITING_TO_PURGE = 5,  //SCR_DOSER_WAITING_TO_PURGE
+        Idle = 6,
         SCR_DOSER_DATALINK_ERROR = 0xF  //SCR_DOSER_DATALINK_ERROR
     }
 
@@ -103,6 +109,10 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 
         //To check the preconditions of the Test.
         TestStatus CheckPreconditionStatus();
+
+        // API to check the preconditions before a start: sets the status (Fail when the test may
+        // not start) and returns what it found, for the log.
+        string TestValidation(ref TestStatus testStatus);
 
         //API to check for Simulator Connection. 
         bool IsSimulatorConnection();

@@ -98,6 +98,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 		public void LoadUIPage()
 		{
 			this.SubscribeTestViewEvents();
+			this.SubscribeTestModelEvents();
 		}
 
 		public void Init(string regKeyPath, object errorDisplayValue, object kernel)
@@ -106,6 +107,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 			// The kernel passed in is used only for the string provider; the stored kernel always
 			// comes from GetKernel.
 			this.m_kernel = this.GetKernel();
+			this.m_eventPublisher = new EventPublisher();
 			this.m_stringProvider = (ILocalizedStringProvider)ObjectFactory.CreateInstance(CreatableTypes.LocalizedStringProvider, kernel);
 			this.m_notificationHelper.ExcuteNotificationDelegate(DelegateFunctions.InitLocalizedString);
 			this.SetToDiplayAlarm(false);
@@ -194,12 +196,14 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 			// before.
 			m_currentState = new ConclusionState() { TestModel = this.m_testModel };
 			this.m_currentState.ExecuteState(true);
+			this.ExportTestResult();
 		}
 
 		public void TimeCompleted()
 		{
 			m_currentState = new ConclusionState() { TestModel = this.m_testModel };
 			this.m_currentState.ExecuteState(true);
+			this.ExportTestResult();
 		}
 
 		public void Unload()
@@ -293,22 +297,22 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 			// Unlike StopTest, the conclusion state runs with false here.
 			m_currentState = new ConclusionState() { TestModel = this.m_testModel };
 			m_currentState.ExecuteState(false);
+			this.ExportTestResult();
 		}
 
 		private void UnsubscribeTestModelEvent()
 		{
-
-			// Only three handlers are removed here, while SubscribeTestModelEvents adds four; the
-			// machine-not-primed handler is the one not listed.
 			this.m_eventPublisher.Unsubscribe(this.m_testModel, this.OnTestMonitorUpdate);
 			this.m_eventPublisher.Unsubscribe(this.m_testModel, this.OnTestStatusUpdate);
+			this.m_eventPublisher.Unsubscribe(this.m_testModel, this.OnMachineNotPrimedEvent);
 			this.m_eventPublisher.Unsubscribe(this.m_testModel, this.OnRunOperationCompleted);
+			this.m_eventPublisher.Unsubscribe(this.m_testModel, this.OnErrorOccurredEvent);
 		}
 
 		private void SubscribeTestViewEvents()
 		{
 			this.m_eventPublisher.Subscribe(this.m_testView, this.OnTestClick);
-			this.m_eventPublisher.Subscribe(this.m_testView, this.OnTestDoserStateUpdate);
+			this.m_eventPublisher.Subscribe(this.m_testModel, this.OnTestDoserStateUpdate);
 		}
 
 		private void SubscribeTestModelEvents()
@@ -317,6 +321,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 			this.m_eventPublisher.Subscribe(this.m_testModel, this.OnTestStatusUpdate);
 			this.m_eventPublisher.Subscribe(this.m_testModel, this.OnMachineNotPrimedEvent);
 			this.m_eventPublisher.Subscribe(this.m_testModel, this.OnRunOperationCompleted);
+			this.m_eventPublisher.Subscribe(this.m_testModel, this.OnErrorOccurredEvent);
 		}
 
 		private int PerformanceCheckReadRetries(string paramName)

@@ -62,3 +62,21 @@ INSERT INTO SubFeatureParameters VALUES (3430, 3352);
 INSERT INTO Parameters VALUES (2162689, 1, 2162689, 'AFT_SCR_MAINTENANCE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 14, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2162690, 1, 2162690, 'AFT_SCR_MAINTENANCE_REPLACEMENT_TYPE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 5, 8, 5, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2162692, 1, 2162692, 'AFT_SCR_MAINTENANCE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The ADEF system leak test v2 (095): the test's enable (1 enabled), counts and status (a
+-- TestStatus number: 0 inactive, 1 active, 3 engine running ... 12 doser lost pressure), the DEF
+-- doser state (a DoserState number) and the DEF pressure (kPa) it checks before a start; its
+-- operation (0x77, known to the ECM by its name, which the part does not give, so it carries the
+-- test's) takes the test state as its argument (0 start, 1 stop); the ECM code, SO number,
+-- engine distance (km) and engine run time (s) of its export file. The DEF doser state, DEF
+-- pressure and the export file's parameters are the same as 112's.
+INSERT INTO Parameters VALUES (16825834, 1, 16825834, 'ADEF_LEAK_TEST_V2_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825950, 1, 16825950, 'ADEF_LEAK_TEST_V2_COUNTS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825952, 1, 16825952, 'ADEF_LEAK_TEST_V2_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (119, 1, 119, 'ADEF_LEAK_TEST_V2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16823953, 1, 16823953, 'DEF_DOSER_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 15, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16808328, 1, 16808328, 'DEF_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 900, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16777346, 1, 16777346, 'ECM_CODE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16785851, 1, 16785851, 'SO_NUMBER', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16789270, 1, 16789270, 'ENGINE_DISTANCE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11202', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16777244, 1, 16777244, 'ENGINE_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
