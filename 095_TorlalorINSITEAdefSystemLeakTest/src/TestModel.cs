@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.InteropServices;
-using System.Threading;
+using System.Windows.Forms;
 using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.Monitors;
 using Torlalor.INSITE.CNL.SpecialFeatures;
@@ -49,7 +49,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
 
         private IDataService m_DataService;
         private IMonitorManager m_MonitorManager;
-        private SynchronizationContext m_Context;
+        private Control m_PageThread;
 
         #endregion
 
@@ -110,7 +110,10 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
             try
             {
                 base.Init(regKeyPath);
-                m_Context = SynchronizationContext.Current ?? new SynchronizationContext();
+                // A control of the page's thread, to which the monitors hand their updates (Mono's
+                // synchronization context serves only the first thread that shows a window).
+                m_PageThread = new Control();
+                m_PageThread.CreateControl();
                 m_DataService = GetSubSystem(typeof(IDataService), SubSystemIDs.DataService, new Version(1, 1), true) as IDataService;
                 m_MonitorManager = GetSubSystem(typeof(IMonitorManager), SubSystemIDs.MonitorManager, new Version(1, 0), true) as IMonitorManager;
                 m_MonitorManager.DataChanged += OnMonitorDataChanged;
@@ -129,6 +132,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
             {
                 m_MonitorManager.DataChanged -= OnMonitorDataChanged;
             }
+            m_PageThread?.Dispose();
             base.UnLoad();
         }
 
@@ -314,20 +318,23 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
         }
 
         /// <summary>
-        /// A monitored value from the ECM, handed to the page's thread.
+        /// A monitored parameter's update: handed to the page's thread, which reads its value.
         /// </summary>
         private void OnMonitorDataChanged(object sender, MonitorDataChangedEventArgs e)
         {
-            int value = Convert.ToInt32(e.Value, CultureInfo.InvariantCulture);
-            m_Context.Post(delegate { OnMonitorValue(e.ParameterToken, value); }, null);
+            if (m_PageThread.IsHandleCreated)
+            {
+                m_PageThread.BeginInvoke((MethodInvoker)delegate { OnMonitorValue(e.ParameterToken); });
+            }
         }
 
-        private void OnMonitorValue(string token, int value)
+        private void OnMonitorValue(string token)
         {
             if (CurrentTestState != TestState.Running)
             {
                 return;
             }
+            int value = ReadRawValue(token);
             switch (token)
             {
                 case TestTokens.TestCounts:

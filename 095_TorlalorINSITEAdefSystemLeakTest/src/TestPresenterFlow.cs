@@ -325,10 +325,22 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
         /// </summary>
         private static int FindMappingParameter(string leakCheckFile, string mappedParametersFile, string name)
         {
-            string parameter = (string)XDocument.Load(leakCheckFile).Descendants("Item")
+            string parameter = (string)LoadXml(leakCheckFile).Descendants("Item")
                 .First(item => (string)item.Attribute("Name") == name).Attribute("Parameter");
-            return (int)XDocument.Load(mappedParametersFile).Descendants("Parameter")
+            return (int)LoadXml(mappedParametersFile).Descendants("Parameter")
                 .First(item => (string)item.Attribute("Name") == parameter).Attribute("ID");
+        }
+
+        /// <summary>
+        /// Reads the file by its path as the file system names it (a URI would take its
+        /// backslashes for separators).
+        /// </summary>
+        private static XDocument LoadXml(string file)
+        {
+            using (Stream stream = File.OpenRead(file))
+            {
+                return XDocument.Load(stream);
+            }
         }
 
         #endregion

@@ -176,7 +176,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTestVer2
                 ParameterInfo[] parameters = info.EventHandlerType.GetMethod("Invoke").GetParameters();
                 if (parameters.Length == 2 && parameters[1].ParameterType == data)
                 {
-                    info.AddEventHandler(source, Delegate.CreateDelegate(info.EventHandlerType, new Relay(publisher, handler), "Publish"));
+                    info.AddEventHandler(source, Delegate.CreateDelegate(info.EventHandlerType, new Relay(publisher, handler), typeof(Relay).GetMethod("Publish")));
                 }
             }
         }
