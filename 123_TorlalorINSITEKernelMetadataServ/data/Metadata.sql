@@ -125,3 +125,12 @@ INSERT INTO Parameters VALUES (16777346, 1, 16777346, 'ECM_CODE', 1, NULL, NULL,
 INSERT INTO Parameters VALUES (16785851, 1, 16785851, 'SO_NUMBER', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16789270, 1, 16789270, 'ENGINE_DISTANCE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11202', 0, 99999999, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16777244, 1, 16777244, 'ENGINE_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+-- The AFT DEF system leak test (008), TIS 5831 (aftertreatment 1, dosing valve 1): whether the ECM
+-- lets it run (1), its status (a Status number: 11 the doser primed, 12 lost pressure, 0 inactive
+-- ...), the time (s) the primed system is held under pressure, and its operation (0x00080004,
+-- known to the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop).
+-- The part names no ids: these carry the test's name; the DEF pressure (16808328) is 112's.
+INSERT INTO Parameters VALUES (524289, 1, 524289, 'AFT_DEF_SYSTEM_LEAK_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524290, 1, 524290, 'AFT_DEF_SYSTEM_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524291, 1, 524291, 'AFT_DEF_SYSTEM_LEAK_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1200, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524292, 1, 524292, 'AFT_DEF_SYSTEM_LEAK_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
