@@ -151,3 +151,12 @@ INSERT INTO Parameters VALUES (16820130, 1, 16820130, 'AFT_INTAKE_NOX_CORRECTED'
 INSERT INTO Parameters VALUES (16820175, 1, 16820175, 'AFT_OUTLET_NOX_CORRECTED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11801', 0, 3000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16816339, 1, 16816339, 'AFT_DEF_QUALITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (4701, 1, 4701, 'AFT_SCR_SYSTEM_HEALTH_MONITOR_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DEF system leak test (008), TIS 5831 (aftertreatment 1, dosing valve 1): whether the ECM
+-- lets it run (1), its status (a Status number: 11 the doser primed, 12 lost pressure, 0 inactive
+-- ...), the time (s) the primed system is held under pressure, and its operation (0x00080004,
+-- known to the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop).
+-- The part names no ids: these carry the test's name; the DEF pressure (16808328) is 112's.
+INSERT INTO Parameters VALUES (524289, 1, 524289, 'AFT_DEF_SYSTEM_LEAK_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524290, 1, 524290, 'AFT_DEF_SYSTEM_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524291, 1, 524291, 'AFT_DEF_SYSTEM_LEAK_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1200, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524292, 1, 524292, 'AFT_DEF_SYSTEM_LEAK_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
