@@ -1,4 +1,4 @@
-using Torlalor.ECM.Service;
+// using Torlalor.ECM.Service; (declared nowhere, unused; declared, it would hide the ECM classes that add-ins name)
 using Torlalor.JALNOTEC.CNL.Common;
 using Torlalor.JALNOTEC.CNL.Errors;
 using Torlalor.JALNOTEC.CNL.Events;
@@ -7,7 +7,7 @@ using Torlalor.JALNOTEC.CNL.Help;
 using Torlalor.JALNOTEC.CNL.SpecialFeatures;
 using Torlalor.JALNOTEC.ECM.Services;
 using Torlalor.JALNOTEC.Kernel.IteUI;
-using Torlalor.Utility.CCL.DiagStatusDescription.Model.ECM;
+// using Torlalor.Utility.CCL.DiagStatusDescription.Model.ECM; (declared nowhere, unused; declared, it would hide 094's class Utility)
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices.ComTypes;

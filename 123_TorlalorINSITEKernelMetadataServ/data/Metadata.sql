@@ -54,3 +54,11 @@ INSERT INTO Parameters VALUES (3352, 1, 3352, 'SYSTEM_ID', 3, NULL, NULL, NULL, 
 INSERT INTO Features VALUES (3429, 'System ID and Dataplate', 4, 1);
 INSERT INTO SubFeatures VALUES (3430, 3429, 'System ID');
 INSERT INTO SubFeatureParameters VALUES (3430, 3352);
+
+-- The aftertreatment SCR air supply valve click test, right bank (061): its status (a TestStatus
+-- value), its click time (s, 1 to 60) and its operation (known to the ECM by the test's name), which
+-- takes the test state (0 start, 1 stop, 16788037) and the click time. Ids: table 0x003D of the
+-- sample ECM.
+INSERT INTO Parameters VALUES (3997697, 1, 3997697, 'AFT_SCR_AIR_SUPPLY_VALVE_CLICK_TEST_STATUS_RB', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3997698, 1, 3997698, 'AFT_SCR_AIR_SUPPLY_VALVE_CLICK_TIME_RB', 1, NULL, NULL, NULL, 8, 1, 0, 0, '6', 1, 60, 5, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3997696, 1, 3997696, 'AFTERTREATMENT_SCR_AIR_SUPPLY_VALVE_CLICK_TEST_RIGHT_BANK', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
