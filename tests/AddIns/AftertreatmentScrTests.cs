@@ -30,15 +30,15 @@ namespace Torlalor.Tests
             picker.Value = picker.Value.Date.AddSeconds(seconds);
         }
 
-        /// <summary>Pumps until the page shows the text (or the time is up).</summary>
-        private static bool Shows(Form page, string text, int milliseconds)
+        /// <summary>Pumps until the condition holds (or the time is up).</summary>
+        private static bool Until(Func<bool> condition, int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (Find(page, text) == null && DateTime.Now < end)
+            while (!condition() && DateTime.Now < end)
             {
                 Pump(100);
             }
-            return Find(page, text) != null;
+            return condition();
         }
 
         [Fact]
@@ -59,15 +59,14 @@ namespace Torlalor.Tests
                 device.DataManager.SetParameterValue(EngineSpeed, "0", null);
                 PickClickTime(page, 20);
                 ((Button)Find(page, "Start")).PerformClick();
-                Assert.Equal(1, ControlRequests(device, Operation));
                 Assert.Equal("20", device.DataManager.GetStringParameterValue(ClickTime));
                 Assert.False(Find(page, "Start").Enabled);
-                Assert.True(Shows(page, "Dosing: the air supply valve is clicking", 5000));
-                Assert.Equal("20", Convert.ToString(grid[1, 1]));
-                Assert.Equal("0.000", Convert.ToString(grid[2, 1]));
+                Assert.True(Until(() => Find(page, "Dosing: the air supply valve is clicking") != null, 5000));
+                Assert.True(Until(() => Convert.ToString(grid[1, 1]) == "20" && Convert.ToString(grid[2, 1]) == "0.000", 3000));
 
                 ((Button)Find(page, "Stop")).PerformClick();
                 Pump(300);
+                // Counted once the monitors, whose reads the ECM also notes, have stopped.
                 Assert.Equal(2, ControlRequests(device, Operation));
                 Assert.NotNull(Find(page, "Test not running"));
                 Assert.True(Find(page, "Start").Enabled);
@@ -91,9 +90,9 @@ namespace Torlalor.Tests
                 // ready for another start.
                 PickClickTime(page, 3);
                 ((Button)Find(page, "Start")).PerformClick();
-                Assert.Equal(1, ControlRequests(device, Operation));
-                Assert.True(Shows(page, "The test cannot run while the engine is running. Stop the engine, leave the key on and start the test again.", 3000));
+                Assert.True(Until(() => Find(page, "The test cannot run while the engine is running. Stop the engine, leave the key on and start the test again.") != null, 3000));
                 Pump(200);
+                Assert.Equal(1, ControlRequests(device, Operation));
                 Assert.True(Find(page, "Start").Enabled);
                 Assert.False(Find(page, "Stop").Enabled);
             });
