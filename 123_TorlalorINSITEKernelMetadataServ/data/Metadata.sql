@@ -139,3 +139,12 @@ INSERT INTO Parameters VALUES (16820130, 1, 16820130, 'AFT_INTAKE_NOX_CORRECTED'
 INSERT INTO Parameters VALUES (16820175, 1, 16820175, 'AFT_OUTLET_NOX_CORRECTED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11801', 0, 3000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16816339, 1, 16816339, 'AFT_DEF_QUALITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (4701, 1, 4701, 'AFT_SCR_SYSTEM_HEALTH_MONITOR_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment DEF doser accuracy test (081): its status (a TestStatus number), its start
+-- and stop operations (0x00810002, 0x00810003, known to the ECM by their names: the part names
+-- no ids, so they take the part's own and carry the test's name), and the DEF tank level (%) and
+-- temperature (°C) it monitors (003's tokens), beside the DEF pressure and engine speed above.
+INSERT INTO Parameters VALUES (8454145, 1, 8454145, 'AFT_DEF_DOSER_ACCURACY_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (8454146, 1, 8454146, 'AFT_DEF_DOSER_ACCURACY_TEST_START', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (8454147, 1, 8454147, 'AFT_DEF_DOSER_ACCURACY_TEST_STOP', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16817895, 1, 16817895, 'AFT_DEF_TANK_LEVEL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16822067, 1, 16822067, 'AFT_DEF_TANK_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 100, 0, NULL, NULL, 0);
