@@ -167,3 +167,12 @@ INSERT INTO Parameters VALUES (524292, 1, 524292, 'AFT_DEF_SYSTEM_LEAK_TEST', 1,
 INSERT INTO Parameters VALUES (3997697, 1, 3997697, 'AFT_SCR_AIR_SUPPLY_VALVE_CLICK_TEST_STATUS_RB', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3997698, 1, 3997698, 'AFT_SCR_AIR_SUPPLY_VALVE_CLICK_TIME_RB', 1, NULL, NULL, NULL, 8, 1, 0, 0, '6', 1, 60, 5, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3997696, 1, 3997696, 'AFTERTREATMENT_SCR_AIR_SUPPLY_VALVE_CLICK_TEST_RIGHT_BANK', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment DEF doser accuracy test (081): its status (a TestStatus number), its start
+-- and stop operations (0x00810002, 0x00810003, known to the ECM by their names: the part names
+-- no ids, so they take the part's own and carry the test's name), and the DEF tank level (%) and
+-- temperature (°C) it monitors (003's tokens), beside the DEF pressure and engine speed above.
+INSERT INTO Parameters VALUES (8454145, 1, 8454145, 'AFT_DEF_DOSER_ACCURACY_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (8454146, 1, 8454146, 'AFT_DEF_DOSER_ACCURACY_TEST_START', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (8454147, 1, 8454147, 'AFT_DEF_DOSER_ACCURACY_TEST_STOP', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16817895, 1, 16817895, 'AFT_DEF_TANK_LEVEL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16822067, 1, 16822067, 'AFT_DEF_TANK_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 100, 0, NULL, NULL, 0);
