@@ -62,3 +62,14 @@ INSERT INTO SubFeatureParameters VALUES (3430, 3352);
 INSERT INTO Parameters VALUES (2162689, 1, 2162689, 'AFT_SCR_MAINTENANCE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 14, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2162690, 1, 2162690, 'AFT_SCR_MAINTENANCE_REPLACEMENT_TYPE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 5, 8, 5, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2162692, 1, 2162692, 'AFT_SCR_MAINTENANCE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- AFT SCR system cleaning test (053): whether the ECM supports it (1), its Test Status Enum (a
+-- TestStatus number: 0 inactive, 1 active, 2 complete, 3-16 a condition that keeps it from
+-- running) and its operation (0x00530003, known to the ECM by its name), which takes the test state
+-- (0 start, 1 stop) as its argument; the add-in names no ids for them, so they carry the test's
+-- name. Its monitors: engine speed (above), the SCR intake temperature and the elapsed test time.
+INSERT INTO Parameters VALUES (5439489, 1, 5439489, 'AFT_SCR_SYSTEM_CLEANING_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (5439490, 1, 5439490, 'AFT_SCR_SYSTEM_CLEANING_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (5439491, 1, 5439491, 'AFT_SCR_SYSTEM_CLEANING_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16817528, 1, 16817528, 'AFTERTREATMENT_SCR_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 350, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827724, 1, 16827724, 'ELAPSED_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
