@@ -73,3 +73,70 @@ INSERT INTO Parameters VALUES (5439490, 1, 5439490, 'AFT_SCR_SYSTEM_CLEANING_TES
 INSERT INTO Parameters VALUES (5439491, 1, 5439491, 'AFT_SCR_SYSTEM_CLEANING_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16817528, 1, 16817528, 'AFTERTREATMENT_SCR_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 350, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16827724, 1, 16827724, 'ELAPSED_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+-- The aftertreatment SCR performance test (118): its enable, user-selectable and status tokens
+-- (overall status, intake and outlet NOx sensor and catalyst results, as the test's enumerations
+-- number them), the monitored aftertreatment values, and the test operation (0x57, which the code
+-- names no name for: it carries the test's), whose test state argument (16788037) starts (0) or
+-- stops (1) it. Id is the ParameterKey.
+INSERT INTO Parameters VALUES (16824865, 1, 16824865, 'AFT_SCR_PERF_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824877, 1, 16824877, 'AFT_SCR_PERF_TEST_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824878, 1, 16824878, 'AFT_SCR_PERF_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825215, 1, 16825215, 'AFT_NOX_IN_SENSOR_PERF_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16796308, 1, 16796308, 'AFT_NOX_OUT_SENSOR_PERF_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824879, 1, 16824879, 'AFT_SCR_CATALYST_PERF_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16805165, 1, 16805165, 'AFT_INJECTOR_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16805181, 1, 16805181, 'AFT_DPF_SOOT_LOAD', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16796704, 1, 16796704, 'AFT_DPF_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820129, 1, 16820129, 'AFT_INTAKE_NOX', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11801', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16817645, 1, 16817645, 'AFT_SCR_OUTLET_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16817528, 1, 16817528, 'AFT_SCR_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820174, 1, 16820174, 'AFT_OUTLET_NOX', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11801', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16796087, 1, 16796087, 'AFT_DOC_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16790569, 1, 16790569, 'BAROMETRIC_AIR_PRESSURE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '11802', 0, 150, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16823942, 1, 16823942, 'EXHAUST_VOLUMETRIC_FLOWRATE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11803', 0, 5000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16783439, 1, 16783439, 'OEM_AMBIENT_AIR_TEMPERATURE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '3', -40, 80, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (87, 1, 87, 'AFT_SCR_PERFORMANCE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment SCR system cleaning test (040): the SCR intake temperature and its target
+-- (°C), the cleaning method (0 low/soot cleaning, 1 medium/desorb, 2 high/decoke), the engine
+-- state, the elapsed and minimum test time and the desorb and decoke timers (s), the moderate
+-- loading level (%), the test status (the device codes of the test's TestStatus), the
+-- aftertreatments the cleaning is enabled on (1 the first, 2 the second, 3 both) and the leg (the
+-- aftertreatment under test); the cleaning operation (212, known to the ECM by the test's name, as
+-- the code names none) takes the test state (0 start, 1 stop) and the leg. The engine speed
+-- (16782467) and the test state (16788037) are the engine start/stop override's.
+INSERT INTO Parameters VALUES (16827720, 1, 16827720, 'AFT_SCR_CLEANING_METHOD', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827722, 1, 16827722, 'AFT_SCR_CLEANING_ENGINE_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827723, 1, 16827723, 'AFT_SCR_TARGET_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', 0, 1000, 500, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827724, 1, 16827724, 'AFT_SCR_CLEANING_ELAPSED_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827725, 1, 16827725, 'AFT_SCR_CLEANING_MINIMUM_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1800, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827712, 1, 16827712, 'AFT_SCR_DESORB_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1800, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827714, 1, 16827714, 'AFT_SCR_DECOKE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 3600, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830159, 1, 16830159, 'AFT_SCR_MODERATE_LOADING_LEVEL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 40, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827731, 1, 16827731, 'AFT_SCR_CLEANING_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830839, 1, 16830839, 'AFT_SCR_CLEANING_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 3, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827124, 1, 16827124, 'AFT_SCR_CLEANING_LEG_NUMBER', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (212, 1, 212, 'AFT_SCR_SYSTEM_CLEANING_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- AFT dosing learn reset (017): the reset operation (0x00170001, known to the ECM by its name),
+-- which takes no argument. The add-in names no id, so it carries the feature's name.
+INSERT INTO Parameters VALUES (1507329, 1, 1507329, 'AFT_DOSING_LEARN_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The ADEF system leak test (112): the test's enable (1 enabled), counts and status (0 not
+-- started, 2 under way, 1 passed, -1 failed), the DEF doser state (a DoserState number) and the
+-- DEF pressure (kPa) it monitors; its start/stop command (written: 0 start, 1 stop) and the
+-- command's response (0 success); the ECM code, SO number, engine distance (km) and engine run
+-- time (s) of its external file data. The part names the ids, not the names.
+INSERT INTO Parameters VALUES (16824033, 1, 16824033, 'ADEF_SYSTEM_LEAK_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16806694, 1, 16806694, 'ADEF_SYSTEM_LEAK_TEST_COUNTS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824072, 1, 16824072, 'ADEF_SYSTEM_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', -1, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16823953, 1, 16823953, 'DEF_DOSER_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 15, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16808328, 1, 16808328, 'DEF_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 900, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040360, 1, 1040360, 'ADEF_SYSTEM_LEAK_TEST_START_STOP', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040363, 1, 1040363, 'ADEF_SYSTEM_LEAK_TEST_RESPONSE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16777346, 1, 16777346, 'ECM_CODE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16785851, 1, 16785851, 'SO_NUMBER', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16789270, 1, 16789270, 'ENGINE_DISTANCE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11202', 0, 99999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16777244, 1, 16777244, 'ENGINE_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+-- AFT SCR maintenance (006, through the ConMan worker of 187): the reset of a component and the
+-- status are 021's; "replace all" runs the system reset (known to the ECM by its name, SYS_RESET;
+-- the code names no id).
+INSERT INTO Parameters VALUES (393220, 1, 393220, 'SYS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
