@@ -67,12 +67,11 @@ INSERT INTO Parameters VALUES (2162692, 1, 2162692, 'AFT_SCR_MAINTENANCE_RESET',
 -- TestStatus number: 0 inactive, 1 active, 2 complete, 3-16 a condition that keeps it from
 -- running) and its operation (0x00530003, known to the ECM by its name), which takes the test state
 -- (0 start, 1 stop) as its argument; the add-in names no ids for them, so they carry the test's
--- name. Its monitors: engine speed (above), the SCR intake temperature and the elapsed test time.
-INSERT INTO Parameters VALUES (5439489, 1, 5439489, 'AFT_SCR_SYSTEM_CLEANING_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (5439490, 1, 5439490, 'AFT_SCR_SYSTEM_CLEANING_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (5439491, 1, 5439491, 'AFT_SCR_SYSTEM_CLEANING_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (16817528, 1, 16817528, 'AFTERTREATMENT_SCR_INTAKE_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 800, 350, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (16827724, 1, 16827724, 'ELAPSED_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+-- name (with a 2: 040's cleaning test has its own). Its monitors, the engine speed and the SCR
+-- intake temperature and its target, are those 040 reads (below).
+INSERT INTO Parameters VALUES (5439489, 1, 5439489, 'AFT_SCR_SYSTEM_CLEANING2_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (5439490, 1, 5439490, 'AFT_SCR_SYSTEM_CLEANING2_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (5439491, 1, 5439491, 'AFT_SCR_SYSTEM_CLEANING2_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 -- The aftertreatment SCR performance test (118): its enable, user-selectable and status tokens
 -- (overall status, intake and outlet NOx sensor and catalyst results, as the test's enumerations
 -- number them), the monitored aftertreatment values, and the test operation (0x57, which the code
