@@ -23,7 +23,7 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
     public class TestModel : ECMTestHelper, ITestModel
     {
         private readonly object stateLock = new object();
-        private readonly List<string> monitorParameters = new List<string> { TestTokens.EngineSpeed, TestTokens.AftertreatmentSCRIntakeTemperature, TestTokens.ElapsedTestTime };
+        private readonly List<string> monitorParameters = new List<string> { TestTokens.EngineSpeed, TestTokens.AftertreatmentSCRIntakeTemperature, TestTokens.TargetAftertreatmentSCRIntakeTemperature };
         private readonly List<IMonitor> runningMonitors = new List<IMonitor>();
         private IECUDataService dataService;
         private IMonitorManager monitorManager;
@@ -45,7 +45,7 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
         public event EventHandler TestStopped;
 
         /// <summary>
-        /// Engine speed, SCR intake temperature and elapsed test time: the rows of the monitor grid.
+        /// Engine speed, SCR intake temperature and its target: the rows of the monitor grid.
         /// </summary>
         public List<string> SupportedMonitorParametersList
         {

@@ -49,7 +49,7 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
         {
             this.errorDisplay = (IErrorDisplay)errorDisplayValue;
             this.strings = CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0)) as ILocalizedStringProvider;
-            this.strings.StringTable = TestResources.ResourceManager;
+            this.strings.StringTable = CleaningTestResources.ResourceManager;
             this.model.TestStatusUpdated += this.OnTestStatusUpdated;
             this.model.ErrorOccurred += this.OnErrorOccurred;
             this.model.ErrorOccurredInOperation += this.OnErrorOccurredInOperation;

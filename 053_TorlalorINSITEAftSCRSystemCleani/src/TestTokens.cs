@@ -25,6 +25,6 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
         // Monitored parameters
         public const string EngineSpeed = "16782467";
         public const string AftertreatmentSCRIntakeTemperature = "16817528";
-        public const string ElapsedTestTime = "16827724";
+        public const string TargetAftertreatmentSCRIntakeTemperature = "16827723";
     }
 }
