@@ -19,8 +19,6 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
         private RichTextBox rtbStatus;
         private GroupBox gbxMonitors;
         private C1FlexGrid gridMonitors;
-        private Button btnStart;
-        private Button btnStop;
 
         /// <summary>
         /// Creates and lays out the page's controls; their texts are set when the page loads.
@@ -35,8 +33,6 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
             this.rtbStatus = new RichTextBox();
             this.gbxMonitors = new GroupBox();
             this.gridMonitors = new C1FlexGrid();
-            this.btnStart = new Button();
-            this.btnStop = new Button();
             ((System.ComponentModel.ISupportInitialize)this.gridMonitors).BeginInit();
             this.pnlParent.SuspendLayout();
             this.gbxStatus.SuspendLayout();
@@ -72,28 +68,15 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
             this.gbxMonitors.Size = new Size(624, 148);
             this.gbxMonitors.Controls.Add(this.gridMonitors);
 
-            // the buttons: Stop is enabled while the test runs
-            this.btnStart.Location = new Point(8, 336);
-            this.btnStart.Size = new Size(100, 28);
-            this.btnStart.Text = "Start";
-            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
-            this.btnStop.Location = new Point(116, 336);
-            this.btnStop.Size = new Size(100, 28);
-            this.btnStop.Text = "Stop";
-            this.btnStop.Enabled = false;
-            this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
-
             // pnlParent
             this.pnlParent.Dock = DockStyle.Fill;
             this.pnlParent.Controls.Add(this.lblTitle);
             this.pnlParent.Controls.Add(this.lblSubtitle);
             this.pnlParent.Controls.Add(this.gbxStatus);
             this.pnlParent.Controls.Add(this.gbxMonitors);
-            this.pnlParent.Controls.Add(this.btnStart);
-            this.pnlParent.Controls.Add(this.btnStop);
 
             // TestView
-            this.ClientSize = new Size(640, 372);
+            this.ClientSize = new Size(640, 336);
             this.Controls.Add(this.pnlParent);
             this.Load += new System.EventHandler(this.TestView_Load);
             ((System.ComponentModel.ISupportInitialize)this.gridMonitors).EndInit();

@@ -9,9 +9,9 @@ using Torlalor.INSITE.CNL.SpecialFeatures;
 namespace Torlalor.INSITE.AftSCRSystemCleaningTest
 {
     /// <summary>
-    /// The test's page: title, status area, monitor grid (name, value, units) and the Start and
-    /// Stop buttons. Its events go to the presenter it makes; Start is enabled while the test is
-    /// not running, Stop while it is.
+    /// The test's page: title, status area and monitor grid (name, value, units); the shell starts
+    /// and stops the test through the page's test operations. Its events go to the presenter it
+    /// makes.
     /// </summary>
     [Guid("D0606DCF-EB67-4A93-B35D-1B8F52EF79A7")]
     [ComVisible(true)]
@@ -67,13 +67,11 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
         protected override void StartTest()
         {
             this.OnStartTest?.Invoke();
-            this.UpdateButtons();
         }
 
         protected override void StopTest()
         {
             this.OnStopTest?.Invoke();
-            this.UpdateButtons();
         }
 
         protected override void DisplayHelp()
@@ -106,7 +104,7 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
 
         bool IECMTestPageOperation2.IsTestActive()
         {
-            return this.IsTestActive();
+            return this.TestActiveRequested != null && this.TestActiveRequested();
         }
 
         void IECMTestPageOperation2.StartTest()
@@ -132,8 +130,7 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
         #region ITestView
 
         /// <summary>
-        /// Shows the status (the ECM's, or what went wrong) and sets the buttons for the test's
-        /// state.
+        /// Shows the status (the ECM's, or what went wrong).
         /// </summary>
         public void UpdateStatusArea(string status)
         {
@@ -144,7 +141,6 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
             }
 
             this.rtbStatus.Text = status;
-            this.UpdateButtons();
         }
 
         public void InitializeUI(string statusHeader, string monitorsHeader, string monitorHeaderName, string monitorHeaderValue, string monitorHeaderUnits)
@@ -207,32 +203,9 @@ namespace Torlalor.INSITE.AftSCRSystemCleaningTest
 
         #endregion
 
-        private bool IsTestActive()
-        {
-            return this.TestActiveRequested != null && this.TestActiveRequested();
-        }
-
-        private void UpdateButtons()
-        {
-            bool active = this.IsTestActive();
-            this.btnStart.Enabled = !active;
-            this.btnStop.Enabled = active;
-        }
-
         private void TestView_Load(object sender, EventArgs e)
         {
             this.LoadUIPage?.Invoke();
-            this.UpdateButtons();
-        }
-
-        private void btnStart_Click(object sender, EventArgs e)
-        {
-            this.StartTest();
-        }
-
-        private void btnStop_Click(object sender, EventArgs e)
-        {
-            this.StopTest();
         }
     }
 }

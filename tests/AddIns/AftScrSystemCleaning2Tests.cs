@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using ECMTESTAPILib;
 using Xunit;
 using static Torlalor.Tests.AddInHostTests;
 
@@ -9,13 +10,14 @@ namespace Torlalor.Tests
 {
     /// <summary>
     /// 053, AFT SCR system cleaning test (the contract-only version): the page shows the monitors
-    /// and the test status the simulated ECM holds, and starts and stops the test on it.
+    /// and the test status the simulated ECM holds, and the host's Start and Stop start and stop
+    /// the test on it.
     /// </summary>
     public class AftScrSystemCleaning2Tests
     {
         private const string ViewProgId = "Torlalor.AftSCRSystemCleaning2View.1";
         private const string ModelProgId = "Torlalor.AftSCRSystemCleaning2Model.1";
-        private const string Operation = "AFT_SCR_SYSTEM_CLEANING_TEST";
+        private const string Operation = "AFT_SCR_SYSTEM_CLEANING2_TEST";
         private const uint TestStatus = 0x00530002;
 
         private static string Status(Control page)
@@ -29,7 +31,7 @@ namespace Torlalor.Tests
         }
 
         /// <summary>
-        /// Presses Start; answers the warning (Yes or No) when the page asks, and the caution that
+        /// Presses the host's Start; answers the warning (Yes or No) when the page asks, and the caution that
         /// follows Yes.
         /// </summary>
         private static void Start(Form page, string answer = null)
@@ -69,13 +71,14 @@ namespace Torlalor.Tests
             {
                 C1FlexGrid grid = FindGrid(page);
                 Assert.Equal(new object[] { "Engine Speed", "800", "rpm" }, new[] { grid[1, 0], grid[1, 1], grid[1, 2] });
-                Assert.Equal(new object[] { "Aftertreatment SCR Intake Temperature", "350", "°C" }, new[] { grid[2, 0], grid[2, 1], grid[2, 2] });
+                Assert.Equal(new object[] { "Aftertreatment SCR Intake Temperature", "252", "°C" }, new[] { grid[2, 0], grid[2, 1], grid[2, 2] });
+                Assert.Equal(new object[] { "Target Aftertreatment SCR Intake Temperature", "500", "°C" }, new[] { grid[3, 0], grid[3, 1], grid[3, 2] });
                 Assert.Equal("The test is not running.", Status(page));
 
                 Start(page, "Yes");
                 Assert.Equal(1, ControlRequests(device, Operation));
                 Assert.Equal("The test is running.", AwaitStatus(page, "The test is running."));
-                Assert.False(Find(page, "Start").Enabled);
+                Assert.True(((IECMTestPageOperation2)page).IsTestActive());
 
                 device.DataManager.SetParameterValue(16817528, "420", null);
                 Pump(2000);
@@ -85,7 +88,7 @@ namespace Torlalor.Tests
                 Pump(300);
                 Assert.Equal(2, ControlRequests(device, Operation));
                 Assert.Equal("The test is not running.\nThe test has stopped.", Status(page));
-                Assert.True(Find(page, "Start").Enabled);
+                Assert.False(((IECMTestPageOperation2)page).IsTestActive());
             });
         }
 
@@ -102,21 +105,24 @@ namespace Torlalor.Tests
                 Start(page, "No");
                 Assert.Equal("The test is not running.", Status(page));
                 Assert.Equal(0, ControlRequests(device, Operation));
-                Assert.True(Find(page, "Start").Enabled);
             });
         }
 
         [Fact]
-        public void TheTestEndsOnThePageWhenTheEcmCompletesIt()
+        public void ThePageCannotBeLeftWhileTheTestRunsUntilTheEcmCompletesIt()
         {
             OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
             {
                 Start(page, "Yes");
                 AwaitStatus(page, "The test is running.");
+                bool canExit;
+                ((IECMTestPageOperation2)page).CanExitTest(out canExit);
+                Assert.False(canExit);
+
                 device.DataManager.SetParameterValue(TestStatus, "2", null);
                 Assert.Equal("The test is complete.\nThe test has stopped.", AwaitStatus(page, "The test is complete.\nThe test has stopped."));
-                Assert.True(Find(page, "Start").Enabled);
-                Assert.False(Find(page, "Stop").Enabled);
+                ((IECMTestPageOperation2)page).CanExitTest(out canExit);
+                Assert.True(canExit);
             });
         }
 
