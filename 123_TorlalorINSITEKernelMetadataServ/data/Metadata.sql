@@ -131,6 +131,18 @@ INSERT INTO Parameters VALUES (16823953, 1, 16823953, 'DEF_DOSER_STATE', 1, NULL
 INSERT INTO Parameters VALUES (16808328, 1, 16808328, 'DEF_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 900, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1040360, 1, 1040360, 'ADEF_SYSTEM_LEAK_TEST_START_STOP', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1040363, 1, 1040363, 'ADEF_SYSTEM_LEAK_TEST_RESPONSE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+
+-- The ADEF system leak test v2 (095): the test's enable (1 enabled), counts and status (a
+-- TestStatus number: 0 inactive, 1 active, 3 engine running ... 12 doser lost pressure), the DEF
+-- doser state (a DoserState number) and the DEF pressure (kPa) it checks before a start; its
+-- operation (0x77, known to the ECM by its name, which the part does not give, so it carries the
+-- test's) takes the test state as its argument (0 start, 1 stop); the ECM code, SO number,
+-- engine distance (km) and engine run time (s) of its export file. The DEF doser state, DEF
+-- pressure and the export file's parameters are the same as 112's.
+INSERT INTO Parameters VALUES (16825834, 1, 16825834, 'ADEF_LEAK_TEST_V2_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825950, 1, 16825950, 'ADEF_LEAK_TEST_V2_COUNTS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825952, 1, 16825952, 'ADEF_LEAK_TEST_V2_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (119, 1, 119, 'ADEF_LEAK_TEST_V2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16777346, 1, 16777346, 'ECM_CODE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16785851, 1, 16785851, 'SO_NUMBER', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16789270, 1, 16789270, 'ENGINE_DISTANCE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11202', 0, 99999999, 0, NULL, NULL, 0);
@@ -149,3 +161,12 @@ INSERT INTO Parameters VALUES (16820130, 1, 16820130, 'AFT_INTAKE_NOX_CORRECTED'
 INSERT INTO Parameters VALUES (16820175, 1, 16820175, 'AFT_OUTLET_NOX_CORRECTED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11801', 0, 3000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16816339, 1, 16816339, 'AFT_DEF_QUALITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (4701, 1, 4701, 'AFT_SCR_SYSTEM_HEALTH_MONITOR_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DEF system leak test (008), TIS 5831 (aftertreatment 1, dosing valve 1): whether the ECM
+-- lets it run (1), its status (a Status number: 11 the doser primed, 12 lost pressure, 0 inactive
+-- ...), the time (s) the primed system is held under pressure, and its operation (0x00080004,
+-- known to the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop).
+-- The part names no ids: these carry the test's name; the DEF pressure (16808328) is 112's.
+INSERT INTO Parameters VALUES (524289, 1, 524289, 'AFT_DEF_SYSTEM_LEAK_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524290, 1, 524290, 'AFT_DEF_SYSTEM_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524291, 1, 524291, 'AFT_DEF_SYSTEM_LEAK_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1200, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (524292, 1, 524292, 'AFT_DEF_SYSTEM_LEAK_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
