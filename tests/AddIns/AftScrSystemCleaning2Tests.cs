@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using ECMTESTAPILib;
+using Torlalor.INSITE.CNL.Errors.Dialogs;
 using Xunit;
 using static Torlalor.Tests.AddInHostTests;
 
@@ -135,6 +136,9 @@ namespace Torlalor.Tests
                 Start(page);
                 Assert.Equal("The test data could not be read from the ECM.", Status(page));
                 Assert.Equal(0, ControlRequests(device, Operation));
+                ErrorDialog error = Application.OpenForms.OfType<ErrorDialog>().Single();
+                Assert.Equal("FailedToReadTestStatusEnum (48001)", error.Controls["lblMessage"].Text);
+                error.Close();
             });
         }
     }
