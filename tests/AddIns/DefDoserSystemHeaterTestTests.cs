@@ -55,6 +55,19 @@ namespace Torlalor.Tests
             return ControlRequests(device, LineOperation) + ControlRequests(device, PumpOperation);
         }
 
+        /// <summary>
+        /// Pumps the page until the condition holds (the monitors read the ECM once a second), at
+        /// most five seconds.
+        /// </summary>
+        private static void Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!condition() && DateTime.Now < end)
+            {
+                Pump(100);
+            }
+        }
+
         private static bool IsTestActive(Form page)
         {
             return ((IECMTestPageOperation2)page).IsTestActive();
@@ -79,7 +92,7 @@ namespace Torlalor.Tests
                 // While they run, each heater's timer and attempts (one more, as each was started)
                 // follow the ECM.
                 device.DataManager.SetParameterValue(LineTimer, "120", null);
-                Pump(1500);
+                Until(() => Convert.ToString(grid[1, 2]) == "120" && Convert.ToString(grid[2, 3]) == "1");
                 Assert.Equal(new[] { Line, "\u2713", "120", "1", "3", Running }, Row(grid, 1));
                 Assert.Equal(new[] { Pump, "\u2713", "300", "1", "3", Running }, Row(grid, 2));
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form.GetType().Name == "ErrorDialog");
@@ -134,13 +147,13 @@ namespace Torlalor.Tests
 
                 // The line heater's time expires: its test ends, the pump heater's goes on.
                 device.DataManager.SetParameterValue(LineStatus, "6", null);
-                Pump(1500);
+                Until(() => Convert.ToString(grid[1, 5]) != Running);
                 Assert.Equal("The test stopped: its time expired.", Convert.ToString(grid[1, 5]));
                 Assert.True(IsTestActive(page));
 
                 // A high temperature at the pump heater ends the test.
                 device.DataManager.SetParameterValue(PumpStatus, "19", null);
-                Pump(1500);
+                Until(() => !IsTestActive(page));
                 Assert.Equal(Pump + ": The test stopped: a high temperature is detected.", StatusArea(page));
                 Assert.False(IsTestActive(page));
                 Assert.True(Find(page, Line).Enabled);
