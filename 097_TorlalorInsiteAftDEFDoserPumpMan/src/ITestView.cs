@@ -146,6 +146,36 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
       /// </summary>
       void EnableInputArea();
 
+      /// <summary>
+      /// Loads the test's panel under its menu name.
+      /// </summary>
+      void LoadTestVIPanel(string menuName);
+
+      /// <summary>
+      /// Starts the test when it does not run, else stops it.
+      /// </summary>
+      void ToggleButton();
+
+      /// <summary>
+      /// Tells the view whether the test runs.
+      /// </summary>
+      void SetTestInProgress(bool inProgress);
+
+      /// <summary>
+      /// Shows data received from the test in the status area.
+      /// </summary>
+      void UpdateReceivedData(int row, int column, string data);
+
+      /// <summary>
+      /// Shows a parameter's received data in its row of the monitor grid, from the value column on.
+      /// </summary>
+      void SetParameterReceivedList(int row, ref string[] data);
+
+      /// <summary>
+      /// Sets whether a test mode changed while the test runs is sent to the ECM.
+      /// </summary>
+      void SetReSendOperation(bool reSend);
+
    }
 
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Torlalor.INSITE.CNL.Common;
 using Torlalor.INSITE.CNL.Events;
 using Torlalor.INSITE.CNL.Localization;
-using CNLFactory = Torlalor.INSITE.CNL.Factory.CNLFactory;
+using CNLFactory = Torlalor.INSITE.CNL.Factory.CNL_Factory;
 using System.Windows.Forms;
 
 namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
@@ -92,6 +92,19 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
       /// other member.
       /// </summary>
       Unknown = 0xFF,
+
+      /// <summary>
+      /// The outcomes of a test run as the presenter names them. They lie above the byte the
+      /// controller reports, so no raw status reads as one of them.
+      /// </summary>
+      PASS = 0x100,
+      RUNNING,
+      STOPPED,
+      FAIL,
+      COMPLETED,
+      NOTSTARTED,
+      VOIDED,
+      NORESULT,
    }
 
    /// <summary>
@@ -259,6 +272,51 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
       /// the test is already in running state.
       /// </summary>
       void ModeChangedResendOperation();
+
+      /// <summary>
+      /// The name of the test in the menu.
+      /// </summary>
+      string MenuName { get; }
+
+      /// <summary>
+      /// Checks what the selected test mode needs before the test starts.
+      /// </summary>
+      bool PreRunAdjustments();
+
+      /// <summary>
+      /// Raises ErrorOccurred for the last error of the model, if there was one.
+      /// </summary>
+      void CheckForErrors();
+
+      /// <summary>
+      /// Event triggered when a run operation has returned with an error.
+      /// </summary>
+      event EventHandler<RunOperationEventArgs> RunOperationEventOccurred;
+
+      /// <summary>
+      /// Reads every monitor parameter once and raises MonitorUpdated for each.
+      /// </summary>
+      bool SnapShot();
+
+      /// <summary>
+      /// Monitors the given parameters while the test runs.
+      /// </summary>
+      bool MonitorParameterData(IList<string> parameterIds);
+
+      /// <summary>
+      /// Reads the given parameters once and raises MonitorUpdated for each.
+      /// </summary>
+      bool SnapShotParameterData(IList<string> parameterIds);
+
+      /// <summary>
+      /// Sets the display names and units of parameters.
+      /// </summary>
+      void UpdateParameterList(Dictionary<string, ParameterDisplayInfo> parameterList);
+
+      /// <summary>
+      /// Reads the display names and units of the monitor parameters from the metadata.
+      /// </summary>
+      void GetParameterDefinitions();
    }
 
 }

@@ -7,10 +7,10 @@ using Torlalor.INSITE.CNL.SpecialFeatures;
 using Torlalor.INSITE.CNL.Common;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using ECMTESTAPILib;
-using TestMode = Torlalor.INSITE.CNL.SpecialFeatures.TestMode;
 using Torlalor.INSITE.MessageLogger;
 using System.Collections.Generic;
 using ECMSERVICESAPILib;
+using Torlalor.INSITE.CNL.Factory;
 
 namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
 {
@@ -83,6 +83,31 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
         public void LoadUIPage()
         {
             _view.LoadTestVIPanel(_model.MenuName);
+
+            // The texts, the monitor grid with the values the ECM holds and the test's status.
+            _model.Load();
+            _view.SetTitle(GetMessage(MessageIDs.Title));
+            _view.SetSubtitle(GetMessage(MessageIDs.Subtitle));
+            _view.InitializeUI(GetMessage(MessageIDs.StatusHeader), GetMessage(MessageIDs.MonitorsHeader), GetMessage(MessageIDs.inputsHeader),
+                GetMessage(MessageIDs.TestMode1), GetMessage(MessageIDs.TestMode2), GetMessage(MessageIDs.TestMode3));
+            _view.SetMonitorGridRowCount(_model.SupportedMonitorParametersList.Count + 1);
+            _view.UpdateGridHeader(GetMessage(MessageIDs.ParameterText), GetMessage(MessageIDs.ValueText), GetMessage(MessageIDs.UnitText));
+            for (int row = 1; row <= _model.SupportedMonitorParametersList.Count; row++)
+            {
+                ParameterDisplayInfo info = _model.GetParameterDisplayInfo(_model.SupportedMonitorParametersList[row - 1]);
+                _view.PopulateMonitorGrid(row, info.DisplayName, info.DisplayUnit);
+            }
+            _model.MonitorUpdated += OnMonitorUpdate;
+            HandleSnapShot(this, EventArgs.Empty);
+            _view.UpdateReceivedData(0, 0, GetTestStateStatusToString(_model.CheckTestStatus()));
+        }
+
+        /// <summary>
+        /// The test's text of a message id.
+        /// </summary>
+        private string GetMessage(MessageIDs id)
+        {
+            return _localization.GetString(id.ToString());
         }
 
         /// <summary>
@@ -98,6 +123,9 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
             // A value that is not an IErrorDisplay leaves _errorDisplay null, and HandleSnapShot
             // would then throw when reporting a failed snapshot.
             _errorDisplay = errorDisplayValue as IErrorDisplay;
+            _eventPublisher = new EventPublisher();
+            _localization = (ILocalizedStringProvider)CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0));
+            _localization.StringTable = TestResources.ResourceManager;
         }
         #endregion
 
@@ -108,8 +136,8 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
         /// <returns></returns>
         private bool GetTestStartupConditions()
         {
-            // Always true, so the INLOCAFT0257 branch in StartTest is never reached as written.
-            return true;
+            // A test that runs already is not started again.
+            return _model.CurrentTestState != TestState.Running;
         }
 
         /// <summary>
@@ -119,7 +147,8 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
         /// <returns></returns>
         private String GetTestStateStatusToString(TestStatusEnum testStatusValue)
         {
-            // Status text here is fixed English rather than going through _localization.
+            // The presenter's outcomes have fixed English texts; the statuses the ECM reports
+            // have the test's texts.
             String testStatusStr = null;
             switch (testStatusValue)
             {
@@ -146,6 +175,39 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
                     break;
                 case TestStatusEnum.NORESULT:
                     testStatusStr = "No Result";
+                    break;
+                case TestStatusEnum.INACTIVE:
+                    testStatusStr = GetMessage(MessageIDs.Inactive_MsgId3252);
+                    break;
+                case TestStatusEnum.ACTIVE:
+                    testStatusStr = GetMessage(MessageIDs.Active_MsgId3251);
+                    break;
+                case TestStatusEnum.SCR_DOSER_PRIMING:
+                    testStatusStr = GetMessage(MessageIDs.PRIMING_MsgId3253);
+                    break;
+                case TestStatusEnum.SCR_DOSER_DOSING:
+                    testStatusStr = GetMessage(MessageIDs.DOSING_MsgId3254);
+                    break;
+                case TestStatusEnum.SCR_DOSER_PURGING:
+                    testStatusStr = GetMessage(MessageIDs.PURGING_MsgId3255);
+                    break;
+                case TestStatusEnum.ACTIVE_PUMP_FAULT:
+                    testStatusStr = GetMessage(MessageIDs.ActPumpFault_MsgId3258);
+                    break;
+                case TestStatusEnum.SCR_POST_DOSER_PURGING:
+                    testStatusStr = GetMessage(MessageIDs.PostDSRPurging_MsgId3259);
+                    break;
+                case TestStatusEnum.PROHIBITED_ENGINE_RUNNING:
+                    testStatusStr = GetMessage(MessageIDs.ProhibEngRun_MsgId3432);
+                    break;
+                case TestStatusEnum.ABORT_ENGINE_STOPPED:
+                    testStatusStr = GetMessage(MessageIDs.AbortEngStop_MsgId3256);
+                    break;
+                case TestStatusEnum.TEST_COMPLETED:
+                    testStatusStr = GetMessage(MessageIDs.Completed_MsgId3257);
+                    break;
+                case TestStatusEnum.WAITING_FOR_ENGINE_RUNNING:
+                    testStatusStr = GetMessage(MessageIDs.WaitingForEng_MsgId3433);
                     break;
                 default:
                     // Any status not listed yields an empty string, so the view shows a blank
@@ -184,13 +246,17 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
                     // _eventPublisher and _localization are dereferenced here, so both must be
                     // assigned before StartTest or it throws NullReferenceException.
                     _eventPublisher.Publish(new ErrorMessageEvent(_localization.GetString("AFTERR9833"), MessageType.StatusLog));
-                    bRet = _model.StartTest();
+                    bRet = _model.StartTest() == TestState.Running;
                     if(!bRet)
                     {
                          _eventPublisher.Publish(new ErrorMessageEvent(_localization.GetString("AFTERR9834"), MessageType.StatusLog));
                         // After a failed start, CheckForErrors lets the model raise ErrorOccurred,
                         // which routes to StopTestOperation through the handler attached above.
                         _model.CheckForErrors();
+                    }
+                    else
+                    {
+                        _view.SetTestInProgress(true);
                     }
                 }
                 else
@@ -233,6 +299,7 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
             // Removing a freshly created delegate over the same method and target matches the one
             // added in StartTest, so this detaches it the same as the method-group form.
             _model.TestStatusUpdated -= TestPresenter_TestStatusUpdated;
+            _model.MonitorUpdated -= OnMonitorUpdate;
 
             // Clears the in-progress state even if no test was started.
             _view.SetTestInProgress(false);
@@ -291,6 +358,31 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
                     _view.UpdateReceivedData(0, 0, GetTestStateStatusToString(e.Status));
                     break;
             }
+
+            UpdatePopups(e.Status);
+        }
+
+        /// <summary>
+        /// The pop-ups of the statuses: waiting for the engine to run, and the post-SCR DSR purge,
+        /// during which the test mode cannot be chosen.
+        /// </summary>
+        private void UpdatePopups(TestStatusEnum status)
+        {
+            if (status == TestStatusEnum.WAITING_FOR_ENGINE_RUNNING)
+                _view.Display_WaitEngRun_Popup(GetMessage(MessageIDs.WarningHeader), GetMessage(MessageIDs.PopUpMsgId3437));
+            else
+                _view.Close_WaitEngRun_Popup();
+
+            if (status == TestStatusEnum.SCR_POST_DOSER_PURGING)
+            {
+                _view.DisableInputArea();
+                _view.Display_PostSCRDSR_Popup(GetMessage(MessageIDs.WarningHeader), GetMessage(MessageIDs.PopUpMsgId3262), GetMessage(MessageIDs.Btn_OK));
+            }
+            else
+            {
+                _view.Close_SCRPostDSR_Popup();
+                _view.EnableInputArea();
+            }
         }
 
         /// <summary>
@@ -313,21 +405,20 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
             switch (e.ParameterId)
             {
                 case TestTokens.TestTimer:
-                    message = _localization.GetString("TestTimer");
+                    message = string.Format(_localization.GetString("TestTimer"), e.Value);
                     row = TestConstants.RowOf_TestTimer;
                     data = new[] { message };
                     _view.SetParameterReceivedList(row, ref data);
                     break;
                 case TestTokens.TestMode:
-                    message = _localization.GetString("TestMode");
+                    message = string.Format(_localization.GetString("TestMode"), e.Value);
                     row = TestConstants.RowOf_TestMode;
                     data = new[] { message };
                     _view.SetParameterReceivedList(row, ref data);
                     break;
                 case TestTokens.AftDEFDoserPumpFrequency:
 
-                    // The localized string must contain a {0} placeholder for e.Value, or the
-                    // reading is not shown; a malformed format string throws FormatException.
+                    // Each row's text is a format string with a {0} placeholder for e.Value.
                     message = string.Format(_localization.GetString("SnapshotAftDEFDoserPumpFrequency"), e.Value);
                     row = TestConstants.RowOf_AftDEFDoserPumpFrequency;
                     data = new[] { message };
@@ -335,7 +426,7 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
                     break;
 
                 case TestTokens.TestTime:
-                    message = _localization.GetString("TestTime");
+                    message = string.Format(_localization.GetString("TestTime"), e.Value);
                     row = TestConstants.RowOf_TestTime;
                     data = new[] { message };
                     _view.SetParameterReceivedList(row, ref data);
@@ -349,15 +440,14 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
                     break;
 
                 case TestTokens.AftDEFPressurePeakValue:
-                    // Peak and average rows show only the localized label, without e.Value.
-                    message = _localization.GetString("AftDEFPressurePeakValue");
+                    message = string.Format(_localization.GetString("AftDEFPressurePeakValue"), e.Value);
                     row = TestConstants.RowOf_AftDEFPressurePeakValue;
                     data = new[] { message };
                     _view.SetParameterReceivedList(row, ref data);
                     break;
 
                 case TestTokens.AftDEFPressureAverageValue:
-                    message = _localization.GetString("AftDEFPressureAverageValue");
+                    message = string.Format(_localization.GetString("AftDEFPressureAverageValue"), e.Value);
                     row = TestConstants.RowOf_AftDEFPressureAverageValue;
                     data = new[] { message };
                     _view.SetParameterReceivedList(row, ref data);
@@ -452,9 +542,12 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
         /// Event Handler to set user input Test mode 
         /// </summary>
         /// <param name="testModeValue"></param>
-		public void SetUserInput(Torlalor.INSITE.CNL.SpecialFeatures.TestMode testModeValue)
+		public void SetUserInput(TestMode testModeValue)
         {
-            _model.SetUserInput(testModeValue);
+            _model.SetUserInput = testModeValue;
+            // A running test takes the new mode at once.
+            if (_model.CurrentTestState == TestState.Running)
+                _model.ModeChangedResendOperation();
         }
 
         /// <summary>

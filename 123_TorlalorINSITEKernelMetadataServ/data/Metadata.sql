@@ -129,3 +129,21 @@ INSERT INTO Parameters VALUES (16777244, 1, 16777244, 'ENGINE_RUN_TIME', 1, NULL
 -- status are 021's; "replace all" runs the system reset (known to the ECM by its name, SYS_RESET;
 -- the code names no id).
 INSERT INTO Parameters VALUES (393220, 1, 393220, 'SYS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DEF doser pump manual override test (097): its enable and user-selective tokens (1
+-- enabled), test time and timer (s), test mode (1-3), status (the test's TestStatusEnum codes)
+-- and requested pump command (the mode to run), the doser pump frequency (Hz), the DEF pressure
+-- sensor voltage (mV), the DEF pressure peak and average (kPa) and the test operation (241, known
+-- to the ECM by the test's name, as the code names none), which takes the test state (16788037:
+-- 0 start, 1 stop) and the pump command. The part names the ids, not the names.
+INSERT INTO Parameters VALUES (16831860, 1, 16831860, 'AFT_DEF_DOSER_PUMP_MAN_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831861, 1, 16831861, 'AFT_DEF_DOSER_PUMP_MAN_OVERRIDE_USER_SELECTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831862, 1, 16831862, 'AFT_DEF_DOSER_PUMP_MAN_OVERRIDE_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 300, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831863, 1, 16831863, 'AFT_DEF_DOSER_PUMP_MAN_OVERRIDE_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831864, 1, 16831864, 'AFT_DEF_DOSER_PUMP_MAN_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831865, 1, 16831865, 'AFT_DEF_DOSER_PUMP_MAN_OVERRIDE_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831866, 1, 16831866, 'AFT_DEF_DOSER_PUMP_COMMAND_REQUESTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831630, 1, 16831630, 'AFT_DEF_DOSER_PUMP_FREQUENCY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '9895937', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16809678, 1, 16809678, 'AFT_DEF_PRESSURE_SENSOR_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 5000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831644, 1, 16831644, 'AFT_DEF_PRESSURE_PEAK_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831669, 1, 16831669, 'AFT_DEF_PRESSURE_AVERAGE_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (241, 1, 241, 'AFT_DEF_DOSER_PUMP_MANUAL_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
