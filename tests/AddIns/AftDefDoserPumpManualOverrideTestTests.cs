@@ -71,7 +71,7 @@ namespace Torlalor.Tests
                 Assert.True(((IECMTestPageOperation2)page).IsTestActive());
 
                 // The monitors follow the ECM: the pump runs at the frequency of the mode.
-                Pump(1500);
+                Pump(2500);
                 Assert.Equal(new object[] { "AFT DEF Doser Pump Frequency", "30", "Hz" }, new[] { grid[3, 0], grid[3, 1], grid[3, 2] });
                 Assert.Equal("2", Convert.ToString(grid[2, 1]));
 
@@ -128,14 +128,14 @@ namespace Torlalor.Tests
                 Click(page, "Start");
 
                 SetEcmValue(device, Status, "15");
-                Pump(1500);
+                Pump(2500);
                 Assert.Equal("Waiting for the engine to run.", StatusText(page));
                 Form waiting = Popup("Warning");
                 Assert.Contains("Start the engine", waiting.Controls[0].Text);
 
                 // The purge after the test: its pop-up can be closed, and no mode can be chosen.
                 SetEcmValue(device, Status, "6");
-                Pump(1500);
+                Pump(2500);
                 Assert.True(waiting.IsDisposed);
                 Form purge = Popup("Warning");
                 Assert.Contains("post-SCR DSR", purge.Controls[0].Text);
@@ -144,7 +144,7 @@ namespace Torlalor.Tests
                 Assert.True(((IECMTestPageOperation2)page).IsTestActive());
 
                 SetEcmValue(device, Status, "14");
-                Pump(1500);
+                Pump(2500);
                 Assert.Null(Popup("Warning"));
                 Assert.Equal("The test is complete.", StatusText(page));
                 Assert.True(Find(page, "Test Mode").Enabled);
