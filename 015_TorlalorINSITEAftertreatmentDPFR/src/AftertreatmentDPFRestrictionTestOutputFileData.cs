@@ -1,9 +1,16 @@
 using C1.Win.C1FlexGrid;
+#if DPFRESTRICTION_LEFT_OUT // the parameter controls' namespace exists in no part (see GetElementlist)
 using Torlalor.INSITE.Controls;
+#endif
 using Torlalor.INSITE.CNL;
 using ECMSERVICESAPILib;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
 
 namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
 {
@@ -42,6 +49,37 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         private string m_strDPFRestrictionTestAfterDeltaPThresholdDispName;
         private string m_strDPFRestrictionTestAfterDeltaPThresholdDispUnit;
         private string m_strDPFAfterCleaningLog;
+        private string m_strDPFRestrictionTestAfterFlowThresholdLog;
+        private string m_strDPFRestrictionTestAfterDeltaPThresholdLog;
+
+        /// <summary>
+        /// The columns of the monitor log: the monitored parameters, in the model's order.
+        /// </summary>
+        private static string[] s_ParameterIDList = new string[0];
+
+        private readonly string m_FileNameFormat;
+        private string m_TestName;
+        private string m_DeviceName;
+        private string m_ToolVersion;
+        private int m_FirstPacketNumber;
+
+        /// <summary>
+        /// The file name of the test's log: the format's {0} is the date and time of the test.
+        /// </summary>
+        public AftertreatmentDPFRestrictionTestOutputFileData(string fileNameFormat)
+        {
+            m_FileNameFormat = fileNameFormat;
+        }
+
+        public string FileNameFormat
+        {
+            get { return m_FileNameFormat; }
+        }
+
+        /// <summary>
+        /// The path of the log file, as the presenter builds it (a Windows path).
+        /// </summary>
+        public string FilePath { get; set; }
 
         public string ECMCode
         {
@@ -259,6 +297,121 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
             set { m_strDPFAfterCleaningLog = value; }
         }
 
+        public string DPFRestrictionTestAfterFlowThresholdLog
+        {
+            get { return m_strDPFRestrictionTestAfterFlowThresholdLog; }
+            set { m_strDPFRestrictionTestAfterFlowThresholdLog = value; }
+        }
+
+        public string DPFRestrictionTestAfterDeltaPThresholdLog
+        {
+            get { return m_strDPFRestrictionTestAfterDeltaPThresholdLog; }
+            set { m_strDPFRestrictionTestAfterDeltaPThresholdLog = value; }
+        }
+
+        /// <summary>
+        /// Names the log's origin for its first line: the test, the ECM it runs on and the version
+        /// of the tool (the assembly at toolPath).
+        /// </summary>
+        public void ConfigFile(string toolPath, string testName, string deviceName)
+        {
+            m_TestName = testName;
+            m_DeviceName = deviceName;
+            m_ToolVersion = AssemblyName.GetAssemblyName(toolPath).Version.ToString();
+        }
+
+        /// <summary>
+        /// The monitored parameters, the columns of the monitor log.
+        /// </summary>
+        public static void SetParameterIDList(string[] parameterIDList)
+        {
+            s_ParameterIDList = parameterIDList;
+        }
+
+        /// <summary>
+        /// Creates the log file (and its folder): the ECM's information, the test condition and
+        /// the restriction thresholds, then the monitor log's header; the monitor log numbers its
+        /// packets from the one after packetNumber.
+        /// </summary>
+        public void WriteHeader(int packetNumber)
+        {
+            m_FirstPacketNumber = packetNumber;
+            StringBuilder text = new StringBuilder();
+            text.Append(AftertreatmentDPFRestrictionTestConstants.CommonSep).Append(AftertreatmentDPFRestrictionTestConstants.NewLine);
+            AppendLine(text, m_TestName, m_DeviceName, m_ToolVersion);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerInfoECMInformation));
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerInfoECMCode), ECMCode);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerInfoEngineHours), EngineHoursValue, EnginHoursUnit);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerInfoEngineSerialNumber), EngineSerialNumber);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerInfoEngineDistance), EngineDistanceValue, EngineDistanceUnit);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerTestCondition));
+            AppendLine(text, FilterConditionDispName, FilterConditionValue);
+            AppendLine(text, DPFRestrictionTestBeforeFlowThresholdDispName, DPFRestrictionTestBeforeFlowThresholdLog, DPFRestrictionTestBeforeFlowThresholdUnit);
+            AppendLine(text, DPFRestrictionTestBeforeDeltaPThresholdDispName, DPFRestrictionTestBeforeDeltaPThresholdLog, DPFRestrictionTestBeforeDeltaPThresholdUnit);
+            AppendLine(text, DPFRestrictionTestAfterFlowThresholdDispName, DPFRestrictionTestAfterFlowThresholdLog, DPFRestrictionTestAfterFlowThresholdUnit);
+            AppendLine(text, DPFRestrictionTestAfterDeltaPThresholdDispName, DPFRestrictionTestAfterDeltaPThresholdLog, DPFRestrictionTestAfterDeltaPThresholdDispUnit);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerDPFLog));
+            AppendLine(text, new[] { Resources.Packet, Resources.Time }.Concat(s_ParameterIDList).ToArray());
+
+            string folder = FilePath.Substring(0, FilePath.LastIndexOf(AftertreatmentDPFRestrictionTestConstants.DoubleSlash, StringComparison.Ordinal));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(FilePath, text.ToString());
+        }
+
+        /// <summary>
+        /// Adds a packet to the monitor log: its number, the time and the parameters' values, a
+        /// column each.
+        /// </summary>
+        public void WritePacket(int packetNumber, IDictionary<string, string> values)
+        {
+            string value;
+            StringBuilder text = new StringBuilder();
+            AppendLine(text, new[] { (packetNumber - m_FirstPacketNumber).ToString(CultureInfo.InvariantCulture), DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture) }
+                .Concat(s_ParameterIDList.Select(id => values.TryGetValue(id, out value) ? value : string.Empty)).ToArray());
+            File.AppendAllText(FilePath, text.ToString());
+        }
+
+        /// <summary>
+        /// Adds the test's results to the log: the result under each filter condition tested, the
+        /// exhaust flow element and differential pressure, and the ECM's restriction test log.
+        /// </summary>
+        public void WriteTestLog()
+        {
+            StringBuilder text = new StringBuilder();
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.HeaderTestStatus));
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.DPFBeforeCleaning), DPFBeforeCleaningLog);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.DPFAfterCleaning), DPFAfterCleaningLog);
+            AppendLine(text, DPFTestLogExhaustFlowElementDispName, DPFTestLogExhaustFlowElementValue, DPFTestLogExhaustFlowElementUnit);
+            AppendLine(text, DPFRestrictionTestLogDeltapPressureDispName, DPFRestrictionTestLogDeltapPressureValue, DPFRestrictionTestLogDeltapPressureUnit);
+            AppendLine(text, GetText(AftertreatmentDPFRestrictionTestString.headerDPFLog), AFTDPFRestrictionTestLog);
+            File.AppendAllText(FilePath, text.ToString());
+        }
+
+        private static string GetText(AftertreatmentDPFRestrictionTestString text)
+        {
+            return Resources.GetText(text);
+        }
+
+        /// <summary>
+        /// A line of comma-separated fields; a field holding a comma, quote or line break is
+        /// quoted, its quotes doubled.
+        /// </summary>
+        private static void AppendLine(StringBuilder text, params string[] fields)
+        {
+            text.Append(string.Join(AftertreatmentDPFRestrictionTestConstants.Comma, fields.Select(field =>
+            {
+                field = field ?? string.Empty;
+                if (field.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+                {
+                    return field;
+                }
+                return AftertreatmentDPFRestrictionTestConstants.DoubleQuotes
+                    + field.Replace(AftertreatmentDPFRestrictionTestConstants.DoubleQuotes, AftertreatmentDPFRestrictionTestConstants.DoubleQuotes + AftertreatmentDPFRestrictionTestConstants.DoubleQuotes)
+                    + AftertreatmentDPFRestrictionTestConstants.DoubleQuotes;
+            })));
+            text.Append(AftertreatmentDPFRestrictionTestConstants.NewLine);
+        }
+
         /// <summary>
         /// Builds the thresholds block as label;value; pairs from eighteen labels. The first
         /// listFirstCol.Count labels take their values from listFirstCol in order, and the
@@ -340,6 +493,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
             return DPF_Delta_Pressure_Threshold_Log;
         }
 
+#if DPFRESTRICTION_LEFT_OUT // written against a parameter object model (Repaired, ForcedValue, OnChangeValue, SubmitChanges, SelectableValues, UnitType, DecimalPlaces; CNLUnitTypes, SelectableValue, DeviceParameterUnitServices) and an enumerable legacy parameters collection that exist in no part; nothing calls it
         /// <summary>
         /// Turns each parameter into the display text used in the logs, one entry per parameter in
         /// collection order. Positions matter to callers that pair entries with labels by index.
@@ -412,5 +566,6 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
             }
             return list;
         }
+#endif
     }
 }

@@ -13,11 +13,12 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         {
             get
             {
-                return default(AftertreatmentDPFRestrictionTestError);
+                return this.error;
             }
 
             set
             {
+                this.error = value;
             }
         }
 
@@ -27,6 +28,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ErrorOccurredEventArgs(AftertreatmentDPFRestrictionTestError error)
         {
+            this.error = error;
         }
     }
 }

@@ -11,11 +11,12 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         {
             get
             {
-                return null;
+                return this.value;
             }
 
             set
             {
+                this.value = value;
             }
         }
 
@@ -23,11 +24,12 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         {
             get
             {
-                return null;
+                return this.parameterId;
             }
 
             set
             {
+                this.parameterId = value;
             }
         }
 
@@ -37,6 +39,8 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MonitorUpdatedEventArgs(string parameterId, string value)
         {
+            this.parameterId = parameterId;
+            this.value = value;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         {
             get
             {
-                return null;
+                return this.displayName;
             }
         }
 
@@ -22,7 +22,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         {
             get
             {
-                return null;
+                return this.displayUnits;
             }
         }
 

@@ -13,11 +13,12 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         {
             get
             {
-                return default(AftertreatmentDPFRestrictionTestStatus);
+                return this.status;
             }
 
             set
             {
+                this.status = value;
             }
         }
 
@@ -27,6 +28,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRestrictionTest
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public TestStatusUpdatedEventArgs(AftertreatmentDPFRestrictionTestStatus status)
         {
+            this.status = status;
         }
     }
 }
