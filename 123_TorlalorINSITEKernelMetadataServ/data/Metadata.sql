@@ -125,3 +125,14 @@ INSERT INTO Parameters VALUES (16777346, 1, 16777346, 'ECM_CODE', 1, NULL, NULL,
 INSERT INTO Parameters VALUES (16785851, 1, 16785851, 'SO_NUMBER', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 99999999, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16789270, 1, 16789270, 'ENGINE_DISTANCE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11202', 0, 99999999, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16777244, 1, 16777244, 'ENGINE_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+-- The AFT DEF doser air valve override test (022): its status (a TestStatus number: 0 inactive,
+-- 1 active, 2 priming, 3 dosing, 4 purging, 8 prohibited with the engine running, 9 aborted as the
+-- engine stopped, 10 air valve fault, 14 complete, 15 waiting for the engine to run), the valve
+-- mode (0 opened, 1 closed, 2 partially opened) and the test timer (s); the test operation
+-- (0x00220001, known to the ECM by the test's name) takes the test state (16788037: 0 start,
+-- 1 stop) and the valve mode. The part names no ids: they carry the test's name. The DEF pressure
+-- (16808328) and the engine speed (16782467) it monitors are 112's and 016's.
+INSERT INTO Parameters VALUES (2228226, 1, 2228226, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2228227, 1, 2228227, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_MODE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2228228, 1, 2228228, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2228225, 1, 2228225, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
