@@ -13,6 +13,8 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         private System.Windows.Forms.RichTextBox RecordTextBox;
         private System.Windows.Forms.GroupBox RecordsGroupBox;
         private System.Windows.Forms.ProgressBar Progress;
+        private System.Windows.Forms.Label TitleLabel;
+        private System.Windows.Forms.Label SubtitleLabel;
 
         #endregion
 
@@ -25,6 +27,8 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
             this.RecordsGroupBox = new System.Windows.Forms.GroupBox();
             this.RecordTextBox = new System.Windows.Forms.RichTextBox();
             this.Progress = new System.Windows.Forms.ProgressBar();
+            this.TitleLabel = new System.Windows.Forms.Label();
+            this.SubtitleLabel = new System.Windows.Forms.Label();
             this.RecordsGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -47,7 +51,7 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
             this.RecordTextBox.Name = "RecordTextBox";
             this.RecordTextBox.ReadOnly = true;
             this.RecordTextBox.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
-            this.RecordTextBox.Size = new System.Drawing.Size(386, 331);
+            this.RecordTextBox.Size = new System.Drawing.Size(386, 312);
             this.RecordTextBox.TabIndex = 0;
             this.RecordTextBox.Text = "";
             this.RecordTextBox.WordWrap = false;
@@ -62,12 +66,29 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
             this.Progress.Value = 100;
             this.Progress.Visible = false;
             // 
+            // TitleLabel
+            // 
+            this.TitleLabel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.TitleLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold);
+            this.TitleLabel.Name = "TitleLabel";
+            this.TitleLabel.Size = new System.Drawing.Size(392, 22);
+            this.TitleLabel.TabIndex = 2;
+            // 
+            // SubtitleLabel
+            // 
+            this.SubtitleLabel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.SubtitleLabel.Name = "SubtitleLabel";
+            this.SubtitleLabel.Size = new System.Drawing.Size(392, 20);
+            this.SubtitleLabel.TabIndex = 3;
+            // 
             // AFT_DPF_DeepClean_Regeneration_Test_View
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(392, 338);
+            this.ClientSize = new System.Drawing.Size(392, 404);
             this.Controls.Add(this.RecordsGroupBox);
+            this.Controls.Add(this.SubtitleLabel);
+            this.Controls.Add(this.TitleLabel);
             this.DoubleBuffered = true;
             this.Icon = ((System.Drawing.Icon)(oldResources.GetObject("$this.Icon")));
             this.Name = "AFT_DPF_DeepClean_Regeneration_Test_View";

@@ -81,6 +81,7 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         public void InitializeUI(string statusHeader)
         {
+            this.RecordsGroupBox.Text = statusHeader;
         }
 
         /// <summary>
@@ -88,6 +89,8 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         public void DisplayCautionMessage(string cautionMessage, string cautionMessageHeader)
         {
+            // The caution opens the records, under its header.
+            this.UpdateStatusArea(cautionMessageHeader + Environment.NewLine + cautionMessage + Environment.NewLine + Environment.NewLine);
         }
 
         /// <summary>
@@ -95,7 +98,7 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         public DialogResult DisplayWarningMessage(string warningMessage, string warningHeader)
         {
-            return DialogResult.OK;
+            return System.Windows.Forms.MessageBox.Show(this, warningMessage, warningHeader, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
         }
 
         /// <summary>
@@ -103,6 +106,8 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         public void SetTitle(string title)
         {
+            this.Text = title;
+            this.TitleLabel.Text = title;
         }
 
         /// <summary>
@@ -110,6 +115,7 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         public void SetSubtitle(string subTitle)
         {
+            this.SubtitleLabel.Text = subTitle;
         }
 
         /// <summary>
@@ -117,6 +123,13 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
        /// </summary>
         public void UpdateStatusArea(string status)
         {
+            // The presenter reports from its monitor thread as well.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)delegate { this.UpdateStatusArea(status); });
+                return;
+            }
+
             this.RecordTextBox.AppendText(status ?? string.Empty);
             // Placing the caret at the end lets ScrollToCaret bring the newest text into view.
             this.RecordTextBox.Select(this.RecordTextBox.Text.Length, 0);
@@ -149,6 +162,12 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         public void EnableProgressBar()
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)this.EnableProgressBar);
+                return;
+            }
+
             this.Progress.Visible = true;
             this.Progress.Style = ProgressBarStyle.Marquee;
             this.Progress.MarqueeAnimationSpeed = 30;
@@ -160,6 +179,12 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         public void DisableProgressBar()
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)this.DisableProgressBar);
+                return;
+            }
+
             this.Progress.Visible = false;
             this.Progress.Style = ProgressBarStyle.Blocks;
             // Speed 0 stops the marquee timer; the style goes back to Blocks so the next
@@ -171,10 +196,14 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         #region Test Event Handlers
         protected override void SetHelper(object pUnkHelper)
         {
+#if DEEPCLEAN_LEFT_OUT // written against a helper adapter and a registry path that no part has; the host gives the helper before Init
             // The presenter subscribes to OnInit in its constructor, which runs in Init, so
             // SetHelper must come after Init or this call throws. errorDisplay is also only
             // assigned in Init and is passed along as it stands.
             OnInit(RegistryPath, errorDisplay, new HelperAdapter(pUnkHelper, null));
+#else
+            // The helper is the test's model: Init hands it to the presenter it makes.
+#endif
         }
 
         /// <summary>
@@ -182,11 +211,16 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         /// </summary>
         protected override void DisplayHelp()
         {
-            contextSensitiveHelpProvider.ShowHelp();
+            // The help provider is made by the application layer left out of Init: without it the page
+            // shows no help.
+            contextSensitiveHelpProvider?.ShowHelp(this);
         }
 
         protected override void Init(string regKeyPath)
         {
+#if DEEPCLEAN_LEFT_OUT // written against an application layer (a virtual ECM application, test logger, product manager,
+            // system configuration, aftertreatment cycles, a help provider and the base's view model), a presenter made over it and
+            // a model singleton (Instance), that exist in no part; the model is the host's helper
             ECMApplication virtualECM = new ECMApplication();
             ITestLogger log = new TestLogger();
             IProductManager productManager = new ProductManager(log);
@@ -208,6 +242,14 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
                 string configDir = base.ViewModel.VirtualEcm.ResolveWorkspaceResource(inifile);                
                 contextSensitiveHelpProvider.SetHelpDirectory(configDir);
             }
+#else
+            // The presenter listens to the page's events: it gets the helper, the test's model, and
+            // the host's error display and kernel.
+            aftDPFDeepCleanRegenerationTestPresenter = new AFTDPFDeepCleanRegenerationTestPresenter(this);
+            this.SetModel(GetDocument<IAFTDPFDeepCleanRegenerationTestModel>(Helper));
+            errorDisplay = base.errorDisplay;
+            OnInit(regKeyPath, errorDisplay, Kernel);
+#endif
         }
 
         protected override void StartTest()

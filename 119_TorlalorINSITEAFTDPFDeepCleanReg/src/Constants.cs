@@ -2,6 +2,8 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
 {
     using System;
 
+#if DEEPCLEAN_LEFT_OUT // an earlier version of the test's enumerations, used only by the presenter's members left out
+    // with it; the model's contract raises the ones built in AFTDPFDeepCleanRegenerationTestEnums.cs.
     #region enumerations
 
     //================================================================
@@ -26,6 +28,7 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
     }
     #endregion
 
+#endif
     /// <summary>
     /// Event Arguments for RunComplete Event
     /// </summary>
@@ -52,6 +55,7 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         }
     }
 
+#if DEEPCLEAN_LEFT_OUT // as above: the built copies are in AFTDPFDeepCleanRegenerationTestEnums.cs.
     #region enumerations
 
     //================================================================
@@ -103,6 +107,7 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
         TestCanceled,
     }
 
+#endif
     /// <summary>
     /// Event args for ErrorOccurred event
     /// </summary>

@@ -27,6 +27,11 @@ namespace Torlalor.INSITE.AFTDPFDeepCleanRegenerationTest
 		/// </summary>
 		AFTDPFDeepCleanRegenerationTestState CheckPrecondition();
 
+		/// <summary>
+		/// Whether the ECM supports the test (its enable token).
+		/// </summary>
+		AFTDPFDeepCleanRegenerationTestSupport IsTestSupported();
+
 		AFTDPFDeepCleanRegenerationTestState StartTest();
 
 		AFTDPFDeepCleanRegenerationTestState StopTest();

@@ -176,3 +176,9 @@ INSERT INTO Parameters VALUES (8454146, 1, 8454146, 'AFT_DEF_DOSER_ACCURACY_TEST
 INSERT INTO Parameters VALUES (8454147, 1, 8454147, 'AFT_DEF_DOSER_ACCURACY_TEST_STOP', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16817895, 1, 16817895, 'AFT_DEF_TANK_LEVEL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16822067, 1, 16822067, 'AFT_DEF_TANK_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 100, 0, NULL, NULL, 0);
+-- The AFT DPF deep clean regeneration test (119): its enable (1 enabled) and status (0 inactive, 1
+-- active, 2 complete, 3-16 a condition that prohibits it) and its operation (117, known to the ECM
+-- by the test's name, as the code names none), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16825933, 1, 16825933, 'AFT_DPF_DEEP_CLEAN_REGEN_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825934, 1, 16825934, 'AFT_DPF_DEEP_CLEAN_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (117, 1, 117, 'AFT_DPF_DEEP_CLEAN_REGENERATION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
