@@ -343,3 +343,9 @@ INSERT INTO Parameters VALUES (2228226, 1, 2228226, 'AFT_DEF_DOSER_AIR_VALVE_OVE
 INSERT INTO Parameters VALUES (2228227, 1, 2228227, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_MODE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2228228, 1, 2228228, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2228225, 1, 2228225, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DPF deep clean regeneration test (119): its enable (1 enabled) and status (0 inactive, 1
+-- active, 2 complete, 3-16 a condition that prohibits it) and its operation (117, known to the ECM
+-- by the test's name, as the code names none), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16825933, 1, 16825933, 'AFT_DPF_DEEP_CLEAN_REGEN_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825934, 1, 16825934, 'AFT_DPF_DEEP_CLEAN_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (117, 1, 117, 'AFT_DPF_DEEP_CLEAN_REGENERATION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
