@@ -97,8 +97,10 @@ namespace Torlalor.Tests
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            // A page left waiting (a dialog nobody answers) fails the test instead of holding the run.
+            thread.IsBackground = true;
             thread.Start();
-            thread.Join();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "The page did not finish within two minutes.");
             Assert.True(failure == null, Convert.ToString(failure));
         }
 
