@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Torlalor.INSITE.CNL.Common;
-using Torlalor.INSITE.CNL.Common.Model;
 using Torlalor.INSITE.CNL.Events;
 using Torlalor.INSITE.CNL.Errors;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.JALNOTEC.DEFDoserPumpOverrideTest;
 
 namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
 {
@@ -435,7 +435,12 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         /// <param name="status">The updated statuses of the TIS tests</param>
         public TestStatusUpdatedEventArgs(Dictionary<int, DEFDoserPumpOverrideTestStatus> status)
         {
-            
+            // The model reports one TIS test at a time: its id and its status.
+            foreach (KeyValuePair<int, DEFDoserPumpOverrideTestStatus> tisStatus in status)
+            {
+                _TISId = tisStatus.Key;
+                _Status = tisStatus.Value;
+            }
         }
 
         /// <summary>
@@ -443,8 +448,6 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         /// </summary>
         public DEFDoserPumpOverrideTestStatus Status
         {
-            // Status keeps its default until the setter is called, because the constructor assigns
-            // no field.
             get { return _Status; }
 
 			set { _Status = value; }
@@ -457,8 +460,6 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                // TISId is 0 until it is set, so 0 cannot be used to mean a real test id unless
-                // the caller always assigns it.
                 return _TISId;
             }
 

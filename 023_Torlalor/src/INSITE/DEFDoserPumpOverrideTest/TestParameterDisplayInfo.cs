@@ -9,9 +9,6 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
     /// </summary>
     public class TestParameterDisplayInfo
     {
-        /// <summary>
-        /// None of the backing fields below is read or written by the properties.
-        /// </summary>
         private String legIndex;
         private String dosingIndex;
         private String supportedDosingValve;
@@ -30,12 +27,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                // Every string property returns null on get and discards the value on set, so a
-                // value assigned here cannot be read back.
-                return null;
+                return legIndex;
             }
             set
             {
+                legIndex = value;
             }
         }
         /// <summary>
@@ -45,10 +41,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return null;
+                return dosingIndex;
             }
             set
             {
+                dosingIndex = value;
             }
         }
         /// <summary>
@@ -58,10 +55,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return null;
+                return supportedDosingValve;
             }
             set
             {
+                supportedDosingValve = value;
             }
         }
         /// <summary>
@@ -71,10 +69,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return null;
+                return defPressure;
             }
             set
             {
+                defPressure = value;
             }
         }
         /// <summary>
@@ -84,10 +83,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return null;
+                return timer;
             }
             set
             {
+                timer = value;
             }
         }
         /// <summary>
@@ -97,10 +97,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return null;
+                return dosingRate;
             }
             set
             {
+                dosingRate = value;
             }
         }
         /// <summary>
@@ -110,10 +111,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return null;
+                return dosingVolume;
             }
             set
             {
+                dosingVolume = value;
             }
         }
         /// <summary>
@@ -123,10 +125,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return null;
+                return status;
             }
             set
             {
+                status = value;
             }
         }
         /// <summary>
@@ -136,11 +139,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                // TISId and SourceAddress always return 0, whatever was last assigned to them.
-                return 0;
+                return tisID;
             }
             set
             {
+                tisID = value;
             }
         }
         /// <summary>
@@ -150,10 +153,11 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
         {
             get
             {
-                return 0;
+                return sourceAddress;
             }
             set
             {
+                sourceAddress = value;
             }
         }
     }

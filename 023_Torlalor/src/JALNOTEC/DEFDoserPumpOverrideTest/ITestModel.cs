@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Torlalor.INSITE.DEFDoserPumpOverrideTest;
 
 namespace Torlalor.JALNOTEC.DEFDoserPumpOverrideTest
 {

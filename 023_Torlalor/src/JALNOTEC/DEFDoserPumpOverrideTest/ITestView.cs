@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Torlalor.INSITE.CNL.Localization;
 using Torlalor.JALNOTEC.CNL.Errors;
 
 namespace Torlalor.JALNOTEC.DEFDoserPumpOverrideTest
@@ -49,6 +50,21 @@ namespace Torlalor.JALNOTEC.DEFDoserPumpOverrideTest
         /// An event use to initialize tests
         /// </summary>
         event Action<string, IErrorDisplay, object> OnInit;
+
+        /// <summary>
+        /// An event use to notify the controller that the choice of tests has changed
+        /// </summary>
+        event EventHandler CellChanged;
+
+        /// <summary>
+        /// The page's parameter interface of the common layer (the ECU data service of its helper)
+        /// </summary>
+        object CNLParameters { get; }
+
+        /// <summary>
+        /// The page's localized string provider, over the test's texts
+        /// </summary>
+        ILocalizedStringProvider CNLStringLocalizer { get; }
 
         /// <summary>
         /// To ensure that the precondition columns are populated even when all red X marks are shown before show button is activated.

@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using Nemesis;
+using Xunit;
+using static Torlalor.Tests.AddInHostTests;
+
+namespace Torlalor.Tests
+{
+    /// <summary>
+    /// 023, DEF doser pump override test: the page lists the dosing valves of its parameter
+    /// information file with the values the simulated ECM holds; the chosen ones run the test's
+    /// operation on the ECM while their monitors follow it.
+    /// </summary>
+    public class DefDoserPumpOverrideTestTests
+    {
+        private const string ViewProgId = "Torlalor.DEFDoserPumpOverrideTestView.1";
+        private const string ModelProgId = "Torlalor.DEFDoserPumpOverrideTestModel.1";
+        private const string Operation = "DEF_DOSER_PUMP_OVERRIDE_TEST";
+
+        private static CheckedListBox Choices(Control parent)
+        {
+            return parent.Controls.Cast<Control>().Select(control => control as CheckedListBox ?? Choices(control)).FirstOrDefault(found => found != null);
+        }
+
+        private static RichTextBox Status(Control parent)
+        {
+            return parent.Controls.Cast<Control>().Select(control => control is RichTextBox box && box.Parent.Text == "Status" ? box : Status(control)).FirstOrDefault(found => found != null);
+        }
+
+        private static object[] Row(C1FlexGrid grid, int row)
+        {
+            return Enumerable.Range(0, grid.Cols.Count).Select(col => grid[row, col]).ToArray();
+        }
+
+        [Fact]
+        public void PageShowsTheDosingValvesAndRunsTheChosenOnesOnTheEcm()
+        {
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                C1FlexGrid grid = FindGrid(page);
+                Assert.Equal(new object[] { "Dosing Valve", "Precondition", "DEF Pressure (kPa)", "Timer (s)", "Dosing Rate (mL/h)", "Dosing Volume (mL)", "Status" }, Row(grid, 0));
+                Assert.Equal(new object[] { "Aftertreatment 1 Dosing Valve 1", null, "900", "0", "0", "0", "Inactive" }, Row(grid, 1));
+                Assert.Equal("!", grid[3, 6]);
+
+                Choices(page).SetItemChecked(0, true);
+                Pump(300);
+                Assert.Equal("\u2713", grid[1, 1]);
+                Answer("OK");
+                ((Button)Find(page, "Start")).PerformClick();
+                Pump(1500);
+                Assert.Equal(1, ControlRequests(device, Operation));
+                Assert.Equal("Active", grid[1, 6]);
+                Assert.Equal("1800", grid[1, 4]);
+                Assert.Equal("Aftertreatment 1 Dosing Valve 1: Active", Status(page).Text);
+                Assert.False(Choices(page).Enabled);
+
+                ((Button)Find(page, "Stop")).PerformClick();
+                Pump(300);
+                Assert.Equal(2, ControlRequests(device, Operation));
+                Assert.Equal("Inactive", grid[1, 6]);
+                Assert.True(Choices(page).Enabled);
+            });
+        }
+    }
+}
