@@ -358,15 +358,16 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
 
         #region MonitorDataUpdate
         /// <summary>
-        /// A monitored value: the cell of each TIS test that has the parameter.
+        /// A monitored value: the cell of each running TIS test that has the parameter.
         /// </summary>
         private void MonitorDataUpdated(object o, MonitorUpdatedEventArgs s)
         {
+            Dictionary<int, TestState> states = this.testModel.GetCurrentTestState();
             foreach (KeyValuePair<int, TestTisInformation> tis in this.testModel.TestTisInfo)
             {
                 string[] ids = { tis.Value.DEFPressureId, tis.Value.TimerId, tis.Value.DosingRateId, tis.Value.DosingVolumeId };
                 int column = Array.IndexOf(ids, s.ParameterId);
-                if (column >= 0)
+                if (column >= 0 && states[tis.Key] == TestState.Running)
                 {
                     int row = this.testView.GetRowIdToUpdateMonitoredData(this.GetSupportedTisDisplayName(tis.Key.ToString(System.Globalization.CultureInfo.InvariantCulture)));
                     if (row > 0)

@@ -46,52 +46,54 @@ namespace Torlalor.INSITE.DEFDoserPumpOverrideTest
 
             // lblTitle, lblSubtitle
             this.lblTitle.Location = new Point(8, 8);
-            this.lblTitle.Size = new Size(704, 22);
+            this.lblTitle.Size = new Size(874, 22);
             this.lblTitle.Font = new Font(this.Font.FontFamily, 11F, FontStyle.Bold);
             this.lblSubtitle.Location = new Point(8, 32);
-            this.lblSubtitle.Size = new Size(704, 20);
+            this.lblSubtitle.Size = new Size(874, 20);
 
             // gbxCaution: the instructions and the caution
             this.rtbCaution.Location = new Point(8, 20);
-            this.rtbCaution.Size = new Size(688, 60);
+            this.rtbCaution.Size = new Size(858, 60);
             this.rtbCaution.ReadOnly = true;
             this.rtbCaution.BackColor = SystemColors.Window;
             this.gbxCaution.Location = new Point(8, 56);
-            this.gbxCaution.Size = new Size(704, 88);
+            this.gbxCaution.Size = new Size(874, 88);
             this.gbxCaution.Controls.Add(this.rtbCaution);
 
             // gbxStatus: a line a TIS test
             this.rtbStatus.Location = new Point(8, 20);
-            this.rtbStatus.Size = new Size(688, 60);
+            this.rtbStatus.Size = new Size(858, 60);
             this.rtbStatus.ReadOnly = true;
             this.rtbStatus.BackColor = SystemColors.Window;
             this.gbxStatus.Location = new Point(8, 150);
-            this.gbxStatus.Size = new Size(704, 88);
+            this.gbxStatus.Size = new Size(874, 88);
             this.gbxStatus.Controls.Add(this.rtbStatus);
 
             // gbxMonitors: the dosing valves to choose, and the grid (header row, a row a TIS test:
             // dosing valve, precondition, DEF pressure, timer, dosing rate, dosing volume, status)
             this.clbTests.Location = new Point(8, 20);
-            this.clbTests.Size = new Size(688, 52);
+            this.clbTests.Size = new Size(858, 52);
             this.clbTests.CheckOnClick = true;
             this.clbTests.ItemCheck += new ItemCheckEventHandler(this.clbTests_ItemCheck);
             this.gridMonitors.Location = new Point(8, 78);
-            this.gridMonitors.Size = new Size(688, 120);
+            this.gridMonitors.Size = new Size(858, 120);
             this.gridMonitors.Rows.Count = 1;
             this.gridMonitors.Cols.Count = TestConstants.column6 + 1;
             this.gridMonitors.Cols[TestConstants.column0].Width = 190;
-            for (int column = TestConstants.column1; column <= TestConstants.column6; column++)
+            this.gridMonitors.Cols[TestConstants.column1].Width = 84;
+            for (int column = TestConstants.column2; column <= TestConstants.column5; column++)
             {
-                this.gridMonitors.Cols[column].Width = 82;
+                this.gridMonitors.Cols[column].Width = 122;
             }
+            this.gridMonitors.Cols[TestConstants.column6].Width = 94;
             this.gridMonitors.AllowEditing = false;
             this.gbxMonitors.Location = new Point(8, 244);
-            this.gbxMonitors.Size = new Size(704, 206);
+            this.gbxMonitors.Size = new Size(874, 206);
             this.gbxMonitors.Controls.Add(this.clbTests);
             this.gbxMonitors.Controls.Add(this.gridMonitors);
 
             // TestView
-            this.ClientSize = new Size(720, 458);
+            this.ClientSize = new Size(890, 458);
             this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.lblSubtitle);
             this.Controls.Add(this.gbxCaution);
