@@ -343,3 +343,10 @@ INSERT INTO Parameters VALUES (2228226, 1, 2228226, 'AFT_DEF_DOSER_AIR_VALVE_OVE
 INSERT INTO Parameters VALUES (2228227, 1, 2228227, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_MODE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2228228, 1, 2228228, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2228225, 1, 2228225, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment hydrocarbon doser system test (144): its status (a TestStatusEnum number:
+-- 0 inactive, 1 active, 2 failed, 3 passed, 4 active ECM faults, 6 engine not running) and its
+-- operation (0x01440002, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start, 1 stop). The part names no ids: they carry the test's name, in its range
+-- 0x0144nnnn.
+INSERT INTO Parameters VALUES (21233665, 1, 21233665, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

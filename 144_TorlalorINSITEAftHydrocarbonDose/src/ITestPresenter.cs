@@ -1,4 +1,4 @@
-using Torlalor.INSITE.Factory;
+using Torlalor.INSITE.CNL.Factory;
 
 namespace Torlalor.INSITE.AftHydrocarbonDoserSysTest
 {
