@@ -367,3 +367,10 @@ INSERT INTO Parameters VALUES (2293780, 1, 2293780, 'DEF_DOSER_PUMP_OVERRIDE_2_1
 INSERT INTO Parameters VALUES (2293781, 1, 2293781, 'DEF_DOSER_PUMP_OVERRIDE_2_1_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16827125, 1, 16827125, 'DEF_DOSER_NUMBER', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2293824, 1, 2293824, 'DEF_DOSER_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment hydrocarbon doser system test (144): its status (a TestStatusEnum number:
+-- 0 inactive, 1 active, 2 failed, 3 passed, 4 active ECM faults, 6 engine not running) and its
+-- operation (0x01440002, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start, 1 stop). The part names no ids: they carry the test's name, in its range
+-- 0x0144nnnn.
+INSERT INTO Parameters VALUES (21233665, 1, 21233665, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
