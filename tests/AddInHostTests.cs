@@ -30,6 +30,25 @@ namespace Torlalor.Tests
             }
         }
 
+        /// <summary>
+        /// Pumps the page's messages until the condition holds (true) or ten seconds have passed
+        /// (false): a page that follows the ECM once a second is waited for, not slept on.
+        /// </summary>
+        internal static bool PumpUntil(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
         internal static Control Find(Control parent, string text)
         {
             return parent.Controls.Cast<Control>().Select(control => control.Text == text ? control : Find(control, text)).FirstOrDefault(found => found != null);
