@@ -176,3 +176,10 @@ INSERT INTO Parameters VALUES (8454146, 1, 8454146, 'AFT_DEF_DOSER_ACCURACY_TEST
 INSERT INTO Parameters VALUES (8454147, 1, 8454147, 'AFT_DEF_DOSER_ACCURACY_TEST_STOP', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16817895, 1, 16817895, 'AFT_DEF_TANK_LEVEL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16822067, 1, 16822067, 'AFT_DEF_TANK_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 100, 0, NULL, NULL, 0);
+-- The aftertreatment particulate sensor regeneration (125): its status (a ParticulateSensorRegenStatus
+-- number: 0 inactive, 1 active, 2 engine stopped ... 6 low exhaust temperature) and its operation
+-- (0x01250003, known to the ECM by its name), which takes no argument. The part names no ids:
+-- they take the part's own and carry the feature's name. The engine speed, exhaust flow rate and
+-- DOC intake temperature it monitors are 118's.
+INSERT INTO Parameters VALUES (19202049, 1, 19202049, 'AFT_PM_SENSOR_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
