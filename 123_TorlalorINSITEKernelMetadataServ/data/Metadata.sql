@@ -374,3 +374,10 @@ INSERT INTO Parameters VALUES (2293824, 1, 2293824, 'DEF_DOSER_PUMP_OVERRIDE_TES
 -- 0x0144nnnn.
 INSERT INTO Parameters VALUES (21233665, 1, 21233665, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment particulate sensor regeneration (125): its status (a ParticulateSensorRegenStatus
+-- number: 0 inactive, 1 active, 2 engine stopped ... 6 low exhaust temperature) and its operation
+-- (0x01250003, known to the ECM by its name), which takes no argument. The part names no ids:
+-- they take the part's own and carry the feature's name. The engine speed, exhaust flow rate and
+-- DOC intake temperature it monitors are 118's.
+INSERT INTO Parameters VALUES (19202049, 1, 19202049, 'AFT_PM_SENSOR_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
