@@ -222,3 +222,11 @@ INSERT INTO Parameters VALUES (16809678, 1, 16809678, 'AFT_DEF_PRESSURE_SENSOR_V
 INSERT INTO Parameters VALUES (16831644, 1, 16831644, 'AFT_DEF_PRESSURE_PEAK_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16831669, 1, 16831669, 'AFT_DEF_PRESSURE_AVERAGE_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (241, 1, 241, 'AFT_DEF_DOSER_PUMP_MANUAL_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment particulate-matter sensor regeneration II (149): its status (a FeatureStatus
+-- number: 0 inactive, 1 active, 2 engine stopped, 6/10 exhaust temperature low/high, 21 passed ...),
+-- the idle warm-up time (s) it monitors and its operation (0x01490004, known to the ECM by its
+-- name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they take
+-- the part's own and carry the feature's (and the monitored parameter's) name.
+INSERT INTO Parameters VALUES (21561345, 1, 21561345, 'AFT_PM_SENSOR_REGEN_II_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561347, 1, 21561347, 'ECM_IDLE_WARMUP_TIME_2_INT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561348, 1, 21561348, 'AFT_PM_SENSOR_REGEN_II', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
