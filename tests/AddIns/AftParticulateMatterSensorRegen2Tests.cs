@@ -36,10 +36,15 @@ namespace Torlalor.Tests
             return parent.Controls.Cast<Control>().Select(control => control as RichTextBox ?? FindStatus(control)).FirstOrDefault(found => found != null);
         }
 
-        /// <summary>Presses OK, answering the confirmation (when the page asks) as given.</summary>
-        private static void Ok(Form page, string answer)
+        /// <summary>
+        /// Presses OK, answering the confirmation as given; with no answer the page must not ask.
+        /// </summary>
+        private static void Ok(Form page, string answer = null)
         {
-            Answer(answer);
+            if (answer != null)
+            {
+                Answer(answer);
+            }
             ((Button)Find(page, "OK")).PerformClick();
             Pump(500);
         }
@@ -102,6 +107,69 @@ namespace Torlalor.Tests
                 Assert.Equal("The regeneration is complete.", StatusText(page));
                 Assert.True(Find(page, "OK").Enabled);
                 Assert.Equal(1, ControlRequests(device, Operation));
+            });
+        }
+
+        [Fact]
+        public void APreconditionTheEcmReportsRefusesTheStartAndOneWhileItRunsStopsTheRegeneration()
+        {
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                device.DataManager.SetParameterValue(EngineSpeed, "0", null);
+                Ok(page);
+                Assert.Equal(0, ControlRequests(device, Operation));
+                Assert.Equal("The regeneration cannot run: the engine is stopped. Start the engine, then press OK.", StatusText(page));
+                Assert.True(Find(page, "OK").Enabled);
+
+                device.DataManager.SetParameterValue(EngineSpeed, "800", null);
+                device.DataManager.SetParameterValue(ExhaustTemperature, "150", null);
+                Ok(page);
+                Assert.StartsWith("The regeneration cannot run: the exhaust temperature is too low.", StatusText(page));
+                device.DataManager.SetParameterValue(ExhaustTemperature, "700", null);
+                Ok(page);
+                Assert.StartsWith("The regeneration cannot run: the exhaust temperature is too high.", StatusText(page));
+                Assert.Equal(0, ControlRequests(device, Operation));
+
+                // A precondition the ECM reports while the regeneration runs ends it: the page stops
+                // it on the ECM.
+                device.DataManager.SetParameterValue(ExhaustTemperature, "280", null);
+                Ok(page, "Yes");
+                Assert.Equal("The regeneration is active.", StatusText(page));
+                Set(device, EngineSpeed, "0");
+                Assert.StartsWith("The regeneration cannot run: the engine is stopped.", StatusText(page));
+                Assert.Equal(2, ControlRequests(device, Operation));
+                Assert.Equal("0", device.DataManager.GetStringParameterValue(State));
+                Assert.True(Find(page, "OK").Enabled);
+
+                // Started again, it is stopped when the page closes.
+                device.DataManager.SetParameterValue(EngineSpeed, "800", null);
+                Ok(page, "Yes");
+                Assert.Equal("1", device.DataManager.GetStringParameterValue(State));
+                page.Close();
+                Assert.Equal(4, ControlRequests(device, Operation));
+                Assert.Equal("0", device.DataManager.GetStringParameterValue(State));
+            });
+        }
+
+        [Fact]
+        public void ALostConnectionEndsTheRunAndAStatusThatCannotBeReadRefusesTheStart()
+        {
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                Ok(page, "Yes");
+                Assert.Equal("The regeneration is active.", StatusText(page));
+
+                connection.Disconnect(true);
+                Pump(500);
+                Assert.Equal("The connection to the ECM was lost; the regeneration is no longer followed.", StatusText(page));
+                Assert.True(Find(page, "OK").Enabled);
+
+                Ok(page);
+                Assert.Equal(1, ControlRequests(device, Operation));
+                Assert.StartsWith("The ECM reports an unknown status", StatusText(page));
+                Form error = Application.OpenForms.Cast<Form>().Single(form => form.GetType().Name == "ErrorDialog");
+                Assert.Equal("The regeneration's status could not be read from the ECM (error 48001).", error.Controls[0].Text);
+                error.Close();
             });
         }
     }
