@@ -381,3 +381,11 @@ INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYS
 -- DOC intake temperature it monitors are 118's.
 INSERT INTO Parameters VALUES (19202049, 1, 19202049, 'AFT_PM_SENSOR_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment particulate-matter sensor regeneration II (149): its status (a FeatureStatus
+-- number: 0 inactive, 1 active, 2 engine stopped, 6/10 exhaust temperature low/high, 21 passed ...),
+-- the idle warm-up time (s) it monitors and its operation (0x01490004, known to the ECM by its
+-- name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they take
+-- the part's own and carry the feature's (and the monitored parameter's) name.
+INSERT INTO Parameters VALUES (21561345, 1, 21561345, 'AFT_PM_SENSOR_REGEN_II_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561347, 1, 21561347, 'ECM_IDLE_WARMUP_TIME_2_INT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561348, 1, 21561348, 'AFT_PM_SENSOR_REGEN_II', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
