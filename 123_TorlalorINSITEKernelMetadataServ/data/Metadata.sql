@@ -222,3 +222,12 @@ INSERT INTO Parameters VALUES (16809678, 1, 16809678, 'AFT_DEF_PRESSURE_SENSOR_V
 INSERT INTO Parameters VALUES (16831644, 1, 16831644, 'AFT_DEF_PRESSURE_PEAK_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16831669, 1, 16831669, 'AFT_DEF_PRESSURE_AVERAGE_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (241, 1, 241, 'AFT_DEF_DOSER_PUMP_MANUAL_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT particulate matter sensor regeneration test (098): its enable and user-selective tokens
+-- (1 enabled), its status (the test's TestStatus codes), the sensor regeneration (1 while it runs)
+-- and the test operation (161, known to the ECM by the test's name, as the code names none), which
+-- takes the test state (16788037: 0 start, 1 stop). The part names the ids, not the names.
+INSERT INTO Parameters VALUES (16827152, 1, 16827152, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827153, 1, 16827153, 'AFT_CBP_MATTER_SENSOR_REGEN_USER_SELECTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827154, 1, 16827154, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827155, 1, 16827155, 'AFT_CBP_MATTER_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (161, 1, 161, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

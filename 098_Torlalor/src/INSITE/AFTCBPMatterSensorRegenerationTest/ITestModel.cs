@@ -3,6 +3,7 @@ namespace Torlalor.INSITE.AFTCBPMatterSensorRegenerationTest
   using System;
   using System.Collections.Generic;
   using Torlalor.INSITE.CNL.Errors;
+  using Torlalor.JALNOTEC.AFTCBPMatterSensorRegenerationTest;
 
   /// <summary>
   /// Contract for the test logic; state queries return the resulting TestState rather than
@@ -52,5 +53,15 @@ namespace Torlalor.INSITE.AFTCBPMatterSensorRegenerationTest
     void StartStatusParameterMonitoring();
 
     void AddParametersToMonitorManager();
+
+    /// <summary>
+    /// The test's texts, looked up by the names of MessageIDs.
+    /// </summary>
+    Torlalor.JALNOTEC.CNL.Localization.ILocalizedStringProvider ResourceProvider { get; }
+
+    /// <summary>
+    /// Raises the connection manager's connection-lost calls to the model as events.
+    /// </summary>
+    Torlalor.JALNOTEC.CNL.Common.IConnectionLostEventsProxy ConnectionLostEventsProxy { get; }
   }
 }

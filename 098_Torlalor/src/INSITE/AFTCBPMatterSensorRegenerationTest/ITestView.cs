@@ -22,6 +22,19 @@ namespace Torlalor.INSITE.AFTCBPMatterSensorRegenerationTest
     void CloseProgressBar();
 
     /// <summary>
+    /// The precondition area: its header, the instructions and the text of its Show button, which
+    /// checks the precondition again.
+    /// </summary>
+    void SetInstructions(string instructionsHeader, string instructions, string showButtonText);
+
+    /// <summary>
+    /// Names a row of the monitor grid; row 0 is the grid's header.
+    /// </summary>
+    void PopulateMonitorGrid(int row, string displayName, string unit);
+
+    void UpdateMonitorGridParameterValue(int row, string value);
+
+    /// <summary>
     /// Lets the view ask whether it may close.
     /// </summary>
     event Func<bool> CanExitRequested;

@@ -30,6 +30,10 @@ namespace Torlalor.INSITE.AFTCBPMatterSensorRegenerationTest
     VehicleSpeedHigh = 40, // 0x28
     RetarderRequestActive = 41, // 0x29
     /// <summary>
+    /// No code the ECM reports: the presenter's status before the first one is read.
+    /// </summary>
+    Ready = 254, // 0xFE
+    /// <summary>
     /// Stands for any status code that has no named member.
     /// </summary>
     Unknown = 255 // 0xFF

@@ -1,4 +1,5 @@
 using System;
+using Torlalor.INSITE.AFTCBPMatterSensorRegenerationTest;
 
 namespace Torlalor.JALNOTEC.AFTCBPMatterSensorRegenerationTest
 {

@@ -1,9 +1,10 @@
 using System;
+using Torlalor.INSITE.AFTCBPMatterSensorRegenerationTest;
 
 namespace Torlalor.JALNOTEC.AFTCBPMatterSensorRegenerationTest
 {
     /// <summary>
-    /// Wraps a TestStatus value; OnTestStatusUpdated receives it but does nothing with it.
+    /// Wraps a TestStatus value; OnTestStatusUpdated keeps it and shows its text.
     /// </summary>
     public class TestStatusUpdatedEventArgs : EventArgs
     {

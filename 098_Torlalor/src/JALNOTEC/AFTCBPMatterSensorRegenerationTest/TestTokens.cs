@@ -22,5 +22,13 @@ namespace Torlalor.JALNOTEC.AFTCBPMatterSensorRegenerationTest
    public const string AFTCBPMatterSensorRegen = "16827155";   //Refer language file.
 
    public const int TestStateToken = 16788037;     //Refer language file.
+
+   // The monitored parameters after the sensor regeneration: the test names none, so they are
+   // the engine speed, exhaust temperature (DOC intake) and NOx the other tests read.
+   public const string EngineSpeed = "16782467";
+
+   public const string ExhaustTemperature = "16796087";
+
+   public const string IntakeNOx = "16820129";
    }
 }
