@@ -9,6 +9,7 @@ using ECMTESTAPILib;
 using Torlalor.INSITE.CNL.Common;
 using Torlalor.INSITE.CNL.Errors;
 using Torlalor.INSITE.CNL.Events;
+using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.Help;
 using Torlalor.INSITE.CNL.Localization;
 
@@ -21,7 +22,7 @@ namespace Torlalor.INSITE.AftertreatmentSCDTest
     DesignerCategory("Form"),
     ProgId("Torlalor.AftertreatmentSCDTestPage.1"),
     Guid("96C01203-489D-4915-A1C2-8311860F1557")]
-    public sealed class AftertreatmentSCDTestPage : ECMTestPage, IHelpInformation, IECMTestPageOperation2, IECMTestPageOperation
+    public sealed partial class AftertreatmentSCDTestPage : ECMTestPage, IHelpInformation, IECMTestPageOperation2, IECMTestPageOperation
     {
         private AftertreatmentSCDTestLogic mScdTestLogic;
         private ILocalizedStringProvider localizedStringProvider;
@@ -47,14 +48,16 @@ namespace Torlalor.INSITE.AftertreatmentSCDTest
             // required for Windows Forms Designer support
             InitializeComponent();
 
-            // The cast requires the base class error display to be a FlexGridErrorDisplay; any
-            // other type throws InvalidCastException.
+            // The test's errors are shown in the page's error grid: the base class error display is
+            // the grid's until the host hands the page its own.
+            errorDisplay = new FlexGridErrorDisplay(errorGrid);
             scdTestErrorList = (FlexGridErrorDisplay)errorDisplay;
 
             CenterPage();
 
             // The parameter list is filled in the constructor, before Init runs.
             parameterList = PopulateParameterList();
+            monitorTable = new MonitorProgress[] { new MonitorProgress(progressBar) };
         }
         #endregion
 
@@ -94,6 +97,17 @@ namespace Torlalor.INSITE.AftertreatmentSCDTest
             this.groupBoxTestStatus.Controls.Add(this.progressBar);
             this.Controls.Add(this.groupBoxTestName);
             this.Controls.Add(this.groupBoxTestStatus);
+            this.groupBoxTestName.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBoxTestName.Text = Resources.ResourceManager.GetString(Resources.IDS_TEST_NAME);
+            this.groupBoxTestStatus.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupBoxTestStatus.Height = 110;
+            this.groupBoxTestStatus.Text = Resources.ResourceManager.GetString(Resources.IDS_TEST_STATUS);
+            this.statusTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.statusTextBox.ReadOnly = true;
+            this.progressBar.Dock = System.Windows.Forms.DockStyle.Top;
+            this.errorGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ClientSize = new System.Drawing.Size(537, 500);
+            this.Text = Resources.ResourceManager.GetString(Resources.IDS_TEST_NAME);
             ((System.ComponentModel.ISupportInitialize)(this.errorGrid)).EndInit();
             this.groupBoxTestName.ResumeLayout(false);
             this.groupBoxTestStatus.ResumeLayout(false);
@@ -112,19 +126,18 @@ namespace Torlalor.INSITE.AftertreatmentSCDTest
 
         bool IECMTestPageOperation2.IsTestActive()
         {
-            // Always reports the test as active.
-            return true;
+            return (null != mScdTestLogic) && mScdTestLogic.IsRunning;
         }
 
 
         void IECMTestPageOperation2.StartTest()
         {
-
+            StartTest();
         }
 
         void IECMTestPageOperation2.StopTest()
         {
-
+            StopTest();
         }
         #endregion
 
@@ -133,17 +146,26 @@ namespace Torlalor.INSITE.AftertreatmentSCDTest
         {
             get
             {
-                System.Guid guid = new System.Guid("");
+                System.Guid guid = new System.Guid("96C01203-489D-4915-A1C2-8311860F1557");
                 return guid;
             }
         }
 
         protected override void SetHelper(object pUnkHelper)
         {
+            // the logic retrieves the page's parameters; the host's help and the page's texts
+            ((AftertreatmentSCDTestLogic)pUnkHelper).ParameterList = parameterList;
+            helpProvider = Shell as IContextSensitiveHelpProvider;
+            localizedStringProvider = (ILocalizedStringProvider)CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0));
+            localizedStringProvider.StringTable = Resources.ResourceManager;
         }
 
         protected override void DisplayHelp()
         {
+            if (null != helpProvider)
+            {
+                helpProvider.ShowHelp(this);
+            }
         }
 
         protected override void Init(string regKeyPath)
@@ -289,7 +311,7 @@ namespace Torlalor.INSITE.AftertreatmentSCDTest
             }
             else
             {
-                ((FlexGridErrorDisplay)errorDisplay).AddError(errorEntry);
+                ((FlexGridErrorDisplay)scdTestErrorList).AddError(errorEntry);
             }
         }
 

@@ -349,3 +349,8 @@ INSERT INTO Parameters VALUES (2228225, 1, 2228225, 'AFT_DEF_DOSER_AIR_VALVE_OVE
 INSERT INTO Parameters VALUES (16825933, 1, 16825933, 'AFT_DPF_DEEP_CLEAN_REGEN_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16825934, 1, 16825934, 'AFT_DPF_DEEP_CLEAN_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (117, 1, 117, 'AFT_DPF_DEEP_CLEAN_REGENERATION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment SCD test (122): its operation (19005442, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). Its status (19005441, 0x01220001:
+-- inactive, recording, complete) is an enumeration, defined by the configuration alone
+-- (148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: these are in its range.
+INSERT INTO Parameters VALUES (19005442, 1, 19005442, 'AFT_SCD_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
