@@ -398,3 +398,8 @@ INSERT INTO Parameters VALUES (16827153, 1, 16827153, 'AFT_CBP_MATTER_SENSOR_REG
 INSERT INTO Parameters VALUES (16827154, 1, 16827154, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16827155, 1, 16827155, 'AFT_CBP_MATTER_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (161, 1, 161, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment SCD test (122): its operation (19005442, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). Its status (19005441, 0x01220001:
+-- inactive, recording, complete) is an enumeration, defined by the configuration alone
+-- (148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: these are in its range.
+INSERT INTO Parameters VALUES (19005442, 1, 19005442, 'AFT_SCD_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
