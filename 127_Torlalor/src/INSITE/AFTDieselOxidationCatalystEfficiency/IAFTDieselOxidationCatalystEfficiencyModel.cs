@@ -6,6 +6,7 @@ namespace Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency
     using System.Collections.Generic;
 
     using Torlalor.INSITE.CNL.Errors;
+    using Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency;
     #endregion
 
     public interface IAFTDieselOxidationCatalystEfficiencyModel
@@ -15,6 +16,16 @@ namespace Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency
         /// Each item in the returned collection is one log entry to show.
         /// </summary>
         ICollection<ADOCDEfficiencyLogParameterInfo> ReadAftDieselOxidationCatalystEfficiencyLogParameter();
+
+        /// <summary>
+        /// The part number of the ECM the feature works on.
+        /// </summary>
+        string ReadPartNumber();
+
+        /// <summary>
+        /// The name of the ECM the feature works on.
+        /// </summary>
+        string ReadPartName();
 
         /// <summary>
         /// Read failures are signalled through this event.

@@ -4,6 +4,7 @@ namespace Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency
     using System;
 
     using Torlalor.INSITE.CNL.Errors;
+    using Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency;
     #endregion
 
     /// <summary>
@@ -27,6 +28,32 @@ namespace Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency
         /// </summary>
         void UpdateLogParamTime(int row, Object displayTime);
         void UpdateLogParamValue(int row, Object calValue);
+
+        /// <summary>
+        /// Shows the ECM's part number and name as one text.
+        /// </summary>
+        void DisplayECMPartNumberAndName(String partNumberAndName);
+        void SetStatusIndicator(ControlPanelIndicatorType indicatorType);
+        /// <summary>
+        /// The history log grid: run time, then calibration value.
+        /// </summary>
+        AFTDOCDEfficiencyDataGridView AFTDOCDEfficiencyDataGridViewObj { get; }
+        /// <summary>
+        /// Adds one row to the history log grid, its cells in the grid's column order.
+        /// </summary>
+        void WriteRows(String[] row);
+        /// <summary>
+        /// Has the history log grid drawn again.
+        /// </summary>
+        void Invalid();
+        void HideHelp();
+
+        event EventHandler ReadADOCDEfficiencyClick;
+        event EventHandler CloseHelpClick;
+        /// <summary>
+        /// The read button of the help panel.
+        /// </summary>
+        event EventHandler HelpReadADOCDEfficiencyClick;
 
         
 

@@ -1,13 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using CNL = Torlalor.JALNOTEC.CNL.SpecialFeatures;
 using CNLErrors = Torlalor.JALNOTEC.CNL.Errors;
 using CNLFactory = Torlalor.JALNOTEC.CNL.Factory;
 using CommercialMessageLogger = Torlalor.JALNOTEC.MessageLogger;
 using CONMANINTERFACES = CONMANEVENTSLib;
 using EcmServiceApiTypeLib = ECMSERVICESAPILib;
-using ECMServicesApi = Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
+using ECMServicesApi = Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
+using Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency;
+using Torlalor.INSITE.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 
 namespace Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency
 {
@@ -24,8 +29,24 @@ namespace Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency
     [ProgId("Torlalor.AFTDieselOxidationCatalystEfficiencyModel.1")]
     [Guid("35BB1529-0EFC-4e8d-A783-90ADE2B7EAA3")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class AFTDieselOxidationCatalystEfficiencyModel : CNL.ECMPropertyPageHelper, IAFTDieselOxidationCatalystEfficiencyModel, CONMANINTERFACES.IConnectionLostEvents
+    public class AFTDieselOxidationCatalystEfficiencyModel : CNL.SpecialFeatures.ECMPropertyPageHelper, IAFTDieselOxidationCatalystEfficiencyModel, CONMANINTERFACES.IConnectionLostEvents
     {
+        #region Constants
+
+        /// <summary>
+        /// The DOC efficiency log: the ECM's array 0x0127 (the part names no id, so it takes the
+        /// part's own), one record a row of two elements, the ECM run time (s) and the DOC
+        /// efficiency calculation value.
+        /// </summary>
+        private const int AFTDOCDEfficiencyLogArrayId = 0x0127;
+
+        /// <summary>
+        /// The elements of one log record.
+        /// </summary>
+        private const int LogRecordLength = 2;
+
+        #endregion Constants
+
         #region Private Variables
 
         /// <summary>
@@ -72,7 +93,90 @@ namespace Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency
             ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(error));
         }
 
+        /// <summary>
+        /// The ECU the feature works on, on its connection.
+        /// </summary>
+        private ECMServicesApi.IECU GetECU(ECMServicesApi.IConnection connection)
+        {
+            foreach (ECMServicesApi.ISystem system in connection.Systems)
+            {
+                ECMServicesApi.IECU ecu = system.GetECU(ModuleId);
+                if (ecu != null)
+                {
+                    return ecu;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// An ECM run time in seconds as hours (however many), minutes and seconds.
+        /// </summary>
+        private static string FormatRunTime(double seconds)
+        {
+            TimeSpan runTime = TimeSpan.FromSeconds(seconds);
+            return string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00}", Math.Floor(runTime.TotalHours), runTime.Minutes, runTime.Seconds);
+        }
+
         #endregion Private Methods
+
+        #region IAFTDieselOxidationCatalystEfficiencyModel Methods
+
+        /// <summary>
+        /// Reads the DOC efficiency log from the ECM through the kernel: one entry a record, its
+        /// run time as hh:mm:ss beside the raw seconds and its calculation value as the ECM gives
+        /// it. A log that cannot be read raises ErrorOccurred and gives no entries.
+        /// </summary>
+        public ICollection<ADOCDEfficiencyLogParameterInfo> ReadAftDieselOxidationCatalystEfficiencyLogParameter()
+        {
+            List<ADOCDEfficiencyLogParameterInfo> logParameterInfos = new List<ADOCDEfficiencyLogParameterInfo>();
+            lock (dataUpdateLock)
+            {
+                try
+                {
+                    ECMServicesApi.IConnection connection = ECMServices.Connections.Get(ConnectionId);
+                    IReader reader = ((ICommunicationServices)ECMServices.CommunicationServices).Connector.GetReader(ConnectionId);
+                    IParameterValue log = reader.GetArrayValue(AFTDOCDEfficiencyLogArrayId, GetECU(connection).SourceAddress,
+                        Torlalor.INSITE.Kernel.DataServices.ParameterFactory.GetProtocol(connection));
+                    if (log.ReadStatus != ECMServicesApi.ECMServicesErrorCodes.NoError)
+                    {
+                        RaiseErrorOccurredEvent(FeatureError.FailedToReadParameterData);
+                        return logParameterInfos;
+                    }
+
+                    List<IParameterValue> elements = new List<IParameterValue>(log.ValueAsCollection());
+                    for (int index = 0; index + LogRecordLength <= elements.Count; index += LogRecordLength)
+                    {
+                        double ecmRunTime = elements[index].ValueAs<double>();
+                        logParameterInfos.Add(new ADOCDEfficiencyLogParameterInfo(FormatRunTime(ecmRunTime), elements[index + 1].Value, ecmRunTime));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    HandleException(ex);
+                    RaiseErrorOccurredEvent(FeatureError.FailedToReadParameterData);
+                }
+            }
+            return logParameterInfos;
+        }
+
+        /// <summary>
+        /// The part number of the ECM as the kernel knows it.
+        /// </summary>
+        public string ReadPartNumber()
+        {
+            return GetECU(ECMServices.Connections.Get(ConnectionId)).ECMPartNumber;
+        }
+
+        /// <summary>
+        /// The name of the ECM as the kernel knows it.
+        /// </summary>
+        public string ReadPartName()
+        {
+            return GetECU(ECMServices.Connections.Get(ConnectionId)).Name;
+        }
+
+        #endregion IAFTDieselOxidationCatalystEfficiencyModel Methods
 
         #region ECMPropertyPageHelper Abstract Methods
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency;
 using CNLErrors = Torlalor.JALNOTEC.CNL.Errors;
 using CNLLocale = Torlalor.JALNOTEC.CNL.Localization;
 using carVinNumberValue = System.Int32;
@@ -153,10 +154,26 @@ namespace Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency
         #region Private Methods
 
         /// <summary>
-        /// Handles the read request from the feature view.
+        /// Keeps the feature view and handles its lifecycle events from now on: the view's Init,
+        /// its helper (the model), its first showing and its unload.
+        /// </summary>
+        /// <param name="featureView">Specific view with specific methods to read and configure the feature.</param>
+        private void Init(IAFTDieselOxidationCatalystEfficiencyView featureView)
+        {
+            this.featureView = featureView;
+            featureView.OnInit += (regKeyPath, errorDisplayValue, kernel) => Init(regKeyPath, errorDisplayValue, kernel);
+            featureView.SetModel += SetModel;
+            featureView.OnLoadUIPage += LoadUIPage;
+            featureView.OnUnload += Unload;
+        }
+
+        /// <summary>
+        /// Handles the read request from the feature view: reads the log from the ECM and fills
+        /// the grid with it.
         /// </summary>
         private void ReadADOCDEfficiency()
         {
+            WriteAFTDOCDEfficiencyFaultCodeInfos(new List<ADOCDEfficiencyLogParameterInfo>(ADOCDEfficiencyFeatureModel.ReadAftDieselOxidationCatalystEfficiencyLogParameter()));
         }
 
         /// <summary>
@@ -164,6 +181,7 @@ namespace Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency
         /// </summary>
         private void CloseHelp()
         {
+            featureView.HideHelp();
         }
 
         /// <summary>

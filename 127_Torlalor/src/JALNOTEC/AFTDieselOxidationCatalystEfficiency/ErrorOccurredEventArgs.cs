@@ -1,4 +1,5 @@
 using System;
+using Torlalor.INSITE.AFTDieselOxidationCatalystEfficiency;
 
 namespace Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency
 {
