@@ -403,3 +403,14 @@ INSERT INTO Parameters VALUES (161, 1, 161, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST', 
 -- inactive, recording, complete) is an enumeration, defined by the configuration alone
 -- (148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: these are in its range.
 INSERT INTO Parameters VALUES (19005442, 1, 19005442, 'AFT_SCD_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DOC efficiency history (127): the ECM's DOC efficiency log, array 0x0127 (its table
+-- 0x0127), one record a row of two elements: the ECM run time (s) and the DOC efficiency
+-- calculation value. The part names no ids: the log takes the part's range 0x0127nnnn.
+INSERT INTO Parameters VALUES (19333121, 1, 19333121, 'AFT_DOCD_EFFICIENCY_LOG_1_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333122, 1, 19333122, 'AFT_DOCD_EFFICIENCY_LOG_1_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333123, 1, 19333123, 'AFT_DOCD_EFFICIENCY_LOG_2_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333124, 1, 19333124, 'AFT_DOCD_EFFICIENCY_LOG_2_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333125, 1, 19333125, 'AFT_DOCD_EFFICIENCY_LOG_3_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333126, 1, 19333126, 'AFT_DOCD_EFFICIENCY_LOG_3_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333127, 1, 19333127, 'AFT_DOCD_EFFICIENCY_LOG_4_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333128, 1, 19333128, 'AFT_DOCD_EFFICIENCY_LOG_4_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
