@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest;
 
 namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
 {

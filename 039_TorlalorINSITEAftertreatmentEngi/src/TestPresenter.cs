@@ -17,6 +17,7 @@ using ECMTESTAPILib;
 using ECMSERVICESAPILib;
 using Torlalor.INSITE.CNL.Help;
 using ADDINFACTORYAPILib;
+using Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest;
 
 namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
 {
@@ -34,27 +35,23 @@ namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
 		}
 
 		/// <summary>
-		/// Sets either TestError or TestResult, never both; the status and state arguments are not
-		/// read.
+		/// Sets either TestError or TestResult, never both, once the ECM reports an end: a status
+		/// that could not be read is an error; a passed status is a result when the pass criteria
+		/// hold. The state argument is not read.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CheckForTestEnding(TestStatus status, TestState state)
 		{
 			if (IsErrorFree())
 			{
-				// Monitor error or bad quality outranks the pass check, so a faulted run is never
-				// recorded as passed.
-				ECMOperationMonitor client = _testModel.Client;
-				if (client.IsErrorStatus() || client.IsBadQualityStatus())
+				// A status that could not be read outranks the pass check, so a faulted run is
+				// never recorded as passed.
+				if (status == TestStatus.Unknown)
 				{
-					TestError = new TestError(TestErrorType.OperationError);
-					TestError.OperationName = "Monitor";
-					TestError.TestState = client.Status.ECMStatus;
+					TestError = TestError.FailedToReadTestStatusEnum;
 				}
-				else if (MeetPassCriteria())
+				else if (status == TestStatus.NOxSensorTestPassed && MeetPassCriteria())
 				{
-					// The pass is recorded on the client before TestResult is set.
-					client.Record(true);
 					TestResult = true;
 				}
 			}
@@ -63,34 +60,32 @@ namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsErrorFree()
 		{
-			// Any error type other than zero counts as an error; zero means no error.
-			if (TestError.Type != 0)
+			// Any error other than None (zero) counts as an error.
+			if (TestError != TestError.None)
 			{
 				return false;
 			}
 			return true;
 		}
 
+		/// <summary>
+		/// The ECM's monitor status confirms the pass (CheckTestStatus gives passed once it
+		/// reports monitoring enabled).
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool MeetPassCriteria()
 		{
-			// Before the test has finished this returns true, so an unfinished, error-free run
-			// counts as meeting the criteria.
-			if (IsTestFinished())
-			{
-				return TestResult;
-			}
-			return true;
+			return _testModel.CheckTestStatus() == TestStatus.NOxSensorTestPassed;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Export_LogFile()
 		{
-			// Prepare must run before write; the state only becomes Completed after the file has
+			// Prepare must run before write; the state only becomes Stopped after the file has
 			// been written.
 			PrepareExport();
 			WriteExportFile();
-			_testModel.TestStateData.TestState = TestState.Completed;
+			_testModel.CurrentTestState = TestState.Stopped;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -118,15 +113,14 @@ namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
 		private StringBuilder GetUniqueFileName()
 		{
 			DateTime now = DateTime.Now;
-			// Date parts are appended without zero padding, so 2024-01-11 10:05:03 gives
-			// "2024111105 3"-style runs like "202411110053"; different times can produce the same
-			// name.
+			// Date parts are zero padded (2024-01-11 10:05:03 gives "20240111100503"), so two
+			// times never give the same name.
 			return new StringBuilder("INSST").Append(GetSerialNumber()).Append("-").Append(now.Year)
-				.Append(now.Month)
-				.Append(now.Day)
-				.Append(now.Hour)
-				.Append(now.Minute)
-				.Append(now.Second);
+				.Append(now.Month.ToString("00"))
+				.Append(now.Day.ToString("00"))
+				.Append(now.Hour.ToString("00"))
+				.Append(now.Minute.ToString("00"))
+				.Append(now.Second.ToString("00"));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -148,140 +142,135 @@ namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
         {
             this.RegKeyPath = regKeyPath;
             this._errorDisplay = (IErrorDisplay)errorDisplayValue;
-            this._localizedStringProvider = _testView.Language;
-            this._localizedStringProvider.ContextList = new string[1] { "Tests" };
-            this._eventPublisher = ((IKernel)kernel).EventPublisher;
-            // ModuleStart is published before the model exists, so subscribers see the module
-            // start even if model setup fails.
-            _eventPublisher.Publish(new ModuleStartEvent(_testView.Title, 5001).GetMessage(), EventIDs.ModuleStart);
-            _testModel = new TestModel(kernel, _errorDisplay, _localizedStringProvider);
-            _testModel.InitTestRun();
-            // Operation availability is checked before the view is built and before handlers are
-            // attached, so no client events arrive during setup.
-            _testModel.CheckOperationAvailability();
+            this._localizedStringProvider = new LocalizedStringProvider { StringTable = TestResources.ResourceManager };
+            this._eventPublisher = new EventPublisher();
+            // ModuleStart is published before the view is set up, so subscribers see the module
+            // start even if the setup fails.
+            _eventPublisher.Publish(GetText(MessageIDs.ToolTitle), EventIDs.ModuleStart);
             InitializeView();
-            _testModel.Client.ErrorOccurred += OnErrorOccurred;
-            _testModel.Client.OperationCompleted += OnOperationCompleted;
-            _testModel.Client.TestStatusUpdated += OnTestStatusUpdated;
-            // Both the client and the test manager feed the same status handler, so it can run
-            // twice for one change.
-            _testModel.TestManager.TestStatusUpdated += OnTestStatusUpdated;
-            _testModel.Client.MonitorUpdated += OnMonitorUpdated;
-            // Operation updates share the monitor handler, which does nothing.
-            _testModel.Client.OperationUpdated += OnMonitorUpdated;
-            _testView.StartTestClick += OnStartTestClick;
-            _testModel.SessionManager.AddTempDiagnostic += OnAddTempDiagnostic;
-            _testModel.SessionManager.AddTempConfig += OnAddTempConfig;
-            _testModel.FuncNextClicked += OnFuncNextClicked;
-            _testModel.FuncBackClicked += OnFuncBackClicked;
-            _testModel.FuncCancelClicked += OnFuncCancelClicked;
-            _testModel.FuncCloseClicked += OnFuncCloseClicked;
-            // Sent last, once every navigation handler is attached.
-            _testModel.PublishEvent(EventIDs.FuncRefreshRenumberButtons);
         }
 
 		 [MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadUIPage()
 		{
-			// Loaded is set before the precheck so precheck logic sees the page as loaded.
-			_testModel.TestStateData.TestState = TestState.Loaded;
-			SendPrecheckStatus();
+			// Initialize is set before the precheck so precheck logic sees the page as loaded.
+			_testModel.CurrentTestState = TestState.Initialize;
 			CheckPreCheck();
+			SendPrecheckStatus();
 		}
 
 		 [MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetModel(ITestModel testModel)
 		{
 			_testModel = testModel;
-			_testView.SetModel(testModel);
+			_testModel.ErrorOccurred += OnErrorOccurred;
+			_testModel.ErrorOccurredInOperation += OnOperationCompleted;
+			_testModel.TestStatusUpdated += OnTestStatusUpdated;
+			_testModel.MonitorUpdated += OnMonitorUpdated;
 		}
 
 		 [MethodImpl(MethodImplOptions.NoInlining)]
 		public void StartTest()
 		{
 			BeginTest();
-			// The state becomes Starting only after BeginTest returns.
-			_testModel.TestStateData.TestState = TestState.Starting;
 		}
 
 		 [MethodImpl(MethodImplOptions.NoInlining)]
 		public void StopTest()
 		{
 			_testModel.StopTest();
-			_testModel.TestStateData.TestState = TestState.Suspended;
-			// Reported status stays Started while the state is Suspended.
-			UpdateTestStatus(TestStatus.Started.ToString(), TestState.Suspended);
+			// A failed stop is reported once StopTest has returned; the state is Stopped either
+			// way.
+			if (_testModel.ErrorOccuredInStopOperationFlag)
+			{
+				ShowError(TestError.StopOperationFailed);
+			}
+			else
+			{
+				_testView.UpdateStatusArea(GetStatusText(TestStatus.Inactive));
+			}
 		}
 
 		 [MethodImpl(MethodImplOptions.NoInlining)]
 		public void Unload()
 		{
-			_testModel.UnloadTest();
+			// A test still running is stopped before the page lets go of the model.
+			if (_testModel.CurrentTestState == TestState.Running)
+			{
+				_testModel.StopTest();
+			}
+			_testModel.ErrorOccurred -= OnErrorOccurred;
+			_testModel.ErrorOccurredInOperation -= OnOperationCompleted;
+			_testModel.TestStatusUpdated -= OnTestStatusUpdated;
+			_testModel.MonitorUpdated -= OnMonitorUpdated;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnErrorOccurred(object sender, ErrorOccurredEventArgs e)
 		{
 			// The error is stored before stopping so later status events see it and skip the pass
-			// path.
+			// path; a running test is stopped.
 			TestError = e.Error;
-			_testModel.StopTest();
-			ShowMessage(WARNING, TestError.ShortDescription);
+			if (_testModel.CurrentTestState == TestState.Running)
+			{
+				_testModel.StopTest();
+			}
+			ShowError(TestError);
 		}
 
+		/// <summary>
+		/// A test operation the ECM did not run, as the model reports it: it is shown, and the
+		/// test is not running.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnOperationCompleted(object sender, RunOperationEventArgs e)
 		{
-			if (IsOperationSuccessful(e.OpName, e.RunOpStatus, e.Error))
-			{
-				// The count is read before export so the file includes it.
-				_testModel.TestStateData.DTCCount = _testModel.GetSRTCount();
-				Export_LogFile();
-			}
+			_testModel.CurrentTestState = TestState.OperationFailed;
+			ShowMessage(WARNING, GetText(e.Error.ToString()));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnTestStatusUpdated(object sender, TestStatusUpdatedEventArgs e)
 		{
-			// Events arriving during Suspending are ignored so a stop in progress is not treated
-			// as a result.
-			if (_testModel.TestStateData.TestState == TestState.Suspending)
+			// Events arriving while the test does not run are ignored, so a stop in progress or a
+			// test that has ended is not treated as a result.
+			if (_testModel.CurrentTestState != TestState.Running)
 			{
 				return;
 			}
-			CheckForTestEnding(e.Status, e.State);
+			_testView.UpdateStatusArea(GetStatusText(e.Status));
+			if (!IsTestFinished(e.Status))
+			{
+				return;
+			}
+			CheckForTestEnding(e.Status, _testModel.CurrentTestState);
 			if (!IsErrorFree())
 			{
-				// The test is stopped only while Active; the warning is shown in every error case.
-				if (_testModel.TestStateData.TestState == TestState.Active)
-				{
-					StopTest();
-				}
-				ShowMessage(WARNING, TestError.ShortDescription);
+				// The test is stopped while it runs; the error is shown in every error case.
+				StopTest();
+				ShowError(TestError);
+				return;
 			}
-			else if (MeetPassCriteria())
+			// The ECM has ended the test: its log is exported, and a pass is published.
+			Export_LogFile();
+			if (TestResult)
 			{
-				// Both branches publish the same completion events; only the view update differs.
-				if (IsAllSetEnabled())
-				{
-					_testView.SetAllSetText();
-					_eventPublisher.Publish("Verification complete for Aftertreatment Engine Out NOx and O2 Verification.", "EventMessage");
-					_eventPublisher.Publish(new TestEvents(_testView.Title, TestEvents.VERIFICATION_COMPLETE
-						.ToString()).ToString(), PublishSubTypes.Completes);
-				}
-				else
-				{
-					_testView.SetTestResult(true);
-					_eventPublisher.Publish("Verification complete for Aftertreatment Engine Out NOx and O2 Verification.", "EventMessage");
-					_eventPublisher.Publish(new TestEvents(_testView.Title, TestEvents.VERIFICATION_COMPLETE
-						.ToString()).ToString(), PublishSubTypes.Completes);
-				}
+				_eventPublisher.Publish("Verification complete for Aftertreatment Engine Out NOx and O2 Verification.", "EventMessage");
 			}
 		}
 
+		/// <summary>
+		/// A monitor parameter's new value goes to its grid row; other parameters are not shown.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnMonitorUpdated(object sender, MonitorUpdatedEventArgs e)
 		{
+			int row = _monitorParameters.IndexOf(e.ParameterId);
+			if (row >= 0)
+			{
+				_monitorValues[row] = e.Value;
+				_testView.UpdateMonitorGridParameterValue(row + 1, e.Value);
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -290,6 +279,11 @@ namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
 			StartTest();
 		}
 
+#if SESSION_NAVIGATION_LEFT_OUT
+		// The guided session's handlers (its diagnostic and configuration steps and its Next,
+		// Back, Cancel and Close buttons): they were written for a session host and model
+		// (SessionManager, TestStateData, Func*Clicked, the Suspended/Completed states) that exist
+		// in no part, and nothing raises them here; the host starts and stops the test page itself.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnAddTempDiagnostic(object sender, FuncArgs e)
 		{
@@ -381,23 +375,24 @@ namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
 				_testModel.SessionManager.CloseSession();
 			}
 		}
+#endif
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSetModel(object sender, SetModelArgs e)
 		{
-			_testView.SetModel(_testModel);
+			SetModel(e.TestSetModel);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnInit(object sender, InitArgs e)
 		{
-			_testView.InitView(_localizedStringProvider);
+			Init(e.RegKeyPath, e.ErrorDisplay, e.Kernel);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SetTestActive()
 		{
-			_testModel.TestStateData.TestState = TestState.Active;
+			_testModel.CurrentTestState = TestState.Running;
 		}
 	}
 }

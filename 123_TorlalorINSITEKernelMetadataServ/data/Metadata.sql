@@ -222,3 +222,17 @@ INSERT INTO Parameters VALUES (16809678, 1, 16809678, 'AFT_DEF_PRESSURE_SENSOR_V
 INSERT INTO Parameters VALUES (16831644, 1, 16831644, 'AFT_DEF_PRESSURE_PEAK_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16831669, 1, 16831669, 'AFT_DEF_PRESSURE_AVERAGE_VALUE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11201', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (241, 1, 241, 'AFT_DEF_DOSER_PUMP_MANUAL_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment engine-out NOx sensor test (039): its status (ATDGRPNOXTSTSTATUS, 16827782, a
+-- TestStatus number), the exhaust temperature sensor status it polls (0x00390001) and the NOx
+-- test's ignition-state monitor (0x00390002, an enumeration of the configuration: monitoring
+-- disabled / enabled), which the model reads by these names; the engine-out NOx and O2 accuracy
+-- (%) and the intake O2 (%) of its monitor grid (the intake NOx are 118's and 047's); and the test
+-- operation (200, named by the code, known to the ECM by the test's name), which takes the test
+-- state (16788037: 0 start, 1 stop). The engine details of its log are 095's.
+INSERT INTO Parameters VALUES (16827782, 1, 16827782, 'ATDGRPNOXTSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735553, 1, 3735553, 'ATDEXHATTMPSENSORSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735554, 1, 3735554, 'ATDGRPNOXTSTIGNSTSTATUSMON', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827810, 1, 16827810, 'AFT_ENGINE_OUT_NOX_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16828061, 1, 16828061, 'AFT_ENGINE_OUT_NOX_O2_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820170, 1, 16820170, 'AFT_INTAKE_O2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 25, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (200, 1, 200, 'AFT_ENGINE_OUT_NOX_SENSOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

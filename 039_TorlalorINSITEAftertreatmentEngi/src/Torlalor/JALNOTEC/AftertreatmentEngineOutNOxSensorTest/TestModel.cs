@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Resources;
 using System.Runtime.InteropServices;
+using Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest;
+using Torlalor.INSITE.Kernel.DataServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.JALNOTEC.CNL.Localization;
-using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
 using Torlalor.JALNOTEC.MessageLogger;
 
 namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
@@ -69,12 +72,14 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         bool _continueTest = true;
         List<string> _outputparameters;
         List<string> _monitorParameters;
-        TestStatus _testStatus = TestStatus.NotStarted;               
+        TestStatus _testStatus = TestStatus.Inactive;
+        // The parameters the monitor service follows: its id, and the token or name it was added by
+        Dictionary<int, string> _monitoredParameters = new Dictionary<int, string>();
 
         //Events
         public event EventHandler<TestStatusUpdatedEventArgs> TestStatusUpdated;
         public event EventHandler<ErrorOccurredEventArgs> ErrorOccurred;
-        public event EventHandler<Torlalor.JALNOTEC.CNL.Common.RunOperationEventArgs> ErrorOccurredInOperation;
+        public event EventHandler<RunOperationEventArgs> ErrorOccurredInOperation;
         public event EventHandler<MonitorUpdatedEventArgs> MonitorUpdated;
         public event EventHandler TestStopped;
 
@@ -106,14 +111,14 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         {
             if (null != ErrorOccurred)
             {
-                ErrorOccurred(this, e);
+                ErrorOccurred(this, new ErrorOccurredEventArgs(e));
             }
         }
         private void OnErrorOccurredInOperation(RunOperationEventError e)
         {
             if (null != ErrorOccurredInOperation)
             {
-                ErrorOccurredInOperation(this, e);
+                ErrorOccurredInOperation(this, new RunOperationEventArgs(e));
             }
         }
         private void OnTestStatusChanged(TestStatus status)
@@ -140,45 +145,73 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
             _monitorParameters = new List<string>();  
         }   
         /// <summary>
-        /// The data and monitor services are captured only while the ECM services report RUNNING.
-        /// On false they keep their earlier values, which may be null, so later calls that use them
-        /// depend on a successful check.
+        /// The data and monitor services are captured only while the helper's connection is open
+        /// (the kernel hands out its ECU data service then). On false they keep their earlier
+        /// values, which may be null, so later calls that use them depend on a successful check.
         /// </summary>
         public bool CheckConnection()
         {
-            _obj_ECMServices = MainFactory.GetJALNOTEC_ECMServices();
+            _obj_ECMServices = ECMServices;
 
-            if (_obj_ECMServices.ServicesStatus == ECMServicesStatus.RUNNING)
+            if (_obj_ECMServices != null && Services != null)
             {
-                _dataService = this._obj_ECMServices.EcmDataService;
-                // The "as" cast yields null if the monitor service does not implement
-                // IMonitorService, whereas SetOutputParameters goes through EcmMonitorService
-                // directly.
-                _monitorService = _obj_ECMServices.EcmMonitorService as IMonitorService;                
+                _dataService = Services;
+                // One monitor service for the test, made on the first successful check; its
+                // display values reach OnDisplayValueUpdated.
+                if (null == _monitorService)
+                {
+                    _monitorService = _obj_ECMServices.MonitorServices.Add(ConnectionId);
+                    _monitorService.DisplayValueUpdated += OnDisplayValueUpdated;
+                }
                 return true;
             }
             return false;
         }
+        /// <summary>
+        /// The monitor grid's parameters, in the rows TestConstants gives: the engine-out NOx and
+        /// O2 accuracy, then the intake NOx (as read and corrected) and O2 the sensor reads. Their
+        /// display values can be read, and the monitor service follows them once the test starts.
+        /// </summary>
         public void SetMonitorParameters()
         {
+            _monitorParameters.Clear();
+            _monitorParameters.Add(TestTokens.AftertreatmentEngineOutNOxAccuracyToken);
+            _monitorParameters.Add(TestTokens.AftertreatmentEngineOutNOxO2AccuracyToken);
+            _monitorParameters.Add(TestTokens.AFT_Intake_NOx);
+            _monitorParameters.Add(TestTokens.AFT_Intake_NOx_Corrected);
+            _monitorParameters.Add(TestTokens.AFT_Intake_O2);
+            foreach (string parameter in _monitorParameters)
+            {
+                AddDisplayProperty(parameter);
+                AddMonitor(parameter, 500);
+            }
         }
         public void SetOutputParameters()
         {
             // Both monitor entries use the value 500, which is passed to the monitor service
             // unchanged.
-            _obj_ECMServices.EcmMonitorService.Add("ATDGRPNOXTSTSTATUS", 500);
-            _obj_ECMServices.EcmMonitorService.Add("ATDEXHATTMPSENSORSTSTATUS", 500);
+            AddMonitor("ATDGRPNOXTSTSTATUS", 500);
+            AddMonitor("ATDEXHATTMPSENSORSTSTATUS", 500);
 
-            _dataService.AddDisplayProperty("ATDGRPNOXTSTIGNSTSTATUSMON");      
-        }   
-        public bool IsTISEnabled(int TISId)
-        {
-            return true;
+            AddDisplayProperty("ATDGRPNOXTSTIGNSTSTATUSMON");
+            // The engine details the test's log (the export file) names.
+            AddDisplayProperty(TestTokens.ECM_Code);
+            AddDisplayProperty(TestTokens.System_Serial_Number);
+            AddDisplayProperty(TestTokens.Engine_Run_Time);
+            AddDisplayProperty(TestTokens.TI_Vehicle_Trip_Engine_Distance);
         }
         /// <summary>
-        /// The status is Passed only when the display value is exactly "Monitoring Enabled". Any
-        /// other text, including the empty string returned for a parameter that was never
-        /// registered, gives NotRun.
+        /// Whether the ECM supports the TIS: the kernel's answer for the helper's connection and
+        /// ECU (false before a successful CheckConnection).
+        /// </summary>
+        public bool IsTISEnabled(int TISId)
+        {
+            return null != _dataService && _dataService.IsTISEnabled(TISId, ConnectionId, ModuleId);
+        }
+        /// <summary>
+        /// The status is NOxSensorTestPassed only when the display value is exactly "Monitoring
+        /// Enabled". Any other text, including the empty string returned for a parameter that was
+        /// never registered, gives Inactive.
         /// </summary>
         public TestStatus CheckTestStatus()
         {
@@ -188,11 +221,11 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
             MonitorStatus = this.GetParameterDisplayValue("ATDGRPNOXTSTIGNSTSTATUSMON");
             if ("Monitoring Enabled" == MonitorStatus)
             {
-                _testStatus = TestStatus.Passed;
+                _testStatus = TestStatus.NOxSensorTestPassed;
             }
             else
             {
-                _testStatus = TestStatus.NotRun;
+                _testStatus = TestStatus.Inactive;
             }
             return this._testStatus;
         }
@@ -201,20 +234,24 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         {
             // This resets the continue flag so a test that was stopped earlier can be run again.
             _continueTest = true;
-            _testState = TestState.RUNNING;
-            int result = RunOperation(new AftertreatmentEngineOutNOxSensorTestHeader(), new OperationInputArgument(), true);
+            _testState = TestState.Running;
+            int result = RunOperation(OperationInputArgument.Start);
             // Monitors are only started when none are already active, so a monitor session that is
             // already running is reused rather than started a second time.
-            if (Convert.ToInt32(this._obj_ECMServices.EcmMonitorService.MonitorStatus) == (int)Torlalor.JALNOTEC.Kernel.ECMServicesAPI.eMonitorService.NoMonitorsActive)
+            if (!_monitorService.IsActive)
             {
-                _obj_ECMServices.EcmMonitorService.Start();
+                _monitorService.StartMonitoring();
             }
-            // A result of 0 means the start operation succeeded. Any other result leaves the
-            // status as it was, but the state stays RUNNING and is returned as such.
+            // A result of 0 means the start operation succeeded: the status is the operation
+            // initiated and the test's status monitors are added. Any other result is reported
+            // through ErrorOccurredInOperation and leaves the test in OperationFailed.
             if (result == 0)
             {
-                _testStatus = TestStatus.InProgress;
+                _testStatus = TestStatus.TestOperationInitiated;
                 this.OnTestStatusChanged(this._testStatus);
+#if CPL_VARIANT_CHECK_LEFT_OUT
+                // The kernel has no CPL connection type and no ECM variants, so the check is
+                // left out and the output parameters are always registered.
                 // On a CPL connection, output parameters are registered only when the hardware ECM
                 // variant is known, meaning neither "N/A" nor empty. Any other connection type
                 // always registers them.
@@ -230,20 +267,30 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
                 {
                     SetOutputParameters();
                 }
+#else
+                SetOutputParameters();
+#endif
+            }
+            else
+            {
+                _testState = TestState.OperationFailed;
+                OnErrorOccurredInOperation(RunOperationEventError.StartOperationFailed);
             }
             return _testState;
         }
 
         /// <summary>
-        /// The state is COMPLETE whatever the end operation returns. TestStopped is raised before
-        /// that state is set, so handlers still see RUNNING in CurrentTestState.
+        /// The state is Stopped whatever the end operation returns; a failed one sets
+        /// ErrorOccuredInStopOperationFlag. TestStopped is raised before that state is set, so
+        /// handlers still see Running in CurrentTestState.
         /// </summary>
         public TestState StopTest()
         {
-            _testState = TestState.RUNNING;
-            int result = RunOperation(new EndOfAftertreatmentEngineOutNOxSensorTest(), new OperationInputArgument(), true);
+            _testState = TestState.Running;
+            int result = RunOperation(OperationInputArgument.Stop);
+            ErrorOccuredInStopOperationFlag = result != 0;
             this.OnTestStopped();
-            _testState = TestState.COMPLETE;
+            _testState = TestState.Stopped;
             return _testState;
         }
         /// <summary>
@@ -257,20 +304,27 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
             {
                 if (parmName == parameter)
                 {
-                    paramValue = this._dataService.FormatValueForDisplay(parameter, _dataService.QueryDisplayValue(parameter).ToString());
+                    paramValue = this._dataService.ReadParameter(GetParameterId(parameter)).DisplayValue;
                 }               
             }         
             return paramValue;
         }
+        /// <summary>
+        /// The parameter's display name and unit from the metadata of the helper's ECU; null for a
+        /// parameter the metadata does not define.
+        /// </summary>
         public ParameterDisplayInfo GetParameterDisplayInfo(string parameterId)
         {
-            ParameterInfo paramInfo = this._obj_ECMServices.EcmParameterManager.Find(parameterId) as ParameterInfo;
+            int id = GetParameterId(parameterId);
+            int ecuType = GetECUType();
+            IParameterDefinition paramInfo = this._obj_ECMServices.MetadataServices.ParameterDefinitions.GetParameterDefinition(ecuType, id);
             if (null == paramInfo)
             {
                 return null;
             }
-            return new ParameterDisplayInfo(paramInfo);
-        }        
+            return new ParameterDisplayInfo(_obj_ECMServices.MetadataServices.GetParameterDisplayNameInEnglish(id, ecuType),
+                _obj_ECMServices.MetadataServices.GetUnitShortNameInEnglish(paramInfo.UnitId));
+        }
         /// <summary>
         /// Used to Read the value of Log Array parameter
         /// </summary>
@@ -278,7 +332,7 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         /// <returns>returns Array Values</returns>
         public IArray InternalReadLogArray(string parameterID)
         {
-            return _dataService.ReadArray(parameterID);
+            return _dataService.ReadArray(GetParameterId(parameterID));
         }
         #region Init
         /// <summary>
@@ -287,13 +341,16 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         [ComVisibleAttribute(false)]
         protected override void Init(string regKeyPath)
         {
-            // The base initialisation runs first so that ECM services are available to the steps
-            // below.
+            // The base initialisation runs first; the kernel the host gave the helper is the test's
+            // ECM services.
             base.Init(regKeyPath);
             Logger.Info("Initialize test and ecm services");
 
-            _testState = TestState.NotStarted;
-            InitializeECMServices(true);
+            _testState = TestState.Initialize;
+            _obj_ECMServices = ECMServices;
+#if TEST_LOG_MANAGER_LEFT_OUT
+            // The kernel has no test logger manager and no vehicle communications log service,
+            // so the test's communications log is left out.
             // The test logger manager is created only when it is absent, so an existing manager
             // and the logs it holds are kept.
             if (_obj_ECMServices.EcmTestLoggerManager == null)
@@ -306,6 +363,7 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
             // This log is attached after default data collection is stopped, so the test log
             // records the communications of this test alone.
             _obj_ECMServices.EcmTestLoggerManager.AddVehicleCommunicationLog(_obj_ECMServices.EcmVehicleCommunicationsLogService);
+#endif
         }
 
         /// <summary>
@@ -314,17 +372,33 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         [ComVisibleAttribute(false)]
         protected override void UnLoad()
         {
-            // Data service events are unsubscribed after the base unload.
-            // UnsubscribeDataServiceEvents does nothing when CheckConnection never set the data
-            // service.
+            // The monitor's events are unsubscribed and the monitor service closed after the base
+            // unload; both do nothing when CheckConnection never made the monitor service.
             base.UnLoad();
             StopUpdates();
         }
 
         private void UnsubscribeDataServiceEvents()
         {
-            if (null != _dataService)
-                _dataService.UnsubscribeEvents();
+            if (null != _monitorService)
+                _monitorService.DisplayValueUpdated -= OnDisplayValueUpdated;
+        }
+        /// <summary>
+        /// Stops the test's monitor service and gives it back to the kernel.
+        /// </summary>
+        private void CloseMonitorService()
+        {
+            if (null == _monitorService)
+            {
+                return;
+            }
+            if (_monitorService.IsActive)
+            {
+                _monitorService.StopMonitoring();
+            }
+            _obj_ECMServices.MonitorServices.Remove(_monitorService.Id);
+            _monitorService = null;
+            _monitoredParameters.Clear();
         }
         private void StopUpdates()
         {
@@ -335,16 +409,39 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         #endregion
         #region Utilities
         /// <summary>
+        /// Runs the test's operation (TestConstants.OperationID) with the test state
+        /// (TestTokens.TestStateToken: 0 start, 1 stop) and gives its return value: 0 when the ECM
+        /// ran it.
+        /// </summary>
+        private int RunOperation(OperationInputArgument argument)
+        {
+            OperationResult operationResult;
+            try
+            {
+                IParameterValueGroup inputArgs = new ParameterValueGroup();
+                inputArgs.Add(TestTokens.TestStateToken, (int)argument);
+                IGroup outParams;
+                operationResult = _dataService.ExecuteOperation(TestConstants.OperationID, inputArgs, out outParams) == TestConstants.OperationSuccess
+                    ? OperationResult.OK : OperationResult.ERROR;
+            }
+            catch (Exception ex)
+            {
+                Logger.LogMessage("Aftertreatment engine-out NOx sensor test: operation " + argument + " failed: " + ex.Message, MessageType.Error);
+                operationResult = OperationResult.ERROR;
+            }
+            return GetOperationReturnValue(operationResult);
+        }
+        /// <summary>
         /// Method to get the operation return value.
         /// </summary>
-        /// <param name="argument">Operation input argument holding the operation result</param>
-        private int GetOperationReturnValue(OperationInputArgument argument)
+        /// <param name="operationResult">The operation result</param>
+        private int GetOperationReturnValue(OperationResult operationResult)
         {
-            if (argument.operationResult.Equals(OperationResult.OK))
+            if (operationResult.Equals(OperationResult.OK))
             {
                 return (int)OperationReturnValue.OK;
             }
-            else if (argument.operationResult.Equals(OperationResult.CANCEL))
+            else if (operationResult.Equals(OperationResult.CANCEL))
             {
                 return (int)OperationReturnValue.CANCEL;
             }
@@ -352,23 +449,96 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         }
         private void OnDisplayValueUpdated(object sender, DisplayValueUpdatedEventArgs e)
         {
+            string parameter;
+            if (!_monitoredParameters.TryGetValue(e.ParameterId, out parameter))
+            {
+                return;
+            }
             // An operation error is raised only for the intake DTC parameter and only when one or
             // two active DTCs are shown. Any other display text raises nothing.
-            if ((e.Parameter.Equals("EPA13ActiveDTCsIntake")))
+            if ((parameter.Equals("EPA13ActiveDTCsIntake")))
             {
                 if (e.DisplayValue.Equals("2 Active DTCs") || e.DisplayValue.Equals("1 Active DTC"))
                 { 
-                    OnErrorOccurredInOperation(new RunOperationEventError(this, "EPA13DTCActiveOrHistoryP3"));
+                    OnErrorOccurredInOperation(RunOperationEventError.ReadOperationFailed);
                 }
+            }
+            // The test's status is reported as a TestStatus (Unknown for a value that is none);
+            // any other parameter's display value goes to the monitor grid.
+            else if (parameter.Equals("ATDGRPNOXTSTSTATUS"))
+            {
+                _testStatus = ToTestStatus(e.DisplayValue);
+                UpdateTestStatus(_testStatus);
+            }
+            else if (null != MonitorUpdated)
+            {
+                MonitorUpdated(this, new MonitorUpdatedEventArgs(parameter, e.DisplayValue));
             }
         }
         /// <summary>
-        /// Apply is called after each update so the single change takes effect at once.
+        /// The value is written and saved at once, so the single change takes effect at once.
         /// </summary>
         private void UpdateDisplayProperty(string parameterId, string value)
         {
-            _dataService.UpdateDisplayProperty(parameterId, value);
-            _dataService.ApplyDisplayProperties();
+            _dataService.WriteParameter(GetParameterId(parameterId), (object)value, false, true);
+        }
+        /// <summary>
+        /// Registers a parameter (token or name) whose display value GetParameterDisplayValue
+        /// reads; registering it twice keeps one entry.
+        /// </summary>
+        private void AddDisplayProperty(string parameter)
+        {
+            if (!_outputparameters.Contains(parameter))
+            {
+                _outputparameters.Add(parameter);
+            }
+        }
+        /// <summary>
+        /// Adds a parameter (token or name) to the monitor service for the helper's ECU at the
+        /// sampling rate (ms), once. A parameter the metadata does not know is reported as
+        /// FailedToReadParameterData.
+        /// </summary>
+        private void AddMonitor(string parameter, int samplingRate)
+        {
+            int parameterId = GetParameterId(parameter);
+            if (0 == parameterId)
+            {
+                OnError(TestError.FailedToReadParameterData);
+                return;
+            }
+            if (_monitoredParameters.ContainsKey(parameterId))
+            {
+                return;
+            }
+            _monitoredParameters.Add(parameterId, parameter);
+            _monitorService.AddParameter(parameterId, ModuleId, samplingRate, TriggerType.Periodic);
+        }
+        /// <summary>
+        /// A token is the parameter's id; any other text is its name, which the metadata gives the
+        /// id of (0 when it does not know it).
+        /// </summary>
+        private int GetParameterId(string parameter)
+        {
+            int parameterId;
+            if (int.TryParse(parameter, NumberStyles.Integer, CultureInfo.InvariantCulture, out parameterId))
+            {
+                return parameterId;
+            }
+            return _obj_ECMServices.MetadataServices.ParameterDefinitions.GetParameterId(parameter);
+        }
+        private int GetECUType()
+        {
+            return _obj_ECMServices.Connections.Get(ConnectionId).Systems[0].GetECU(ModuleId).ECUType;
+        }
+        private static TestStatus ToTestStatus(string displayValue)
+        {
+            double value;
+            if (double.TryParse(displayValue, NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+                && Enum.IsDefined(typeof(TestStatus), (byte)Math.Max(0, Math.Min(255, value))))
+            {
+                return (TestStatus)(byte)value;
+            }
+            return TestStatus.Unknown;
         }
               
         /// <summary>
