@@ -103,8 +103,7 @@ namespace Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest
         #region ITestView
 
         /// <summary>
-        /// The status; the model reports it from its monitor's thread too, so it is shown on the
-        /// page's thread.
+        /// The status, shown on the page's thread whatever thread reports it.
         /// </summary>
         public void UpdateStatusArea(string status)
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Resources;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using Torlalor.INSITE.AftertreatmentEngineOutNOxSensorTest;
 using Torlalor.INSITE.Kernel.DataServices;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
@@ -75,6 +76,9 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         TestStatus _testStatus = TestStatus.Inactive;
         // The parameters the monitor service follows: its id, and the token or name it was added by
         Dictionary<int, string> _monitoredParameters = new Dictionary<int, string>();
+        // A control of the thread that made the monitor service (the page's), to which its values
+        // are handed (Mono's synchronization context serves only the first thread that shows a window)
+        Control _monitorThread;
 
         //Events
         public event EventHandler<TestStatusUpdatedEventArgs> TestStatusUpdated;
@@ -157,11 +161,13 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
             {
                 _dataService = Services;
                 // One monitor service for the test, made on the first successful check; its
-                // display values reach OnDisplayValueUpdated.
+                // display values reach OnDisplayValueUpdated on the thread that made it.
                 if (null == _monitorService)
                 {
+                    _monitorThread = new Control();
+                    _monitorThread.CreateControl();
                     _monitorService = _obj_ECMServices.MonitorServices.Add(ConnectionId);
-                    _monitorService.DisplayValueUpdated += OnDisplayValueUpdated;
+                    _monitorService.DisplayValueUpdated += OnMonitorDisplayValueUpdated;
                 }
                 return true;
             }
@@ -381,7 +387,7 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
         private void UnsubscribeDataServiceEvents()
         {
             if (null != _monitorService)
-                _monitorService.DisplayValueUpdated -= OnDisplayValueUpdated;
+                _monitorService.DisplayValueUpdated -= OnMonitorDisplayValueUpdated;
         }
         /// <summary>
         /// Stops the test's monitor service and gives it back to the kernel.
@@ -399,6 +405,8 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
             _obj_ECMServices.MonitorServices.Remove(_monitorService.Id);
             _monitorService = null;
             _monitoredParameters.Clear();
+            _monitorThread.Dispose();
+            _monitorThread = null;
         }
         private void StopUpdates()
         {
@@ -446,6 +454,18 @@ namespace Torlalor.JALNOTEC.AftertreatmentEngineOutNOxSensorTest
                 return (int)OperationReturnValue.CANCEL;
             }
             return (int)OperationReturnValue.ERROR;
+        }
+        /// <summary>
+        /// The monitor service raises its values on its own thread: they are handed on to the
+        /// thread that made it.
+        /// </summary>
+        private void OnMonitorDisplayValueUpdated(object sender, DisplayValueUpdatedEventArgs e)
+        {
+            Control monitorThread = _monitorThread;
+            if (null != monitorThread && monitorThread.IsHandleCreated)
+            {
+                monitorThread.BeginInvoke((MethodInvoker)delegate { OnDisplayValueUpdated(sender, e); });
+            }
         }
         private void OnDisplayValueUpdated(object sender, DisplayValueUpdatedEventArgs e)
         {
