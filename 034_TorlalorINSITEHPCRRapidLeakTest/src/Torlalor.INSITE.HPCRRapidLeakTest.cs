@@ -240,6 +240,27 @@ namespace Torlalor.INSITE.HPCRRapidLeakTest
         /// </summary>
         void SetSubtitle(string subTitle);
 
+        /// <summary>
+        /// The monitor grid (its columns TestConstants.NameColumnIndex, ValueColumnIndex and
+        /// UnitsColumnIndex, its first monitor row TestConstants.RoWOfMonitorParamater1): the
+        /// headers of its columns, normally MessageIDs.ParameterText, ValueText and UnitText.
+        /// </summary>
+        void UpdateGridHeader(string parameter, string value, string unit);
+
+        /// <summary>
+        /// Makes room for the given number of monitors below the header row.
+        /// </summary>
+        void SetMonitorGridRowCount(int rowCount);
+
+        /// <summary>
+        /// Names a monitor's row (a grid row, from TestConstants.RoWOfMonitorParamater1 on).
+        /// </summary>
+        void PopulateMonitorGrid(int row, string displayName, string unit);
+
+        /// <summary>
+        /// Shows a monitor's value in its row; may be called from any thread.
+        /// </summary>
+        void UpdateMonitorGridParameterValue(int row, string value);
     }
 
     /// <summary>

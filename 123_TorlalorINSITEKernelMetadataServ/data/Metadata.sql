@@ -381,3 +381,17 @@ INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYS
 -- DOC intake temperature it monitors are 118's.
 INSERT INTO Parameters VALUES (19202049, 1, 19202049, 'AFT_PM_SENSOR_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR rapid leak test (034): its status (a TestStatus number: 0 not running, 1 running, 2-20,
+-- 30, 31 a condition that keeps it from running, 21 passed, 22 failed, 27 not converged, 29 engage
+-- the starter, 32 engine speed too high, 37 target pressure not reached), the three monitors the
+-- part names by the ids 1, 2 and 3 alone (so they carry the test's name; the ids 1-3 of this table
+-- are taken, so their rows take the part's own), the two raw data values it logs while it runs
+-- (named as the code names them) and its operation (293, known to the ECM by the test's name, as
+-- the code names none), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16833210, 1, 16833210, 'HPCR_RAPID_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407889, 1, 1, 'HPCR_RAPID_LEAK_TEST_MONITOR_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407890, 1, 2, 'HPCR_RAPID_LEAK_TEST_MONITOR_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407891, 1, 3, 'HPCR_RAPID_LEAK_TEST_MONITOR_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833207, 1, 16833207, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833208, 1, 16833208, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (293, 1, 293, 'HPCR_RAPID_LEAK_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
