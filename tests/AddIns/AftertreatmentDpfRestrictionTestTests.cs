@@ -112,13 +112,12 @@ namespace Torlalor.Tests
 
                 // The grid follows the ECM, and the log takes a packet a second.
                 device.DataManager.SetParameterValue(0x00150110, "163", null);
-                Pump(2500);
-                Assert.Equal("163", Convert.ToString(grid[16, 1]));
+                Assert.True(PumpUntil(() => Convert.ToString(grid[16, 1]) == "163"));
+                Pump(1500);
 
                 // The ECM ends the test with its result.
                 device.DataManager.SetParameterValue(TestStatus, "21", null);
-                Pump(1500);
-                Assert.Equal("Test passed", Status(page));
+                Assert.True(PumpUntil(() => Status(page) == "Test passed"));
                 Assert.False(((IECMTestPageOperation2)page).IsTestActive());
 
                 string[] log = File.ReadAllLines(Logs(folder).Single());
