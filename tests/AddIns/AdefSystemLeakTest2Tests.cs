@@ -84,6 +84,7 @@ namespace Torlalor.Tests
 
                 ((Button)Find(page, "Start")).PerformClick();
                 Pump(2500);
+                PumpUntil(() => ControlRequests(device, Operation) == 1);
                 Assert.Equal(1, ControlRequests(device, Operation));
                 Assert.Equal("The doser is priming...", Status(page));
                 Assert.Equal("1", Convert.ToString(grid[1, 1]));
@@ -137,6 +138,7 @@ namespace Torlalor.Tests
                 Pump(300);
                 device.DataManager.SetParameterValue(TestStatus, "10", null);
                 Pump(2500);
+                PumpUntil(() => Status(page) == "The doser did not prime in time: the DEF system may leak.");
                 Assert.Equal("The doser did not prime in time: the DEF system may leak.", Status(page));
                 Assert.True(Find(page, "Start").Enabled);
                 Assert.Equal(1, ControlRequests(device, Operation));

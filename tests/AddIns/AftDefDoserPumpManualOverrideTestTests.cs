@@ -129,6 +129,7 @@ namespace Torlalor.Tests
 
                 SetEcmValue(device, Status, "15");
                 Pump(2500);
+                PumpUntil(() => StatusText(page) == "Waiting for the engine to run.");
                 Assert.Equal("Waiting for the engine to run.", StatusText(page));
                 Form waiting = Popup("Warning");
                 Assert.Contains("Start the engine", waiting.Controls[0].Text);

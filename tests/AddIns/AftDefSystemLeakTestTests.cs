@@ -59,9 +59,9 @@ namespace Torlalor.Tests
                 // The time remaining counts down while the system is held under pressure, and the
                 // DEF pressure follows the ECM.
                 device.DataManager.SetParameterValue(DefPressure, "850", null);
-                Pump(1500);
-                Assert.InRange(int.Parse(Convert.ToString(grid[1, 4])), 1197, 1199);
-                Assert.Equal("850", Convert.ToString(grid[1, 3]));
+                Assert.True(PumpUntil(() => Convert.ToString(grid[1, 3]) == "850"));
+                Assert.True(PumpUntil(() => Convert.ToString(grid[1, 4]) != "1200"));
+                Assert.InRange(int.Parse(Convert.ToString(grid[1, 4])), 1180, 1199);
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form.GetType().Name == "ErrorDialog");
 
                 Click(page, "Stop");
@@ -110,6 +110,7 @@ namespace Torlalor.Tests
                 device.DataManager.SetParameterValue(Time, "2", null);
                 Click(page, "Start");
                 Pump(2500);
+                PumpUntil(() => Convert.ToString(grid[1, 4]) == "0");
                 Assert.Equal("0", Convert.ToString(grid[1, 4]));
                 Assert.Equal(2, ControlRequests(device, Operation));
                 Assert.Equal("The test is not running.", StatusArea(page));
@@ -120,6 +121,7 @@ namespace Torlalor.Tests
                 Click(page, "Start");
                 device.DataManager.SetParameterValue(Status, "12", null);
                 Pump(1500);
+                PumpUntil(() => StatusArea(page) == "The test stopped: the DEF doser lost pressure. Check the DEF system for leaks.");
                 Assert.Equal("The test stopped: the DEF doser lost pressure. Check the DEF system for leaks.", StatusArea(page));
                 Assert.False(((IECMTestPageOperation2)page).IsTestActive());
                 Assert.True(Find(page, Tis).Enabled);

@@ -140,6 +140,7 @@ namespace Torlalor.Tests
 
                 connection.Disconnect(false);
                 Pump(1800);
+                PumpUntil(() => LastRecord(page) == "The test's data could not be read from the ECM.");
                 Assert.Equal("The test's data could not be read from the ECM.", LastRecord(page));
                 Assert.False(IsActive(page));
                 Assert.False(Progressing(page));

@@ -90,6 +90,7 @@ namespace Torlalor.Tests
                 // The monitors follow the ECM while the test runs.
                 device.DataManager.SetParameterValue(EngineSpeed, "1200", null);
                 Pump(2000);
+                PumpUntil(() => Convert.ToString(grid[2, 1]) == "1200");
                 Assert.Equal("1200", grid[2, 1]);
                 Assert.Equal("1", grid[1, 1]);
 

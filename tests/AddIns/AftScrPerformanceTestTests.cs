@@ -55,6 +55,7 @@ namespace Torlalor.Tests
 
                 // The monitors follow the ECM: its injector doses while the test runs.
                 Pump(1500);
+                PumpUntil(() => Convert.ToString(grid[1, 1]) == "1");
                 Assert.Equal("1", Convert.ToString(grid[1, 1]));
 
                 Click(page, "Stop");

@@ -83,6 +83,7 @@ namespace Torlalor.Tests
 
                 device.DataManager.SetParameterValue(16817528, "420", null);
                 Pump(2000);
+                PumpUntil(() => Convert.ToString(grid[2, 1]) == "420");
                 Assert.Equal("420", grid[2, 1]);
 
                 ((Button)Find(page, "Stop")).PerformClick();

@@ -50,6 +50,7 @@ namespace Torlalor.Tests
 
                 ((Button)Find(page, "Start")).PerformClick();
                 Pump(2500);
+                PumpUntil(() => ControlRequests(device, Operation) == 1);
                 Assert.Equal(1, ControlRequests(device, Operation));
                 Assert.Equal(1, device.DataManager.GetPCLParameterValue(TestStatus));
                 Assert.Equal(1, device.DataManager.GetPCLParameterValue(LegNumber));
@@ -79,11 +80,13 @@ namespace Torlalor.Tests
                 Choice(page).SelectedItem = "Both";
                 ((Button)Find(page, "Start")).PerformClick();
                 Pump(1500);
+                PumpUntil(() => device.DataManager.GetPCLParameterValue(LegNumber) == 1);
                 Assert.Equal(1, device.DataManager.GetPCLParameterValue(LegNumber));
 
                 // The first aftertreatment passes: the test goes on with the second.
                 device.DataManager.SetParameterValue(TestStatus, "21", null);
                 Pump(2500);
+                PumpUntil(() => ControlRequests(device, Operation) == 3);
                 Assert.Equal(3, ControlRequests(device, Operation));
                 Assert.Equal(2, device.DataManager.GetPCLParameterValue(LegNumber));
                 Assert.Equal("Active", Status(page, 1));
@@ -92,6 +95,7 @@ namespace Torlalor.Tests
                 // The second passes: the test ends.
                 device.DataManager.SetParameterValue(TestStatus, "21", null);
                 Pump(2500);
+                PumpUntil(() => ControlRequests(device, Operation) == 4);
                 Assert.Equal(4, ControlRequests(device, Operation));
                 Assert.Equal("Test passed", Status(page, 1));
                 Assert.True(Find(page, "Start").Enabled);

@@ -81,6 +81,7 @@ namespace Torlalor.Tests
                 // The monitors follow the ECM while the test runs.
                 device.DataManager.SetParameterValue(16817895, "55", null);
                 Pump(1800);
+                PumpUntil(() => Convert.ToString(grid[2, 1]) == "55");
                 Assert.Equal("55", Convert.ToString(grid[2, 1]));
 
                 Click(page, "Stop");

@@ -75,6 +75,7 @@ namespace Torlalor.Tests
 
                 device.DataManager.SetParameterValue(Status, "2", null);
                 Pump(1800);
+                PumpUntil(() => ControlRequests(device, Operation) == 2);
                 Assert.Equal(2, ControlRequests(device, Operation));
                 Assert.Equal("0", device.DataManager.GetStringParameterValue(Status));
                 Assert.Equal("The test is not running.", StatusText(page));
@@ -94,6 +95,7 @@ namespace Torlalor.Tests
                 Click(page, "Start");
                 connection.Disconnect(false);
                 Pump(1800);
+                PumpUntil(() => StatusText(page) == "The test lost its access to the ECM and has stopped.");
                 Assert.Equal("The test lost its access to the ECM and has stopped.", StatusText(page));
                 Assert.False(IsActive(page));
                 C1FlexGrid errors = FindGrid(page);

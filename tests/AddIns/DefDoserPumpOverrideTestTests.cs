@@ -53,6 +53,7 @@ namespace Torlalor.Tests
                 Answer("OK");
                 ((Button)Find(page, "Start")).PerformClick();
                 Pump(1500);
+                PumpUntil(() => ControlRequests(device, Operation) == 1);
                 Assert.Equal(1, ControlRequests(device, Operation));
                 Assert.Equal("Active", grid[1, 6]);
                 Assert.Equal("1800", grid[1, 4]);
@@ -78,6 +79,7 @@ namespace Torlalor.Tests
                 Answer("OK");
                 ((Button)Find(page, "Start")).PerformClick();
                 Pump(1500);
+                PumpUntil(() => ControlRequests(device, Operation) == 2);
                 Assert.Equal(2, ControlRequests(device, Operation));
                 Assert.Equal(new[] { "1", "1" }, new[] { device.DataManager.GetStringParameterValue(StatusOf1), device.DataManager.GetStringParameterValue(StatusOf2) });
                 Assert.Equal("Aftertreatment 1 Dosing Valve 1: Active\r\nAftertreatment 2 Dosing Valve 1: Active", Status(page).Text);
@@ -85,6 +87,7 @@ namespace Torlalor.Tests
                 // DOSER_LOST_PRESSURE on the second valve: its test has ended, the first runs on.
                 device.DataManager.SetParameterValue(StatusOf2, "12", null);
                 Pump(1500);
+                PumpUntil(() => Convert.ToString(grid[2, 6]) == "Doser lost pressure");
                 Assert.Equal("Doser lost pressure", grid[2, 6]);
                 Assert.Equal("Aftertreatment 1 Dosing Valve 1: Active\r\nAftertreatment 2 Dosing Valve 1: Doser lost pressure", Status(page).Text);
                 Assert.False(Choices(page).Enabled);

@@ -63,6 +63,7 @@ namespace Torlalor.Tests
 
                 device.DataManager.SetParameterValue(Status, "2", null);
                 Pump(1500);
+                PumpUntil(() => StatusText(page) == "The test is under way.");
                 Assert.Equal("The test is under way.", StatusText(page));
                 ExternalFileData data = ((IAdefSystemLeakTestLogic)((ECMTestPage)page).TestLogic).GetExternalFileData();
                 Assert.Equal(new[] { "2350101", "10123456", "152340", "3600000", "2" },
@@ -83,6 +84,7 @@ namespace Torlalor.Tests
                 Answer("OK");
                 device.DataManager.SetParameterValue(Status, "1", null);
                 Pump(2000);
+                PumpUntil(() => StatusText(page) == "The DEF system leak test is complete: the system passed.");
                 Assert.Equal("The DEF system leak test is complete: the system passed.", StatusText(page));
                 Assert.Equal("1", Command(device));
                 Assert.True(Find(page, "Start").Enabled);
