@@ -41,10 +41,12 @@ namespace Torlalor.Tests
         }
 
         /// <summary>The ECM reports a status; the page follows it within a monitor period.</summary>
-        private static void Report(ProtocolSimDevice device, string status)
+        private static void Report(Form page, ProtocolSimDevice device, string status)
         {
+            string shown = StatusText(page);
             device.DataManager.SetParameterValue(Status, status, null);
             Pump(1800);
+            PumpUntil(() => StatusText(page) != shown);
         }
 
         private static bool IsActive(Form page)
@@ -98,17 +100,17 @@ namespace Torlalor.Tests
             {
                 Answer("OK");
                 Click(page, "Start");
-                Report(device, "11");
+                Report(page, device, "11");
                 Assert.Equal("The DEF doser is primed.", StatusText(page));
 
                 Answer("Yes");
-                Report(device, "15");
+                Report(page, device, "15");
                 Assert.Equal(2, ControlRequests(device, StartOperation));
                 Assert.Equal("The DEF doser is dosing.", StatusText(page));
                 Assert.True(IsActive(page));
 
                 Answer("OK");
-                Report(device, "14");
+                Report(page, device, "14");
                 Assert.Equal("The test is complete.", StatusText(page));
                 Assert.False(IsActive(page));
                 Assert.Null(Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm"));
@@ -137,7 +139,7 @@ namespace Torlalor.Tests
 
                 // No to the dosing stops the test.
                 Answer("No");
-                Report(device, "15");
+                Report(page, device, "15");
                 Assert.Equal(2, ControlRequests(device, StopOperation));
                 Assert.False(IsActive(page));
             });
@@ -150,7 +152,7 @@ namespace Torlalor.Tests
             {
                 Answer("OK");
                 Click(page, "Start");
-                Report(device, "9");
+                Report(page, device, "9");
                 Assert.Equal("The test was stopped: the DEF tank level is too low.", StatusText(page));
                 Assert.False(IsActive(page));
 
