@@ -398,3 +398,14 @@ INSERT INTO Parameters VALUES (16827153, 1, 16827153, 'AFT_CBP_MATTER_SENSOR_REG
 INSERT INTO Parameters VALUES (16827154, 1, 16827154, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16827155, 1, 16827155, 'AFT_CBP_MATTER_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (161, 1, 161, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPFS (high priority fan) actuator override test (049): its enable token (1 enabled), the
+-- override status (0 inactive, 1 active, 2 engine speed too high), the fan speed and the override
+-- operation (0x00490006, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start or a new power mode, 1 stop) and the power mode the fan is commanded with
+-- (4784132, an enumeration: 0 off, 1 low, 2 medium, 3 high, defined by the configuration alone,
+-- 148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: they take the part's own and
+-- carry the test's name.
+INSERT INTO Parameters VALUES (4784129, 1, 4784129, 'HPFS_ACTUATOR_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784130, 1, 4784130, 'HPFS_ACTUATOR_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784133, 1, 4784133, 'HIGH_PRIORITY_FAN_SPEED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784134, 1, 4784134, 'HPFS_ACTUATOR_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
