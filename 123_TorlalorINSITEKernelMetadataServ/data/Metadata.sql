@@ -409,3 +409,57 @@ INSERT INTO Parameters VALUES (4784129, 1, 4784129, 'HPFS_ACTUATOR_OVERRIDE_TEST
 INSERT INTO Parameters VALUES (4784130, 1, 4784130, 'HPFS_ACTUATOR_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (4784133, 1, 4784133, 'HIGH_PRIORITY_FAN_SPEED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 3000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (4784134, 1, 4784134, 'HPFS_ACTUATOR_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment SCD test (122): its operation (19005442, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). Its status (19005441, 0x01220001:
+-- inactive, recording, complete) is an enumeration, defined by the configuration alone
+-- (148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: these are in its range.
+INSERT INTO Parameters VALUES (19005442, 1, 19005442, 'AFT_SCD_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DOC efficiency history (127): the ECM's DOC efficiency log, array 0x0127 (its table
+-- 0x0127), one record a row of two elements: the ECM run time (s) and the DOC efficiency
+-- calculation value. The part names no ids: the log takes the part's range 0x0127nnnn.
+INSERT INTO Parameters VALUES (19333121, 1, 19333121, 'AFT_DOCD_EFFICIENCY_LOG_1_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333122, 1, 19333122, 'AFT_DOCD_EFFICIENCY_LOG_1_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333123, 1, 19333123, 'AFT_DOCD_EFFICIENCY_LOG_2_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333124, 1, 19333124, 'AFT_DOCD_EFFICIENCY_LOG_2_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333125, 1, 19333125, 'AFT_DOCD_EFFICIENCY_LOG_3_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333126, 1, 19333126, 'AFT_DOCD_EFFICIENCY_LOG_3_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333127, 1, 19333127, 'AFT_DOCD_EFFICIENCY_LOG_4_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333128, 1, 19333128, 'AFT_DOCD_EFFICIENCY_LOG_4_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+-- The aftertreatment engine-out NOx sensor test (039): its status (ATDGRPNOXTSTSTATUS, 16827782, a
+-- TestStatus number), the exhaust temperature sensor status it polls (0x00390001) and the NOx
+-- test's ignition-state monitor (0x00390002, an enumeration of the configuration: monitoring
+-- disabled / enabled), which the model reads by these names; the engine-out NOx and O2 accuracy
+-- (%) and the intake O2 (%) of its monitor grid (the intake NOx are 118's and 047's); and the test
+-- operation (200, named by the code, known to the ECM by the test's name), which takes the test
+-- state (16788037: 0 start, 1 stop). The engine details of its log are 095's.
+INSERT INTO Parameters VALUES (16827782, 1, 16827782, 'ATDGRPNOXTSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735553, 1, 3735553, 'ATDEXHATTMPSENSORSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735554, 1, 3735554, 'ATDGRPNOXTSTIGNSTSTATUSMON', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827810, 1, 16827810, 'AFT_ENGINE_OUT_NOX_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16828061, 1, 16828061, 'AFT_ENGINE_OUT_NOX_O2_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820170, 1, 16820170, 'AFT_INTAKE_O2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 25, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (200, 1, 200, 'AFT_ENGINE_OUT_NOX_SENSOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR rapid leak test (034): its status (a TestStatus number: 0 not running, 1 running, 2-20,
+-- 30, 31 a condition that keeps it from running, 21 passed, 22 failed, 27 not converged, 29 engage
+-- the starter, 32 engine speed too high, 37 target pressure not reached), the three monitors the
+-- part names by the ids 1, 2 and 3 alone (so they carry the test's name; the ids 1-3 of this table
+-- are taken, so their rows take the part's own), the two raw data values it logs while it runs
+-- (named as the code names them) and its operation (293, known to the ECM by the test's name, as
+-- the code names none), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16833210, 1, 16833210, 'HPCR_RAPID_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407889, 1, 1, 'HPCR_RAPID_LEAK_TEST_MONITOR_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407890, 1, 2, 'HPCR_RAPID_LEAK_TEST_MONITOR_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407891, 1, 3, 'HPCR_RAPID_LEAK_TEST_MONITOR_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833207, 1, 16833207, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833208, 1, 16833208, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (293, 1, 293, 'HPCR_RAPID_LEAK_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The engine fuel supply pump override test (071): its enable (1 enabled) and status (a TestStatus
+-- number: 0 inactive, 1 active, 3 active fault, 6 engine speed detected), the fuel supply pressure
+-- (kPa) and the override timer (s) it monitors, and its operation (0x00710003, known to the ECM by
+-- the test's name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids:
+-- they carry the test's name, in its range 0x0071nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (7405569, 1, 7405569, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405570, 1, 7405570, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405572, 1, 7405572, 'ENGINE_FUEL_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405573, 1, 7405573, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405571, 1, 7405571, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
