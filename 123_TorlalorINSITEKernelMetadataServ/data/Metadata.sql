@@ -389,3 +389,23 @@ INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, 
 INSERT INTO Parameters VALUES (21561345, 1, 21561345, 'AFT_PM_SENSOR_REGEN_II_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (21561347, 1, 21561347, 'ECM_IDLE_WARMUP_TIME_2_INT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (21561348, 1, 21561348, 'AFT_PM_SENSOR_REGEN_II', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR injector setup (041): the ECM's injector code state (0 no injector codes, 1 7-digit, 2
+-- 9-digit codes) and the barcode (trim code) of each injector, by bank and position (the sample
+-- ECM is a V6: positions 1-3 of each bank; the feature reads positions 1-8 where the metadata has
+-- them). The feature 0x00410000 holds the barcodes, so an image's printout gives them. The part
+-- names no ids: they take its range 0x0041nnnn and carry the feature's name.
+INSERT INTO Parameters VALUES (4259841, 1, 4259841, 'HPCR_INJECTOR_CODE_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259857, 1, 4259857, 'HPCR_INJECTOR_CODE_BANK1_1', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259858, 1, 4259858, 'HPCR_INJECTOR_CODE_BANK1_2', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259859, 1, 4259859, 'HPCR_INJECTOR_CODE_BANK1_3', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259873, 1, 4259873, 'HPCR_INJECTOR_CODE_BANK2_1', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259874, 1, 4259874, 'HPCR_INJECTOR_CODE_BANK2_2', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259875, 1, 4259875, 'HPCR_INJECTOR_CODE_BANK2_3', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Features VALUES (4259840, 'HPCR Injector Setup', 4, 1);
+INSERT INTO SubFeatures VALUES (4259840, 4259840, 'Injector Barcodes');
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259857);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259858);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259859);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259873);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259874);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259875);

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 namespace C1.Win.C1FlexGrid
 {
     /// <summary>A grid of cells: <see cref="Rows"/> by <see cref="Cols"/>, the first of each fixed.</summary>
-    public class C1FlexGrid : Control, ISupportInitialize
+    public partial class C1FlexGrid : Control, ISupportInitialize
     {
         private readonly VScrollBar _vScroll;
         private readonly HScrollBar _hScroll;

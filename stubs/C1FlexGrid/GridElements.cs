@@ -1,7 +1,7 @@
 // Stand-in for ComponentOne FlexGrid for WinForms (C1.Win.C1FlexGrid.dll), a third-party control
 // that cannot be had: the rows, columns, collections, cell styles and ranges, hit-test result,
 // event arguments and enums that the add-in views use, with only the members they call.
-// C1FlexGrid.cs holds the control that keeps and draws them.
+// C1FlexGrid.cs holds the control that keeps and draws them, Editing.cs its cell editor.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -533,21 +533,53 @@ namespace C1.Win.C1FlexGrid
     public delegate void ValidateEditEventHandler(object sender, ValidateEditEventArgs e);
 
     // The arguments of the grid's cell, selection and edit events, named by the views' event
-    // signatures; no view reads anything from them.
+    // signatures; the edit events (Editing.cs) give the cell edited.
     public class RowColEventArgs : EventArgs
     {
+        public RowColEventArgs(int row, int col)
+        {
+            Row = row;
+            Col = col;
+        }
+
+        public int Row { get; private set; }
+
+        public int Col { get; private set; }
+
+        /// <summary>Set by a StartEdit handler: the cell is not edited.</summary>
+        public bool Cancel { get; set; }
     }
 
     public class RangeEventArgs : EventArgs
     {
     }
 
-    public class KeyPressEditEventArgs : EventArgs
+    /// <summary>A key typed in the cell editor; Handled keeps it out of the cell's text.</summary>
+    public class KeyPressEditEventArgs : System.Windows.Forms.KeyPressEventArgs
     {
+        public KeyPressEditEventArgs(int row, int col, char keyChar) : base(keyChar)
+        {
+            Row = row;
+            Col = col;
+        }
+
+        public int Row { get; private set; }
+
+        public int Col { get; private set; }
     }
 
-    public class ValidateEditEventArgs : EventArgs
+    /// <summary>An edit about to end: Cancel keeps the editor open and the cell unchanged.</summary>
+    public class ValidateEditEventArgs : System.ComponentModel.CancelEventArgs
     {
+        public ValidateEditEventArgs(int row, int col)
+        {
+            Row = row;
+            Col = col;
+        }
+
+        public int Row { get; private set; }
+
+        public int Col { get; private set; }
     }
 
     /// <summary>How a cell's text is placed.</summary>

@@ -1,24 +1,26 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Runtime.InteropServices;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.MessageLogger;
-using Torlalor.INSITE.MessageLogger.Messages.Errors;
-using Torlalor.INSITE.MessageLogger.Messages.Events;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
-using Torlalor.INSITE.MessageLogger.Messages;
 using CNL = Torlalor.INSITE.CNL;
 using System.Windows.Forms;
-using Torlalor.INSITE.MessageLogger.Factory;
 using System.Runtime.CompilerServices;
 
 namespace Torlalor.INSITE.HPCR_InjectorSetup
 {
     /// <summary>
-    /// This is the root Model object. It provides an Init and UnLoad method.
+    /// This is the root Model object. It provides an Init and UnLoad method. It reads the injector
+    /// codes from the ECM through the helper's data service and writes new ones, reads the codes
+    /// a work-order image holds through the kernel's image services, and lists the work orders
+    /// and their images from the work-order store.
     /// </summary>
     [ComVisible(true), Guid("BE2CE80D-82CA-41E0-857D-D62B7AF7A3E1")]
     [ClassInterface(ClassInterfaceType.None)]
@@ -37,6 +39,11 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         private EventHandler<RunOperationEventArgs> _errorOccurredInOperation; // Handles RunOperation Errors
 
         /// <summary>
+        /// The name the model's messages are logged under.
+        /// </summary>
+        private string Source { get; set; }
+
+        /// <summary>
         /// Reserved as the lock object for shared state; no method shown here takes the lock.
         /// </summary>
         private object syncRoot = new object();
@@ -53,9 +60,19 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         {
             get
             {
-                // Reads straight from m_apiConnection, which this class never assigns, so this
-                // property throws NullReferenceException whenever that field is still null.
-                return m_apiConnection.ConnectionType;
+                // The kernel's connection type in the legacy API's terms; SetKernel assigns the
+                // connection, and none is CT_NoConnection.
+                if (m_apiConnection == null)
+                {
+                    return ECMSERVICESAPILib.ConnectionTypesEnum.CT_NoConnection;
+                }
+                switch (m_apiConnection.ConnectionType)
+                {
+                    case Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionType.Simulator: return ECMSERVICESAPILib.ConnectionTypesEnum.CT_Simulator;
+                    case Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionType.Image: return ECMSERVICESAPILib.ConnectionTypesEnum.CT_Image;
+                    case Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionType.J1939: return ECMSERVICESAPILib.ConnectionTypesEnum.CT_PCL_PJ1939;
+                    default: return ECMSERVICESAPILib.ConnectionTypesEnum.CT_Physical;
+                }
             }
         }
 
@@ -119,6 +136,15 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
             Register();
         }
 
+        /// <summary>
+        /// Registers the model as a source of the log: its start on the connection and ECU is
+        /// logged under its name.
+        /// </summary>
+        private void Register()
+        {
+            Logger.Log(MessageType.Info, string.Format(CultureInfo.InvariantCulture, "{0}: registered on connection {1}, ECU {2}.", Source, ConnectionId, ModuleId));
+        }
+
         protected override void UnLoad()
         {
             // Both globals are shared between DLLs through GlobalObjects; clearing them on unload
@@ -165,8 +191,8 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>bool</returns>
         private bool IsOfflineConnection()
         {
-            // Always reports an offline connection.
-            return true;
+            // An image connection reads an ECM image: nothing can be written to it.
+            return ConnectionType == ECMSERVICESAPILib.ConnectionTypesEnum.CT_Image;
         }
 
         /// <summary>
@@ -175,8 +201,7 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>bool</returns>
         private bool BHasConnection()
         {
-            // Always reports that a connection is present.
-            return true;
+            return m_apiConnection != null && m_apiConnection.IsConnected && !isConnectionInterrupted;
         }
 
         /// <summary>
@@ -185,7 +210,38 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <param name="preWODataSet">DataSet object to be populated with preWO data</param>
         /// <param name="preImageDataSet">DataSet object to be populated with preImage data</param>
         /// <param name="tempImportState">Temporary Import State for Customer data service/Sim/Offline</param>
-        private void ImportCustomerData(ref DataSet preWODataSet, ref DataSet preImageDataSet, ref long tempImportState) { }
+        private void ImportCustomerData(ref DataSet preWODataSet, ref DataSet preImageDataSet, ref long tempImportState)
+        {
+            // The work-order store: the work orders (WOID, Name, CustomerName ...) and the images
+            // saved for them (WOID, ImageName, FileName, FilePath ...), each a recordset file.
+            string store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torlalor", "WorkOrders");
+            preWODataSet = ReadStore(Path.Combine(store, FeatureConstants.WorkOrdersFile), "WorkOrders");
+            preImageDataSet = ReadStore(Path.Combine(store, FeatureConstants.WorkOrderImagesFile), "WorkOrderImages");
+            tempImportState = preImageDataSet.Tables.Count > 0 && preImageDataSet.Tables[0].Rows.Count > 0
+                ? FeatureConstants.ImportStateImagesAvailable : FeatureConstants.ImportStateNone;
+        }
+
+        /// <summary>
+        /// A recordset file of the work-order store; one that is missing or unreadable gives an
+        /// empty data set.
+        /// </summary>
+        private DataSet ReadStore(string path, string dataSetName)
+        {
+            DataSet dataSet = new DataSet(dataSetName);
+            try
+            {
+                if (File.Exists(path))
+                {
+                    dataSet.ReadXml(path);
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+                dataSet = new DataSet(dataSetName);
+            }
+            return dataSet;
+        }
 
         /// <summary>
         /// Return the State Contol values.
@@ -201,7 +257,17 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>string of Name and Description</returns>
         public string GetParameterDisplayInfo(int parameterId)
         {
-            return null;
+            // From the metadata of the feature's ECU; null for a parameter it does not name.
+            try
+            {
+                string name = m_apiECMServices.MetadataServices.GetParameterDisplayNameInEnglish(parameterId, GetECUType());
+                return string.IsNullOrEmpty(name) ? null : name;
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+                return null;
+            }
         }
 
         #region Barcode Features
@@ -212,8 +278,7 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>bool</returns>
         public bool IsSimulatorConnection()
         {
-            // Always reports a simulator connection.
-            return true;
+            return ConnectionType == ECMSERVICESAPILib.ConnectionTypesEnum.CT_Simulator;
         }
 
         /// <summary>
@@ -222,7 +287,26 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>long</returns>
         public long IsHPCRSupported()
         {
-            // The value is a long rather than a bool; with the current body it is always 0.
+            // The ECM's injector code state: 0 when the metadata or the ECM has none (the ECM
+            // takes no injector codes), else the code format it takes. A state that cannot be
+            // read is reported.
+            try
+            {
+                if (m_apiECMServices.MetadataServices.ParameterDefinitions.IsParameterSupported(GetECUType(), FeatureConstants.InjectorCodeStateToken))
+                {
+                    IParameter state = m_apiDataService.ReadParameter(FeatureConstants.InjectorCodeStateToken);
+                    if (state.LastReadStatus == ECMServicesErrorCodes.NoError)
+                    {
+                        return Convert.ToInt64(state.RawValue, CultureInfo.InvariantCulture);
+                    }
+                    OnErrorOccurred(FeatureError.FailedToReadFeatureStatusEnum);
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+                OnErrorOccurred(FeatureError.FailedToReadFeatureStatusEnum);
+            }
             return 0;
         }
 
@@ -234,11 +318,15 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <param name="tempImportState"></param>
         public void GetImageData(ref DataSet preWODataSet, ref DataSet preImageDataSet, ref long tempImportState)
         {
+            ImportCustomerData(ref preWODataSet, ref preImageDataSet, ref tempImportState);
         }
+
+        /// <summary>
+        /// The codes can be written on a connection to an ECM that is up: not on an image.
+        /// </summary>
         public bool GetCanWriteToECM()
         {
-            // Always reports that writing to the ECM is allowed.
-            return true;
+            return BHasConnection() && !IsOfflineConnection();
         }
 
         /// <summary>
@@ -247,8 +335,20 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>bool</returns>
         public bool IsEngineRunning()
         {
-            // Always reports the engine as running, so any step that depends on the engine state
-            // sees it as running.
+            // A speed that cannot be read counts as running, so no code is written then.
+            try
+            {
+                IParameter speed = m_apiDataService.ReadParameter(FeatureConstants.EngineSpeedToken);
+                if (speed.LastReadStatus == ECMServicesErrorCodes.NoError)
+                {
+                    return Convert.ToDouble(speed.RawValue, CultureInfo.InvariantCulture) > 0;
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+            OnErrorOccurred(FeatureError.FailedToReadParameterData);
             return true;
         }
 
@@ -258,9 +358,74 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>object</returns>
         public List<HPCRInjectorBarcodeData> GetHPCRInjectorBarcodeData()
         {
-            // Callers get null rather than an empty list, so they have to check for null before
-            // they iterate.
-            return null;
+            // The codes of the injectors the metadata has for the ECU, bank by bank, as the ECM
+            // holds them; a code that cannot be read is left out and reported once.
+            List<HPCRInjectorBarcodeData> barcodes = new List<HPCRInjectorBarcodeData>();
+            bool failed = false;
+            try
+            {
+                int ecuType = GetECUType();
+                IParameterDefinitions definitions = m_apiECMServices.MetadataServices.ParameterDefinitions;
+                foreach (HPCRInjectorBarcodeData injector in Injectors())
+                {
+                    if (!definitions.IsParameterSupported(ecuType, injector.ParameterId))
+                    {
+                        continue;
+                    }
+                    IParameter code = m_apiDataService.ReadParameter(injector.ParameterId);
+                    if (code.LastReadStatus != ECMServicesErrorCodes.NoError)
+                    {
+                        failed = true;
+                        continue;
+                    }
+                    injector.InjectorName = GetParameterDisplayInfo(injector.ParameterId);
+                    injector.CurrentBarcode = code.DisplayValue;
+                    barcodes.Add(injector);
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+                failed = true;
+            }
+            if (failed)
+            {
+                OnErrorOccurred(FeatureError.FailedToReadParameterData);
+            }
+            return barcodes;
+        }
+
+        /// <summary>
+        /// Every injector code parameter the feature knows, with its bank and position.
+        /// </summary>
+        private static IEnumerable<HPCRInjectorBarcodeData> Injectors()
+        {
+            for (int bank = 0; bank < FeatureConstants.BankInjectorCodeTokens.Length; bank++)
+            {
+                for (int position = 0; position < FeatureConstants.BankInjectorCodeTokens[bank].Length; position++)
+                {
+                    yield return new HPCRInjectorBarcodeData { ParameterId = FeatureConstants.BankInjectorCodeTokens[bank][position], BankNumber = bank + 1, InjectorNumber = position + 1 };
+                }
+            }
+        }
+
+        /// <summary>
+        /// The type of the feature's ECU, by which the metadata knows its parameters.
+        /// </summary>
+        private int GetECUType()
+        {
+            if (m_apiConnection != null && m_apiConnection.Systems != null)
+            {
+                foreach (ISystem system in m_apiConnection.Systems)
+                {
+                    IECU ecu = system.GetECU(ModuleId);
+                    if (ecu != null)
+                    {
+                        return ecu.ECUType;
+                    }
+                }
+            }
+            return 0;
         }
 
         /// <summary>
@@ -269,7 +434,7 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns></returns>
         public object GetKernel()
         {
-            return null;
+            return GlobalObjects.Kernel;
         }
 
         /// <summary>
@@ -278,7 +443,7 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <returns>object</returns>
         public IECUDataService GetDataService()
         {
-            return null;
+            return m_apiDataService;
         }
 
         /// <summary>
@@ -287,8 +452,26 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <param name="newBarCodeData">The list of new barcode values</param>
         public List<HPCRInjectorBarcodeData> WriteInjectorBarCodeToECM(List<HPCRInjectorBarcodeData> newBarCodeData)
         {
-            // Returns null whatever newBarCodeData holds, including when it is null or empty.
-            return null;
+            // Each new code is written to its injector's parameter and saved; a code the ECM does
+            // not take is logged. The codes are then read again: the list gives what the ECM
+            // holds after the write.
+            foreach (HPCRInjectorBarcodeData injector in newBarCodeData ?? new List<HPCRInjectorBarcodeData>())
+            {
+                if (string.IsNullOrEmpty(injector.NewBarcode))
+                {
+                    continue;
+                }
+                try
+                {
+                    m_apiDataService.WriteParameter(injector.ParameterId, (object)injector.NewBarcode, false, true);
+                    Logger.Log(MessageType.Info, string.Format(CultureInfo.InvariantCulture, "{0}: injector code {1} written to parameter {2}.", Source, injector.NewBarcode, injector.ParameterId));
+                }
+                catch (Exception ex)
+                {
+                    HandleException(ex);
+                }
+            }
+            return GetHPCRInjectorBarcodeData();
         }
 
         /// <summary>
@@ -296,7 +479,16 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// </summary>
         /// <param name="registryPath">string value of the INSITE Registry path.</param>
         /// <param name="kernel">object of the Kernel.</param>
-        public void SetKernel(string registryPath, object kernel, string connetionId, int ModuleID) {}
+        public void SetKernel(string registryPath, object kernel, string connetionId, int ModuleID)
+        {
+            GlobalObjects.Kernel = kernel;
+            RegistryKeyPath = registryPath;
+            m_apiECMServices = kernel as IECMServices;
+            m_apiConnection = m_apiECMServices == null ? null : m_apiECMServices.Connections.Get(int.Parse(connetionId, CultureInfo.InvariantCulture));
+            GlobalObjects.EcmConnection = m_apiConnection;
+            // The helper's data service is the one for the connection and ECU the host gave.
+            m_apiDataService = Services;
+        }
 
         /// <summary>
         /// Method to get the barcode from the selected Image file.
@@ -304,8 +496,43 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <param name="imageFullPath">string value of the image file.</param>
         public List<HPCRInjectorBarcodeData> GetBarcodeFromSelectedImage(string imageFullPath)
         {
-            // Returns null for any path, including one that does not exist.
-            return null;
+            // The image's printout of the injector codes feature (through the kernel's image
+            // services) gives the codes it holds, as new codes for those injectors. An image that
+            // is missing or holds none gives an empty list.
+            List<HPCRInjectorBarcodeData> barcodes = new List<HPCRInjectorBarcodeData>();
+            IOfflineImageService image = null;
+            try
+            {
+                image = m_apiECMServices.ImageServices.Add(imageFullPath);
+                XmlDocument printout = new XmlDocument();
+                printout.Load(image.TransformImageForPrinting(FeatureConstants.InjectorCodesFeatureId.ToString(CultureInfo.InvariantCulture)));
+                Dictionary<int, string> values = new Dictionary<int, string>();
+                foreach (XmlElement parameter in printout.SelectNodes("//Parameter"))
+                {
+                    values[int.Parse(parameter.GetAttribute("ID"), CultureInfo.InvariantCulture)] = parameter.GetAttribute("Value");
+                }
+                foreach (HPCRInjectorBarcodeData injector in Injectors())
+                {
+                    string value;
+                    if (values.TryGetValue(injector.ParameterId, out value))
+                    {
+                        injector.NewBarcode = value;
+                        barcodes.Add(injector);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+            finally
+            {
+                if (image != null)
+                {
+                    image.Close();
+                }
+            }
+            return barcodes;
         }
 
         /// <summary>
@@ -340,9 +567,11 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <param name="currentState">The long value of the currentState.</param>
         public bool isValidBarcode(string barCode, long currentState)
         {
-            // Every barcode is accepted, whatever barCode and currentState hold, including null or
-            // empty strings.
-            bool barcodeCheck = true;
+            // A code of the format the state names: as many digits as it takes, digits only. A
+            // state that takes no codes accepts none.
+            bool barcodeCheck = currentState > 0 && currentState < FeatureConstants.BarcodeLength.Length
+                && barCode != null && barCode.Length == FeatureConstants.BarcodeLength[currentState]
+                && barCode.All(c => c >= '0' && c <= '9');
             return barcodeCheck;
         }
 
@@ -353,9 +582,9 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// <param name="maxLength">int value of the max length.</param>
         public string MaskBarcode(string barcode, int maxLength)
         {
-            // Returns null for any barcode and maxLength, so callers that display the result need
-            // a null check.
-            return null;
+            // The ECM holds a code as a number: its leading zeros are put back to the code's
+            // length. No code gives an empty text.
+            return string.IsNullOrEmpty(barcode) ? string.Empty : barcode.Trim().PadLeft(maxLength, '0');
         }
         /// <summary>
         /// Method check for registry value to be enabled or not
@@ -388,14 +617,25 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
 
         public CCEngineType GetEngineType()
         {
-            // Returns the default value of CCEngineType for every call.
-            return default(CCEngineType);
+            // The engine type of the ECU's product in the metadata; NA when it has none.
+            try
+            {
+                IProductInformation product = m_apiECMServices.MetadataServices.GetProductInformation(GetECUType());
+                if (product != null)
+                {
+                    return product.CCEngineType;
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+            return CCEngineType.NA;
         }
 
         public bool IsTISSupported(int lTisId)
         {
-            // Reports every lTisId as supported, including zero and negative ids.
-            return true;
+            return m_apiDataService != null && m_apiDataService.IsTISSupported(lTisId);
         }
 
         #endregion

@@ -1,6 +1,5 @@
 using C1.Win.C1FlexGrid;
 using Torlalor.INSITE.CNL.Errors;
-using Torlalor.INSITE.CNL.Framework;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using System;
 using System.Collections.Generic;
