@@ -67,7 +67,6 @@ namespace Torlalor.Tests
         private static void Click(Form page, string button)
         {
             ((Button)Find(page, button)).PerformClick();
-            Pump(200);
         }
 
         /// <summary>The text of the error dialog the page opened (closed), or null when none.</summary>
@@ -148,7 +147,7 @@ namespace Torlalor.Tests
         }
 
         [Fact]
-        public void ANewBarcodeMustBeOfDigitsInTheEcmsFormatAndIsWrittenOnlyWithTheEngineStopped()
+        public void ANewBarcodeMustBeOfDigitsInTheEcmsFormatAndIsWrittenOnlyWithTheEngineStoppedOnAnOpenConnection()
         {
             OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
             {
@@ -177,6 +176,15 @@ namespace Torlalor.Tests
                 Click(page, "Show");
                 Assert.Equal("", bank1[1, NewBarcodeColumn]);
                 Assert.False(Find(page, "Apply").Enabled);
+
+                // Once the connection is lost nothing can be written.
+                Type(bank1, 1, "555666777");
+                device.DataManager.SetParameterValue(EngineSpeed, "0", null);
+                connection.Disconnect(true);
+                Assert.True(PumpUntil(() => !connection.IsConnected));
+                Click(page, "Apply");
+                Assert.Contains("The barcodes cannot be written on this connection", TakeError());
+                Assert.Equal("104857312", device.DataManager.GetStringParameterValue(Bank1Injector1));
             });
         }
 
