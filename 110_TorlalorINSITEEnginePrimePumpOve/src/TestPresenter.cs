@@ -8,6 +8,12 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
     using Torlalor.INSITE.CNL.Localization;
     using Torlalor.INSITE.Kernel.ECMServicesAPIWrapper;
     using System;
+    using System.Globalization;
+    /// <summary>
+    /// Joins the page and the test's logic through the view's events: fills the page from the ECM
+    /// when it loads, starts the override once the precondition holds, stops it, and shows the
+    /// status, the monitors and the errors the model reports.
+    /// </summary>
     public class TestPresenter : ITestPresenter
     {
         private ITestView View;
@@ -17,69 +23,271 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
         private IEventPublisher eventPublisher;
         private IErrorDisplay errorDisplayLogger;
         private static TestPresenter instance;
+        /// <summary>
+        /// Set once the test has ended: monitor values that arrive after it are not shown.
+        /// </summary>
+        private bool gridFrozen;
         public TestPresenter()
         {
         }
+        /// <summary>
+        /// The presenter of the page; it listens to the page's events.
+        /// </summary>
         public TestPresenter(ITestView testView)
         {
+            View = testView;
+            View.SetModel += SetModel;
+            View.Initialize += (regKeyPath, errorDisplayValue, kernel) => Init(regKeyPath, errorDisplayValue, kernel);
+            View.LoadUIPage += LoadUIPage;
+            View.UnloadUIPage += Unload;
+            View.OnStartTest += StartTest;
+            View.OnStopTest += StopTest;
+            View.TestActiveRequested += IsTestActive;
+            View.CanExitRequested += () => !IsTestActive();
         }
         private bool ErrorDisplayIsValid()
         {
-            return default(bool);
+            return errorDisplayLogger != null;
         }
         public void SetModel(ITestModel testModel)
         {
+            Model = testModel;
         }
+        /// <summary>
+        /// Shows the texts, the monitor grid with the values the ECM holds, and the precondition.
+        /// </summary>
         public void LoadUIPage()
         {
+            View.SetTitle(Text(MessageIDs.Title));
+            View.SetSubtitle(Text(MessageIDs.Subtitle));
+            View.InitializeUI(Text(MessageIDs.StatusHeader), Text(MessageIDs.MonitorsHeader));
+            View.SetMonitorsGridColumnHeader(Text(MessageIDs.ParameterColumnHeader), Text(MessageIDs.ValueColumnHeader), Text(MessageIDs.UnitColumnHeader));
+            if (PopulateFlexGrid())
+            {
+                UpdateTestSelectionParams();
+            }
+            SetTestState();
         }
         /// <summary>
         /// The error display and kernel arrive typed as object, so they are stored and cast by the
-        /// presenter and not checked by the compiler.
+        /// presenter and not checked by the compiler. The model (set before) is listened to.
         /// </summary>
         public void Init(string regKeyPath, object errorDisplayValue, object kernel)
         {
+            errorDisplay = errorDisplayValue;
+            errorDisplayLogger = errorDisplayValue as IErrorDisplay;
+            localizedStringProvider = CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0)) as ILocalizedStringProvider;
+            localizedStringProvider.StringTable = TestResources.ResourceManager;
+            eventPublisher = new EventPublisher();
+            Model.TestStatusUpdated += HandleTestStatusUpdatedEvent;
+            Model.ErrorOccurred += HandleErrorOccurredEvent;
+            Model.ErrorOccurredInOperation += HandleRunOperationCompletedEvent;
+            Model.MonitorUpdated += HandleMonitorUpdatedEvent;
+            Model.TestStopped += HandleValidateAndUploadUIRequestEvent;
         }
+        /// <summary>
+        /// Sizes the monitor grid to its fixed rows and names each supported parameter's row with
+        /// its display name and unit; false when the ECM supports none of them.
+        /// </summary>
         private bool PopulateFlexGrid()
         {
-            return default(bool);
+            View.SetMonitorGridRowCount(TestConstants.RoWOfTestStatus + 1);
+            foreach (string parameterId in Model.SupportedMonitorParametersList)
+            {
+                ParameterDisplayInfo info = Model.GetParameterDisplayInfo(parameterId);
+                View.PopulateMonitorGrid(CompareTestParamRowId(parameterId), info.DisplayName, info.DisplayUnit);
+            }
+            return Model.SupportedMonitorParametersList.Count > 0;
         }
+        /// <summary>
+        /// Starts the override when none runs and the precondition holds; what keeps the ECM
+        /// from taking the start is shown.
+        /// </summary>
         public void StartTest()
         {
+            if (IsTestActive())
+            {
+                return;
+            }
+            SetTestState();
+            if (Model.CurrentTestState != TestState.Precondition)
+            {
+                return;
+            }
+            switch (Model.StartTest())
+            {
+                case TestState.Running:
+                    gridFrozen = false;
+                    eventPublisher.Publish(EventIDs.StartTest);
+                    break;
+                case TestState.InvalidAppState:
+                    View.UpdateStatusArea(Text(MessageIDs.WarningInvalidApplication));
+                    break;
+                case TestState.InvalidArg:
+                    View.UpdateStatusArea(Text(MessageIDs.WarningInvalidArg));
+                    break;
+            }
         }
         public void StopTest()
         {
+            if (IsTestActive())
+            {
+                Model.StopTest();
+            }
         }
+        /// <summary>
+        /// The page closes: a running override is stopped and the model is no longer listened to.
+        /// </summary>
         public void Unload()
         {
+            if (Model == null)
+            {
+                return;
+            }
+            StopTest();
+            Model.TestStatusUpdated -= HandleTestStatusUpdatedEvent;
+            Model.ErrorOccurred -= HandleErrorOccurredEvent;
+            Model.ErrorOccurredInOperation -= HandleRunOperationCompletedEvent;
+            Model.MonitorUpdated -= HandleMonitorUpdatedEvent;
+            Model.TestStopped -= HandleValidateAndUploadUIRequestEvent;
+            Model = null;
         }
+        /// <summary>
+        /// A read or a stop that failed: its code goes to the error display, its text to the status.
+        /// </summary>
         private void HandleErrorOccurredEvent(object o, ErrorOccurredEventArgs s)
         {
+            if (ErrorDisplayIsValid())
+            {
+                errorDisplayLogger.ShowError(s.Error);
+            }
+            View.UpdateStatusArea(Text(s.Error == TestError.StopOperationFailed ? MessageIDs.StopTest : MessageIDs.ReadOperationFailed));
         }
+        /// <summary>
+        /// A start the ECM did not take, or a monitor's read that failed while the test runs.
+        /// </summary>
         private void HandleRunOperationCompletedEvent(object o, RunOperationEventArgs s)
         {
+            if (ErrorDisplayIsValid())
+            {
+                errorDisplayLogger.ShowError(s.Error);
+            }
+            if (s.Error == RunOperationEventError.ReadOperationFailed)
+            {
+                View.UpdateStatusArea(Text(MessageIDs.ReadOperationFailed));
+            }
         }
         private void HandleTestStatusUpdatedEvent(object o, TestStatusUpdatedEventArgs s)
         {
+            View.UpdateStatusArea(Text(StatusMessage(s.Status)));
         }
         private void HandleMonitorUpdatedEvent(object o, MonitorUpdatedEventArgs s)
         {
+            int row = CompareTestParamRowId(s.ParameterId);
+            if (!gridFrozen && row > 0)
+            {
+                View.UpdateMonitorGridParameterValue(row, s.Value);
+            }
         }
+        /// <summary>
+        /// The test ended (stopped, or ended by the ECM): the grid keeps the values the ECM then
+        /// holds.
+        /// </summary>
         private void HandleValidateAndUploadUIRequestEvent(object o, EventArgs s)
         {
+            FreezeFlexGrid();
+            UpdateTestSelectionParams();
+            eventPublisher.Publish(EventIDs.StopTest);
         }
+        /// <summary>
+        /// Checks the precondition on the ECM and shows why the test cannot run; the status the ECM
+        /// reports comes with the model's status event.
+        /// </summary>
         private void SetTestState()
         {
+            switch (Model.CheckPrecondition())
+            {
+                case TestState.InvalidAppState:
+                    View.UpdateStatusArea(Text(MessageIDs.WarningInvalidApplication));
+                    break;
+                case TestState.InvalidArg:
+                    View.UpdateStatusArea(Text(MessageIDs.WarningInvalidArg));
+                    break;
+            }
         }
+        /// <summary>
+        /// Shows the value the ECM holds of each supported parameter in its row.
+        /// </summary>
         private void UpdateTestSelectionParams()
         {
+            foreach (string parameterId in Model.SupportedMonitorParametersList)
+            {
+                View.UpdateMonitorGridParameterValue(CompareTestParamRowId(parameterId), Model.GetParameterValue(int.Parse(parameterId, CultureInfo.InvariantCulture)));
+            }
         }
         private void FreezeFlexGrid()
         {
+            gridFrozen = true;
         }
+        /// <summary>
+        /// The monitor grid's row of a parameter (its id as text); 0, the header row, for one that
+        /// has none.
+        /// </summary>
         private static int CompareTestParamRowId(object o)
         {
-            return default(int);
+            switch (Convert.ToString(o, CultureInfo.InvariantCulture))
+            {
+                case TestTokens.FuelRegulatorIntakePressure:
+                    return TestConstants.RoWOfFuelRegulatorIntakePressure;
+                case TestTokens.PrimingPumpCurrFeedbackCapability:
+                    return TestConstants.RoWOfPrimingPumpCurrFeedbackCapability;
+                case TestTokens.PrimingPumpCurrent:
+                    return TestConstants.RoWOfPrimingPumpCurrent;
+                case TestTokens.PrimingPumpDutyCycle:
+                    return TestConstants.RoWOfPrimingPumpDutyCycle;
+                case TestTokens.PrimingPumpState:
+                    return TestConstants.RoWOfPrimingPumpState;
+                case TestTokens.TestTimeRemaining:
+                    return TestConstants.RoWOfTestTimeRemaining;
+                case TestTokens.PrimingPumpCommandedState:
+                    return TestConstants.RoWOfPrimingPumpCommandedState;
+                case TestTokens.PrimingPumpTestLowBatteryVolThreshold:
+                    return TestConstants.RoWOfPrimingPumpTestLowBatteryVolThreshold;
+                case TestTokens.TestStatus:
+                    return TestConstants.RoWOfTestStatus;
+                default:
+                    return 0;
+            }
+        }
+        private bool IsTestActive()
+        {
+            return Model != null && Model.CurrentTestState == TestState.Running;
+        }
+        private string Text(MessageIDs id)
+        {
+            return localizedStringProvider.GetLocalizedString(id.ToString());
+        }
+        /// <summary>
+        /// The message of a status the ECM reports; one that could not be read or is none of the
+        /// test's has the read failure's.
+        /// </summary>
+        private static MessageIDs StatusMessage(TestStatus status)
+        {
+            switch (status)
+            {
+                case TestStatus.Inactive:
+                    return MessageIDs.Inactive;
+                case TestStatus.Active:
+                    return MessageIDs.Active;
+                case TestStatus.EngineSpeedDetected:
+                    return MessageIDs.EngineSpeedDetected;
+                case TestStatus.ActiveFault:
+                    return MessageIDs.ActiveFaults;
+                case TestStatus.BatteryVoltageLow:
+                    return MessageIDs.BatteryVolLow;
+                default:
+                    return MessageIDs.ReadOperationFailed;
+            }
         }
     }
     internal static class TestConstants
@@ -94,6 +302,11 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
         /// </summary>
         public const int InvalidApplicationState = 0XfffD;
         public const int OperationID = 209;
+        /// <summary>
+        /// The value of the enable and user-selective tokens when the ECM's application lets the
+        /// test run.
+        /// </summary>
+        public const int TestIsEnabled = 1;
         /// <summary>
         /// The name, value and units columns are 0, 1 and 2. A reading for a row is written into
         /// the value column, and its label and unit sit beside it.
@@ -127,14 +340,16 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
         {
             get
             {
-                return default(RunOperationEventError);
+                return runOperationEventError;
             }
             set
             {
+                runOperationEventError = value;
             }
         }
         public RunOperationEventArgs(RunOperationEventError error)
         {
+            runOperationEventError = error;
         }
     }
     internal static class TestTokens
@@ -170,14 +385,16 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
         {
             get
             {
-                return default(TestError);
+                return error;
             }
             set
             {
+                error = value;
             }
         }
         public ErrorOccurredEventArgs(TestError error)
         {
+            this.error = error;
         }
     }
     /// <summary>
@@ -192,24 +409,28 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
         {
             get
             {
-                return default(string);
+                return value;
             }
             set
             {
+                this.value = value;
             }
         }
         public string ParameterId
         {
             get
             {
-                return default(string);
+                return parameterId;
             }
             set
             {
+                parameterId = value;
             }
         }
         public MonitorUpdatedEventArgs(string parameterId, string value)
         {
+            this.parameterId = parameterId;
+            this.value = value;
         }
     }
     /// <summary>
@@ -226,14 +447,14 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
         {
             get
             {
-                return default(string);
+                return displayName;
             }
         }
         public string DisplayUnit
         {
             get
             {
-                return default(string);
+                return displayUnit;
             }
         }
         /// <summary>
@@ -254,14 +475,16 @@ namespace Torlalor.INSITE.EnginePrimePumpOverrideTest
         {
             get
             {
-                return default(TestStatus);
+                return status;
             }
             set
             {
+                status = value;
             }
         }
         public TestStatusUpdatedEventArgs(TestStatus status)
         {
+            this.status = status;
         }
     }
 }

@@ -452,3 +452,23 @@ INSERT INTO Parameters VALUES (7405570, 1, 7405570, 'ENGINE_FUEL_SUPPLY_PUMP_OVE
 INSERT INTO Parameters VALUES (7405572, 1, 7405572, 'ENGINE_FUEL_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7405573, 1, 7405573, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7405571, 1, 7405571, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The engine priming pump override test (110): its enable and user-selectable tokens (1: the
+-- application lets the test run), status (a TestStatus number: 0 inactive, 1 active, 2 engine speed
+-- detected, 3 active fault, 13 battery voltage low), the parameters it monitors (fuel regulator
+-- intake pressure in kPa, the pump's current feedback capability, current in A (unit 17825808),
+-- duty cycle in %, state, test time remaining in s, commanded state, low battery voltage threshold
+-- in mV), the pump's requested state (0 off, 1 on) and its operation 209 (known to the ECM by the
+-- test's name), which takes the test state (16788037: 0 start, 1 stop) and the requested state.
+INSERT INTO Parameters VALUES (16830527, 1, 16830527, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830397, 1, 16830397, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830511, 1, 16830511, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16794132, 1, 16794132, 'FUEL_REGULATOR_INTAKE_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830396, 1, 16830396, 'ENGINE_PRIMING_PUMP_CURRENT_FEEDBACK_CAPABILITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830494, 1, 16830494, 'ENGINE_PRIMING_PUMP_CURRENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '17825808', 0, 50, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830509, 1, 16830509, 'ENGINE_PRIMING_PUMP_DUTY_CYCLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830540, 1, 16830540, 'ENGINE_PRIMING_PUMP_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830517, 1, 16830517, 'ENGINE_PRIMING_PUMP_TEST_TIME_REMAINING', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830538, 1, 16830538, 'ENGINE_PRIMING_PUMP_COMMANDED_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830539, 1, 16830539, 'ENGINE_PRIMING_PUMP_TEST_LOW_BATTERY_VOLTAGE_THRESHOLD', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 11500, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830541, 1, 16830541, 'ENGINE_PRIMING_PUMP_STATE_REQUESTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (209, 1, 209, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
