@@ -15,7 +15,7 @@ namespace Torlalor.INSITE.InjectorPerformanceTest
     #region Private
         /// <summary>
         /// Set only through TestPoint. It is the cylinder count that the three filtered-residual
-        /// getters pass on.
+        /// getters and GetTrendingIPTCylinderData pass on.
         /// </summary>
         private int _noOfCylinders;
         private string ecmCode;
@@ -104,14 +104,14 @@ namespace Torlalor.INSITE.InjectorPerformanceTest
         public List<string> HighFuelingAdaptionSnRFilteredResidual { get { return this.fuelAdaptionCylinderHighSlowFilteredResidual; } set { this.fuelAdaptionCylinderHighSlowFilteredResidual = value; } }
         /// <summary>
         /// Reads and writes the cylinder count field. Set it before calling the filtered-residual
-        /// getters, because those methods take no count argument.
+        /// getters and GetTrendingIPTCylinderData, because those methods take no count argument.
         /// </summary>
         public int TestPoint { get { return this._noOfCylinders; } set { this._noOfCylinders = value; } }
         public string FONCurveLowPressureLimit { get { return this.fonLowPressureLimit; } set { this.fonLowPressureLimit = value; } }
         public string FONCurveHighPressureLimit { get { return this.fonHighPressureLimit; } set { this.fonHighPressureLimit = value; } }
         /// <summary>
-        /// Stored by reference. This class only holds these ECM service objects and never reads
-        /// their contents.
+        /// Stored by reference. WriteFONPressureBasedDataPoints reads the data points' fields; the
+        /// two injector arrays are only held.
         /// </summary>
         public IStructure FONPressureBasedDataPoints { get { return this.fonPressureDataPoints; } set { this.fonPressureDataPoints = value; } }
         public IArray FONLowPressureInjector { get { return this.fonLowPressureInjectorArray; } set { this.fonLowPressureInjectorArray = value; } }
@@ -122,7 +122,7 @@ namespace Torlalor.INSITE.InjectorPerformanceTest
         public List<string> TrendingIPTLowerLimit { get { return this.iptTrendingLowerLimit; } set { this.iptTrendingLowerLimit = value; } }
         public List<string> TrendingIPTUpperLimit { get { return this.iptTrendingUpperLimit; } set { this.iptTrendingUpperLimit = value; } }
         /// <summary>
-        /// Backs the trending cylinder data list. Its getter method does not read this list.
+        /// Backs the trending cylinder data list that GetTrendingIPTCylinderData writes.
         /// </summary>
         public List<string> Trendingiptcyldata { get { return this.iptTrendingCylinderData; } set { this.iptTrendingCylinderData = value; } }
         public string TrendingIPTHighSlopePressure { get { return this.iptTrendingHighSlopePressure; } set { this.iptTrendingHighSlopePressure = value; } }
@@ -216,10 +216,24 @@ namespace Torlalor.INSITE.InjectorPerformanceTest
             return formatString;
         }
 
+        /// <summary>
+        /// Writes the elements as a table with one column a cylinder: each row holds noOfCylinders
+        /// elements separated by tabs, and the rows are separated by new lines, with none after the
+        /// last. For example, 2 cylinders and ["1", "2", "3", "4"] give "1\t2" and "3\t4" on two
+        /// lines. No cylinders give an empty string.
+        /// </summary>
         public string GetStringInTabularFormat(int noOfCylinders, List<string> tableElementsList)
         {
-
-            return string.Empty;
+            StringBuilder table = new StringBuilder();
+            for (int iterator = 0; noOfCylinders > 0 && iterator < tableElementsList.Count; iterator++)
+            {
+                if (iterator > 0)
+                {
+                    table.Append((iterator % noOfCylinders == 0) ? Environment.NewLine : "\t");
+                }
+                table.Append(tableElementsList[iterator]);
+            }
+            return table.ToString();
         }
 
         public string GetTestPointPressureDropLowLimitString()
@@ -227,27 +241,74 @@ namespace Torlalor.INSITE.InjectorPerformanceTest
             return GetFormattedString(this.iptPerfTestPointPressureDropLowLimit);
         }
 
+        /// <summary>
+        /// One line a cylinder: the bucket holds testPointcount adjustments for each cylinder in
+        /// turn, written as "{cylinderText} {cylinder}: " and the GetFormattedString form of the
+        /// cylinder's adjustments (indexed by test point), e.g. "Cylinder 1: 0:5;1:7".
+        /// </summary>
         public string GetBucket1FuelAdjustmentArrayString(int testPointcount, string cylinderText)
         {
-
-            return string.Empty;
+            return GetCylinderRowsString(testPointcount, cylinderText, this.fuelAdaptionCylinderFuelAdjBucket1);
         }
         public string GetBucket2FuelAdjustmentArrayString(int testPointcount, string cylinderText)
         {
-
-            return string.Empty;
+            return GetCylinderRowsString(testPointcount, cylinderText, this.fuelAdaptionCylinderFuelAdjBucket2);
         }
 
+        private string GetCylinderRowsString(int testPointcount, string cylinderText, List<string> bucketElementsList)
+        {
+            List<string> rows = new List<string>();
+            for (int start = 0; testPointcount > 0 && start < bucketElementsList.Count; start += testPointcount)
+            {
+                int count = Math.Min(testPointcount, bucketElementsList.Count - start);
+                rows.Add(GetCylinderRow(cylinderText, rows.Count + 1, bucketElementsList.GetRange(start, count)));
+            }
+            return String.Join(Environment.NewLine, rows);
+        }
+
+        private string GetCylinderRow(string cylinderText, int cylinder, List<string> testPointElementsList)
+        {
+            return String.Format("{0} {1}: {2}", cylinderText, cylinder, GetFormattedString(testPointElementsList));
+        }
+
+        /// <summary>
+        /// Appends one line a cylinder to sb. Each test point's dictionary holds the pressure drop
+        /// of every cylinder under the same keys; the cylinders are numbered in the order of the
+        /// first test point's keys, and each line is written as the bucket lines are.
+        /// </summary>
         public void GetFormattedTestPointPressureDropArray(StringBuilder sb, string cylinderText)
         {
-
+            if (this.iptPerfTestPointPressureDrop.Count == 0)
+            {
+                return;
+            }
+            int cylinder = 0;
+            foreach (string key in this.iptPerfTestPointPressureDrop[0].Keys)
+            {
+                List<string> pressureDrops = new List<string>();
+                foreach (Dictionary<string, string> testPoint in this.iptPerfTestPointPressureDrop)
+                {
+                    pressureDrops.Add(testPoint[key]);
+                }
+                sb.AppendLine(GetCylinderRow(cylinderText, ++cylinder, pressureDrops));
+            }
         }
 
     #endregion Measurement File
     #region FON File
+        /// <summary>
+        /// Writes the field of the FON pressure based data points that iptFONTestToken names (an
+        /// array, e.g. the low fueling points) in the tabular form, one column a cylinder.
+        /// </summary>
         public string WriteFONPressureBasedDataPoints(int noOfCylinders, int iptFONTestToken)
         {
-            return string.Empty;
+            IArray dataPoints = (IArray)this.fonPressureDataPoints[iptFONTestToken.ToString()];
+            List<string> dataPointsList = new List<string>();
+            for (int iterator = 0; iterator < dataPoints.Count; iterator++)
+            {
+                dataPointsList.Add(dataPoints.ItemDisplayValue(iterator));
+            }
+            return GetStringInTabularFormat(noOfCylinders, dataPointsList);
         }
     #endregion FON File
     #region Trending
@@ -273,9 +334,12 @@ namespace Torlalor.INSITE.InjectorPerformanceTest
             return GetFormattedString(this.iptTrendingUpperLimit);
         }
 
+        /// <summary>
+        /// Tabular, like the filtered-residual getters, with the count stored through TestPoint.
+        /// </summary>
         public string GetTrendingIPTCylinderData() 
         {
-            return string.Empty;
+            return GetStringInTabularFormat(this._noOfCylinders, this.iptTrendingCylinderData);
         }
 
         #endregion Trending
