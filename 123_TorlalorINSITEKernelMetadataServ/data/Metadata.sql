@@ -497,3 +497,12 @@ INSERT INTO Parameters VALUES (18284563, 1, 18284563, 'FMV_INJECTOR_3_STATE', 1,
 INSERT INTO Parameters VALUES (18284564, 1, 18284564, 'FMV_INJECTOR_4_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (18284565, 1, 18284565, 'FMV_INJECTOR_5_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (18284566, 1, 18284566, 'FMV_INJECTOR_6_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+-- The fuel injector reset (058): the capability word of the reset feature (bit 12 set: supported;
+-- read by its name, in the part's range 0x0058nnnn as the code names no id), the number of
+-- cylinders, the reset's enable (1 arms it, then each injector's position; 0 names no injector), its
+-- start/stop command (1 arm, 3 reset) and the operation response the reset asks for.
+INSERT INTO Parameters VALUES (5767169, 1, 5767169, 'IFS:Features.16824632.Capability', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 2147483647, 4096, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824632, 1, 16824632, 'INJECTOR_RESET_ENABLE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 255, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16788878, 1, 16788878, 'CYLINDER_CUTOUT_TEST_NUMBER_OF_CYLINDERS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 6, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040441, 1, 1040441, 'INJECTOR_RESET_START_STOP', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040454, 1, 1040454, 'INJECTOR_RESET_OPERATION_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);

@@ -129,7 +129,7 @@ namespace Torlalor.INSITE.FuelInjectorReset
                 if (resultByClientAddIn == null)
                     break;
 
-                if (results1 == null || returnCode != (int)ECMServicesErrorCodes.ECMSERVICES_S_SUCCESS)
+                if (results1 == null || returnCode != (int)ECMServicesErrorCodes.NoError)
                 {
                     // On failure the status is Completed and the injector number field carries the
                     // return code.
@@ -142,6 +142,8 @@ namespace Torlalor.INSITE.FuelInjectorReset
                 // token and 3 goes to start/stop.
                 for (var i = 0; i < temp.GetLength(0); ++i)
                 {
+                    OnInjectorNumberUpdated(_selectedInjectorNumbers[i]);
+
                     var resultRetrievedByClientAddIn = addInFactory.InitAndRetrieve(
                                     ECMObject.Name,
                                     SelectedSAIDs[0],
@@ -192,7 +194,7 @@ namespace Torlalor.INSITE.FuelInjectorReset
                         if (resultRetrievedByClientAddIn == null)
                             break;
 
-                        if (results1 == null || returnCode != (int)ECMServicesErrorCodes.ECMSERVICES_S_SUCCESS)
+                        if (results1 == null || returnCode != (int)ECMServicesErrorCodes.NoError)
                         {
                             OnFeatureStatusUpdated(response, returnCode);
                             break;

@@ -51,6 +51,7 @@ namespace Torlalor.INSITE.FuelInjectorReset
             {
                 var shell = (IInSiteLoaderShell2)ECMObject.Shell;
                 _dataService = shell.GetECMDataService();
+                addInFactory = new AddInFactoryClass();
             }
             catch (Exception)
             {

@@ -1,0 +1,9 @@
+namespace F8XVLndTU0lwYSrbVw
+{
+    /// <summary>
+    /// The status of a reset that ResetStatusEventArgs carries to the reset-status handlers.
+    /// </summary>
+    internal class ResetStatusInfo
+    {
+    }
+}
