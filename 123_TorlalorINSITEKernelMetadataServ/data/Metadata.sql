@@ -497,3 +497,6 @@ INSERT INTO Parameters VALUES (18284563, 1, 18284563, 'FMV_INJECTOR_3_STATE', 1,
 INSERT INTO Parameters VALUES (18284564, 1, 18284564, 'FMV_INJECTOR_4_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (18284565, 1, 18284565, 'FMV_INJECTOR_5_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (18284566, 1, 18284566, 'FMV_INJECTOR_6_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+-- The fuel injector control reset (133): its reset operation (213, named by the code; known to the
+-- ECM by the feature's name, as the code names none), which takes no argument.
+INSERT INTO Parameters VALUES (213, 1, 213, 'FUEL_INJECTOR_CONTROL_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

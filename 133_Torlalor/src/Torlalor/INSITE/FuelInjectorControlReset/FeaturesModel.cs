@@ -165,6 +165,15 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
 
 		#region Overloaded OnMethods
 		/// <summary>
+		/// Takes the kernel's data service for the feature's ECU, which runs the operation.
+		/// </summary>
+		protected override void Init(string regKeyPath)
+		{
+			base.Init(regKeyPath);
+			_dataService = Services;
+		}
+
+		/// <summary>
 		/// Called when ECMPropertyPageHelper initiated Kernel service calls are completed.
 		/// </summary>
 		protected override void UnLoad()

@@ -5,6 +5,7 @@ using Torlalor.INSITE.CNL.Localization;
 using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.MessageLogger;
 using ADDINFACTORYAPILib;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Torlalor.INSITE.FuelInjectorControlReset
 {

@@ -89,11 +89,11 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
             catch (NullReferenceException)
             {
                 // Prompt failures are only logged; the status text already written stays.
-                ApplicationMessageLogger.MessageLogger.LogMessage(MessageType.Warning, "FuelInjectorResetLogic::ShowKeyOffMessage()");
+                ApplicationMessageLogger.MessageLogger.LogMessage(MessageType.WRN, "FuelInjectorResetLogic::ShowKeyOffMessage()");
             }
             catch (COMException)
             {
-                ApplicationMessageLogger.MessageLogger.LogMessage(MessageType.Warning, "FuelInjectorResetLogic::ShowKeyOffMessage()");
+                ApplicationMessageLogger.MessageLogger.LogMessage(MessageType.WRN, "FuelInjectorResetLogic::ShowKeyOffMessage()");
             }
             catch (Exception ex)
             {
@@ -289,6 +289,7 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
 		/// </summary>
         public void DisableUI()
         {
+            _startButton.Enabled = false;
         }
         #endregion
 

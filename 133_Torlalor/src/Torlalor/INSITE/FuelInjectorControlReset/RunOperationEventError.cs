@@ -6,6 +6,10 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
         /// Zero is StartOperationFailed, so default values mean a start failure.
         /// </summary>
         StartOperationFailed = 0,
-        StopOperationFailed = 1
+        StopOperationFailed = 1,
+        /// <summary>
+        /// No operation failed.
+        /// </summary>
+        None = -1
     }
 }
