@@ -547,3 +547,6 @@ INSERT INTO Parameters VALUES (3473443, 1, 3473443, 'FUEL_INJECTOR_3_LIFE_REMAIN
 INSERT INTO Parameters VALUES (3473444, 1, 3473444, 'FUEL_INJECTOR_4_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3473445, 1, 3473445, 'FUEL_INJECTOR_5_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3473446, 1, 3473446, 'FUEL_INJECTOR_6_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+-- The fuel injector control reset (133): its reset operation (213, named by the code; known to the
+-- ECM by the feature's name, as the code names none), which takes no argument.
+INSERT INTO Parameters VALUES (213, 1, 213, 'FUEL_INJECTOR_CONTROL_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
