@@ -550,3 +550,7 @@ INSERT INTO Parameters VALUES (3473446, 1, 3473446, 'FUEL_INJECTOR_6_LIFE_REMAIN
 -- The fuel injector control reset (133): its reset operation (213, named by the code; known to the
 -- ECM by the feature's name, as the code names none), which takes no argument.
 INSERT INTO Parameters VALUES (213, 1, 213, 'FUEL_INJECTOR_CONTROL_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- Battery pack isolation reset (107): the reset operation (0x01070001, known to the ECM by its
+-- name), which takes no argument. The add-in names no id, so it carries the feature's name.
+INSERT INTO Parameters VALUES (17235969, 1, 17235969, 'BATTERY_PACK_ISOLATION_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
