@@ -15,7 +15,7 @@ namespace Torlalor.Tests
     /// the status the ECM reports and the engine speed, the host's Start and Stop run the test
     /// operation with the engine off, and the test's end writes its raw data and CSV log.
     /// </summary>
-    public class HpcrFuelPumpPerformanceTestTests
+    public class HpcrFuelPumpPerformanceTestTests : IDisposable
     {
         private const string ViewProgId = "Torlalor.HPCRFuelPumpPerformanceTestView.1";
         private const string ModelProgId = "Torlalor.HPCRFuelPumpPerformanceTestModel.1";
@@ -32,6 +32,25 @@ namespace Torlalor.Tests
         {
             ((Button)Find(page, button)).PerformClick();
             Pump(300);
+        }
+
+        // Where the test's logs go: the HPCR tests' folders (named with backslashes, so under Mono
+        // each is one folder of that name) under the application data folders.
+        private static readonly string ExportFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Torlalor_Inc\CIC\Export");
+        private static readonly string LogsFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Valnero\INSITE\Logs");
+        private const string CsvFiles = "HPCRFuelPumpPerformance-*.csv";
+        private const string RawFiles = "HPCRFuelPumpPerformanceRawData-*.csv";
+
+        /// <summary>
+        /// The logs a test's end wrote are removed after each test.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (string file in new[] { Tuple.Create(ExportFolder, CsvFiles), Tuple.Create(LogsFolder, RawFiles) }
+                .Where(logs => Directory.Exists(logs.Item1)).SelectMany(logs => Directory.GetFiles(logs.Item1, logs.Item2)))
+            {
+                File.Delete(file);
+            }
         }
 
         private static bool IsTestActive(Form page)
@@ -77,39 +96,23 @@ namespace Torlalor.Tests
         [Fact]
         public void TheEcmsResultEndsTheTestAndWritesItsRawDataAndCsvLog()
         {
-            string export = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Torlalor_Inc\CIC\Export");
-            string logs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Valnero\INSITE\Logs");
             DateTime started = DateTime.Now.AddSeconds(-1);
-            try
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
             {
-                OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
-                {
-                    device.DataManager.SetParameterValue(EngineSpeed, "0", null);
-                    Click(page, "Start");
-                    Assert.True(PumpUntil(() => IsTestActive(page)));
-                    device.DataManager.SetParameterValue(TestStatus, "21", null);
-                    Assert.True(PumpUntil(() => Status(page).StartsWith("Test passed\n")), Status(page));
-                    Assert.False(IsTestActive(page));
-                });
+                device.DataManager.SetParameterValue(EngineSpeed, "0", null);
+                Click(page, "Start");
+                Assert.True(PumpUntil(() => IsTestActive(page)));
+                device.DataManager.SetParameterValue(TestStatus, "21", null);
+                Assert.True(PumpUntil(() => Status(page).StartsWith("Test passed\n")), Status(page));
+                Assert.False(IsTestActive(page));
+            });
 
-                string csv = File.ReadAllText(NewFile(export, "HPCRFuelPumpPerformance-*.csv", started)).Replace("\r", "");
-                Assert.StartsWith("sep=,\n\"HPCR Fuel Pump Performance Test Results\"\n\"Date\",", csv);
-                Assert.Contains("\"CSS Job ID\",\"N/A\"\n\"Test Status\",\"Test passed\"\n\"Parameter\",\"Value\",\"Unit\"\n\"Fuel Supply Pressure\",\"620\",\"kPa\"\n\"Pumping Element 1 Delivery\",\"98\",\"%\"\n", csv);
-                Assert.EndsWith("\"Pumping Element 5 Delivery\",\"98\",\"%\"\n", csv);
-                string[] raw = File.ReadAllLines(NewFile(logs, "HPCRFuelPumpPerformanceRawData-*.csv", started));
-                Assert.Equal(new[] { "sep=,", "590336,1520,1498,1533,1510,1527", "590592,212,208,215,210,209" }, raw);
-            }
-            finally
-            {
-                foreach (string file in Directory.Exists(export) ? Directory.GetFiles(export, "HPCRFuelPumpPerformance-*.csv") : new string[0])
-                {
-                    File.Delete(file);
-                }
-                foreach (string file in Directory.Exists(logs) ? Directory.GetFiles(logs, "HPCRFuelPumpPerformanceRawData-*.csv") : new string[0])
-                {
-                    File.Delete(file);
-                }
-            }
+            string csv = File.ReadAllText(NewFile(ExportFolder, CsvFiles, started)).Replace("\r", "");
+            Assert.StartsWith("sep=,\n\"HPCR Fuel Pump Performance Test Results\"\n\"Date\",", csv);
+            Assert.Contains("\"CSS Job ID\",\"N/A\"\n\"Test Status\",\"Test passed\"\n\"Parameter\",\"Value\",\"Unit\"\n\"Fuel Supply Pressure\",\"620\",\"kPa\"\n\"Pumping Element 1 Delivery\",\"98\",\"%\"\n", csv);
+            Assert.EndsWith("\"Pumping Element 5 Delivery\",\"98\",\"%\"\n", csv);
+            string[] raw = File.ReadAllLines(NewFile(LogsFolder, RawFiles, started));
+            Assert.Equal(new[] { "sep=,", "590336,1520,1498,1533,1510,1527", "590592,212,208,215,210,209" }, raw);
         }
 
         [Fact]
