@@ -142,7 +142,7 @@ namespace Torlalor.JALNOTEC.HPCRFuelPumpPerformanceTest
                 StartMonitor(token);
             }
             StartMonitor(TestTokens.TestStatus);
-            OnStatus(CheckTestStatus());
+            FollowStatus();
             return CurrentTestState;
         }
 
@@ -414,17 +414,23 @@ namespace Torlalor.JALNOTEC.HPCRFuelPumpPerformanceTest
 
         /// <summary>
         /// A status of the running test: reported; one at which the ECM no longer runs the test
-        /// (its result, or why it stopped) ends it.
+        /// (its result, or why it stopped) ends it. A running status read before the test ended
+        /// (on another thread) is not reported after its end.
         /// </summary>
         private void OnStatus(TestStatus status)
         {
             if (!IsRunningStatus(status))
             {
                 EndTest(status);
+                return;
             }
-            else if (CurrentTestState == TestState.Running)
+
+            lock (stateLock)
             {
-                TestStatusUpdated?.Invoke(this, new TestStatusUpdatedEventArgs(status));
+                if (CurrentTestState == TestState.Running)
+                {
+                    TestStatusUpdated?.Invoke(this, new TestStatusUpdatedEventArgs(status));
+                }
             }
         }
 
@@ -460,27 +466,35 @@ namespace Torlalor.JALNOTEC.HPCRFuelPumpPerformanceTest
                 return;
             }
 
-            int id = ToId(e.ParameterToken);
             if (e.ParameterToken == TestTokens.TestStatus)
             {
-                int status;
-                if (TryReadRawValue(id, out status))
-                {
-                    TestStatus = ToTestStatus(status);
-                    OnStatus(TestStatus);
-                    return;
-                }
+                FollowStatus();
+                return;
             }
-            else
+
+            string value;
+            if (TryReadDisplayValue(ToId(e.ParameterToken), out value))
             {
-                string value;
-                if (TryReadDisplayValue(id, out value))
-                {
-                    MonitorUpdated?.Invoke(this, new MonitorUpdatedEventArgs(e.ParameterToken, value));
-                    return;
-                }
+                MonitorUpdated?.Invoke(this, new MonitorUpdatedEventArgs(e.ParameterToken, value));
+                return;
             }
             OnErrorOccurredInOperation(RunOperationEventError.ReadOperationFailed);
+        }
+
+        /// <summary>
+        /// Reads the running test's status and follows it; a status that cannot be read is
+        /// reported and the test goes on.
+        /// </summary>
+        private void FollowStatus()
+        {
+            int status;
+            if (!TryReadRawValue(ToId(TestTokens.TestStatus), out status))
+            {
+                OnErrorOccurredInOperation(RunOperationEventError.ReadOperationFailed);
+                return;
+            }
+            TestStatus = ToTestStatus(status);
+            OnStatus(TestStatus);
         }
 
         private void OnErrorOccurred(TestError error)

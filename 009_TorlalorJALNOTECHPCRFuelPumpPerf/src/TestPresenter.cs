@@ -256,10 +256,19 @@ namespace Torlalor.JALNOTEC.HPCRFuelPumpPerformanceTest
         }
 
         /// <summary>
-        /// The status, then a line for each monitored parameter in their order.
+        /// The status, then a line for each monitored parameter in their order. It is built on the
+        /// page's thread: the model reports from its monitors' threads, and a text built there
+        /// could reach the page after a newer one.
         /// </summary>
         private void ShowStatusArea()
         {
+            Control page = testView as Control;
+            if (page != null && page.InvokeRequired)
+            {
+                page.BeginInvoke((MethodInvoker)ShowStatusArea);
+                return;
+            }
+
             var text = new StringBuilder(statusText);
             lock (monitorLines)
             {

@@ -28,10 +28,11 @@ namespace Torlalor.Tests
             return Find(page, "Test Status").Controls[0].Text.Replace("\r", "");
         }
 
+        // The host's Start and Stop run the page's calls on the page's thread: what they send and
+        // show is there when the click returns.
         private static void Click(Form page, string button)
         {
             ((Button)Find(page, button)).PerformClick();
-            Pump(300);
         }
 
         // Where the test's logs go: the HPCR tests' folders (named with backslashes, so under Mono
@@ -105,6 +106,8 @@ namespace Torlalor.Tests
                 device.DataManager.SetParameterValue(TestStatus, "21", null);
                 Assert.True(PumpUntil(() => Status(page).StartsWith("Test passed\n")), Status(page));
                 Assert.False(IsTestActive(page));
+                // The logs are written after the end is shown, while the ECM still runs.
+                Assert.True(PumpUntil(() => NewFiles(ExportFolder, CsvFiles, started).Any()));
             });
 
             string csv = File.ReadAllText(NewFile(ExportFolder, CsvFiles, started)).Replace("\r", "");
@@ -145,7 +148,12 @@ namespace Torlalor.Tests
         /// </summary>
         private static string NewFile(string folder, string pattern, DateTime since)
         {
-            return Directory.GetFiles(folder, pattern).Single(file => File.GetLastWriteTime(file) >= since);
+            return NewFiles(folder, pattern, since).Single();
+        }
+
+        private static string[] NewFiles(string folder, string pattern, DateTime since)
+        {
+            return Directory.Exists(folder) ? Directory.GetFiles(folder, pattern).Where(file => File.GetLastWriteTime(file) >= since).ToArray() : new string[0];
         }
 
         /// <summary>
