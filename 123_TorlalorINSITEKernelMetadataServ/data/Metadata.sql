@@ -398,3 +398,146 @@ INSERT INTO Parameters VALUES (590594, 1, 590594, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2
 INSERT INTO Parameters VALUES (590595, 1, 590595, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 215, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (590596, 1, 590596, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_4', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 210, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (590597, 1, 590597, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_5', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 209, NULL, NULL, 0);
+-- The aftertreatment particulate sensor regeneration (125): its status (a ParticulateSensorRegenStatus
+-- number: 0 inactive, 1 active, 2 engine stopped ... 6 low exhaust temperature) and its operation
+-- (0x01250003, known to the ECM by its name), which takes no argument. The part names no ids:
+-- they take the part's own and carry the feature's name. The engine speed, exhaust flow rate and
+-- DOC intake temperature it monitors are 118's.
+INSERT INTO Parameters VALUES (19202049, 1, 19202049, 'AFT_PM_SENSOR_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment particulate-matter sensor regeneration II (149): its status (a FeatureStatus
+-- number: 0 inactive, 1 active, 2 engine stopped, 6/10 exhaust temperature low/high, 21 passed ...),
+-- the idle warm-up time (s) it monitors and its operation (0x01490004, known to the ECM by its
+-- name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they take
+-- the part's own and carry the feature's (and the monitored parameter's) name.
+INSERT INTO Parameters VALUES (21561345, 1, 21561345, 'AFT_PM_SENSOR_REGEN_II_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561347, 1, 21561347, 'ECM_IDLE_WARMUP_TIME_2_INT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561348, 1, 21561348, 'AFT_PM_SENSOR_REGEN_II', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR injector setup (041): the ECM's injector code state (0 no injector codes, 1 7-digit, 2
+-- 9-digit codes) and the barcode (trim code) of each injector, by bank and position (the sample
+-- ECM is a V6: positions 1-3 of each bank; the feature reads positions 1-8 where the metadata has
+-- them). The feature 0x00410000 holds the barcodes, so an image's printout gives them. The part
+-- names no ids: they take its range 0x0041nnnn and carry the feature's name.
+INSERT INTO Parameters VALUES (4259841, 1, 4259841, 'HPCR_INJECTOR_CODE_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259857, 1, 4259857, 'HPCR_INJECTOR_CODE_BANK1_1', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259858, 1, 4259858, 'HPCR_INJECTOR_CODE_BANK1_2', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259859, 1, 4259859, 'HPCR_INJECTOR_CODE_BANK1_3', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259873, 1, 4259873, 'HPCR_INJECTOR_CODE_BANK2_1', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259874, 1, 4259874, 'HPCR_INJECTOR_CODE_BANK2_2', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259875, 1, 4259875, 'HPCR_INJECTOR_CODE_BANK2_3', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Features VALUES (4259840, 'HPCR Injector Setup', 4, 1);
+INSERT INTO SubFeatures VALUES (4259840, 4259840, 'Injector Barcodes');
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259857);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259858);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259859);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259873);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259874);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259875);
+-- The AFT particulate matter sensor regeneration test (098): its enable and user-selective tokens
+-- (1 enabled), its status (the test's TestStatus codes), the sensor regeneration (1 while it runs)
+-- and the test operation (161, known to the ECM by the test's name, as the code names none), which
+-- takes the test state (16788037: 0 start, 1 stop). The part names the ids, not the names.
+INSERT INTO Parameters VALUES (16827152, 1, 16827152, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827153, 1, 16827153, 'AFT_CBP_MATTER_SENSOR_REGEN_USER_SELECTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827154, 1, 16827154, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827155, 1, 16827155, 'AFT_CBP_MATTER_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (161, 1, 161, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPFS (high priority fan) actuator override test (049): its enable token (1 enabled), the
+-- override status (0 inactive, 1 active, 2 engine speed too high), the fan speed and the override
+-- operation (0x00490006, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start or a new power mode, 1 stop) and the power mode the fan is commanded with
+-- (4784132, an enumeration: 0 off, 1 low, 2 medium, 3 high, defined by the configuration alone,
+-- 148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: they take the part's own and
+-- carry the test's name.
+INSERT INTO Parameters VALUES (4784129, 1, 4784129, 'HPFS_ACTUATOR_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784130, 1, 4784130, 'HPFS_ACTUATOR_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784133, 1, 4784133, 'HIGH_PRIORITY_FAN_SPEED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784134, 1, 4784134, 'HPFS_ACTUATOR_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment SCD test (122): its operation (19005442, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). Its status (19005441, 0x01220001:
+-- inactive, recording, complete) is an enumeration, defined by the configuration alone
+-- (148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: these are in its range.
+INSERT INTO Parameters VALUES (19005442, 1, 19005442, 'AFT_SCD_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DOC efficiency history (127): the ECM's DOC efficiency log, array 0x0127 (its table
+-- 0x0127), one record a row of two elements: the ECM run time (s) and the DOC efficiency
+-- calculation value. The part names no ids: the log takes the part's range 0x0127nnnn.
+INSERT INTO Parameters VALUES (19333121, 1, 19333121, 'AFT_DOCD_EFFICIENCY_LOG_1_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333122, 1, 19333122, 'AFT_DOCD_EFFICIENCY_LOG_1_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333123, 1, 19333123, 'AFT_DOCD_EFFICIENCY_LOG_2_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333124, 1, 19333124, 'AFT_DOCD_EFFICIENCY_LOG_2_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333125, 1, 19333125, 'AFT_DOCD_EFFICIENCY_LOG_3_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333126, 1, 19333126, 'AFT_DOCD_EFFICIENCY_LOG_3_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333127, 1, 19333127, 'AFT_DOCD_EFFICIENCY_LOG_4_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333128, 1, 19333128, 'AFT_DOCD_EFFICIENCY_LOG_4_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+-- The aftertreatment engine-out NOx sensor test (039): its status (ATDGRPNOXTSTSTATUS, 16827782, a
+-- TestStatus number), the exhaust temperature sensor status it polls (0x00390001) and the NOx
+-- test's ignition-state monitor (0x00390002, an enumeration of the configuration: monitoring
+-- disabled / enabled), which the model reads by these names; the engine-out NOx and O2 accuracy
+-- (%) and the intake O2 (%) of its monitor grid (the intake NOx are 118's and 047's); and the test
+-- operation (200, named by the code, known to the ECM by the test's name), which takes the test
+-- state (16788037: 0 start, 1 stop). The engine details of its log are 095's.
+INSERT INTO Parameters VALUES (16827782, 1, 16827782, 'ATDGRPNOXTSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735553, 1, 3735553, 'ATDEXHATTMPSENSORSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735554, 1, 3735554, 'ATDGRPNOXTSTIGNSTSTATUSMON', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827810, 1, 16827810, 'AFT_ENGINE_OUT_NOX_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16828061, 1, 16828061, 'AFT_ENGINE_OUT_NOX_O2_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820170, 1, 16820170, 'AFT_INTAKE_O2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 25, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (200, 1, 200, 'AFT_ENGINE_OUT_NOX_SENSOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR rapid leak test (034): its status (a TestStatus number: 0 not running, 1 running, 2-20,
+-- 30, 31 a condition that keeps it from running, 21 passed, 22 failed, 27 not converged, 29 engage
+-- the starter, 32 engine speed too high, 37 target pressure not reached), the three monitors the
+-- part names by the ids 1, 2 and 3 alone (so they carry the test's name; the ids 1-3 of this table
+-- are taken, so their rows take the part's own), the two raw data values it logs while it runs
+-- (named as the code names them) and its operation (293, known to the ECM by the test's name, as
+-- the code names none), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16833210, 1, 16833210, 'HPCR_RAPID_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407889, 1, 1, 'HPCR_RAPID_LEAK_TEST_MONITOR_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407890, 1, 2, 'HPCR_RAPID_LEAK_TEST_MONITOR_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407891, 1, 3, 'HPCR_RAPID_LEAK_TEST_MONITOR_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833207, 1, 16833207, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833208, 1, 16833208, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (293, 1, 293, 'HPCR_RAPID_LEAK_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The engine fuel supply pump override test (071): its enable (1 enabled) and status (a TestStatus
+-- number: 0 inactive, 1 active, 3 active fault, 6 engine speed detected), the fuel supply pressure
+-- (kPa) and the override timer (s) it monitors, and its operation (0x00710003, known to the ECM by
+-- the test's name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids:
+-- they carry the test's name, in its range 0x0071nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (7405569, 1, 7405569, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405570, 1, 7405570, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405572, 1, 7405572, 'ENGINE_FUEL_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405573, 1, 7405573, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405571, 1, 7405571, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The fuel metering valve injector override test (117): its status (a TestStatus number: 0 inactive,
+-- 1 active, 31/32/33 aborted for the engine, the fuel or the I2CM), the number of injectors, each
+-- injector's state (1 normal, 2 tool override) and its operation (0x01170003, known to the ECM by the
+-- test's name), which takes the test state (16788037: 0 start, 1 stop) and the injectors' states. The
+-- part names no ids: they carry the test's name, in its range 0x0117nnnn.
+INSERT INTO Parameters VALUES (18284545, 1, 18284545, 'FMV_INJECTOR_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284546, 1, 18284546, 'FMV_NUMBER_OF_INJECTORS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 6, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284547, 1, 18284547, 'FUEL_METERING_VALVE_INJECTOR_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284561, 1, 18284561, 'FMV_INJECTOR_1_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284562, 1, 18284562, 'FMV_INJECTOR_2_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284563, 1, 18284563, 'FMV_INJECTOR_3_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284564, 1, 18284564, 'FMV_INJECTOR_4_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284565, 1, 18284565, 'FMV_INJECTOR_5_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284566, 1, 18284566, 'FMV_INJECTOR_6_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+-- The engine priming pump override test (110): its enable and user-selectable tokens (1: the
+-- application lets the test run), status (a TestStatus number: 0 inactive, 1 active, 2 engine speed
+-- detected, 3 active fault, 13 battery voltage low), the parameters it monitors (fuel regulator
+-- intake pressure in kPa, the pump's current feedback capability, current in A (unit 17825808),
+-- duty cycle in %, state, test time remaining in s, commanded state, low battery voltage threshold
+-- in mV), the pump's requested state (0 off, 1 on) and its operation 209 (known to the ECM by the
+-- test's name), which takes the test state (16788037: 0 start, 1 stop) and the requested state.
+INSERT INTO Parameters VALUES (16830527, 1, 16830527, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830397, 1, 16830397, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830511, 1, 16830511, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16794132, 1, 16794132, 'FUEL_REGULATOR_INTAKE_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830396, 1, 16830396, 'ENGINE_PRIMING_PUMP_CURRENT_FEEDBACK_CAPABILITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830494, 1, 16830494, 'ENGINE_PRIMING_PUMP_CURRENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '17825808', 0, 50, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830509, 1, 16830509, 'ENGINE_PRIMING_PUMP_DUTY_CYCLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830540, 1, 16830540, 'ENGINE_PRIMING_PUMP_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830517, 1, 16830517, 'ENGINE_PRIMING_PUMP_TEST_TIME_REMAINING', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830538, 1, 16830538, 'ENGINE_PRIMING_PUMP_COMMANDED_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830539, 1, 16830539, 'ENGINE_PRIMING_PUMP_TEST_LOW_BATTERY_VOLTAGE_THRESHOLD', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 11500, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830541, 1, 16830541, 'ENGINE_PRIMING_PUMP_STATE_REQUESTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (209, 1, 209, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
