@@ -374,6 +374,30 @@ INSERT INTO Parameters VALUES (2293824, 1, 2293824, 'DEF_DOSER_PUMP_OVERRIDE_TES
 -- 0x0144nnnn.
 INSERT INTO Parameters VALUES (21233665, 1, 21233665, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR fuel pump performance test (009): its status (a TestStatus number: 0 not running,
+-- 1 running, 29 active - engage the starter, 21 passed, 22 failed, others why it stopped), its log
+-- (the fuel supply pressure, kPa, and each pumping element's delivery, %), its two raw data logs
+-- (the ECM's counts) and its operation (0x00090002, known to the ECM by the test's name), which
+-- takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the test's
+-- name, in its range 0x0009nnnn.
+INSERT INTO Parameters VALUES (589825, 1, 589825, 'HPCR_FUEL_PUMP_PERF_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (589826, 1, 589826, 'HPCR_FUEL_PUMP_PERFORMANCE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590081, 1, 590081, 'HPCR_FUEL_PUMP_PERF_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 2000, 620, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590082, 1, 590082, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_1', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 98, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590083, 1, 590083, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 97, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590084, 1, 590084, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_3', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 99, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590085, 1, 590085, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_4', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 96, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590086, 1, 590086, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_5', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 98, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590337, 1, 590337, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1520, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590338, 1, 590338, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1498, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590339, 1, 590339, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1533, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590340, 1, 590340, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_4', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1510, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590341, 1, 590341, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_5', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1527, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590593, 1, 590593, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 212, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590594, 1, 590594, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 208, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590595, 1, 590595, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 215, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590596, 1, 590596, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_4', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 210, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590597, 1, 590597, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_5', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 209, NULL, NULL, 0);
 -- The aftertreatment particulate sensor regeneration (125): its status (a ParticulateSensorRegenStatus
 -- number: 0 inactive, 1 active, 2 engine stopped ... 6 low exhaust temperature) and its operation
 -- (0x01250003, known to the ECM by its name), which takes no argument. The part names no ids:
