@@ -214,17 +214,16 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
             _processor.RequestProcessed -= OnRequestProcessed;
             _processor.Dispose();
 
-            // Callers still waiting are released.
-            List<AsyncRequestInfo> requestInfos;
+            // Callers still waiting are released, under the lock: a caller that takes its
+            // request out meanwhile disposes of it only after this.
             lock (_syncObject)
             {
-                requestInfos = _requests.Values.ToList();
+                foreach (AsyncRequestInfo requestInfo in _requests.Values)
+                {
+                    requestInfo.Request.Cancel();
+                    requestInfo.Cancelled = true;
+                }
                 _requests.Clear();
-            }
-            foreach (AsyncRequestInfo requestInfo in requestInfos)
-            {
-                requestInfo.Request.Cancel();
-                requestInfo.Cancelled = true;
             }
         }
 
