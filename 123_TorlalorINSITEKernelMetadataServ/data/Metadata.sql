@@ -547,3 +547,16 @@ INSERT INTO Parameters VALUES (3473443, 1, 3473443, 'FUEL_INJECTOR_3_LIFE_REMAIN
 INSERT INTO Parameters VALUES (3473444, 1, 3473444, 'FUEL_INJECTOR_4_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3473445, 1, 3473445, 'FUEL_INJECTOR_5_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3473446, 1, 3473446, 'FUEL_INJECTOR_6_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+-- The single bank cutout test (002): its user-selectable and enable tokens (1 supported, enabled),
+-- its status (the test's status numbers; 65533 an invalid application state), the bank cut out
+-- (0 none, 1 bank A, 2 bank B), its max time (s), and the test operation (0x00020002, known to the
+-- ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop) and the target
+-- bank (0x00020001: 1 bank A, 2 bank B). The part names neither the operation's id nor the bank
+-- argument's: both are sample ids of its range.
+INSERT INTO Parameters VALUES (16824480, 1, 16824480, 'SINGLE_BANK_CUTOUT_TEST_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824478, 1, 16824478, 'SINGLE_BANK_CUTOUT_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824489, 1, 16824489, 'SINGLE_BANK_CUTOUT_TEST_STATUS', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824477, 1, 16824477, 'SINGLE_BANK_CUTOUT_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824491, 1, 16824491, 'SINGLE_BANK_CUTOUT_MAX_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1800, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (131073, 1, 131073, 'SINGLE_BANK_CUTOUT_TARGET_BANK', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (131074, 1, 131074, 'SINGLE_BANK_CUTOUT_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
