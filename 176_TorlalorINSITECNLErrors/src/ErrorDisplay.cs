@@ -7,9 +7,10 @@ namespace Torlalor.INSITE.CNL.Errors
 {
     /// <summary>
     /// The common layer's error display: each error is written to the log and shown in an error
-    /// dialog that stays open, without waiting, until the user closes it or Clear is called.
+    /// dialog that stays open, without waiting, until the user closes it or Clear is called. It is
+    /// the JALNOTEC add-ins' error display too.
     /// </summary>
-    public class ErrorDisplay : IErrorDisplay
+    public class ErrorDisplay : IErrorDisplay, Torlalor.JALNOTEC.CNL.Errors.IErrorDisplay
     {
         private const string ErrorTitle = "Error";
 

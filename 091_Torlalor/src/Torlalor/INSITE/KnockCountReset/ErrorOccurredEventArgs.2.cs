@@ -1,6 +1,6 @@
 using System;
 
-namespace Torlalor.INSITE.KnockCountReset;
+namespace Torlalor.JALNOTEC.KnockCountReset;
 
 /// <summary>
 /// Carries the feature error to ErrorOccurred listeners.
