@@ -452,3 +452,14 @@ INSERT INTO Parameters VALUES (7405570, 1, 7405570, 'ENGINE_FUEL_SUPPLY_PUMP_OVE
 INSERT INTO Parameters VALUES (7405572, 1, 7405572, 'ENGINE_FUEL_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7405573, 1, 7405573, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7405571, 1, 7405571, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The fuel control valve test (135): its status (a TestStatusEnum number, an enumeration of the
+-- configuration: 0 inactive, 1 active, 6 engine speed detected, 10 fault conditions, 21 pass, 22
+-- fail), Battery Conservation (1 enabled), the fuel rail pressure (kPa) and the fuel control valve
+-- duty cycle (%) it monitors, and its operation (0x01350002, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the
+-- test's name, in its range 0x0135nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (20250625, 1, 20250625, 'FUEL_CONTROL_VALVE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250629, 1, 20250629, 'BATTERY_CONSERVATION_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250627, 1, 20250627, 'FUEL_RAIL_PRESSURE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11802', 0, 300000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250628, 1, 20250628, 'FUEL_CONTROL_VALVE_DUTY_CYCLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250626, 1, 20250626, 'FUEL_CONTROL_VALVE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
