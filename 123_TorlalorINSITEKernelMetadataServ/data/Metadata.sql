@@ -578,3 +578,18 @@ INSERT INTO Parameters VALUES (213, 1, 213, 'FUEL_INJECTOR_CONTROL_RESET', 1, NU
 -- Battery pack isolation reset (107): the reset operation (0x01070001, known to the ECM by its
 -- name), which takes no argument. The add-in names no id, so it carries the feature's name.
 INSERT INTO Parameters VALUES (17235969, 1, 17235969, 'BATTERY_PACK_ISOLATION_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The cylinder bank cutout test (042): the bank selected for cutout (the cutout enable: 0 not
+-- configured, 1 or 2 the bank), the cylinder cutout test status (a TestStatus number: 0 inactive,
+-- 1 active), the deactivate cutout status (0 inactive, 1 active, 3 ECM faults), the mask override
+-- status (0 inactive, 1 active, 2 machine interlock, 3 ECM faults, 7 no engine speed), the mask
+-- override response (the cylinders cut out) and its operations 149 (thermal management
+-- deactivate) and 150 (cylinder cutout mask override), named by the code and known to the ECM by
+-- these names, which take the test state (16788037: 0 start, 1 stop) and the bank.
+INSERT INTO Parameters VALUES (16826928, 1, 16826928, 'CYLINDER_CUTOUT_TEST_ENABLE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826960, 1, 16826960, 'CYLINDER_CUTOUT_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826977, 1, 16826977, 'CYLINDER_CUTOUT_DEACTIVATE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826978, 1, 16826978, 'CYLINDER_CUTOUT_MASK_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826976, 1, 16826976, 'CYLINDER_CUTOUT_MASK_OVERRIDE_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (149, 1, 149, 'CYLINDER_CUTOUT_THERMAL_MANAGEMENT_DEACTIVATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (150, 1, 150, 'CYLINDER_CUTOUT_MASK_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

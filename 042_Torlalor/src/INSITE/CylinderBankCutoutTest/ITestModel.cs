@@ -1,5 +1,6 @@
 using System;
 using Torlalor.INSITE.CNL.Errors;
+using Torlalor.JALNOTEC.CylinderBankCutoutTest;
 
 namespace Torlalor.INSITE.CylinderBankCutoutTest;
 

@@ -1,6 +1,7 @@
 namespace Torlalor.JALNOTEC.CylinderBankCutoutTest
 {
     using System;
+    using RunOperationEventError = Torlalor.INSITE.CylinderBankCutoutTest.RunOperationEventError;
 
     /// <summary>
     /// This class holds the data that needs to be narrowed down when

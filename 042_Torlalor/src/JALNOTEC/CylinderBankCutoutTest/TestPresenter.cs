@@ -8,6 +8,7 @@ namespace Torlalor.JALNOTEC.CylinderBankCutoutTest
     using Torlalor.JALNOTEC.CNL.Localization;
     using Torlalor.JALNOTEC.CNL.SpecialFeatures;
     using Torlalor.JALNOTEC.MessageLogger;
+    using RunOperationEventError = Torlalor.INSITE.CylinderBankCutoutTest.RunOperationEventError;
 
     /// <summary>
     /// Connects one model and one view: model events update the view, and view requests go to the
@@ -254,6 +255,9 @@ namespace Torlalor.JALNOTEC.CylinderBankCutoutTest
         /// <param name="eventArgs">The event arguments contain the event specific data.</param>
         private void ModelRunOperationCompleted(object sender, RunOperationEventArgs eventArgs)
         {
+            // Raised for a cutout the ECM did not start or stop.
+            StringTokens message = eventArgs.Error == RunOperationEventError.StopOperationFailed ? StringTokens.StopOperationFailed : StringTokens.StartOperationFailed;
+            this.view.ShowErrorMessage(ErrorType.InformationNotification, message);
         }
 
         /// <summary>
