@@ -578,3 +578,12 @@ INSERT INTO Parameters VALUES (213, 1, 213, 'FUEL_INJECTOR_CONTROL_RESET', 1, NU
 -- Battery pack isolation reset (107): the reset operation (0x01070001, known to the ECM by its
 -- name), which takes no argument. The add-in names no id, so it carries the feature's name.
 INSERT INTO Parameters VALUES (17235969, 1, 17235969, 'BATTERY_PACK_ISOLATION_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The exhaust throttle service hysteresis test (011): its status (a TestStatus number: 0 inactive,
+-- 1 active, 2 passed, 3 failed, 4 error, 6-9 prohibited by coolant temperature, engine speed, battery
+-- voltage or external J1939), the exhaust throttle position it monitors (%) and its operation
+-- (0x00110002, known to the ECM by the test's name), which takes the test state (16788037: 0 start,
+-- 1 stop). The part names no ids: they carry the test's name, in its range 0x0011nnnn.
+INSERT INTO Parameters VALUES (1114113, 1, 1114113, 'EXHAUST_THROTTLE_HYST_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1114114, 1, 1114114, 'EXHAUST_THROTTLE_SERVICE_HYSTERESIS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1114115, 1, 1114115, 'EXHAUST_THROTTLE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
