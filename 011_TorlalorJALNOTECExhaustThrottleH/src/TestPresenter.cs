@@ -116,7 +116,7 @@ namespace Torlalor.JALNOTEC.ExhaustThrottleHysteresisTest
         }
 
         /// <summary>
-        /// The page closes: a running test is stopped and the model is no longer listened to.
+        /// The page closes: the model is no longer listened to and a running test is stopped.
         /// </summary>
         public void Unload()
         {
@@ -125,11 +125,11 @@ namespace Torlalor.JALNOTEC.ExhaustThrottleHysteresisTest
                 return;
             }
 
-            StopTest();
             testModel.TestStatusUpdated -= OnTestStatusUpdated;
             testModel.ErrorOccurred -= OnErrorOccurred;
             testModel.ErrorOccurredInOperation -= OnErrorOccurredInOperation;
             testModel.MonitorUpdated -= OnMonitorUpdated;
+            StopTest();
             testModel = null;
         }
 

@@ -118,6 +118,7 @@ namespace Torlalor.Tests
                 Assert.True(IsTestActive(page));
                 Assert.Contains("StopOperationFailed (15047)", CloseErrors());
             });
+            Assert.Empty(Application.OpenForms.OfType<ErrorDialog>());
         }
 
         /// <summary>
