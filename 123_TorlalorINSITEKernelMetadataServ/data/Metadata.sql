@@ -649,3 +649,12 @@ INSERT INTO Parameters VALUES (16826978, 1, 16826978, 'CYLINDER_CUTOUT_MASK_OVER
 INSERT INTO Parameters VALUES (16826976, 1, 16826976, 'CYLINDER_CUTOUT_MASK_OVERRIDE_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (149, 1, 149, 'CYLINDER_CUTOUT_THERMAL_MANAGEMENT_DEACTIVATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (150, 1, 150, 'CYLINDER_CUTOUT_MASK_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The exhaust throttle service hysteresis test (011): its status (a TestStatus number: 0 inactive,
+-- 1 active, 2 passed, 3 failed, 4 error, 6-9 prohibited by coolant temperature, engine speed, battery
+-- voltage or external J1939), the exhaust throttle position it monitors (%) and its operation
+-- (0x00110002, known to the ECM by the test's name), which takes the test state (16788037: 0 start,
+-- 1 stop). The part names no ids: they carry the test's name, in its range 0x0011nnnn.
+INSERT INTO Parameters VALUES (1114113, 1, 1114113, 'EXHAUST_THROTTLE_HYST_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1114114, 1, 1114114, 'EXHAUST_THROTTLE_SERVICE_HYSTERESIS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1114115, 1, 1114115, 'EXHAUST_THROTTLE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
