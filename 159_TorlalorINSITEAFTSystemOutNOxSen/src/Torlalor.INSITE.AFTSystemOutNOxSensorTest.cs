@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 
@@ -320,6 +321,52 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// application closure is about to happen.
         /// </summary>
         event EventHandler<FuncArgs> CanExitRequested;
+
+        /// <summary>
+        /// Occurs when the user asks to save the result summary to a file of his choice.
+        /// </summary>
+        event EventHandler<System.EventArgs> SaveClicked;
+
+        /// <summary>
+        /// Occurs when the user (or the host) asks to print the result summary.
+        /// </summary>
+        event EventHandler<System.EventArgs> PrintClicked;
+
+        /// <summary>
+        /// Occurs when the user (or the host) asks for a print preview of the result summary.
+        /// </summary>
+        event EventHandler<System.EventArgs> PrintPreviewClicked;
+
+        /// <summary>
+        /// Sets the number of rows of the results grid (its header row included).
+        /// </summary>
+        void SetResultsGridRowCount(int rowCount);
+
+        /// <summary>
+        /// Shows a result of the test in the results grid.
+        /// </summary>
+        void PopulateResultsGrid(int row, string displayName, string value, string unit);
+
+        /// <summary>
+        /// Asks the user where to save the result summary, suggesting the given file name.
+        /// </summary>
+        /// <returns>The chosen path; null or empty when the user cancelled.</returns>
+        string SaveReportPath(string fileName);
+
+        /// <summary>
+        /// Saves the result summary, its header, results and test record, to the chosen file.
+        /// </summary>
+        void ReportOnSave(string filePath, StringBuilder header, StringBuilder installVerification, StringBuilder testRecord);
+
+        /// <summary>
+        /// Writes the automatic result summary report to the given file.
+        /// </summary>
+        void SaveAutoReport(string filePath, StringBuilder report);
+
+        /// <summary>
+        /// Shows the result summary in a print preview, from which it can be printed.
+        /// </summary>
+        void PrintPreviewReport(StringBuilder header, StringBuilder installVerification, StringBuilder testRecord);
     }
 
     /// <summary>
@@ -425,8 +472,15 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         /// <param name="TISId">TIS Id</param>
         bool IsTISEnabled(int TISId);
+
+        /// <summary>
+        /// Gets the details of the engine the test runs on, read from the ECM, for the result
+        /// summary report.
+        /// </summary>
+        StidevInformation StidevInformationValues { get; }
     }
 
+#if NOXSENSOR_LEFT_OUT // repeats ITestPresenter.cs, which is built (it also holds the view's event arguments)
     /// <summary>
     /// Represents the contract for the presenter in the NOx Sensor Test component.
     /// </summary>
@@ -465,4 +519,5 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         void Unload();
     }
+#endif
 }
