@@ -144,6 +144,7 @@ namespace Torlalor.Tests
                 Assert.Equal("Engine hours: 1000", lines.Last().Trim());
             });
         }
+
         [Fact]
         public void APassTheEcmReportsEndsTheTestShowsItsResultsAndWritesTheSummaryAsCsvToo()
         {
@@ -208,6 +209,7 @@ namespace Torlalor.Tests
 
                 ((Button)Find(preview, "Print")).PerformClick();
                 Assert.Equal(printer.Text, File.ReadAllText(printer.OutputFile));
+                File.Delete(printer.OutputFile);
                 ((Button)Find(preview, "Close")).PerformClick();
                 Pump(200);
 
