@@ -369,3 +369,123 @@ INSERT INTO Parameters VALUES (16834039, 1, 16834039, 'AFT_DATALINK_OUTLET_O2_FM
 INSERT INTO Parameters VALUES (16834040, 1, 16834040, 'AFT_DATALINK_OUTLET_O2_READ_STABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16834041, 1, 16834041, 'AFT_DATALINK_OUTLET_NOX_POWER_IN_RANGE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (201, 1, 201, 'AFT_SYSTEM_OUT_NOX_SENSOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DEF doser air valve override test (022): its status (a TestStatus number: 0 inactive,
+-- 1 active, 2 priming, 3 dosing, 4 purging, 8 prohibited with the engine running, 9 aborted as the
+-- engine stopped, 10 air valve fault, 14 complete, 15 waiting for the engine to run), the valve
+-- mode (0 opened, 1 closed, 2 partially opened) and the test timer (s); the test operation
+-- (0x00220001, known to the ECM by the test's name) takes the test state (16788037: 0 start,
+-- 1 stop) and the valve mode. The part names no ids: they carry the test's name. The DEF pressure
+-- (16808328) and the engine speed (16782467) it monitors are 112's and 016's.
+INSERT INTO Parameters VALUES (2228226, 1, 2228226, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2228227, 1, 2228227, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_MODE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2228228, 1, 2228228, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2228225, 1, 2228225, 'AFT_DEF_DOSER_AIR_VALVE_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DPF deep clean regeneration test (119): its enable (1 enabled) and status (0 inactive, 1
+-- active, 2 complete, 3-16 a condition that prohibits it) and its operation (117, known to the ECM
+-- by the test's name, as the code names none), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16825933, 1, 16825933, 'AFT_DPF_DEEP_CLEAN_REGEN_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825934, 1, 16825934, 'AFT_DPF_DEEP_CLEAN_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (117, 1, 117, 'AFT_DPF_DEEP_CLEAN_REGENERATION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The DEF doser pump override test (023), a TIS test a dosing valve (leg 1 doser 1, leg 2 doser 1;
+-- 023_Torlalor/data/DEFDoserPumpOverrideTest_ParamInfo.xml): its enable (1 enabled), status (a
+-- DEFDoserPumpOverrideTestStatus number: 0 inactive, 1 active ...), timer (s), dosing rate (mL/h)
+-- and dosing volume (mL); the DEF pressure (16808328) is 112's. The test's operation (known to the
+-- ECM by the test's name, as the code names none) takes the test state (16788037: 0 start, 1 stop),
+-- the leg (16827124, 040's) and the doser (16827125).
+INSERT INTO Parameters VALUES (2293761, 1, 2293761, 'DEF_DOSER_PUMP_OVERRIDE_1_1_ACTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293762, 1, 2293762, 'DEF_DOSER_PUMP_OVERRIDE_1_1_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293763, 1, 2293763, 'DEF_DOSER_PUMP_OVERRIDE_1_1_DOSING_RATE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '2301', 0, 10000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293764, 1, 2293764, 'DEF_DOSER_PUMP_OVERRIDE_1_1_DOSING_VOLUME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '2302', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293765, 1, 2293765, 'DEF_DOSER_PUMP_OVERRIDE_1_1_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293777, 1, 2293777, 'DEF_DOSER_PUMP_OVERRIDE_2_1_ACTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293778, 1, 2293778, 'DEF_DOSER_PUMP_OVERRIDE_2_1_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293779, 1, 2293779, 'DEF_DOSER_PUMP_OVERRIDE_2_1_DOSING_RATE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '2301', 0, 10000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293780, 1, 2293780, 'DEF_DOSER_PUMP_OVERRIDE_2_1_DOSING_VOLUME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '2302', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293781, 1, 2293781, 'DEF_DOSER_PUMP_OVERRIDE_2_1_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827125, 1, 16827125, 'DEF_DOSER_NUMBER', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2293824, 1, 2293824, 'DEF_DOSER_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment hydrocarbon doser system test (144): its status (a TestStatusEnum number:
+-- 0 inactive, 1 active, 2 failed, 3 passed, 4 active ECM faults, 6 engine not running) and its
+-- operation (0x01440002, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start, 1 stop). The part names no ids: they carry the test's name, in its range
+-- 0x0144nnnn.
+INSERT INTO Parameters VALUES (21233665, 1, 21233665, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment particulate sensor regeneration (125): its status (a ParticulateSensorRegenStatus
+-- number: 0 inactive, 1 active, 2 engine stopped ... 6 low exhaust temperature) and its operation
+-- (0x01250003, known to the ECM by its name), which takes no argument. The part names no ids:
+-- they take the part's own and carry the feature's name. The engine speed, exhaust flow rate and
+-- DOC intake temperature it monitors are 118's.
+INSERT INTO Parameters VALUES (19202049, 1, 19202049, 'AFT_PM_SENSOR_REGEN_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment particulate-matter sensor regeneration II (149): its status (a FeatureStatus
+-- number: 0 inactive, 1 active, 2 engine stopped, 6/10 exhaust temperature low/high, 21 passed ...),
+-- the idle warm-up time (s) it monitors and its operation (0x01490004, known to the ECM by its
+-- name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they take
+-- the part's own and carry the feature's (and the monitored parameter's) name.
+INSERT INTO Parameters VALUES (21561345, 1, 21561345, 'AFT_PM_SENSOR_REGEN_II_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561347, 1, 21561347, 'ECM_IDLE_WARMUP_TIME_2_INT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21561348, 1, 21561348, 'AFT_PM_SENSOR_REGEN_II', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT particulate matter sensor regeneration test (098): its enable and user-selective tokens
+-- (1 enabled), its status (the test's TestStatus codes), the sensor regeneration (1 while it runs)
+-- and the test operation (161, known to the ECM by the test's name, as the code names none), which
+-- takes the test state (16788037: 0 start, 1 stop). The part names the ids, not the names.
+INSERT INTO Parameters VALUES (16827152, 1, 16827152, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827153, 1, 16827153, 'AFT_CBP_MATTER_SENSOR_REGEN_USER_SELECTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827154, 1, 16827154, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827155, 1, 16827155, 'AFT_CBP_MATTER_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (161, 1, 161, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment SCD test (122): its operation (19005442, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). Its status (19005441, 0x01220001:
+-- inactive, recording, complete) is an enumeration, defined by the configuration alone
+-- (148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: these are in its range.
+INSERT INTO Parameters VALUES (19005442, 1, 19005442, 'AFT_SCD_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The AFT DOC efficiency history (127): the ECM's DOC efficiency log, array 0x0127 (its table
+-- 0x0127), one record a row of two elements: the ECM run time (s) and the DOC efficiency
+-- calculation value. The part names no ids: the log takes the part's range 0x0127nnnn.
+INSERT INTO Parameters VALUES (19333121, 1, 19333121, 'AFT_DOCD_EFFICIENCY_LOG_1_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333122, 1, 19333122, 'AFT_DOCD_EFFICIENCY_LOG_1_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333123, 1, 19333123, 'AFT_DOCD_EFFICIENCY_LOG_2_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333124, 1, 19333124, 'AFT_DOCD_EFFICIENCY_LOG_2_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333125, 1, 19333125, 'AFT_DOCD_EFFICIENCY_LOG_3_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333126, 1, 19333126, 'AFT_DOCD_EFFICIENCY_LOG_3_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333127, 1, 19333127, 'AFT_DOCD_EFFICIENCY_LOG_4_ECM_RUN_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19333128, 1, 19333128, 'AFT_DOCD_EFFICIENCY_LOG_4_CAL_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 100, 0, NULL, NULL, 0);
+-- The aftertreatment engine-out NOx sensor test (039): its status (ATDGRPNOXTSTSTATUS, 16827782, a
+-- TestStatus number), the exhaust temperature sensor status it polls (0x00390001) and the NOx
+-- test's ignition-state monitor (0x00390002, an enumeration of the configuration: monitoring
+-- disabled / enabled), which the model reads by these names; the engine-out NOx and O2 accuracy
+-- (%) and the intake O2 (%) of its monitor grid (the intake NOx are 118's and 047's); and the test
+-- operation (200, named by the code, known to the ECM by the test's name), which takes the test
+-- state (16788037: 0 start, 1 stop). The engine details of its log are 095's.
+INSERT INTO Parameters VALUES (16827782, 1, 16827782, 'ATDGRPNOXTSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735553, 1, 3735553, 'ATDEXHATTMPSENSORSTSTATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3735554, 1, 3735554, 'ATDGRPNOXTSTIGNSTSTATUSMON', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827810, 1, 16827810, 'AFT_ENGINE_OUT_NOX_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16828061, 1, 16828061, 'AFT_ENGINE_OUT_NOX_O2_ACCURACY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16820170, 1, 16820170, 'AFT_INTAKE_O2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 25, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (200, 1, 200, 'AFT_ENGINE_OUT_NOX_SENSOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR rapid leak test (034): its status (a TestStatus number: 0 not running, 1 running, 2-20,
+-- 30, 31 a condition that keeps it from running, 21 passed, 22 failed, 27 not converged, 29 engage
+-- the starter, 32 engine speed too high, 37 target pressure not reached), the three monitors the
+-- part names by the ids 1, 2 and 3 alone (so they carry the test's name; the ids 1-3 of this table
+-- are taken, so their rows take the part's own), the two raw data values it logs while it runs
+-- (named as the code names them) and its operation (293, known to the ECM by the test's name, as
+-- the code names none), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16833210, 1, 16833210, 'HPCR_RAPID_LEAK_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407889, 1, 1, 'HPCR_RAPID_LEAK_TEST_MONITOR_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407890, 1, 2, 'HPCR_RAPID_LEAK_TEST_MONITOR_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3407891, 1, 3, 'HPCR_RAPID_LEAK_TEST_MONITOR_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833207, 1, 16833207, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833208, 1, 16833208, 'HPCR_FUEL_PUMP_PERFORMANCE_RAW_DATA_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (293, 1, 293, 'HPCR_RAPID_LEAK_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The engine fuel supply pump override test (071): its enable (1 enabled) and status (a TestStatus
+-- number: 0 inactive, 1 active, 3 active fault, 6 engine speed detected), the fuel supply pressure
+-- (kPa) and the override timer (s) it monitors, and its operation (0x00710003, known to the ECM by
+-- the test's name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids:
+-- they carry the test's name, in its range 0x0071nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (7405569, 1, 7405569, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405570, 1, 7405570, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405572, 1, 7405572, 'ENGINE_FUEL_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405573, 1, 7405573, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7405571, 1, 7405571, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
