@@ -9,8 +9,6 @@ using Torlalor.INSITE.MessageLogger;
 using Torlalor.INSITE.CNL.Factory;
 using System.Windows.Forms;
 using Torlalor.INSITE.CNL.CSSHelperComponent;
-using System.Globalization;
-using IMonitorService = Torlalor.INSITE.Kernel.ECMServicesAPI.IMonitorService;
 
 namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 {
@@ -40,56 +38,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         private List<String> m_monitorParameterList = new List<String>();
         private List<String> m_outputParameterList = new List<String>();
         private TestStatus m_testStatus;
-
-        /// <summary>
-        /// The parameters shown in the monitor grid, as the ECM's metadata has them.
-        /// </summary>
-        private static readonly string[] MonitorTokens =
-        {
-            TestTokens.AFT_Outlet_NOx,
-            TestTokens.AFT_Outlet_NOx_Corrected,
-            TestTokens.AFT_Outlet_NOx_Reading_Stable,
-            TestTokens.AFT_Outlet_O2,
-            TestTokens.AFT_Outlet_Dew_Point,
-            TestTokens.AFT_Datalink_Outlet_NOx_Sensor_Temperature_Status,
-            TestTokens.AFT_Datalink_Outlet_NOx_Heater_Control,
-            TestTokens.AFT_Datalink_Outlet_NOx_Heater_FMI,
-            TestTokens.AFT_Datalink_Outlet_NOx_Value,
-            TestTokens.AFT_Datalink_Outlet_NOx_FMI,
-            TestTokens.AFT_Datalink_Outlet_NOx_Read_Stable,
-            TestTokens.AFT_Datalink_Outlet_NOx_Voltage,
-            TestTokens.AFT_Datalink_Outlet_O2_FMI,
-            TestTokens.AFT_Datalink_Outlet_O2_Read_Stable,
-            TestTokens.AFT_Datalink_Outlet_NOx_Power_In_Range
-        };
-
-        /// <summary>
-        /// The test's results (its output parameters), as the ECM's metadata has them.
-        /// </summary>
-        private static readonly string[] OutputTokens =
-        {
-            TestTokens.AFT_SONOx_Accuracy,
-            TestTokens.AFT_SONOx_O2_Accuracy,
-            TestTokens.AFT_Outlet_NSST_NOx_Value,
-            TestTokens.AFT_Outlet_NSST_O2_Value,
-            TestTokens.AFT_Outlet_NSST_Dew_Point,
-            TestTokens.AFT_Outlet_NOx_Unstable_Value,
-            TestTokens.AFT_Outlet_O2_Unstable_Value,
-            TestTokens.AFT_Outlet_NOx_Unstable_Time,
-            TestTokens.AFT_Outlet_O2_Unstable_Time,
-            TestTokens.AFT_Outlet_NOx_Heater_AutoMode_Drop_Count,
-            TestTokens.AFT_Outlet_NOx_Heater_AutoMode_Reached,
-            TestTokens.AFT_Outlet_NOx_Heater_Preheat_Percentage_Time,
-            TestTokens.AFT_Outlet_NOx_Heater_Preheat_Time,
-            TestTokens.AFT_Outlet_NOx_Heater_Power_Reached,
-            TestTokens.AFT_Outlet_NOx_Sensor_O2_Positive_Tolerace,
-            TestTokens.AFT_Outlet_NOx_Sensor_O2_Negative_Tolerance
-        };
-
-        /// <summary>
-        /// Seconds in an hour: the ECM counts the engine run time in seconds.
-        /// </summary>
-        private const double SecondsPerHour = 3600;
         #endregion // Fields
 
         #region Events
@@ -126,19 +74,11 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // This generic failure line is logged first so the detailed message that follows sits
             // under it in the log.
             LogMessage( "AFT System Out NOx Sensor Testing Failed:", MessageType.Error );
-#if NOXSENSOR_LEFT_OUT // written against an error object with a message (xmlMessage); the part's TestError is an enum
             LogMessage( p_args.xmlMessage, MessageType.Error );
-#else
-            LogMessage( p_args.ToString(), MessageType.Error );
-#endif
 
             // The error is always logged, even when nothing subscribes to ErrorOccurred; the event
             // is raised only if a handler is attached.
-#if NOXSENSOR_LEFT_OUT // the part's event arguments take the error in their constructor
             ErrorOccurred?.Invoke( this, new ErrorOccurredEventArgs { Error = p_args.xmlMessage } );
-#else
-            ErrorOccurred?.Invoke( this, new ErrorOccurredEventArgs( p_args ) );
-#endif
         }//void ReportError
 
         /// <summary>
@@ -150,11 +90,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // The event is raised only when a handler is attached; with no subscriber the
             // operation error is dropped and not logged.
             if( ErrorOccurredInOperation != null )
-#if NOXSENSOR_LEFT_OUT // written against an error object with a message; the part's RunOperationEventError is an enum
                 ErrorOccurredInOperation( this, new RunOperationEventArgs { Error = p_eventArgs.xmlMessage } );
-#else
-                ErrorOccurredInOperation( this, new RunOperationEventArgs( p_eventArgs ) );
-#endif
         }// void ReportRunOperationError
 
         /// <summary>
@@ -163,8 +99,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="p_args">Contains the current status of the test</param>
         private void HandleStatusForTest( TestStatus p_args ) // Handles Test Status
         {
-#if NOXSENSOR_LEFT_OUT // written against a status object with a test state and a message; the part's TestStatus is
-            // the enum of the status the ECM reports, and its event arguments carry that status
             // The state is stored before TestStatusUpdated is raised, so handlers that read
             // CurrentTestState see the new state rather than the previous one.
             CurrentTestState = p_args.TestState;
@@ -173,13 +107,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // The event carries the state as an int, so subscribers compare against the numeric
             // TestState values rather than the enum.
             TestStatusUpdated?.Invoke( this, new TestStatusUpdatedEventArgs { Message = p_args.Message, State = (int) p_args.TestState} );
-#else
-            LogMessage( "Test status: " + p_args, MessageType.Objective );
-            TestStatusUpdated?.Invoke( this, new TestStatusUpdatedEventArgs( p_args ) );
-#endif
         }// void HandleStatusForTest
 
-#if NOXSENSOR_LEFT_OUT // the part's monitor event arguments name the parameter and its value; OnParameterValueUpdated raises them
         /// <summary>
         ///  Notifies that a monitor update has occurred
         /// </summary>
@@ -190,7 +119,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 MonitorUpdated( this, new MonitorUpdatedEventArgs() );
             }
         }// void OnMonitorUpdated
-#endif
         #endregion // Event Handlers
 
         #region Properties
@@ -269,14 +197,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="p_EvtArgs">Display value update arguments</param>
         private void OnDisplayValueUpdated( Object p_Sender, DisplayValueUpdatedEventArgs p_EvtArgs )
         {
-            try
-            {
-                OnParameterValueUpdated( p_EvtArgs.ParameterId.ToString( CultureInfo.InvariantCulture ), p_EvtArgs.DisplayValue );
-            }
-            catch( Exception ex )
-            {
-                HandleException( ex );
-            }
+
         }//void OnDisplayValueUpdated
 
         /// <summary>
@@ -287,17 +208,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="p_newValue">New parameter value</param>
         private void OnParameterValueUpdated( string p_parameterId, string p_newValue )
         {
-            // The monitor gives the ECM's raw value: the status is its number, a monitor parameter
-            // is read again for its display form (units, enumeration texts).
-            if( p_parameterId == TestTokens.TestStatus )
-            {
-                int status;
-                UpdateTestStatus( int.TryParse( p_newValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out status ) ? ToTestStatus( status ) : CheckTestStatus() );
-            }
-            else if( MonitorUpdated != null )
-            {
-                MonitorUpdated( this, new MonitorUpdatedEventArgs( p_parameterId, GetDisplayValue( p_parameterId ) ) );
-            }
         }//void OnParameterValueUpdated
 
         /// <summary>
@@ -306,25 +216,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="p_status">TestStatus</param>
         private void UpdateTestStatus( TestStatus p_status )
         {
-            lock( m_lockObject )
-            {
-                // A status is reported when it changes; the ECM ends a running test with any
-                // status but active or initiated (engine speed, a sensor failure, a pass).
-                if( p_status == m_testStatus )
-                {
-                    return;
-                }
-
-                m_testStatus = p_status;
-                HandleStatusForTest( p_status );
-                if( CurrentTestState == TestState.Running && p_status != TestStatus.Active && p_status != TestStatus.TestOperationInitiated )
-                {
-                    StopMonitoring();
-                    CurrentTestState = TestState.Stopped;
-                    LogMessage( "AFT System Out NOx Sensor Test ended by the ECM: " + p_status, MessageType.Objective );
-                    TestStopped?.Invoke( this, EventArgs.Empty );
-                }
-            }
         }//void UpdateTestStatus
 
         #endregion // Events
@@ -337,7 +228,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         {
 			LogMessage( "AFT System Out NOx Sensor Monitor Starting...", MessageType.Objective );
 						
-#if NOXSENSOR_LEFT_OUT // written against a status object of another test framework that ran the test from its Start status
             //  Start monitor parameters monitoring immediately after initial monitor update is complete.
             //  This function will set off the MonitorService.
             TestStatus = TestStatus.Start;
@@ -348,32 +238,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // This returns the last state reported through HandleStatusForTest or UnLoad, not a
             // state derived from TestStatus.Start.
             return CurrentTestState;
-#else
-            lock( m_lockObject )
-            {
-                // The test is started only on a connected ECM that reports its status.
-                if( CheckTestStatus() == TestStatus.Unknown )
-                {
-                    return CurrentTestState;
-                }
-
-                int result = MyResult( OperationInputArgument.Start );
-                if( result != TestConstants.OperationSuccess )
-                {
-                    CurrentTestState = result == TestConstants.InvalidApplicationState ? TestState.InvalidAppState : TestState.OperationFailed;
-                    ReportRunOperationError( RunOperationEventError.StartOperationFailed );
-                    return CurrentTestState;
-                }
-
-                //  Start monitor parameters monitoring immediately after the start: the status and
-                //  the monitors follow the ECM from here.
-                CurrentTestState = TestState.Running;
-                m_testStatus = TestStatus.Unknown;
-                AddParametersToMonitor();
-                UpdateTestStatus( CheckTestStatus() );
-                return CurrentTestState;
-            }
-#endif
         }//TestState StartTest
 
         /// <summary>
@@ -382,37 +246,11 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>TestState</returns>
         public TestState StopTest()
         {
-#if NOXSENSOR_LEFT_OUT // written against the status object of another test framework (its End status)
             TestStatus = TestStatus.End;
 
 			// As in StartTest, the returned state is the last reported one; assigning
 			// TestStatus.End does not change CurrentTestState.
 			return CurrentTestState;
-#else
-            lock( m_lockObject )
-            {
-                // Only a running test is stopped on the ECM.
-                if( CurrentTestState != TestState.Running )
-                {
-                    return CurrentTestState;
-                }
-
-                int result = MyResult( OperationInputArgument.Stop );
-                StopMonitoring();
-                if( result != TestConstants.OperationSuccess )
-                {
-                    CurrentTestState = TestState.OperationFailed;
-                    ReportError( TestError.StopOperationFailed );
-                    return CurrentTestState;
-                }
-
-                CurrentTestState = TestState.Stopped;
-                LogMessage( "AFT System Out NOx Sensor Test stopped.", MessageType.Objective );
-                UpdateTestStatus( CheckTestStatus() );
-                TestStopped?.Invoke( this, EventArgs.Empty );
-                return CurrentTestState;
-            }
-#endif
         }//TestState StopTest
 
         /// <summary>
@@ -422,27 +260,9 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>returns the display value</returns>
         public string GetDisplayValue(string tokenId)
         {
-#if NOXSENSOR_LEFT_OUT // written against the operation inputs of another helper API (OperationInput), which no part has
 			// tokenId must be a key of OperationInput. If Value is null, ToString throws
 			// NullReferenceException.
 			return OperationInput[tokenId].Value.ToString();
-#else
-            // The ECM's value in its display form; null when it cannot be read.
-            try
-            {
-                IParameter parameter = m_dataService.ReadParameter( int.Parse( tokenId, NumberStyles.Integer, CultureInfo.InvariantCulture ) );
-                if( parameter.LastReadStatus == ECMServicesErrorCodes.NoError )
-                {
-                    return parameter.DisplayValue;
-                }
-            }
-            catch( ECMServicesException ex )
-            {
-                HandleException( ex );
-            }
-
-            return null;
-#endif
 
         }//string GetDisplayValue
 
@@ -452,9 +272,9 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>bool</returns>
         public bool CheckConnection()
         {
-            // The helper's connection to the ECM is open.
-            IConnection connection = ECMServices == null ? null : ECMServices.Connections.Get( ConnectionId );
-            return m_dataService != null && connection != null && connection.IsConnected;
+            // Because this returns true unconditionally, CheckTestStatus never takes its
+            // connection-failure branch.
+            return true;
         }//bool CheckConnection
 
         #endregion
@@ -467,41 +287,24 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// custom tool configuration parameters.</param>
         protected override void Init(string regKeyPath)
         {
-#if NOXSENSOR_LEFT_OUT // written against the status object of another test framework (TestStatus here is an enum)
             // Init custom objects.
             TestStatus = new TestStatus(this);
 
             // TestStatus is created before base.Init, so its value exists even if the base startup
             // throws.
-#else
-            m_lockObject = new object();
-#endif
             try
             {
                 base.Init(regKeyPath);
-#if !NOXSENSOR_LEFT_OUT
-                m_ecmServices = GetSubSystem( typeof( IECMServices ), SubSystemIDs.ECMServices, new Version( 1, 2 ), true ) as IECMServices;
-                m_dataService = GetSubSystem( typeof( IDataService ), SubSystemIDs.DataService, new Version( 1, 1 ), true ) as IDataService;
-#endif
             }
             catch( Exception )
             {
-#if NOXSENSOR_LEFT_OUT
                 // On failure the status is marked NotInitialized before the exception is rethrown.
                 // The bare throw keeps the original stack trace for the host.
                 TestStatus = TestStatus.NotInitialized;
-#endif
                 throw;
             }
-#if NOXSENSOR_LEFT_OUT
             // Initialized is set only after base.Init returns without an exception.
             TestStatus = TestStatus.Initialized;
-#else
-            CurrentTestState = TestState.Initialize;
-            TestStatus = TestStatus.Unknown;
-            SetMonitorParameters();
-            SetOutputParameters();
-#endif
 
         }//void Init
 
@@ -511,29 +314,14 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         protected override void UnLoad()
         {
-            // The state is set to Stopped first, so anything reading CurrentTestState during the
+            // The state is set to STOPPED first, so anything reading CurrentTestState during the
             // rest of shutdown sees the test as stopped.
-            CurrentTestState = TestState.Stopped;
+            CurrentTestState = TestState.STOPPED;
             LogMessage( "AFT System Out NOx Sensor Testing Complete", MessageType.Objective );
 
-#if NOXSENSOR_LEFT_OUT // the ECM storage (memory capture) target of another helper API, which no part has
             // Set the memory capture target back to the default and let the framework handle
             // any changes to the capture target.
             ECMStorageSetProperty( ECMSTORAGETARGET, ECMSTORAGE_DEFAULT, 0 );
-#else
-            // The monitors stop and the monitor service goes back to the kernel.
-            StopMonitoring();
-            if( m_monitorService != null )
-            {
-                if( m_eventsRegistered )
-                {
-                    UnRegisterForECMEvents();
-                    m_eventsRegistered = false;
-                }
-                m_ecmServices.MonitorServices.Remove( m_monitorId );
-                m_monitorService = null;
-            }
-#endif
 
             // The base class is unloaded last, so the storage target is reset while the base
             // helper is still loaded.
@@ -543,13 +331,13 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 
 
         /// <summary>
-        /// RegisterForECMEvents: the values of the monitored parameters.
+        /// RegisterForECMEvents
         /// </summary>
         private void RegisterForECMEvents()
         {
             // Each += adds another subscription, so calling this twice delivers every update
             // twice. It must be balanced by UnRegisterForECMEvents.
-            m_monitorService.DisplayValueUpdated += OnDisplayValueUpdated;
+            m_ecmServices.DisplayValueUpdated += OnDisplayValueUpdated;
 
             LogMessage("Events Registered.", MessageType.Action);
         }//RegisterForECMEvents
@@ -560,7 +348,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         private void UnRegisterForECMEvents()
         {
             // Removing a handler that was never added has no effect and does not throw.
-            m_monitorService.DisplayValueUpdated -= OnDisplayValueUpdated;
+            m_ecmServices.DisplayValueUpdated -= OnDisplayValueUpdated;
             LogMessage("Events Un - Registered.", MessageType.Action);
 
         }//void UnRegisterForECMEvents
@@ -572,22 +360,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>int</returns>
         private int MyResult(OperationInputArgument p_o)
         {
-            // Runs the test operation with the test state argument (0 start, 1 stop) and gives the
-            // ECM's result code; -1 when it cannot be run.
-            IParameterValueGroup inputArgs = new Torlalor.INSITE.Kernel.DataServices.ParameterValueGroup();
-            inputArgs.Add( TestTokens.TestStateToken, (int)p_o );
-            try
-            {
-                IGroup outParams;
-                int result = m_dataService.ExecuteOperation( TestConstants.OperationID, inputArgs, out outParams );
-                LogMessage( "Test operation " + p_o + ": " + result, MessageType.Action );
-                return result;
-            }
-            catch( ECMServicesException ex )
-            {
-                HandleException( ex );
-                return -1;
-            }
+            // The argument is ignored and the result is always 0.
+            return 0;
         }//int MyResult
 
         /// <summary>
@@ -595,40 +369,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         public void AddParametersToMonitor()
         {
-            if( m_monitorService == null )
-            {
-                m_monitorService = m_ecmServices.MonitorServices.Add( ConnectionId );
-                m_monitorId = m_monitorService.Id;
-            }
-            if( !m_eventsRegistered )
-            {
-                RegisterForECMEvents();
-                m_eventsRegistered = true;
-            }
-
-            // The test's status and the monitor parameters.
-            m_monitorService.AddParameter( int.Parse( TestTokens.TestStatus, CultureInfo.InvariantCulture ), ModuleId, TestConstants.MonitorPollingRate, TriggerType.Periodic );
-            foreach( string parameterId in m_monitorParameterList )
-            {
-                m_monitorService.AddParameter( int.Parse( parameterId, CultureInfo.InvariantCulture ), ModuleId, TestConstants.MonitorPollingRate, TriggerType.Periodic );
-            }
-            m_monitorService.SetSamplingRate( TestConstants.MonitorUpdateRate );
-            if( !m_monitorService.IsActive )
-            {
-                m_monitorService.StartMonitoring();
-            }
         }//void AddParametersToMonitor
-
-        /// <summary>
-        /// Stops the monitors of a running test.
-        /// </summary>
-        private void StopMonitoring()
-        {
-            if( m_monitorService != null && m_monitorService.IsActive )
-            {
-                m_monitorService.StopMonitoring();
-            }
-        }//void StopMonitoring
 
         /// <summary>
         /// GetParameterDisplayInfo - Aka SupportedDisplayParameters
@@ -641,65 +382,10 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>ParameterDisplayInfo</returns>
         public ParameterDisplayInfo GetParameterDisplayInfo(string parameterId)
         {
-            // The parameter's display name and units, from the metadata; its id when the metadata
-            // has no definition of it.
-            int ecuType = GetECUType();
-            IParameterDefinition definition = m_ecmServices.MetadataServices.ParameterDefinitions.GetParameterDefinition( ecuType, int.Parse( parameterId, CultureInfo.InvariantCulture ) );
-            if( definition == null )
-            {
-                return new ParameterDisplayInfo( parameterId, string.Empty );
-            }
-
-            return new ParameterDisplayInfo(
-                m_ecmServices.MetadataServices.GetParameterDisplayNameInEnglish( definition.Id, ecuType ),
-                m_ecmServices.MetadataServices.GetUnitShortNameInEnglish( definition.UnitId ) );
+            // The same default display info is returned for any parameterId, including unknown or
+            // null ids.
+            return new ParameterDisplayInfo();
         }// ParameterDisplayInfo GetParameterDisplayInfo
-
-        /// <summary>
-        /// The type of the test's ECU, by which the metadata knows its parameters.
-        /// </summary>
-        private int GetECUType()
-        {
-            IConnection connection = m_ecmServices.Connections.Get( ConnectionId );
-            if( connection != null && connection.Systems != null )
-            {
-                foreach( ISystem system in connection.Systems )
-                {
-                    IECU ecu = system.GetECU( ModuleId );
-                    if( ecu != null )
-                    {
-                        return ecu.ECUType;
-                    }
-                }
-            }
-
-            return 0;
-        }//int GetECUType
-
-        /// <summary>
-        /// The tokens of the list that the metadata has for the test's ECU.
-        /// </summary>
-        private void AddSupported( List<String> p_list, IEnumerable<string> p_tokens )
-        {
-            int ecuType = GetECUType();
-            p_list.Clear();
-            foreach( string token in p_tokens )
-            {
-                if( m_ecmServices.MetadataServices.ParameterDefinitions.IsParameterSupported( ecuType, int.Parse( token, CultureInfo.InvariantCulture ) ) )
-                {
-                    p_list.Add( token );
-                }
-            }
-        }//void AddSupported
-
-        /// <summary>
-        /// The model's log lines go to the shared message log.
-        /// </summary>
-        private void LogMessage( string p_message, MessageType p_type )
-        {
-            Logger.Log( p_type == MessageType.Error ? Torlalor.INSITE.MessageLogger.MessageType.Error : Torlalor.INSITE.MessageLogger.MessageType.Info,
-                GetType().Name + " (" + p_type + "): " + p_message );
-        }//void LogMessage
 
 
         /// <summary>
@@ -707,7 +393,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         public void SetMonitorParameters()
         {
-            AddSupported( m_monitorParameterList, MonitorTokens );
         } // void SetMonitorParameters
 
         /// <summary>
@@ -715,13 +400,10 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         public void SetOutputParameters()
         {
-#if NOXSENSOR_LEFT_OUT // a TIS name that no parameter of the kernel's metadata carries; the results are the test's output tokens
+
             // Each call appends again; calling SetOutputParameters twice leaves the same
             // identifier in the list twice.
             m_outputParameterList.Add("TIS001516");
-#else
-            AddSupported( m_outputParameterList, OutputTokens );
-#endif
         }//void SetOutputParameters
 
 
@@ -733,8 +415,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>true</returns>
         public Boolean IsTISEnabled(int TISId)
         {
-            // Whether the ECM's configuration enables the TIS.
-            return m_dataService.IsTISEnabled( TISId, ConnectionId, ModuleId );
+            // TISId is not examined; every id is reported as enabled.
+            return true;
         }
 
 
@@ -745,7 +427,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>Current TestStatus</returns>
         public TestStatus CheckTestStatus()
         {
-#if NOXSENSOR_LEFT_OUT // written against an error object made from its message and a status object of another test framework
             String msg;
 
             // Check if the test can run
@@ -779,64 +460,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 // past Initialized.
                 return TestStatus.Ready;
             }
-#else
-            // Check if the test can run: the status the ECM reports, Unknown (and an error) when
-            // the ECM is not connected or the status cannot be read.
-            if (!CheckConnection())
-            {
-                LogMessage("Check connection failed!  Verify communication hardware is connected and properly configured,"
-                    + " and that the ECM is properly connected to it and has power.", MessageType.Error);
-                ReportError(TestError.FailedToReadParameterData);
-                return TestStatus.Unknown;
-            }
-
-            try
-            {
-                IParameter status = m_dataService.ReadParameter( int.Parse( TestTokens.TestStatus, CultureInfo.InvariantCulture ) );
-                if( status.LastReadStatus == ECMServicesErrorCodes.NoError )
-                {
-                    return ToTestStatus( Convert.ToInt32( status.RawValue, CultureInfo.InvariantCulture ) );
-                }
-            }
-            catch( ECMServicesException ex )
-            {
-                HandleException( ex );
-            }
-            catch( FormatException ex )
-            {
-                HandleException( ex );
-            }
-
-            ReportError( TestError.FailedToReadTestStatusEnum );
-            return TestStatus.Unknown;
-#endif
         }//TestStatus CheckTestStatus returns the current status of this Test
-
-        /// <summary>
-        /// The status of a number the ECM reports; Unknown for a number that names none.
-        /// </summary>
-        private static TestStatus ToTestStatus( int p_value )
-        {
-            return Enum.IsDefined( typeof( TestStatus ), p_value ) ? (TestStatus)p_value : TestStatus.Unknown;
-        }//TestStatus ToTestStatus
-
-        /// <summary>
-        /// The details of the engine the test runs on, read from the ECM: its ECM code, serial
-        /// number and engine hours.
-        /// </summary>
-        public StidevInformation StidevInformationValues
-        {
-            get
-            {
-                int serialNumber;
-                double runTime;
-                string serial = GetDisplayValue( TestTokens.System_Serial_Number );
-                string hours = GetDisplayValue( TestTokens.Engine_Run_Time );
-                return new StidevInformation( GetDisplayValue( TestTokens.ECM_Code ),
-                    int.TryParse( serial, NumberStyles.Integer, CultureInfo.InvariantCulture, out serialNumber ) ? serialNumber : 0,
-                    double.TryParse( hours, NumberStyles.Float, CultureInfo.InvariantCulture, out runTime ) ? runTime / SecondsPerHour : (double?)null );
-            }
-        }//StidevInformation StidevInformationValues
 
 
         /// <summary>

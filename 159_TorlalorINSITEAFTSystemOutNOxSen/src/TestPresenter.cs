@@ -11,11 +11,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
     using Torlalor.INSITE.CNL.Errors;
     using Torlalor.INSITE.CNL.Events;
     using Torlalor.INSITE.CNL.Localization;
-#if NOXSENSOR_LEFT_OUT // the task pool of another framework, which no part has
     using Torlalor.INSITE.CNL.Services;
-#endif
-    using Torlalor.INSITE.CNL.Factory;
-    using System.Globalization;
     using Torlalor.INSITE.MessageLogger;
     using ADDINFACTORYAPILib;
 
@@ -67,7 +63,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <summary>
         /// To remember test status
         /// </summary>
-        private TestStatus currentTestStatus = TestStatus.Inactive;
+        private TestStatus currentTestStatus = TestStatus.Not_Started;
 
         /// <summary>
         /// Test Keys 
@@ -89,16 +85,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             : this()
         {
             this.testView = testView;
-
-            // The view's requests come to the presenter.
-            this.testView.SetModel += (sender, e) => this.SetModel(e.TestSetModel);
-            this.testView.Initialize += (sender, e) => this.Init(e.RegKeyPath, e.ErrorDisplay, e.Kernel);
-            this.testView.LoadUIPage += (sender, e) => this.LoadUIPage();
-            this.testView.UnloadUIPage += (sender, e) => this.Unload();
-            this.testView.OnStartTest += new EventHandler(this.TestView_StartTest);
-            this.testView.OnStopTest += new EventHandler(this.TestView_StopTest);
-            this.testView.TestActiveRequested += new EventHandler<FuncArgs>(this.TestView_TestActiveRequested);
-            this.testView.CanExitRequested += new EventHandler<FuncArgs>(this.TestView_CanExitRequested);
         }
 
         /// <summary>
@@ -115,7 +101,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         public void LoadUIPage()
         {
-#if NOXSENSOR_LEFT_OUT // the view and model members of another test (destination, test information, run status, key state, messages, pause/resume) exist in no part
             // The view's destination is localized with the control name as both the key and the
             // fallback, so an untranslated name still shows as is.
             this.testView.Destination = this.stringProvider.ApplyResources(this.testModel.StidevInformationValues.ControlName, this.testModel.StidevInformationValues.ControlName);
@@ -147,42 +132,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // and LoadUIPage dereferences it on its first line.
             this.testView.InitializeView(this.testModel.TestInformationValues, this.stringProvider, this.parameters);
             this.testView.SetInitialState();
-#else
-            // The monitor rows: one a monitor parameter.
-            this.CreateTestParameters();
-
-            // The model handlers are attached before the view is filled, so events the model
-            // raises while the view is set up already reach this presenter.
-            this.testModel.ErrorOccurred += new EventHandler<ErrorOccurredEventArgs>(this.TestModel_ErrorOccurred);
-            this.testModel.ErrorOccurredInOperation += new EventHandler<RunOperationEventArgs>(this.TestModel_RunStatusChanged);
-            this.testModel.MonitorUpdated += new EventHandler<MonitorUpdatedEventArgs>(this.TestModel_UpdateMonitorValue);
-            this.testModel.TestStatusUpdated += new EventHandler<TestStatusUpdatedEventArgs>(this.TestModel_ActivateTestButton);
-            this.testModel.TestStopped += new EventHandler(this.TestModel_TestStopped);
-
-            this.testView.SaveClicked += new EventHandler<System.EventArgs>(this.TestView_SaveClicked);
-            this.testView.PrintClicked += new EventHandler<System.EventArgs>(this.TestView_PrintClicked);
-            this.testView.PrintPreviewClicked += new EventHandler<System.EventArgs>(this.TestView_PrintPreviewClicked);
-
-            try
-            {
-                this.testView.SetMonitorGridRowCount(this.parameters.Count + 1);
-                this.testView.UpdateGridHeader(this.GetString(MessageIDs.ParameterText), this.GetString(MessageIDs.ValueText), this.GetString(MessageIDs.UnitText));
-                foreach (KeyValuePair<string, int> row in this.parameters)
-                {
-                    ParameterDisplayInfo displayInfo = this.testModel.GetParameterDisplayInfo(row.Key);
-                    this.testView.PopulateMonitorGrid(row.Value, displayInfo.DisplayName, displayInfo.DisplayUnit);
-                    this.testView.UpdateMonitorGridParameterValue(row.Value, this.DisplayValue(row.Key));
-                }
-
-                this.ShowResults();
-                this.currentTestStatus = this.testModel.CheckTestStatus();
-                this.testView.UpdateStatusArea(this.StatusText(this.currentTestStatus));
-            }
-            catch (Exception ex)
-            {
-                this.errorDisplay?.ShowError(ex);
-            }
-#endif
         }
 
         /// <summary>
@@ -190,7 +139,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         private void CreateTestParameters()
         {
-#if NOXSENSOR_LEFT_OUT // the parameter keys of another test (a DPF and engine speed/torque drive cycle), which no part has
             // A new map is built on every load. Dictionary.Add throws on a duplicate key, so each
             // ParameterKey may be listed only once.
             this.parameters = new Dictionary<string, int>();
@@ -248,14 +196,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             this.parameters.Add(ParameterKey.EngineTorqueSt4, 0);
             this.parameters.Add(ParameterKey.RequiredTimerLimitDPFForce, 0);
             this.parameters.Add(ParameterKey.RequiredTimerLimitCooling, 0);
-#else
-            // A row for each monitor parameter of the model, from row 1 (row 0 is the header).
-            this.parameters = new Dictionary<string, int>();
-            foreach (string parameter in this.testModel.SupportedMonitorParametersList)
-            {
-                this.parameters.Add(parameter, this.parameters.Count + 1);
-            }
-#endif
         }
 
         /// <summary>
@@ -266,32 +206,18 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="kernel">Kernel Object</param>
         public void Init(string regKeyPath, object errorDisplayValue, object kernel)
         {
-#if NOXSENSOR_LEFT_OUT // a string provider over a satellite resource library, which no part has; the texts are the part's Messages
             // The resource path is built from the folder of the executing assembly, so the
             // resource DLL has to sit beside this assembly.
             this.stringProvider = new LocalizedStringProvider(GetAssemblyDirectory() + @"\Torlalor.INSITE.AFTSOxSensorLaunchTest.resources.dll");
-#else
-            this.stringProvider = CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0)) as ILocalizedStringProvider;
-            this.stringProvider.StringTable = Messages.ResourceManager;
-#endif
 
             this.errorDisplayObject = errorDisplayValue;
 
-#if NOXSENSOR_LEFT_OUT // the task pool of another framework and a log-message area of its view, which no part has
             // Both services come from the root task pool; these fields are not read anywhere in
             // this class.
             this.eventPublisher = TaskPool.RootTaskPool.GetService<IEventPublisher>();
             this.errorDisplay = TaskPool.RootTaskPool.GetService<IErrorDisplay>();
 
             this.testView.InitLogMessages(regKeyPath, this.stringProvider, kernel);
-#else
-            // The host's error display; the page's texts.
-            this.errorDisplay = errorDisplayValue as IErrorDisplay;
-            this.testView.SetTitle(this.GetString(MessageIDs.Title));
-            this.testView.SetSubtitle(this.GetString(MessageIDs.Subtitle));
-            this.testView.InitializeUI(this.GetString(MessageIDs.StatusHeader), this.GetString(MessageIDs.MonitorsHeader));
-            this.testView.DisplayInformationMessage(this.GetString(MessageIDs.Instructions), this.GetString(MessageIDs.InstructionsHeader));
-#endif
         }
 
         /// <summary>
@@ -301,15 +227,9 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="s">Test Status Updated Event Information </param>
         private void TestModel_ActivateTestButton(object o, TestStatusUpdatedEventArgs s)
         {
-#if NOXSENSOR_LEFT_OUT // the start button and pause/resume mode of another view, which no part has
             // A cyclic status update re-enables Start and turns the pause/resume mode off.
             this.testView.ActivateStartButton();
             this.testView.UsePauseResume = false;
-#else
-            // The status the ECM reports is shown and kept for the result summary.
-            this.currentTestStatus = s.Status;
-            this.testView.UpdateStatusArea(this.StatusText(s.Status));
-#endif
         }
 
         /// <summary>
@@ -318,7 +238,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         public void StartTest()
         {
             // To Start the Test
-            this.testModel.StartTest();
+            this.testModel.Start();
         }
 
         /// <summary>
@@ -327,7 +247,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         public void StopTest()
         {
             // To Stop the Test
-            this.testModel.StopTest();
+            this.testModel.Stop();
             this.LogSummaryReport();
         }
 
@@ -339,15 +259,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // Release Test Connection
             if (this.testModel != null)
             {
-#if NOXSENSOR_LEFT_OUT // the model is the page's helper, which the host unloads; here the presenter lets go of its events
                 this.testModel.Dispose();
-#else
-                this.testModel.ErrorOccurred -= new EventHandler<ErrorOccurredEventArgs>(this.TestModel_ErrorOccurred);
-                this.testModel.ErrorOccurredInOperation -= new EventHandler<RunOperationEventArgs>(this.TestModel_RunStatusChanged);
-                this.testModel.MonitorUpdated -= new EventHandler<MonitorUpdatedEventArgs>(this.TestModel_UpdateMonitorValue);
-                this.testModel.TestStatusUpdated -= new EventHandler<TestStatusUpdatedEventArgs>(this.TestModel_ActivateTestButton);
-                this.testModel.TestStopped -= new EventHandler(this.TestModel_TestStopped);
-#endif
             }
         }
 
@@ -358,7 +270,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="s">Error Occured Event Information</param>
         private void TestModel_ErrorOccurred(object o, ErrorOccurredEventArgs s)
         {
-#if NOXSENSOR_LEFT_OUT // the operation-event errors, log area and messages of another view, which no part has
             // An EventTrackingError raises MessageOccurred here, and the common path below raises
             // it again, so that case reports twice.
             if (s.Error is RunOperationEventError)
@@ -377,12 +288,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // Add log file entry and terminate the test for all the errors
             this.testView.AddLogMessage(this.stringProvider.GetString(TestError.OperationAborted.ToString()) + Environment.NewLine, MessageType.TestEvent);
             this.testView.MessageOccurred(o, new FuncArgs());
-#else
-            // The error is shown in the status area and on the error display.
-            string text = this.stringProvider.GetString(s.Error.ToString());
-            this.testView.UpdateStatusArea(text);
-            this.errorDisplay?.ShowError(text);
-#endif
         }
 
         /// <summary>
@@ -392,7 +297,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="s">Exception Information </param>
         private void TestModel_RunStatusChanged(object o, RunOperationEventArgs s)
         {
-#if NOXSENSOR_LEFT_OUT // written against the result codes, operation events, key state and BAS test manager of another test, which no part has
             TestError error = TestError.NoError;
 
             // A busy-state result is retried rather than reported, and error stays NoError, so the
@@ -489,14 +393,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 this.testModel.Message = Message.TestInProgressApplicationStatus;
                 this.testView.PerformAction(); // WI1032808 - Post Install Verification
             }
-#else
-            // The ECM did not run the operation: a busy ECM (invalid application state) is named.
-            string text = this.testModel.CurrentTestState == TestState.InvalidAppState
-                ? this.GetString(MessageIDs.WarningInvalidApplication)
-                : this.stringProvider.GetString(s.Error.ToString());
-            this.testView.UpdateStatusArea(text);
-            this.errorDisplay?.ShowError(text);
-#endif
         }
 
         /// <summary>
@@ -506,7 +402,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="s">Monitor Updates Event Information </param>
         private void TestModel_UpdateMonitorValue(object o, MonitorUpdatedEventArgs s)
         {
-#if NOXSENSOR_LEFT_OUT // written against the BAS/DPF test states, key state and failure prompts of another test, which no part has
             // Check initial data values to accept or cancel operation.
             if (this.testModel.BasTestState == TestState.TestNotStarted)
             {
@@ -604,17 +499,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 
                     break;
             }
-#else
-            // The monitor row of the parameter shows its new value.
-            int row;
-            if (this.parameters != null && this.parameters.TryGetValue(s.ParameterId, out row))
-            {
-                this.testView.UpdateMonitorGridParameterValue(row, s.Value ?? this.GetString(MessageIDs.NA_Text));
-            }
-#endif
         }
 
-#if NOXSENSOR_LEFT_OUT // handlers of view events (test failure, messages, warnings) of another test, which no part has
         /// <summary>
         /// Called when the test fails
         /// </summary>
@@ -646,7 +532,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         private void TestView_LogWarningMessage(object o, FuncArgs s)
         {
         }
-#endif
 
         /// <summary>
         /// Event raised when Start Button is clicked
@@ -659,7 +544,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             this.isKeyOnEngineOffChecked = false;
 
             // Resetting this flag before Start makes each run evaluate its outcome afresh.
-            this.testModel.StartTest();
+            this.testModel.Start();
         }
 
         /// <summary>
@@ -669,12 +554,11 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="s">Events Args</param>
         private void TestView_StopTest(object o, System.EventArgs s)
         {
-            this.testModel.StopTest();
+            this.testModel.Stop();
             // A stop always writes the automatic summary report right after the model stops.
             LogSummaryReport();
         }
 
-#if NOXSENSOR_LEFT_OUT // pause, resume and DPF check of another test, whose model members no part has
         /// <summary>
         /// This method is used to to update the pause screen with the
         /// correct information that pertains to the current point/state
@@ -760,7 +644,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         {
             this.testModel.PerformCheck();
         }
-#endif
 
         /// <summary>
         /// Report Save Clicked
@@ -775,15 +658,10 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 
             string testdateSpace = TestConstants.space;
 
-#if NOXSENSOR_LEFT_OUT // the channels of another test's results data source, which no part has
             // Channel 6, first value, gives the serial part of the file name.
             Channel ch6 = this.testView.GetDataSource().Channels[6];
 
             string SNobj = ch6.GetData(0).ToString();
-#else
-            // The serial number gives the serial part of the file name.
-            string SNobj = this.testModel.StidevInformationValues.SLNumber.ToString(CultureInfo.InvariantCulture);
-#endif
 
             string extensionText = TestConstants.FileExtension;
 
@@ -805,8 +683,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             DateTime today = DateTime.Today;
 
             // The date part uses the current culture's short date pattern, so its form depends on
-            // the machine's locale; its slashes, which a file name cannot hold, become hyphens.
-            testdate = today.GetDateTimeFormats('d')[0].Replace("/", stidevHyphen);
+            // the machine's locale.
+            testdate = today.GetDateTimeFormats('d')[0];
 
             string filePath;
 
@@ -858,7 +736,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             this.testView.PrintPreviewReport(myHeader, myInstallVerification, myTestRecord);
         }
 
-#if NOXSENSOR_LEFT_OUT // raised by a save button of another view that stops the test; here Stop writes the summary report
         /// <summary>
         /// RenderSummaryReport on Save button clicked
         /// </summary>
@@ -869,7 +746,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             this.testModel.Stop();
             LogSummaryReport();
         }
-#endif
 
         /// <summary>
         /// Write the Summary Report for save operation
@@ -877,7 +753,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>returns file content</returns>
         private string WriteSummaryReport()
         {
-#if NOXSENSOR_LEFT_OUT // written against the comments, statuses, footer and equipment id of another test's results data source, which no part has
             StringBuilder report = new StringBuilder();
 
             // There are four layouts: key-on/engine-off gives no test record; Failed gives no test
@@ -954,16 +829,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             }
 
             return report.ToString();
-#else
-            StringBuilder report = new StringBuilder();
-
-            // The header, the test's result and results, and the record of its monitors.
-            report.AppendLine(this.myHeader().ToString());
-            report.AppendLine(this.myInstallVerification().ToString());
-            report.AppendLine(this.myTestRecord().ToString());
-
-            return report.ToString();
-#endif
         }
 
         /// <summary>
@@ -982,13 +847,9 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 
             string testdateSpace = TestConstants.space;
 
-#if NOXSENSOR_LEFT_OUT // the channels of another test's results data source, which no part has
             Channel ch6 = this.testView.GetDataSource().Channels[6];
 
             string SNobj = ch6.GetData(0).ToString();
-#else
-            string SNobj = this.testModel.StidevInformationValues.SLNumber.ToString(CultureInfo.InvariantCulture);
-#endif
 
             uint uiOut;
 
@@ -1005,8 +866,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 
             DateTime today = DateTime.Today;
 
-            // A file name holds no slash: the date's become hyphens.
-            testdate = today.GetDateTimeFormats('d')[0].Replace("/", stidevHyphen);
+            testdate = today.GetDateTimeFormats('d')[0];
 
             reportName = fileText + stidevHyphen + this.testModel.StidevInformationValues.Stidev + stidevHyphen + SNobj + testdateSpace + "(" + testdate + ")" + extensionText;
 
@@ -1030,7 +890,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             
             // The .csv report is written only for a Passed test; the .txt copy below is always
             // written.
-            if (this.currentTestStatus == TestStatus.NOxSensorTestPass)
+            if (this.currentTestStatus == TestStatus.Passed)
             {
                 this.testView.SaveAutoReport(destinationPath, myReport);
             }            
@@ -1072,7 +932,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>Summary report</returns>
         private StringBuilder myTestRecord()
         {
-#if NOXSENSOR_LEFT_OUT // reads the fixed test-record rows 68 to 112 of another test's results grid
             StringBuilder tr = new StringBuilder();
 
             tr.AppendLine("               " + "TEST RECORD");
@@ -1125,23 +984,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             }
 
             return tr;
-#else
-            StringBuilder tr = new StringBuilder();
-
-            tr.AppendLine("               " + "TEST RECORD");
-
-            // The monitor parameters, a row each, as the ECM gives them now.
-            tr.AppendLine(string.Format("{0,-60}  {1,-20}  {2,-15}", this.GetString(MessageIDs.ParameterText), this.GetString(MessageIDs.ValueText), this.GetString(MessageIDs.UnitText)));
-
-            tr.AppendLine(Environment.NewLine);
-
-            foreach (string parameter in this.testModel.SupportedMonitorParametersList)
-            {
-                tr.AppendLine(this.ReportLine(parameter));
-            }
-
-            return tr;
-#endif
         }
 
         /// <summary>
@@ -1150,7 +992,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>Summary report</returns>
         private StringBuilder myInstallVerification()
         {
-#if NOXSENSOR_LEFT_OUT // reads the installation verification rows 0 to 67 of another test's results grid
             StringBuilder iv = new StringBuilder();
 
             iv.AppendLine("               " + "INSTALLATION VERIFICATION");
@@ -1205,24 +1046,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             }
 
             return iv;
-#else
-            StringBuilder iv = new StringBuilder();
-
-            // The test's status, then its results, a row each.
-            iv.AppendLine("               " + this.GetString(MessageIDs.StatusHeader) + ": " + this.StatusText(this.currentTestStatus));
-
-            iv.AppendLine(Environment.NewLine);
-
-            iv.AppendLine("               " + this.stringProvider.GetString("ResultsHeader"));
-            iv.AppendLine(string.Format("{0,-60}  {1,-20}  {2,-15}", this.GetString(MessageIDs.ParameterText), this.GetString(MessageIDs.ValueText), this.GetString(MessageIDs.UnitText)));
-
-            foreach (string parameter in this.testModel.SupportedOutputParametersList)
-            {
-                iv.AppendLine(this.ReportLine(parameter));
-            }
-
-            return iv;
-#endif
         }
 
         /// <summary>
@@ -1231,7 +1054,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>Header data</returns>
         private StringBuilder myHeader()
         {
-#if NOXSENSOR_LEFT_OUT // reads the header rows (kW rating, tester, equipment id) of another test's results grid
             StringBuilder hd = new StringBuilder();
 
             int serialno = this.testModel.StidevInformationValues.SLNumber;
@@ -1320,28 +1142,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             hd.AppendLine(data[12, 0] + ";  " + data[12, 1] + "                   " + data[12, 3] + Environment.NewLine);
 
             return hd;
-#else
-            StringBuilder hd = new StringBuilder();
-
-            StidevInformation information = this.testModel.StidevInformationValues;
-
-            DateTime now = DateTime.Now;
-
-            hd.AppendLine("               " + "After Treatment System Out NOx Sensor Test Record");
-
-            hd.AppendLine(Environment.NewLine);
-
-            // When and on which engine the test ran.
-            hd.AppendLine(string.Format("{0,-40}  {1}", this.GetString(MessageIDs.Date), now.ToShortDateString()));
-            hd.AppendLine(string.Format("{0,-40}  {1}", this.GetString(MessageIDs.Time), now.ToLongTimeString()));
-            hd.AppendLine(string.Format("{0,-40}  {1}", this.GetString(MessageIDs.CSSJobId), this.GetString(MessageIDs.NA_Text)));
-            hd.AppendLine(string.Format("{0,-40}  {1}", this.stringProvider.GetString("ECMCode"), information.Stidev ?? this.GetString(MessageIDs.NA_Text)));
-            hd.AppendLine(string.Format("{0,-40}  {1}", this.stringProvider.GetString("SerialNumber"), information.SLNumber.ToString("D4", CultureInfo.InvariantCulture)));
-            hd.AppendLine(string.Format("{0,-40}  {1}", this.stringProvider.GetString("EngineHours"), information.Hours == null ? this.GetString(MessageIDs.NA_Text) : ((double)information.Hours).ToString("F1", CultureInfo.InvariantCulture)));
-            hd.AppendLine(string.Format("{0,-40}  {1}", this.stringProvider.GetString("EngineDistance"), this.DisplayValue(TestTokens.TI_Vehicle_Trip_Engine_Distance) + " " + this.testModel.GetParameterDisplayInfo(TestTokens.TI_Vehicle_Trip_Engine_Distance).DisplayUnit));
-
-            return hd;
-#endif
         }
 
         /// <summary>
@@ -1365,82 +1165,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             // The value is converted from kW to horsepower with the factor 1.34102 and shown with
             // two decimals; for example 100 kW gives "134.10".
             return (int.Parse(kwobj.ToString()) * 1.34102).ToString("F");
-        }
-
-        /// <summary>
-        /// The ECM has ended the test, or it was stopped: its results are shown.
-        /// </summary>
-        /// <param name="o">Initates The Event</param>
-        /// <param name="s">Event Args</param>
-        private void TestModel_TestStopped(object o, System.EventArgs s)
-        {
-            this.ShowResults();
-        }
-
-        /// <summary>
-        /// The host asks whether the test runs.
-        /// </summary>
-        private void TestView_TestActiveRequested(object o, FuncArgs s)
-        {
-            s.RequestStatus = this.testModel != null && this.testModel.CurrentTestState == TestState.Running;
-        }
-
-        /// <summary>
-        /// The host asks whether the page can be left: not while the test runs.
-        /// </summary>
-        private void TestView_CanExitRequested(object o, FuncArgs s)
-        {
-            s.RequestStatus = this.testModel == null || this.testModel.CurrentTestState != TestState.Running;
-        }
-
-        /// <summary>
-        /// Shows the test's results (its output parameters) as the ECM gives them.
-        /// </summary>
-        private void ShowResults()
-        {
-            List<string> outputs = this.testModel.SupportedOutputParametersList;
-            this.testView.SetResultsGridRowCount(outputs.Count + 1);
-            for (int index = 0; index < outputs.Count; index++)
-            {
-                ParameterDisplayInfo displayInfo = this.testModel.GetParameterDisplayInfo(outputs[index]);
-                this.testView.PopulateResultsGrid(index + 1, displayInfo.DisplayName, this.DisplayValue(outputs[index]), displayInfo.DisplayUnit);
-            }
-        }
-
-        /// <summary>
-        /// A parameter's name, value and unit, as a row of the result summary report.
-        /// </summary>
-        private string ReportLine(string parameterId)
-        {
-            ParameterDisplayInfo displayInfo = this.testModel.GetParameterDisplayInfo(parameterId);
-            return string.Format("{0,-60}  {1,-20}  {2,-15}", displayInfo.DisplayName, this.DisplayValue(parameterId), displayInfo.DisplayUnit);
-        }
-
-        /// <summary>
-        /// A parameter's value as the ECM gives it; the N/A text when it cannot be read.
-        /// </summary>
-        private string DisplayValue(string parameterId)
-        {
-            return this.testModel.GetDisplayValue(parameterId) ?? this.GetString(MessageIDs.NA_Text);
-        }
-
-        /// <summary>
-        /// The text of a status the ECM reports, the message of the same name.
-        /// </summary>
-        private string StatusText(TestStatus status)
-        {
-            MessageIDs id;
-            return Enum.IsDefined(typeof(MessageIDs), status.ToString()) && Enum.TryParse(status.ToString(), out id)
-                ? this.GetString(id)
-                : this.stringProvider.GetString(status.ToString());
-        }
-
-        /// <summary>
-        /// The text of a message id.
-        /// </summary>
-        private string GetString(MessageIDs id)
-        {
-            return this.stringProvider.GetString(((int)id).ToString(CultureInfo.InvariantCulture));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <summary>
         /// Made in SetHelper; it joins itself to the page's events.
         /// </summary>
-        private TestPresenter presenter;
+        private AFTSystemOutNOxSensorTestPresenter presenter;
 
         /// <summary>
         /// The print preview of the result summary, while it is open.
@@ -71,7 +71,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         protected override void SetHelper(object pUnkHelper)
         {
-            this.presenter = new TestPresenter(this);
+            this.presenter = new AFTSystemOutNOxSensorTestPresenter(this);
             this.SetModel?.Invoke(this, new SetModelArgs(GetDocument<ITestModel>(pUnkHelper)));
         }
 

@@ -480,44 +480,6 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         StidevInformation StidevInformationValues { get; }
     }
 
-#if NOXSENSOR_LEFT_OUT // repeats ITestPresenter.cs, which is built (it also holds the view's event arguments)
-    /// <summary>
-    /// Represents the contract for the presenter in the NOx Sensor Test component.
-    /// </summary>
-    public interface ITestPresenter
-    {
-        /// <summary>
-        /// Starts test activity.
-        /// </summary>
-        void StartTest();
-
-        /// <summary>
-        /// Stops test activity.
-        /// </summary>
-        void StopTest();
-
-        /// <summary>
-        /// Initializes the Test component.
-        /// </summary>
-        /// <param name="regKeyPath">Registration key</param>
-        /// <param name="errorDisplayValue">error display value</param>
-        /// <param name="kernel">Kernel object</param>
-        void Init(string regKeyPath, object errorDisplayValue, object kernel);
-
-        /// <summary>
-        /// Loads UI Page.
-        /// </summary>
-        void LoadUIPage();
-
-        /// <summary>
-        /// Sets the NOx values read model
-        /// </summary>
-        void SetModel(ITestModel testModel);
-
-        /// <summary>
-        /// Unloads.
-        /// </summary>
-        void Unload();
-    }
-#endif
+    // ITestPresenter, the presenter's contract, is built once: in ITestPresenter.cs (the same members,
+    // beside the arguments of the view's events); its repeat that stood here is removed.
 }

@@ -48,11 +48,21 @@ namespace Torlalor.Tests
         private static void Click(Form page, string button)
         {
             ((Button)Find(page, button)).PerformClick();
-            Pump(500);
+        }
+
+        /// <summary>
+        /// Waits until the page shows the expected text (the ECM's status comes with its monitor),
+        /// then asserts it.
+        /// </summary>
+        private static void Shows(string expected, Func<string> shown)
+        {
+            PumpUntil(() => shown() == expected);
+            Assert.Equal(expected, shown());
         }
 
         private static string ErrorShown()
         {
+            PumpUntil(() => Application.OpenForms.OfType<ErrorDialog>().Any());
             ErrorDialog dialog = Application.OpenForms.OfType<ErrorDialog>().FirstOrDefault();
             string message = dialog?.Controls["lblMessage"].Text;
             dialog?.Close();
@@ -123,14 +133,13 @@ namespace Torlalor.Tests
                 device.DataManager.SetParameterValue(EngineSpeed, "0", null);
                 Click(page, "Start");
                 Assert.Equal(1, ControlRequests(device, Operation));
-                Assert.Equal("The test is active.", Status(page));
+                Shows("The test is active.", () => Status(page));
                 device.DataManager.SetParameterValue(16820174, "41", null);
-                Pump(2500);
-                Assert.Equal("41", Convert.ToString(monitors[1, 1]));
+                Shows("41", () => Convert.ToString(monitors[1, 1]));
 
                 Click(page, "Stop");
                 Assert.Equal(2, ControlRequests(device, Operation));
-                Assert.Equal("The test is not running.", Status(page));
+                Shows("The test is not running.", () => Status(page));
 
                 // The test did not pass: the summary is written as text only.
                 Assert.False(File.Exists(Path.Combine(folder, Report + ".csv")));
@@ -152,14 +161,13 @@ namespace Torlalor.Tests
             {
                 device.DataManager.SetParameterValue(EngineSpeed, "0", null);
                 Click(page, "Start");
-                Assert.Equal("The test is active.", Status(page));
+                Shows("The test is active.", () => Status(page));
 
                 // The ECM ends the test with its result; the results grid shows what it measured.
                 device.DataManager.SetParameterValue(16828164, "4", null);
                 device.DataManager.SetParameterValue(TestStatus, "9", null);
-                Pump(2500);
-                Assert.Equal("The NOx sensor passed the test.", Status(page));
-                Assert.Equal("4", Convert.ToString(Results(page)[1, 1]));
+                Shows("The NOx sensor passed the test.", () => Status(page));
+                Shows("4", () => Convert.ToString(Results(page)[1, 1]));
 
                 // Stop sends nothing to the ended test and writes the summary of the pass.
                 Click(page, "Stop");
@@ -177,14 +185,14 @@ namespace Torlalor.Tests
             {
                 // The sample engine runs (800 rpm): the ECM reports engine speed and ends the test.
                 Click(page, "Start");
-                Pump(1000);
                 Assert.Equal(1, ControlRequests(device, Operation));
+                PumpUntil(() => Status(page).StartsWith("The test was stopped: engine speed was detected."));
                 Assert.StartsWith("The test was stopped: engine speed was detected.", Status(page));
                 Click(page, "Stop");
                 Assert.Equal(1, ControlRequests(device, Operation));
 
                 connection.Disconnect(true);
-                Pump(300);
+                PumpUntil(() => !connection.IsConnected);
                 Click(page, "Start");
                 Assert.StartsWith("Check connection failed", ErrorShown());
                 Assert.StartsWith("Check connection failed", Status(page));
@@ -211,7 +219,6 @@ namespace Torlalor.Tests
                 Assert.Equal(printer.Text, File.ReadAllText(printer.OutputFile));
                 File.Delete(printer.OutputFile);
                 ((Button)Find(preview, "Close")).PerformClick();
-                Pump(200);
 
                 // Save Report suggests the summary's name; cancelled, nothing is saved.
                 Assert.Equal(Path.GetFileName(Report.Replace('\\', '/')) + ".csv", SaveAs(page, null));
