@@ -411,6 +411,30 @@ INSERT INTO Parameters VALUES (2293824, 1, 2293824, 'DEF_DOSER_PUMP_OVERRIDE_TES
 -- 0x0144nnnn.
 INSERT INTO Parameters VALUES (21233665, 1, 21233665, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (21233666, 1, 21233666, 'AFT_HYDROCARBON_DOSER_SYSTEM_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR fuel pump performance test (009): its status (a TestStatus number: 0 not running,
+-- 1 running, 29 active - engage the starter, 21 passed, 22 failed, others why it stopped), its log
+-- (the fuel supply pressure, kPa, and each pumping element's delivery, %), its two raw data logs
+-- (the ECM's counts) and its operation (0x00090002, known to the ECM by the test's name), which
+-- takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the test's
+-- name, in its range 0x0009nnnn.
+INSERT INTO Parameters VALUES (589825, 1, 589825, 'HPCR_FUEL_PUMP_PERF_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (589826, 1, 589826, 'HPCR_FUEL_PUMP_PERFORMANCE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590081, 1, 590081, 'HPCR_FUEL_PUMP_PERF_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 2000, 620, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590082, 1, 590082, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_1', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 98, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590083, 1, 590083, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 97, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590084, 1, 590084, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_3', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 99, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590085, 1, 590085, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_4', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 96, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590086, 1, 590086, 'HPCR_FUEL_PUMP_PERF_PUMPING_ELEMENT_5', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 98, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590337, 1, 590337, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1520, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590338, 1, 590338, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1498, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590339, 1, 590339, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1533, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590340, 1, 590340, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_4', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1510, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590341, 1, 590341, 'HPCR_FUEL_PUMP_PERF_RAW_DATA1_5', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1527, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590593, 1, 590593, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 212, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590594, 1, 590594, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 208, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590595, 1, 590595, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 215, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590596, 1, 590596, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_4', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 210, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (590597, 1, 590597, 'HPCR_FUEL_PUMP_PERF_RAW_DATA2_5', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 209, NULL, NULL, 0);
 -- The aftertreatment particulate sensor regeneration (125): its status (a ParticulateSensorRegenStatus
 -- number: 0 inactive, 1 active, 2 engine stopped ... 6 low exhaust temperature) and its operation
 -- (0x01250003, known to the ECM by its name), which takes no argument. The part names no ids:
@@ -426,6 +450,26 @@ INSERT INTO Parameters VALUES (19202051, 1, 19202051, 'AFT_PM_SENSOR_REGEN', 1, 
 INSERT INTO Parameters VALUES (21561345, 1, 21561345, 'AFT_PM_SENSOR_REGEN_II_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (21561347, 1, 21561347, 'ECM_IDLE_WARMUP_TIME_2_INT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (21561348, 1, 21561348, 'AFT_PM_SENSOR_REGEN_II', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPCR injector setup (041): the ECM's injector code state (0 no injector codes, 1 7-digit, 2
+-- 9-digit codes) and the barcode (trim code) of each injector, by bank and position (the sample
+-- ECM is a V6: positions 1-3 of each bank; the feature reads positions 1-8 where the metadata has
+-- them). The feature 0x00410000 holds the barcodes, so an image's printout gives them. The part
+-- names no ids: they take its range 0x0041nnnn and carry the feature's name.
+INSERT INTO Parameters VALUES (4259841, 1, 4259841, 'HPCR_INJECTOR_CODE_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259857, 1, 4259857, 'HPCR_INJECTOR_CODE_BANK1_1', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259858, 1, 4259858, 'HPCR_INJECTOR_CODE_BANK1_2', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259859, 1, 4259859, 'HPCR_INJECTOR_CODE_BANK1_3', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259873, 1, 4259873, 'HPCR_INJECTOR_CODE_BANK2_1', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259874, 1, 4259874, 'HPCR_INJECTOR_CODE_BANK2_2', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4259875, 1, 4259875, 'HPCR_INJECTOR_CODE_BANK2_3', 3, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 999999999, 0, NULL, NULL, 0);
+INSERT INTO Features VALUES (4259840, 'HPCR Injector Setup', 4, 1);
+INSERT INTO SubFeatures VALUES (4259840, 4259840, 'Injector Barcodes');
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259857);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259858);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259859);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259873);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259874);
+INSERT INTO SubFeatureParameters VALUES (4259840, 4259875);
 -- The AFT particulate matter sensor regeneration test (098): its enable and user-selective tokens
 -- (1 enabled), its status (the test's TestStatus codes), the sensor regeneration (1 while it runs)
 -- and the test operation (161, known to the ECM by the test's name, as the code names none), which
@@ -435,6 +479,17 @@ INSERT INTO Parameters VALUES (16827153, 1, 16827153, 'AFT_CBP_MATTER_SENSOR_REG
 INSERT INTO Parameters VALUES (16827154, 1, 16827154, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16827155, 1, 16827155, 'AFT_CBP_MATTER_SENSOR_REGEN', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (161, 1, 161, 'AFT_CBP_MATTER_SENSOR_REGEN_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The HPFS (high priority fan) actuator override test (049): its enable token (1 enabled), the
+-- override status (0 inactive, 1 active, 2 engine speed too high), the fan speed and the override
+-- operation (0x00490006, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start or a new power mode, 1 stop) and the power mode the fan is commanded with
+-- (4784132, an enumeration: 0 off, 1 low, 2 medium, 3 high, defined by the configuration alone,
+-- 148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: they take the part's own and
+-- carry the test's name.
+INSERT INTO Parameters VALUES (4784129, 1, 4784129, 'HPFS_ACTUATOR_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784130, 1, 4784130, 'HPFS_ACTUATOR_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784133, 1, 4784133, 'HIGH_PRIORITY_FAN_SPEED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 3000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (4784134, 1, 4784134, 'HPFS_ACTUATOR_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 -- The aftertreatment SCD test (122): its operation (19005442, known to the ECM by the test's name),
 -- which takes the test state (16788037: 0 start, 1 stop). Its status (19005441, 0x01220001:
 -- inactive, recording, complete) is an enumeration, defined by the configuration alone
@@ -489,3 +544,145 @@ INSERT INTO Parameters VALUES (7405570, 1, 7405570, 'ENGINE_FUEL_SUPPLY_PUMP_OVE
 INSERT INTO Parameters VALUES (7405572, 1, 7405572, 'ENGINE_FUEL_SUPPLY_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7405573, 1, 7405573, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7405571, 1, 7405571, 'ENGINE_FUEL_SUPPLY_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The fuel metering valve injector override test (117): its status (a TestStatus number: 0 inactive,
+-- 1 active, 31/32/33 aborted for the engine, the fuel or the I2CM), the number of injectors, each
+-- injector's state (1 normal, 2 tool override) and its operation (0x01170003, known to the ECM by the
+-- test's name), which takes the test state (16788037: 0 start, 1 stop) and the injectors' states. The
+-- part names no ids: they carry the test's name, in its range 0x0117nnnn.
+INSERT INTO Parameters VALUES (18284545, 1, 18284545, 'FMV_INJECTOR_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284546, 1, 18284546, 'FMV_NUMBER_OF_INJECTORS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 6, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284547, 1, 18284547, 'FUEL_METERING_VALVE_INJECTOR_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284561, 1, 18284561, 'FMV_INJECTOR_1_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284562, 1, 18284562, 'FMV_INJECTOR_2_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284563, 1, 18284563, 'FMV_INJECTOR_3_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284564, 1, 18284564, 'FMV_INJECTOR_4_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284565, 1, 18284565, 'FMV_INJECTOR_5_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (18284566, 1, 18284566, 'FMV_INJECTOR_6_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+-- The engine priming pump override test (110): its enable and user-selectable tokens (1: the
+-- application lets the test run), status (a TestStatus number: 0 inactive, 1 active, 2 engine speed
+-- detected, 3 active fault, 13 battery voltage low), the parameters it monitors (fuel regulator
+-- intake pressure in kPa, the pump's current feedback capability, current in A (unit 17825808),
+-- duty cycle in %, state, test time remaining in s, commanded state, low battery voltage threshold
+-- in mV), the pump's requested state (0 off, 1 on) and its operation 209 (known to the ECM by the
+-- test's name), which takes the test state (16788037: 0 start, 1 stop) and the requested state.
+INSERT INTO Parameters VALUES (16830527, 1, 16830527, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830397, 1, 16830397, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830511, 1, 16830511, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16794132, 1, 16794132, 'FUEL_REGULATOR_INTAKE_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830396, 1, 16830396, 'ENGINE_PRIMING_PUMP_CURRENT_FEEDBACK_CAPABILITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830494, 1, 16830494, 'ENGINE_PRIMING_PUMP_CURRENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '17825808', 0, 50, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830509, 1, 16830509, 'ENGINE_PRIMING_PUMP_DUTY_CYCLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830540, 1, 16830540, 'ENGINE_PRIMING_PUMP_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830517, 1, 16830517, 'ENGINE_PRIMING_PUMP_TEST_TIME_REMAINING', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830538, 1, 16830538, 'ENGINE_PRIMING_PUMP_COMMANDED_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830539, 1, 16830539, 'ENGINE_PRIMING_PUMP_TEST_LOW_BATTERY_VOLTAGE_THRESHOLD', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 11500, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16830541, 1, 16830541, 'ENGINE_PRIMING_PUMP_STATE_REQUESTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (209, 1, 209, 'ENGINE_PRIMING_PUMP_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The fuel injector reset (058): the capability word of the reset feature (bit 12 set: supported;
+-- read by its name, in the part's range 0x0058nnnn as the code names no id), the number of
+-- cylinders, the reset's enable (1 arms it, then each injector's position; 0 names no injector), its
+-- start/stop command (1 arm, 3 reset) and the operation response the reset asks for.
+INSERT INTO Parameters VALUES (5767169, 1, 5767169, 'IFS:Features.16824632.Capability', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 2147483647, 4096, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824632, 1, 16824632, 'INJECTOR_RESET_ENABLE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 255, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16788878, 1, 16788878, 'CYLINDER_CUTOUT_TEST_NUMBER_OF_CYLINDERS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 6, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040441, 1, 1040441, 'INJECTOR_RESET_START_STOP', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1040454, 1, 1040454, 'INJECTOR_RESET_OPERATION_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+-- The fuel injector life reset (035): the number of injectors, the engine utilization (%), each
+-- injector's runtime (h, unit 3473409) and life remaining (%), and the reset operation
+-- (0x00350004, known to the ECM by the feature's name), which takes the engine utilization and the
+-- fault code type (3473411, an enumeration: 0 disabled, 1 amber lamp, 2 red lamp, defined by the
+-- configuration alone, 148_ConfigMetadataCaching/data/Sample.pcfg). The part names no ids: they
+-- take its range 0x0035nnnn and carry the feature's name.
+INSERT INTO Parameters VALUES (3473409, 1, 3473409, 'FUEL_INJECTOR_LIFE_NUMBER_OF_INJECTORS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 6, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473410, 1, 3473410, 'FUEL_INJECTOR_LIFE_ENGINE_UTILIZATION', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 60, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473412, 1, 3473412, 'FUEL_INJECTOR_LIFE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473425, 1, 3473425, 'FUEL_INJECTOR_1_RUNTIME', 3, NULL, NULL, NULL, 32, 1, 0, 0, '3473409', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473426, 1, 3473426, 'FUEL_INJECTOR_2_RUNTIME', 3, NULL, NULL, NULL, 32, 1, 0, 0, '3473409', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473427, 1, 3473427, 'FUEL_INJECTOR_3_RUNTIME', 3, NULL, NULL, NULL, 32, 1, 0, 0, '3473409', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473428, 1, 3473428, 'FUEL_INJECTOR_4_RUNTIME', 3, NULL, NULL, NULL, 32, 1, 0, 0, '3473409', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473429, 1, 3473429, 'FUEL_INJECTOR_5_RUNTIME', 3, NULL, NULL, NULL, 32, 1, 0, 0, '3473409', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473430, 1, 3473430, 'FUEL_INJECTOR_6_RUNTIME', 3, NULL, NULL, NULL, 32, 1, 0, 0, '3473409', 0, 100000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473441, 1, 3473441, 'FUEL_INJECTOR_1_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473442, 1, 3473442, 'FUEL_INJECTOR_2_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473443, 1, 3473443, 'FUEL_INJECTOR_3_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473444, 1, 3473444, 'FUEL_INJECTOR_4_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473445, 1, 3473445, 'FUEL_INJECTOR_5_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3473446, 1, 3473446, 'FUEL_INJECTOR_6_LIFE_REMAINING', 3, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 100, NULL, NULL, 0);
+-- The fuel injector control reset (133): its reset operation (213, named by the code; known to the
+-- ECM by the feature's name, as the code names none), which takes no argument.
+INSERT INTO Parameters VALUES (213, 1, 213, 'FUEL_INJECTOR_CONTROL_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- Battery pack isolation reset (107): the reset operation (0x01070001, known to the ECM by its
+-- name), which takes no argument. The add-in names no id, so it carries the feature's name.
+INSERT INTO Parameters VALUES (17235969, 1, 17235969, 'BATTERY_PACK_ISOLATION_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The single bank cutout test (002): its user-selectable and enable tokens (1 supported, enabled),
+-- its status (the test's status numbers; 65533 an invalid application state), the bank cut out
+-- (0 none, 1 bank A, 2 bank B), its max time (s), and the test operation (0x00020002, known to the
+-- ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop) and the target
+-- bank (0x00020001: 1 bank A, 2 bank B). The part names neither the operation's id nor the bank
+-- argument's: both are sample ids of its range.
+INSERT INTO Parameters VALUES (16824480, 1, 16824480, 'SINGLE_BANK_CUTOUT_TEST_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824478, 1, 16824478, 'SINGLE_BANK_CUTOUT_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824489, 1, 16824489, 'SINGLE_BANK_CUTOUT_TEST_STATUS', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824477, 1, 16824477, 'SINGLE_BANK_CUTOUT_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824491, 1, 16824491, 'SINGLE_BANK_CUTOUT_MAX_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1800, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (131073, 1, 131073, 'SINGLE_BANK_CUTOUT_TARGET_BANK', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (131074, 1, 131074, 'SINGLE_BANK_CUTOUT_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The knock count reset (091): the enables of the knock count, knock derate and heavy knock derate
+-- (HKD) count resets (1 enabled, 0 disabled), the cylinders of each bank (the counters the ECM keeps
+-- and those of the application), the knock count of each cylinder (bank A 0x009101nn, bank B
+-- 0x009102nn), the knock derate (%) of each bank, each bank's present and previous HKD counts and HDK
+-- flag (left 0x0091002n, right 0x0091003n, written to reset a bank), and the knock count and knock
+-- derate reset operations (0x00910041/2, known to the ECM by their names). The part names no ids:
+-- they carry the feature's names, in its range 0x0091nnnn.
+INSERT INTO Parameters VALUES (9502721, 1, 9502721, 'KNOCK_COUNT_RESET_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502722, 1, 9502722, 'KNOCK_DERATE_RESET_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502723, 1, 9502723, 'HEAVY_KNOCK_DERATE_COUNT_RESET_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502724, 1, 9502724, 'KNOCK_BANK_A_CYLINDER_COUNT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 4, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502725, 1, 9502725, 'KNOCK_BANK_B_CYLINDER_COUNT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 4, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502726, 1, 9502726, 'APPLICATION_CYLINDER_COUNT_BANK_A', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 4, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502727, 1, 9502727, 'APPLICATION_CYLINDER_COUNT_BANK_B', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 4, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502977, 1, 9502977, 'KNOCK_COUNT_BANK_A_CYLINDER_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502978, 1, 9502978, 'KNOCK_COUNT_BANK_A_CYLINDER_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502979, 1, 9502979, 'KNOCK_COUNT_BANK_A_CYLINDER_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502980, 1, 9502980, 'KNOCK_COUNT_BANK_A_CYLINDER_4', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9503233, 1, 9503233, 'KNOCK_COUNT_BANK_B_CYLINDER_1', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9503234, 1, 9503234, 'KNOCK_COUNT_BANK_B_CYLINDER_2', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9503235, 1, 9503235, 'KNOCK_COUNT_BANK_B_CYLINDER_3', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9503236, 1, 9503236, 'KNOCK_COUNT_BANK_B_CYLINDER_4', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502737, 1, 9502737, 'KNOCK_DERATE_BANK_A', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502738, 1, 9502738, 'KNOCK_DERATE_BANK_B', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502753, 1, 9502753, 'HEAVY_KNOCK_DERATE_COUNT_PRESENT_LEFT', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502754, 1, 9502754, 'HEAVY_KNOCK_DERATE_COUNT_PREVIOUS_LEFT', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502755, 1, 9502755, 'HEAVY_KNOCK_DERATE_FLAG_LEFT', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502769, 1, 9502769, 'HEAVY_KNOCK_DERATE_COUNT_PRESENT_RIGHT', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502770, 1, 9502770, 'HEAVY_KNOCK_DERATE_COUNT_PREVIOUS_RIGHT', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502771, 1, 9502771, 'HEAVY_KNOCK_DERATE_FLAG_RIGHT', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502785, 1, 9502785, 'KNOCK_COUNT_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9502786, 1, 9502786, 'KNOCK_DERATE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The fuel control valve test (135): its status (a TestStatusEnum number, an enumeration of the
+-- configuration: 0 inactive, 1 active, 6 engine speed detected, 10 fault conditions, 21 pass, 22
+-- fail), Battery Conservation (1 enabled), the fuel rail pressure (kPa) and the fuel control valve
+-- duty cycle (%) it monitors, and its operation (0x01350002, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the
+-- test's name, in its range 0x0135nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (20250625, 1, 20250625, 'FUEL_CONTROL_VALVE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250629, 1, 20250629, 'BATTERY_CONSERVATION_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250627, 1, 20250627, 'FUEL_RAIL_PRESSURE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11802', 0, 300000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250628, 1, 20250628, 'FUEL_CONTROL_VALVE_DUTY_CYCLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20250626, 1, 20250626, 'FUEL_CONTROL_VALVE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The cylinder bank cutout test (042): the bank selected for cutout (the cutout enable: 0 not
+-- configured, 1 or 2 the bank), the cylinder cutout test status (a TestStatus number: 0 inactive,
+-- 1 active), the deactivate cutout status (0 inactive, 1 active, 3 ECM faults), the mask override
+-- status (0 inactive, 1 active, 2 machine interlock, 3 ECM faults, 7 no engine speed), the mask
+-- override response (the cylinders cut out) and its operations 149 (thermal management
+-- deactivate) and 150 (cylinder cutout mask override), named by the code and known to the ECM by
+-- these names, which take the test state (16788037: 0 start, 1 stop) and the bank.
+INSERT INTO Parameters VALUES (16826928, 1, 16826928, 'CYLINDER_CUTOUT_TEST_ENABLE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826960, 1, 16826960, 'CYLINDER_CUTOUT_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826977, 1, 16826977, 'CYLINDER_CUTOUT_DEACTIVATE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826978, 1, 16826978, 'CYLINDER_CUTOUT_MASK_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826976, 1, 16826976, 'CYLINDER_CUTOUT_MASK_OVERRIDE_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (149, 1, 149, 'CYLINDER_CUTOUT_THERMAL_MANAGEMENT_DEACTIVATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (150, 1, 150, 'CYLINDER_CUTOUT_MASK_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

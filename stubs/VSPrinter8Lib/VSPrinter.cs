@@ -1,9 +1,10 @@
-// Stand-in for ComponentOne VSPrinter 8 (VSPrinter8Lib), the print and print-preview control
-// that cannot be had: it collects a document's paragraphs between StartDoc and EndDoc, shows the
-// document's text on its own surface when Preview is set, and, as no printer is reached here,
-// PrintDoc renders the document as text to a file (<temp folder>/VSPrinter/<DocName>.txt).
-// Only the members the add-in views call.
+// Stand-in for the VSPrinter print and print-preview control (VSPrinter8Lib, ComponentOne VSPrinter 8),
+// a third-party ActiveX control that cannot be had. It keeps a document's paragraphs as text between
+// StartDoc and EndDoc. As there is no printer, a printed document goes to the text file
+// <temp>/VSPrinter/<DocName>.txt: at EndDoc when Preview is off, or by PrintDoc; with Preview on the
+// document is shown on the control's own surface. Only the members the add-ins call.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -14,8 +15,8 @@ namespace VSPrinter8Lib
     /// <summary>A document of paragraphs, previewed on the control and printed to a file.</summary>
     public class VSPrinter : Control
     {
-        private readonly StringBuilder _document = new StringBuilder();
-        private bool _inDoc;
+        private readonly List<string> paragraphs = new List<string>();
+        private bool open;
 
         public VSPrinter()
         {
@@ -23,76 +24,85 @@ namespace VSPrinter8Lib
             BackColor = SystemColors.Window;
             ForeColor = SystemColors.WindowText;
             Font = new Font(FontFamily.GenericMonospace, 9F);
-            Preview = true;
-            DocName = "Document";
         }
 
-        /// <summary>Whether the document is shown on the control.</summary>
-        public bool Preview { get; set; }
-
-        /// <summary>The document's name; the printed file is named after it.</summary>
         public string DocName { get; set; }
 
-        /// <summary>The file the last PrintDoc wrote; null before.</summary>
+        /// <summary>When set, EndDoc keeps the document as a preview, shown on the control, instead of printing it.</summary>
+        public bool Preview { get; set; }
+
+        /// <summary>The file the document was last printed to; null before.</summary>
         public string OutputFile { get; private set; }
 
-        /// <summary>The document's text.</summary>
+        /// <summary>The document's text: its paragraphs, a line each.</summary>
         public override string Text
         {
-            get { return _document.ToString(); }
+            get
+            {
+                StringBuilder text = new StringBuilder();
+                foreach (string paragraph in paragraphs)
+                {
+                    text.AppendLine(paragraph);
+                }
+                return text.ToString();
+            }
             set { }
         }
 
-        /// <summary>Starts a new document; the previous one is dropped.</summary>
-        public void StartDoc()
-        {
-            _document.Clear();
-            _inDoc = true;
-            Invalidate();
-        }
-
-        /// <summary>Appends a paragraph to the document being made.</summary>
+        /// <summary>Adds a paragraph (a line) to the open document.</summary>
         public string Paragraph
         {
             set
             {
-                if (!_inDoc)
+                if (!open)
                 {
-                    StartDoc();
+                    throw new InvalidOperationException("No document is open: call StartDoc first.");
                 }
-                _document.AppendLine(value);
+                paragraphs.Add(value ?? string.Empty);
             }
         }
 
-        /// <summary>Ends the document and shows it.</summary>
+        public void StartDoc()
+        {
+            paragraphs.Clear();
+            open = true;
+            Invalidate();
+        }
+
+        /// <summary>Ends the document: printed to its file, or kept as a preview.</summary>
         public void EndDoc()
         {
-            _inDoc = false;
-            if (AutoSize)
+            open = false;
+            if (Preview)
             {
-                Size = GetPreferredSize(Size.Empty);
+                if (AutoSize)
+                {
+                    Size = GetPreferredSize(Size.Empty);
+                }
+                Invalidate();
+                return;
             }
-            Invalidate();
+            PrintDoc();
         }
 
         /// <summary>Prints the document: written as text to the printer's file.</summary>
         public void PrintDoc(bool showDialog = false)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "VSPrinter");
-            Directory.CreateDirectory(folder);
-            string name = DocName ?? "Document";
+            string name = string.IsNullOrEmpty(DocName) ? "Document" : DocName;
             foreach (char invalid in Path.GetInvalidFileNameChars())
             {
                 name = name.Replace(invalid, '_');
             }
+            string folder = Path.Combine(Path.GetTempPath(), "VSPrinter");
+            Directory.CreateDirectory(folder);
             OutputFile = Path.Combine(folder, name + ".txt");
-            File.WriteAllText(OutputFile, _document.ToString());
+            File.WriteAllLines(OutputFile, paragraphs, Encoding.UTF8);
         }
 
         /// <summary>The size of the whole document, for a preview that scrolls.</summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
-            Size text = TextRenderer.MeasureText(_document.ToString(), Font, Size.Empty, TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.NoPrefix);
+            Size text = TextRenderer.MeasureText(Text, Font, Size.Empty, TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.NoPrefix);
             return new Size(text.Width + 8, text.Height + 8);
         }
 
@@ -101,7 +111,7 @@ namespace VSPrinter8Lib
             base.OnPaint(e);
             if (Preview)
             {
-                TextRenderer.DrawText(e.Graphics, _document.ToString(), Font, new Rectangle(4, 4, Math.Max(0, Width - 8), Math.Max(0, Height - 8)),
+                TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(4, 4, Math.Max(0, Width - 8), Math.Max(0, Height - 8)),
                     ForeColor, TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.NoPrefix);
             }
         }
