@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 
@@ -320,6 +321,52 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// application closure is about to happen.
         /// </summary>
         event EventHandler<FuncArgs> CanExitRequested;
+
+        /// <summary>
+        /// Occurs when the user asks to save the result summary to a file of his choice.
+        /// </summary>
+        event EventHandler<System.EventArgs> SaveClicked;
+
+        /// <summary>
+        /// Occurs when the user (or the host) asks to print the result summary.
+        /// </summary>
+        event EventHandler<System.EventArgs> PrintClicked;
+
+        /// <summary>
+        /// Occurs when the user (or the host) asks for a print preview of the result summary.
+        /// </summary>
+        event EventHandler<System.EventArgs> PrintPreviewClicked;
+
+        /// <summary>
+        /// Sets the number of rows of the results grid (its header row included).
+        /// </summary>
+        void SetResultsGridRowCount(int rowCount);
+
+        /// <summary>
+        /// Shows a result of the test in the results grid.
+        /// </summary>
+        void PopulateResultsGrid(int row, string displayName, string value, string unit);
+
+        /// <summary>
+        /// Asks the user where to save the result summary, suggesting the given file name.
+        /// </summary>
+        /// <returns>The chosen path; null or empty when the user cancelled.</returns>
+        string SaveReportPath(string fileName);
+
+        /// <summary>
+        /// Saves the result summary, its header, results and test record, to the chosen file.
+        /// </summary>
+        void ReportOnSave(string filePath, StringBuilder header, StringBuilder installVerification, StringBuilder testRecord);
+
+        /// <summary>
+        /// Writes the automatic result summary report to the given file.
+        /// </summary>
+        void SaveAutoReport(string filePath, StringBuilder report);
+
+        /// <summary>
+        /// Shows the result summary in a print preview, from which it can be printed.
+        /// </summary>
+        void PrintPreviewReport(StringBuilder header, StringBuilder installVerification, StringBuilder testRecord);
     }
 
     /// <summary>
@@ -425,44 +472,14 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// </summary>
         /// <param name="TISId">TIS Id</param>
         bool IsTISEnabled(int TISId);
+
+        /// <summary>
+        /// Gets the details of the engine the test runs on, read from the ECM, for the result
+        /// summary report.
+        /// </summary>
+        StidevInformation StidevInformationValues { get; }
     }
 
-    /// <summary>
-    /// Represents the contract for the presenter in the NOx Sensor Test component.
-    /// </summary>
-    public interface ITestPresenter
-    {
-        /// <summary>
-        /// Starts test activity.
-        /// </summary>
-        void StartTest();
-
-        /// <summary>
-        /// Stops test activity.
-        /// </summary>
-        void StopTest();
-
-        /// <summary>
-        /// Initializes the Test component.
-        /// </summary>
-        /// <param name="regKeyPath">Registration key</param>
-        /// <param name="errorDisplayValue">error display value</param>
-        /// <param name="kernel">Kernel object</param>
-        void Init(string regKeyPath, object errorDisplayValue, object kernel);
-
-        /// <summary>
-        /// Loads UI Page.
-        /// </summary>
-        void LoadUIPage();
-
-        /// <summary>
-        /// Sets the NOx values read model
-        /// </summary>
-        void SetModel(ITestModel testModel);
-
-        /// <summary>
-        /// Unloads.
-        /// </summary>
-        void Unload();
-    }
+    // ITestPresenter, the presenter's contract, is built once: in ITestPresenter.cs (the same members,
+    // beside the arguments of the view's events); its repeat that stood here is removed.
 }
