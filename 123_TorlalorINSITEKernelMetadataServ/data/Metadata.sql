@@ -591,3 +591,25 @@ INSERT INTO Parameters VALUES (16824477, 1, 16824477, 'SINGLE_BANK_CUTOUT_STATUS
 INSERT INTO Parameters VALUES (16824491, 1, 16824491, 'SINGLE_BANK_CUTOUT_MAX_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 1800, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (131073, 1, 131073, 'SINGLE_BANK_CUTOUT_TARGET_BANK', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 1, 2, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (131074, 1, 131074, 'SINGLE_BANK_CUTOUT_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The exhaust throttle actuator test (136): its enable and user-selective tokens, its status (a
+-- TestStatusEnum number), the exhaust air throttle's position and commanded position (%) and the
+-- test operation (242, named by the code, known to the ECM by the test's name), which takes the
+-- test state (16788037: 0 start, 1 stop); the K2 requests the code names no ids for, with their
+-- parameters (sample only, the part's range 0x0136nnnn): the J1939 protocol mode and its mode, the
+-- service port unlock, the precondition check, and their results; the test's result and start
+-- answer, the test operation's outputs.
+INSERT INTO Parameters VALUES (16831898, 1, 16831898, 'ETA_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831869, 1, 16831869, 'ETA_TEST_USER_SELECTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16831899, 1, 16831899, 'ETA_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826136, 1, 16826136, 'EXHAUST_AIR_THROTTLE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826138, 1, 16826138, 'EXHAUST_AIR_THROTTLE_POSITION_COMMANDED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (242, 1, 242, 'EXHAUST_THROTTLE_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316161, 1, 20316161, 'ETA_PROTOCOL_MODE_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316162, 1, 20316162, 'ETA_PROTOCOL_MODE_RESULT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316163, 1, 20316163, 'ETA_SERVICE_PORT_UNLOCK_RESULT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316164, 1, 20316164, 'ETA_PRECONDITION_RESULT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316165, 1, 20316165, 'ETA_TEST_RESULT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316166, 1, 20316166, 'ETA_TEST_START_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316177, 1, 20316177, 'ETA_PROTOCOL_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316178, 1, 20316178, 'ETA_SERVICE_PORT_UNLOCK', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20316179, 1, 20316179, 'ETA_PRECONDITION_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -13,6 +13,10 @@ namespace Torlalor.INSITE.ExhaustThrottleActuatorTest
     /// </summary>
     internal static class MessageHandler
     {
+        // The compact message component over the test's texts, which hold the application
+        // message file's messages under their numbers.
+        private static readonly CompactMessageHandler messageHandler = new CompactMessageHandler(TestResources.ResourceManager);
+
         public static string GetMessageText(MessageIDs messageID)
         {
             return messageHandler.getMessage(assemblyMessageID(messageID));

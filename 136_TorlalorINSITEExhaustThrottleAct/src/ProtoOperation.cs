@@ -1,4 +1,3 @@
-using Torlalor.ECM.ServicesAPI;
 using Torlalor.INSITE.Unified.Factory;
 using Torlalor.K2.Automation.Common;
 using Torlalor.K2.Automation.Factory;
