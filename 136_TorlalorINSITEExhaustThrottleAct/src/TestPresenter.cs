@@ -385,7 +385,8 @@ namespace Torlalor.INSITE.ExhaustThrottleActuatorTest
         }
 
         /// <summary>
-        /// The page closes: a running test is stopped and the model is let go.
+        /// The page closes: the model is no longer listened to (the page shows nothing more), a
+        /// running test is stopped and the model is let go.
         /// </summary>
         private void CleanUpResources()
         {
@@ -393,15 +394,12 @@ namespace Torlalor.INSITE.ExhaustThrottleActuatorTest
             {
                 return;
             }
-            if (IsTestRunning())
-            {
-                _model.StopTest();
-            }
             _model.TestStatusUpdated -= OnStatusUpdated;
             _model.ErrorOccurred -= OnErrorOccurred;
             _model.ErrorOccurredInOperation -= OnRunOperationCompleted;
             _model.MonitorUpdated -= OnMonitorUpdated;
             _model.TestStopped -= OnQueryFunctionStateCompleted;
+            _model.StopTest();
             _model = null;
         }
 
