@@ -649,3 +649,13 @@ INSERT INTO Parameters VALUES (16826978, 1, 16826978, 'CYLINDER_CUTOUT_MASK_OVER
 INSERT INTO Parameters VALUES (16826976, 1, 16826976, 'CYLINDER_CUTOUT_MASK_OVERRIDE_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (149, 1, 149, 'CYLINDER_CUTOUT_THERMAL_MANAGEMENT_DEACTIVATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (150, 1, 150, 'CYLINDER_CUTOUT_MASK_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The VGT2 hysteresis test (019): its status (a TestStatus number: 0 inactive, 1 active, 2 passed,
+-- 3 failed, 4 error, 5-9 prohibited), the VGT2 actuator position commanded and measured (%) it
+-- monitors, and its operation (0x00190002, known to the ECM by the test's name), which takes the
+-- test state (16788037: 0 start, 1 stop). The part names no ids: they carry the test's name, in its
+-- range 0x0019nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (1638401, 1, 1638401, 'VGT2_HYSTERESIS_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1638404, 1, 1638404, 'VGT2_ACTUATOR_POSITION_COMMANDED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1638405, 1, 1638405, 'VGT2_ACTUATOR_POSITION_MEASURED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1638402, 1, 1638402, 'VGT2_HYSTERESIS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
