@@ -658,3 +658,12 @@ INSERT INTO Parameters VALUES (150, 1, 150, 'CYLINDER_CUTOUT_MASK_OVERRIDE', 1, 
 INSERT INTO Parameters VALUES (1114113, 1, 1114113, 'EXHAUST_THROTTLE_HYST_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1114114, 1, 1114114, 'EXHAUST_THROTTLE_SERVICE_HYSTERESIS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1114115, 1, 1114115, 'EXHAUST_THROTTLE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+
+-- The EGR delta pressure auto-zero test (092): its status (a TestStatus number: 0 inactive, 1 active,
+-- 6 engine speed detected, 10 fault conditions detected, 21 passed, 22 failed), the EGR delta
+-- pressure it monitors (kPa) and its operation (0x00920002, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the
+-- test's name, in its range 0x0092nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (9568257, 1, 9568257, 'EGR_DELTA_PRESSURE_AUTO_ZERO_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9568258, 1, 9568258, 'EGR_DELTA_PRESSURE_AUTO_ZERO_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9568259, 1, 9568259, 'EGR_DELTA_PRESSURE_AUTO_ZERO_MEASURED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '11802', -50, 50, 0, NULL, NULL, 0);
