@@ -726,3 +726,12 @@ INSERT INTO Parameters VALUES (1638401, 1, 1638401, 'VGT2_HYSTERESIS_TEST_STATUS
 INSERT INTO Parameters VALUES (1638404, 1, 1638404, 'VGT2_ACTUATOR_POSITION_COMMANDED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1638405, 1, 1638405, 'VGT2_ACTUATOR_POSITION_MEASURED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1638402, 1, 1638402, 'VGT2_HYSTERESIS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The EGR delta pressure auto-zero test (092): its status (a TestStatus number: 0 inactive, 1 active,
+-- 6 engine speed detected, 10 fault conditions detected, 21 passed, 22 failed), the EGR delta
+-- pressure it monitors (kPa) and its operation (0x00920002, known to the ECM by the test's name),
+-- which takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the
+-- test's name, in its range 0x0092nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (9568257, 1, 9568257, 'EGR_DELTA_PRESSURE_AUTO_ZERO_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9568258, 1, 9568258, 'EGR_DELTA_PRESSURE_AUTO_ZERO_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (9568259, 1, 9568259, 'EGR_DELTA_PRESSURE_AUTO_ZERO_MEASURED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '11802', -50, 50, 0, NULL, NULL, 0);
