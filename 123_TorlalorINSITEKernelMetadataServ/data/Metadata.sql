@@ -526,3 +526,13 @@ INSERT INTO Parameters VALUES (16824632, 1, 16824632, 'INJECTOR_RESET_ENABLE', 3
 INSERT INTO Parameters VALUES (16788878, 1, 16788878, 'CYLINDER_CUTOUT_TEST_NUMBER_OF_CYLINDERS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 16, 6, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1040441, 1, 1040441, 'INJECTOR_RESET_START_STOP', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1040454, 1, 1040454, 'INJECTOR_RESET_OPERATION_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+-- The fuel or timing system table reset (157): its enable and user-selectable tokens (1: the ECM
+-- lets the user reset the table), the replacement type (5 the fuel table, 6 the timing table) and the
+-- reset operation (91, known to the ECM by the feature's name), which takes the replacement type.
+-- Its feature status (16826041: inactive, active, engine speed detected, vehicle speed detected,
+-- component reset complete) is an enumeration, defined by the configuration alone
+-- (148_ConfigMetadataCaching/data/Sample.pcfg).
+INSERT INTO Parameters VALUES (16825060, 1, 16825060, 'FUEL_OR_TIMING_TABLE_RESET_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825075, 1, 16825075, 'FUEL_OR_TIMING_TABLE_RESET_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825802, 1, 16825802, 'FUEL_OR_TIMING_TABLE_REPLACEMENT_TYPE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 5, 6, 5, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (91, 1, 91, 'FUEL_OR_TIMING_SYSTEM_TABLE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using Torlalor.INSITE.MessageLogger;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 using ADDINFACTORYAPILib;
+using Torlalor.JALNOTEC.FuelOrTimingSystemTableReset;
 
 
 namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
@@ -52,6 +53,8 @@ namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
 
         private void OnErrorOccurredInOperation(Int32 error)
         {
+            EventHandler<RunOperationEventArgs> handler = errorOccurredInOperation;
+            if (handler != null) handler(this, new RunOperationEventArgs(error));
         }
 
         /// <summary>
@@ -65,7 +68,11 @@ namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
             ConManCommEvents_Worker.RegisterInterruptNotify(this);
             featureName = SFAPI.GetSoftwareFeatureName();
 
-            monitorManager = new MonitorManager(ECM);     
+            // The monitor manager of the feature's ECM: the helper's, over the kernel's monitor
+            // service of the connection, which the helper gives back when it unloads.
+            monitorManager = (IMonitorManager)GetSubSystem(typeof(IMonitorManager), CNL.Factory.SubSystemIDs.MonitorManager, new Version(1, 0), true);
+            // The page shows the feature status the ECM reports from the start.
+            StartMonitoring();
         }
 
         protected override void UnLoad()
@@ -85,6 +92,12 @@ namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
 
                 monitorManager.Dispose();
                 monitorManager = null;
+            }
+
+            if (marshal != null)
+            {
+                marshal.Dispose();
+                marshal = null;
             }
 
             englishResources = null;

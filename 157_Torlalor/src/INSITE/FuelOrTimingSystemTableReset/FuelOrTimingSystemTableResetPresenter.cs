@@ -4,10 +4,11 @@ using Torlalor.INSITE.CNL.Localization;
 using ADDINFACTORYAPILib;
 using ADDINFACTORYAPILib.Interfaces;
 using Torlalor.INSITE.CNL.Errors;
+using Torlalor.JALNOTEC.FuelOrTimingSystemTableReset;
 
 namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
 {
-    public class FuelOrTimingSystemTableResetPresenter : IFuelOrTimingSystemTableResetPresenter
+    public class FuelOrTimingSystemTableResetPresenter : IFuelOrTimingSystemTableResetPresenter, Torlalor.JALNOTEC.FuelOrTimingSystemTableReset.IFuelOrTimingSystemTableResetPresenter
     {
 
         #region Fields
@@ -20,11 +21,20 @@ namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
 
         #endregion //Fields
 
+        /// <summary>
+        /// The ECM the feature works on: its model's, the page's helper.
+        /// </summary>
+        private ECM ECM
+        {
+            get { return ((ECMPropertyPageHelper)_model).ECM; }
+        }
+
         #region Constructors
 
         public FuelOrTimingSystemTableResetPresenter(IFuelOrTimingSystemTableResetView featureView)
         {
             _view = featureView;
+            _view.ResetButtonClickedEvent += OnViewResetButtonClicked;
         }
 
         #endregion //Constructors
@@ -40,6 +50,7 @@ namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
 
             _model.MonitorUpdated += OnModelMonitorUpdated;
             _model.ErrorOccurredInOperation += OnModelErrorOccurredInOperation;
+            _model.ResetFailed += OnModelResetFailed;
 
             resources = SFAPI.GetParameter((int)ECMPropertyPageHelper.InjectedParameters.StringTableParameter);
 
@@ -53,6 +64,16 @@ namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
         #endregion SetModel
 
         #region Events
+
+        /// <summary>
+        /// The user chose a component (its table's number) and pressed Reset: the page waits while
+        /// the model resets the table on the ECM.
+        /// </summary>
+        private void OnViewResetButtonClicked(string type)
+        {
+            _view.EnableControl(false);
+            _model.PerformReset(GetResetType(type));
+        }
 
         private void OnModelErrorOccurredInOperation(object sender, RunOperationEventArgs e)
         {

@@ -1,3 +1,5 @@
+using Torlalor.JALNOTEC.FuelOrTimingSystemTableReset;
+
 namespace Torlalor.INSITE.FuelOrTimingSystemTableReset
 {
     public interface IFuelOrTimingSystemTableResetPresenter

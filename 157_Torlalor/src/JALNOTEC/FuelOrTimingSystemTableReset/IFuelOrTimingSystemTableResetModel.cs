@@ -1,4 +1,5 @@
 using System;
+using Torlalor.INSITE.FuelOrTimingSystemTableReset;
 
 namespace Torlalor.JALNOTEC.FuelOrTimingSystemTableReset
 {

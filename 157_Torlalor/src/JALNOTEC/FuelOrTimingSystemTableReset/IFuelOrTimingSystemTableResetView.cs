@@ -1,5 +1,6 @@
 using Torlalor.JALNOTEC.CNL.Errors;
 using System;
+using System.Windows.Forms;
 
 namespace Torlalor.JALNOTEC.FuelOrTimingSystemTableReset
 {
@@ -69,5 +70,27 @@ namespace Torlalor.JALNOTEC.FuelOrTimingSystemTableReset
         /// Event Called when Reset button is clicked
         /// </summary>
         event Action<string> ResetButtonClickedEvent;
+
+        /// <summary>
+        /// Shows a message to the user and gives back the answer
+        /// </summary>
+        /// <param name="message">Message to show</param>
+        /// <param name="title">Title of the message</param>
+        /// <param name="buttons">Buttons of the message</param>
+        /// <param name="icon">Icon of the message</param>
+        DialogResult questionPopUp(string message, string title, MessageBoxButtons buttons, MessageBoxIcon icon);
+
+        /// <summary>
+        /// Lets the user choose a component and reset, or not
+        /// </summary>
+        /// <param name="enable">Whether the user may reset</param>
+        void EnableControl(bool enable);
+
+        /// <summary>
+        /// Shows the value of a monitored parameter
+        /// </summary>
+        /// <param name="parameterId">Id of the parameter (its token)</param>
+        /// <param name="value">Value to show</param>
+        void UpdateParamValue(string parameterId, string value);
     }
 }

@@ -30,6 +30,18 @@ namespace Torlalor.JALNOTEC.FuelOrTimingSystemTableReset
         /// <summary>
         /// Indicates that the user has selected wrong replacement type
         /// </summary>
-        IncorrectReplacementType
+        IncorrectReplacementType,
+
+        /// <summary>
+        /// The INSITE page's reset of the fuel system table: the rail pressure sensor or the
+        /// pressure control valve was replaced
+        /// </summary>
+        FuelTable,
+
+        /// <summary>
+        /// The INSITE page's reset of the timing system table: the timing or the crank component
+        /// was replaced
+        /// </summary>
+        TimingTable
     }
 }
