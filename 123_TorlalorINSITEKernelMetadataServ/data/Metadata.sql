@@ -735,3 +735,13 @@ INSERT INTO Parameters VALUES (1638402, 1, 1638402, 'VGT2_HYSTERESIS_TEST', 1, N
 INSERT INTO Parameters VALUES (9568257, 1, 9568257, 'EGR_DELTA_PRESSURE_AUTO_ZERO_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (9568258, 1, 9568258, 'EGR_DELTA_PRESSURE_AUTO_ZERO_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (9568259, 1, 9568259, 'EGR_DELTA_PRESSURE_AUTO_ZERO_MEASURED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '11802', -50, 50, 0, NULL, NULL, 0);
+-- The fuel or timing system table reset (157): its enable and user-selectable tokens (1: the ECM
+-- lets the user reset the table), the replacement type (5 the fuel table, 6 the timing table) and the
+-- reset operation (91, known to the ECM by the feature's name), which takes the replacement type.
+-- Its feature status (16826041: inactive, active, engine speed detected, vehicle speed detected,
+-- component reset complete) is an enumeration, defined by the configuration alone
+-- (148_ConfigMetadataCaching/data/Sample.pcfg).
+INSERT INTO Parameters VALUES (16825060, 1, 16825060, 'FUEL_OR_TIMING_TABLE_RESET_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825075, 1, 16825075, 'FUEL_OR_TIMING_TABLE_RESET_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16825802, 1, 16825802, 'FUEL_OR_TIMING_TABLE_REPLACEMENT_TYPE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 5, 6, 5, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (91, 1, 91, 'FUEL_OR_TIMING_SYSTEM_TABLE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
