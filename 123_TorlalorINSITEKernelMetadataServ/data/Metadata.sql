@@ -649,3 +649,11 @@ INSERT INTO Parameters VALUES (16826978, 1, 16826978, 'CYLINDER_CUTOUT_MASK_OVER
 INSERT INTO Parameters VALUES (16826976, 1, 16826976, 'CYLINDER_CUTOUT_MASK_OVERRIDE_RESPONSE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (149, 1, 149, 'CYLINDER_CUTOUT_THERMAL_MANAGEMENT_DEACTIVATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (150, 1, 150, 'CYLINDER_CUTOUT_MASK_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The VGT hysteresis test (132): its enable (1 enabled), its status (0 inactive, 1 active, 2 passed,
+-- 3 failed, 4 error, 5-9 prohibited by the ECM, coolant temperature, engine speed, battery voltage or
+-- datalink faults; 65533 an invalid application state) and its operation 75 (named by the code;
+-- known to the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16824378, 1, 16824378, 'VGT_HYSTERESIS_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824380, 1, 16824380, 'VGT_HYSTERESIS_TEST_STATUS', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (75, 1, 75, 'VGT_HYSTERESIS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -132,8 +132,7 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// </summary>
     Boolean IECMTestPageOperation2.IsTestActive()
     {
-        // Always reports the test as active, even before StartTest is called.
-        return true;
+        return _testStatus == TestState.TEST_STATE_RUNNING;
     }
 
     /// <summary>
@@ -141,6 +140,7 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// </summary>
     void IECMTestPageOperation2.StartTest()
     {
+        StartTest();
     }
 
     /// <summary>
@@ -148,6 +148,7 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// </summary>
     void IECMTestPageOperation2.StopTest()
     {
+        StopTest();
     }
 
 	#endregion
@@ -229,6 +230,8 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
         this.FormClosing += ClosePageEvent;
         _Logic.ErrorOccurred += HandleErrorOccurredEvent;
         _Logic.TestStatusUpdated += HandleStatusUpdatedEvent;
+        _pIEventPublisher.Subscribe(this, EventIDs.EngineStopped, new EventHandler<TestEventArgs>((o, e) => HandleECMEventRaised(e)));
+        _Logic.CheckTestEnabled();
 	}
 
 	/// <summary>
@@ -236,6 +239,7 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
 	/// </summary>
 	protected override void UnLoad()
 	{
+        _pIEventPublisher.Unsubscribe(this, EventIDs.EngineStopped);
         base.UnLoad();
 	}
 
@@ -316,13 +320,11 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// <param name="s"></param>
     private void HandleErrorOccurredEvent(object o, ErrorOccurredEventArgs s)
     {
-        // Errors raised on the UI thread fall through with no further handling.
-        if (this.InvokeRequired)
+        InvokeIfNecessary(() =>
         {
-            BeginInvoke(new EventHandler(delegate
-            {
-            }));
-        }
+            _tb_status.Text = _StringProvider.GetString(s.Error.ToString());
+            _pIErrorDisplay.ShowError(s.Error);
+        });
     }
 
     /// <summary>
@@ -332,6 +334,11 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// <param name="s"></param>
     private void HandleStatusUpdatedEvent(object o, TestStatusUpdatedEventArgs s)
     {
+        InvokeIfNecessary(() =>
+        {
+            _testStatus = s.Status == VGTHysteresisTestStatus.Active ? TestState.TEST_STATE_RUNNING : TestState.TEST_STATE_STOPPED;
+            _tb_status.Text = _StringProvider.GetString(s.Status.ToString());
+        });
     }
 
 	/// <summary>
@@ -349,6 +356,14 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// <param name="o"></param>
     private void HandleLogicFailure(bool o)
     {
+        InvokeIfNecessary(() =>
+        {
+            _isTestEnabled = !o;
+            if (o)
+            {
+                _tb_status.Text = _StringProvider.GetString("TestNotEnabled");
+            }
+        });
     }
     #endregion
 
@@ -369,6 +384,15 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// </summary>
     protected override void StartTest()
     {
+        if (!_isTestEnabled)
+        {
+            _tb_status.Text = _StringProvider.GetString("TestNotEnabled");
+            return;
+        }
+        if (_testStatus != TestState.TEST_STATE_RUNNING && _Logic.StartTest())
+        {
+            _testStatus = TestState.TEST_STATE_RUNNING;
+        }
     }
 
     /// <summary>
@@ -376,6 +400,10 @@ public sealed partial class VGTHysteresisTestPage : ECMTestPage, IHelpInformatio
     /// </summary>
     protected override void StopTest()
     {
+        if (_Logic.StopTest())
+        {
+            _testStatus = TestState.TEST_STATE_STOPPED;
+        }
     }
     #endregion
 	#endregion
