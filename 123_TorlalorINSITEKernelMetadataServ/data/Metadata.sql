@@ -745,3 +745,10 @@ INSERT INTO Parameters VALUES (16825060, 1, 16825060, 'FUEL_OR_TIMING_TABLE_RESE
 INSERT INTO Parameters VALUES (16825075, 1, 16825075, 'FUEL_OR_TIMING_TABLE_RESET_USER_SELECTABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16825802, 1, 16825802, 'FUEL_OR_TIMING_TABLE_REPLACEMENT_TYPE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 5, 6, 5, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (91, 1, 91, 'FUEL_OR_TIMING_SYSTEM_TABLE_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The VGT hysteresis test (132): its enable (1 enabled), its status (0 inactive, 1 active, 2 passed,
+-- 3 failed, 4 error, 5-9 prohibited by the ECM, coolant temperature, engine speed, battery voltage or
+-- datalink faults; 65533 an invalid application state) and its operation 75 (named by the code;
+-- known to the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop).
+INSERT INTO Parameters VALUES (16824378, 1, 16824378, 'VGT_HYSTERESIS_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16824380, 1, 16824380, 'VGT_HYSTERESIS_TEST_STATUS', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (75, 1, 75, 'VGT_HYSTERESIS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
