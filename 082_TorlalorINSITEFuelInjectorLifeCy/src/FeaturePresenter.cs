@@ -44,6 +44,7 @@ namespace Torlalor.INSITE.FuelInjectorLifeCycleMonitor
         public FeaturePresenter(IFeatureView featureView)
         {
             this.featureView = featureView;
+            featureView.Load += featureView_Load;
         }
         
         private string GetResourceString(object defaultString)
@@ -64,7 +65,11 @@ namespace Torlalor.INSITE.FuelInjectorLifeCycleMonitor
 
         private void featureView_Load(object sender, EventArgs e)
         {
-
+            // The grid's layout: module 30's engine hours since fitting, rated life, life used and
+            // life remaining (rows 0-3), the life cycles of injectors 1-4 (rows 5-8) and the life
+            // cycle limit (row 10), each with its value index in the group response.
+            mapping.Clear();
+            mapping.AddRange(new[] { (1, 0, 0), (2, 1, 1), (3, 2, 2), (4, 3, 3), (5, 4, 5), (6, 5, 6), (7, 6, 7), (8, 7, 8), (9, 8, 10) });
         }
 
         private void featureView_Initialized(object sender, InitArgs e)
@@ -249,7 +254,17 @@ namespace Torlalor.INSITE.FuelInjectorLifeCycleMonitor
         
         public string GetSpecialFeatureDataForTextPrint(object kernel, string connectionId, int moduleId)
         {
-        return string.Empty;
+            // The module's information as the page shows it: a line a parameter, its label, value
+            // and unit, under the module's description.
+            var information = this._retrieveInformationMethod(module[0]);
+            var lines = new List<string> { CommonFeatureUtils.ModuleDescription(true) };
+            foreach (var (param, idx, row) in mapping)
+            {
+                var index = idx;
+                var unit = FeatureCommons.GetUnitText(information.GetQuantityState(param));
+                lines.Add($"{information.GetQuantityLabel(information.GetCommand(param))}: {information.GetValueWODefault(ref index)} {unit}".TrimEnd());
+            }
+            return string.Join(SpecialFeatureFileLayout.LineBreak.ToString(), lines);
         }
         
         #endregion
