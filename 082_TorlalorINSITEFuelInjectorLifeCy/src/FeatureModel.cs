@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.InteropServices;
-using System.Threading;
 using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 using Torlalor.INSITE.CNL.SpecialFeatures.Views;
@@ -63,13 +62,18 @@ namespace Torlalor.INSITE.FuelInjectorLifeCycleMonitor
         }
 
         /// <summary>
-        /// Hands the module information read so far to the page once the caller's work is done
-        /// (posted to the caller's thread); the page shows one view type.
+        /// Hands the module information read so far to the page once the caller's work is done:
+        /// raised by a timer of the caller's (the page's) thread. The page shows one view type.
         /// </summary>
         public void eCMViewInitialized(string adapterId, string dataLinkId, eFeatureViewType viewType, int connectionId)
         {
-            SynchronizationContext context = SynchronizationContext.Current ?? new SynchronizationContext();
-            context.Post(state => ModuleListChanged?.Invoke(this, new ModelArgs(information, null)), null);
+            var ready = new System.Windows.Forms.Timer { Interval = 1 };
+            ready.Tick += (sender, e) =>
+            {
+                ready.Dispose();
+                ModuleListChanged?.Invoke(this, new ModelArgs(information, null));
+            };
+            ready.Start();
         }
 
         public void eCMViewUnInitialized()
