@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
+using ADDINFACTORYAPILib;
+using Torlalor.INSITE.Kernel.Api;
 using Torlalor.INSITE.Kernel.CommunicationServices;
 using Torlalor.INSITE.Kernel.ConnectionServices;
 using Torlalor.INSITE.Kernel.ConnectionServices.GTIS45;
@@ -28,7 +30,7 @@ namespace Torlalor.INSITE.Kernel.ECMServices
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("3422C155-E6D9-4A9B-88F1-A25D07BD380C")] // This value should not be changed.
     [ProgId("Torlalor.INSITE.Kernel.ECMServices.1")]
-    public class ECMServices : IECMServices, IECMServicesInternal
+    public class ECMServices : IECMServices, IECMServicesInternal, IAddInFactory
     {
         /// <summary>
         /// Null until Initialize runs, so every member that reads it throws a
@@ -220,6 +222,15 @@ namespace Torlalor.INSITE.Kernel.ECMServices
         public ECMServicesAPI.ISimulatorServices SimulatorServices
         {
             get { return m_ECMServicesHelper.SimulatorServices; }
+        }
+
+        /// <summary>
+        /// The object of a class of the product by its CLSID or ProgId, working on the kernel's
+        /// active connection.
+        /// </summary>
+        public object this[string classId]
+        {
+            get { return this.CreateManagedObject(classId); }
         }
         #endregion
 

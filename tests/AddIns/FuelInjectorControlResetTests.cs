@@ -17,8 +17,9 @@ namespace Torlalor.Tests
 {
     /// <summary>
     /// 133, fuel injector control reset: after its Yes/No confirmation the page's Reset runs the
-    /// ECM's operation 213 and reports the outcome; at the Basic tool level (also the level when the
-    /// shell names none, as the host example does) Reset is disabled.
+    /// ECM's operation 213 and reports the outcome (a success with the key-off message); at the
+    /// Basic tool level (also the level when the shell names none, as the host example does) Reset
+    /// is disabled.
     /// </summary>
     public class FuelInjectorControlResetTests
     {
@@ -52,6 +53,8 @@ namespace Torlalor.Tests
         /// <summary>
         /// Answers each notice the page shows with OK, as a user would: the one it shows as it
         /// loads comes before the host's Open returns, so it is answered from a thread of its own.
+        /// The ConMan worker's key-off message (titled with the product name) is answered and
+        /// counted apart.
         /// </summary>
         private sealed class Notices : IDisposable
         {
@@ -59,8 +62,11 @@ namespace Torlalor.Tests
 
             public int Answered;
 
+            public int KeyOffMessages;
+
             public Notices()
             {
+                string product = Application.ProductName;
                 new Thread(() =>
                 {
                     while (!stopped)
@@ -68,7 +74,7 @@ namespace Torlalor.Tests
                         Form notice = null;
                         try
                         {
-                            notice = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm" && form.Text == Title);
+                            notice = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm" && (form.Text == Title || form.Text == product));
                         }
                         catch (InvalidOperationException)
                         {
@@ -82,7 +88,14 @@ namespace Torlalor.Tests
                                 if (ok != null && notice.Visible)
                                 {
                                     ok.PerformClick();
-                                    Answered++;
+                                    if (notice.Text == Title)
+                                    {
+                                        Answered++;
+                                    }
+                                    else
+                                    {
+                                        KeyOffMessages++;
+                                    }
                                 }
                             });
                         }
@@ -149,6 +162,7 @@ namespace Torlalor.Tests
                         Assert.Equal(1, ControlRequests(device, Operation));
                         Assert.Equal("0", device.DataManager.GetStringParameterValue(Adaptation));
                         Assert.StartsWith("The fuel injector control reset is complete.", Status(page));
+                        Assert.Equal(1, notices.KeyOffMessages);
 
                         // The ECM adapts again; a second reset clears that too.
                         device.DataManager.SetParameterValue(Adaptation, "-7", null);
@@ -168,7 +182,7 @@ namespace Torlalor.Tests
         [Fact]
         public void AResetThatCannotReachTheEcmIsReportedAsFailed()
         {
-            using (new Notices())
+            using (var notices = new Notices())
             {
                 OnPage(ViewProgId, ModelProgId, (hostPage, device, hostConnection) =>
                 {
@@ -179,6 +193,7 @@ namespace Torlalor.Tests
                         connection.Disconnect(false);
                         Reset(page, "Yes");
                         Assert.Equal("The fuel injector control reset failed. Check the connection to the ECM and try again.", Status(page).Trim());
+                        Assert.Equal(0, notices.KeyOffMessages);
                         Assert.Equal(0, ControlRequests(device, Operation));
                         Assert.Equal("4", device.DataManager.GetStringParameterValue(Adaptation));
                     }

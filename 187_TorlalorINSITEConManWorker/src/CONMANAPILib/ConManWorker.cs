@@ -1,6 +1,7 @@
 namespace CONMANAPILib
 {
     using System;
+    using System.Globalization;
     using System.Runtime.InteropServices;
     using Torlalor.INSITE.CNL.SpecialFeatures;
     using Torlalor.INSITE.Kernel.Api;
@@ -16,7 +17,7 @@ namespace CONMANAPILib
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("052113AD-8285-4E41-83FA-66B61C7458DF")]
-    public class ConManWorker : ECMPropertyPageHelper
+    public class ConManWorker : ECMPropertyPageHelper, IConManWorker
     {
         /// <summary>
         /// The system reset operation (SYS_RESET).
@@ -38,6 +39,11 @@ namespace CONMANAPILib
         /// The aftertreatment SCR maintenance status the module reports (a FeatureStatus number).
         /// </summary>
         public const int AftScrMaintenanceStatusId = 0x00210001;
+
+        /// <summary>
+        /// The key-off message: the user turns the keyswitch off for the given seconds, then on.
+        /// </summary>
+        public const string KeyOffMessage = "Turn the keyswitch off for {0} seconds, then on again, to complete the reset.";
 
         /// <summary>
         /// No caller holds the datalink.
@@ -105,6 +111,15 @@ namespace CONMANAPILib
                 throw new InvalidOperationException("The module gave no AFT SCR maintenance status: " + status.LastReadStatus);
             }
             return status.RawValueAs<int>();
+        }
+
+        /// <summary>
+        /// Asks the user to turn the keyswitch off for the given number of seconds, then on again,
+        /// so that the module takes what was written.
+        /// </summary>
+        public void ShowKeyMessage(object varSrvcID)
+        {
+            ShowMessageBox(string.Format(CultureInfo.CurrentCulture, KeyOffMessage, varSrvcID));
         }
 
         private int Send(int operationId, IParameterValueGroup inputs)

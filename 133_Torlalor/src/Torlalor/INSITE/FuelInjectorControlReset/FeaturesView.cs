@@ -78,11 +78,7 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
         {
             try
             {
-                // A kernel that is not an IAddInFactory throws InvalidCastException, logged by the
-                // last catch.
                 addInFactory = (IAddInFactory)base.Kernel;
-                // A null lookup result makes the next call throw NullReferenceException, logged as
-                // a warning.
                 IConManWorker conManWorker = (IConManWorker)addInFactory["{052113AD-8285-4E41-83FA-66B61C7458DF}"];
                 conManWorker.ShowKeyMessage(30);
             }
