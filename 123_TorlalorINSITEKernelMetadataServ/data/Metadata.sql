@@ -767,3 +767,12 @@ INSERT INTO Parameters VALUES (8527366, 1, 8527366, 'FUEL_INJECTOR_LIFE_CYCLE_IN
 INSERT INTO Parameters VALUES (8527367, 1, 8527367, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_3_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527368, 1, 8527368, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_4_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527369, 1, 8527369, 'FUEL_INJECTOR_LIFE_CYCLE_LIMIT', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
+-- The turbocharger actuator compatibility feature (067): the actuator type the ECM detects and the
+-- actuator's position (%), which it monitors, and the calibration list it reads (the calibrated
+-- actuator type and the compatibility check enable). Whether the ECM blocks the actuator's rotation
+-- (0x00670001: not blocked, blocked) is an enumeration, defined by the configuration alone. The part
+-- names no ids: these are in its range 0x0067nnnn.
+INSERT INTO Parameters VALUES (6750210, 1, 6750210, 'TURBOCHARGER_ACTUATOR_TYPE_DETECTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (6750211, 1, 6750211, 'TURBOCHARGER_ACTUATOR_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (6750212, 1, 6750212, 'TURBOCHARGER_ACTUATOR_TYPE_CALIBRATED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (6750213, 1, 6750213, 'TCA_COMPATIBILITY_CHECK_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
