@@ -767,3 +767,13 @@ INSERT INTO Parameters VALUES (8527366, 1, 8527366, 'FUEL_INJECTOR_LIFE_CYCLE_IN
 INSERT INTO Parameters VALUES (8527367, 1, 8527367, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_3_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527368, 1, 8527368, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_4_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527369, 1, 8527369, 'FUEL_INJECTOR_LIFE_CYCLE_LIMIT', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
+
+-- The exhaust throttle auto-zero test (010): its status (a TestStatus number: 0 inactive, 1 active,
+-- 6 engine speed detected, 10 fault conditions detected, 13 battery voltage low, 21 passed, 22
+-- failed), the battery voltage it monitors (mV) and its operation (0x00100002, known to the ECM by
+-- the test's name), which takes the test state (16788037: 0 start, 1 stop). The part names no ids:
+-- they carry the test's name, in its range 0x0010nnnn. The engine speed (16782467) and exhaust
+-- throttle position (1114115) it monitors are 016's and 011's.
+INSERT INTO Parameters VALUES (1048577, 1, 1048577, 'EXHAUST_THROTTLE_AUTO_ZERO_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1048578, 1, 1048578, 'EXHAUST_THROTTLE_AUTO_ZERO_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (1048579, 1, 1048579, 'EXHAUST_THROTTLE_AUTO_ZERO_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
