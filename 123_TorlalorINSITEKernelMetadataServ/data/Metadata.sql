@@ -786,3 +786,14 @@ INSERT INTO Parameters VALUES (6750213, 1, 6750213, 'TCA_COMPATIBILITY_CHECK_ENA
 INSERT INTO Parameters VALUES (1048577, 1, 1048577, 'EXHAUST_THROTTLE_AUTO_ZERO_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1048578, 1, 1048578, 'EXHAUST_THROTTLE_AUTO_ZERO_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (1048579, 1, 1048579, 'EXHAUST_THROTTLE_AUTO_ZERO_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
+
+-- The intake throttle actuator test (066): its status (a TestStatusEnum number: 0 inactive, 1 active,
+-- 6 engine speed detected, 10 fault conditions detected, 13 battery voltage low, 21 passed, 22-24
+-- response-time, overshoot or stability failure), the intake throttle position (%) and battery
+-- voltage (mV) it monitors and its operation (0x00660002, known to the ECM by the test's name), which
+-- takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the test's
+-- name, in its range 0x0066nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (6684673, 1, 6684673, 'INTAKE_THROTTLE_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (6684674, 1, 6684674, 'INTAKE_THROTTLE_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (6684675, 1, 6684675, 'INTAKE_THROTTLE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (6684676, 1, 6684676, 'INTAKE_THROTTLE_ACTUATOR_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
