@@ -34,6 +34,12 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
         /// notified when test is stopped
         /// </summary>
         event EventHandler TestStopped;
+
+        /// <summary>
+        /// Notified when an operation the model ran has ended: None when the ECM took it, else why
+        /// it did not
+        /// </summary>
+        event EventHandler<RunOperationEventArgs> RunActionCompleted;
         #endregion
 
         #region Properties
@@ -46,6 +52,26 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
         /// represents the current state of the test
         /// </summary>
         TestState CurrentTestState { get; set; }
+
+        /// <summary>
+        /// the token that carries the test mode to the operation
+        /// </summary>
+        int TestModeToken { get; set; }
+
+        /// <summary>
+        /// the token that carries the test state (start, stop) to the operation
+        /// </summary>
+        int TestStateToken { get; set; }
+
+        /// <summary>
+        /// the update rate of the model's monitors
+        /// </summary>
+        int MonitorUpdateRate { get; set; }
+
+        /// <summary>
+        /// the mode the test runs in; null when no test runs
+        /// </summary>
+        TestMode? TestMode { get; set; }
         #endregion
 
         #region Methods
@@ -77,6 +103,32 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
         /// to check if tool is connected to simulator
         /// </summary>
         bool IsSimulatorConnection();
+
+        /// <summary>
+        /// Takes the operation the test runs
+        /// </summary>
+        /// <param name="operationId">the operation's id</param>
+        /// <param name="operationName">the operation's name (empty: known by its id)</param>
+        /// <param name="kernel">the kernel</param>
+        void Initialize(int operationId, string operationName, object kernel);
+
+        /// <summary>
+        /// Starts the test in the given mode
+        /// </summary>
+        /// <param name="testMode">selected test mode</param>
+        /// <returns>the state the test is in then</returns>
+        TestState GetTestState(TestMode testMode);
+
+        /// <summary>
+        /// Reads the given token from the ECM while the test runs and reports it
+        /// </summary>
+        /// <param name="token">the token's id</param>
+        void GetKeys(string token);
+
+        /// <summary>
+        /// Stops a running test
+        /// </summary>
+        void Stop();
         #endregion
     }
 }

@@ -111,6 +111,22 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
         /// Gets index of selected test mode
         /// </summary>
         int SelectedTestMode { get; }
+
+        /// <summary>
+        /// Gets the selected test mode (Unknown when none is selected)
+        /// </summary>
+        TestMode GetSelectedTestMode();
+
+        /// <summary>
+        /// Gets the text of a message by its key
+        /// </summary>
+        /// <param name="key">the message's key</param>
+        string GetSOPMessage(string key);
+
+        /// <summary>
+        /// Whether the view is disposed
+        /// </summary>
+        bool IsDisposed();
         #endregion
     }
 }

@@ -7,9 +7,10 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
         /// </summary>
         public const int MonitorUpdateRate = 0;
         /// <summary>
-        /// Used as the interval of the status polling timer.
+        /// Used as the interval of the status polling timer (a timer refuses 0 ms, which was set
+        /// here: a poll each second).
         /// </summary>
-        public const int MonitorPollingRate = 0; // ms
+        public const int MonitorPollingRate = 1000; // ms
 
         public const int OperationSuccess = 0;
         public const int InvalidApplicationState = 65533;

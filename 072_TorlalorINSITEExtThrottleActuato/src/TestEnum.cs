@@ -53,7 +53,12 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
         /// Unknown is 255, outside the defined range 0 to 6, so a byte read that matches no status
         /// still maps to a named member.
         /// </summary>
-        Unknown = 255
+        Unknown = 255,
+
+        /// <summary>
+        /// No status read yet: the presenter's own, outside the module's numbers.
+        /// </summary>
+        Created = -1
     }
 
     /// <summary>
@@ -72,7 +77,19 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
         /// StopOperationFailed sits in a separate range from the two read errors and must keep its
         /// own code.
         /// </summary>
-        StopOperationFailed = 15047
+        StopOperationFailed = 15047,
+
+        /// <summary>
+        /// The presenter's errors, numbered as the positions of their messages in its list.
+        /// NullTestModel shares 0 with None: the presenter reports a missing model itself, by its
+        /// message key, as no model can raise it.
+        /// </summary>
+        NullTestModel = 0,
+        InvalidApplicationState = 1,
+        UnknownTestFailure = 2,
+        OperationOccuredError = 3,
+        InvalidTestState = 4,
+        InvalidStatusUpdate = 5
     }
     /// <summary>
     /// Enum to begin operation input argument
@@ -113,7 +130,13 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
     public enum RunOperationEventError : int
     {
         /// Error got occured when starting operation
-        StartOperationFailed = 0
+        StartOperationFailed = 0,
+
+        /// The operation was refused for its input arguments
+        InvalidArgs = 1,
+
+        /// The operation ended without error
+        None = -1
     }
 
     /// <summary>

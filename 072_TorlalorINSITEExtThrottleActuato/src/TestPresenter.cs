@@ -41,9 +41,19 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
             this.testView = testView;
         }
 
+        /// <summary>
+        /// The model's precondition: true when the test may start; an application without the
+        /// test is said so, and a running test is not started again.
+        /// </summary>
         private bool ValidatePrecondition()
         {
-            return true;
+            TestState state = this.testModel.CheckPrecondition();
+            if (state == ExtThrottleActuatorInstallCalibrateTest.TestState.InvalidAppState)
+            {
+                this.TestState(state);
+            }
+
+            return state == ExtThrottleActuatorInstallCalibrateTest.TestState.PreCondition;
         }
 
         public void SetModel(ITestModel testModel)
@@ -51,12 +61,29 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
             this.testModel = testModel;
         }
 
+        /// <summary>
+        /// Shows the texts, the test modes to choose from and the status the ECM reports.
+        /// </summary>
         public void LoadUIPage()
         {
+            this.stringProvider.StringTable = TestResources.ResourceManager;
+            this.testView.SetTitle(this.Text(MessageIDs.Title));
+            this.testView.SetSubtitle(this.Text(MessageIDs.Subtitle));
+            this.testView.InitializeUI(this.Text(MessageIDs.StatusHeader), this.Text(MessageIDs.InputsHeader), this.Text(MessageIDs.TestModeHeader));
+            this.testView.PopulateTestModeDropDownList(new List<string> { this.Text(MessageIDs.InstallTestMode), this.Text(MessageIDs.CalibrateTestMode) });
+            if (this.testModel == null)
+            {
+                this.eventPublisher.FireConditionEvent((int)EventIDs.ErrorOccurred, this.exceptionMessages[(int)TestError.NullTestModel]);
+                return;
+            }
+
+            this.testView.UpdateStatusArea(this.StatusText(this.testModel.CheckTestStatus()));
+            this.CheckPrecondition();
         }
 
         public void CheckPrecondition()
         {
+            this.ValidatePrecondition();
         }
 
         /// <summary>
@@ -74,6 +101,8 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
 
             this._timer = new System.Timers.Timer();
             this._timer.Interval = TestConstants.MonitorPollingRate;
+            // The timer's handler was never attached, so the status was never polled.
+            this._timer.Elapsed += this.MonitorTimerStart;
             this.currentTestStatus = TestStatus.Created;
             // Order matters: handlers index this list by casting a TestError to int, so each
             // message must sit at the position of its TestError value.
@@ -89,9 +118,12 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
             };
         }
 
+        /// <summary>
+        /// The check before a start: the model's precondition.
+        /// </summary>
         private bool Checkltpg()
         {
-            return true;
+            return this.ValidatePrecondition();
         }
 
         public void StartTest()
@@ -123,7 +155,8 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
 
             // With no mode selected the status handler is never attached and the start button
             // stays enabled, but the error and completion handlers stay attached until StopTest.
-            if (selectedTestMode == null)
+            // An enum is never null: no mode selected is Unknown.
+            if (selectedTestMode == TestMode.Unknown)
             {
                 return;
             }
@@ -278,12 +311,87 @@ namespace Torlalor.INSITE.ExtThrottleActuatorInstallCalibrateTest
             return this.testView.GetSelectedTestMode();
         }
 
+        /// <summary>
+        /// A status the ECM reports, shown once; a status that ends the test (install or
+        /// calibration complete, fail, ECM prohibited, install required: with its pop-up) stops it.
+        /// </summary>
         private void TestStatusUpdatedService(TestStatus o)
         {
+            if (o == this.currentTestStatus)
+            {
+                return;
+            }
+
+            this.currentTestStatus = o;
+            this.testView.UpdateStatusArea(this.StatusText(o));
+            switch (o)
+            {
+                case TestStatus.InstallRequired:
+                    this.testView.DisplayInstallRequired(this.Text(MessageIDs.InstallPopUp), this.Text(MessageIDs.PopUpHeader));
+                    this.StopTest();
+                    break;
+                case TestStatus.InstallComplete:
+                case TestStatus.CalibrationComplete:
+                case TestStatus.Fail:
+                case TestStatus.ECMProhibited:
+                    this.StopTest();
+                    break;
+            }
         }
 
+        /// <summary>
+        /// The state the test is in after its start: a running test's status is polled (and read
+        /// at once); an application without the test or invalid arguments are said so.
+        /// </summary>
         private void TestState(TestState o)
         {
+            switch (o)
+            {
+                case ExtThrottleActuatorInstallCalibrateTest.TestState.Running:
+                    this._timer.Enabled = true;
+                    this.testModel.GetKeys(TestTokens.TestStatus);
+                    break;
+                case ExtThrottleActuatorInstallCalibrateTest.TestState.InvalidAppState:
+                    this.testView.UpdateStatusArea(this.Text(MessageIDs.InvalidAppState));
+                    break;
+                case ExtThrottleActuatorInstallCalibrateTest.TestState.InvalidArgs:
+                    this.testView.UpdateStatusArea(this.Text(MessageIDs.InvalidArgs));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The text of a message, by its number.
+        /// </summary>
+        private string Text(MessageIDs id)
+        {
+            return this.stringProvider.GetLocalizedString(((int)id).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// The text of a status; a status read from no test is the unknown failure.
+        /// </summary>
+        private string StatusText(TestStatus status)
+        {
+            switch (status)
+            {
+                case TestStatus.Inactive:
+                    return this.Text(MessageIDs.TestStop);
+                case TestStatus.Active:
+                    return this.Text(this.testModel.TestMode == TestMode.Calibrate ? MessageIDs.ActiveCalibrate : MessageIDs.ActiveInstall);
+                case TestStatus.InstallComplete:
+                    return this.Text(MessageIDs.InstallComplete);
+                case TestStatus.CalibrationComplete:
+                    return this.Text(MessageIDs.CalibrationComplete);
+                case TestStatus.InstallRequired:
+                    return this.Text(MessageIDs.InstallRequired);
+                case TestStatus.ECMProhibited:
+                    return this.Text(MessageIDs.ECMProhibited);
+                case TestStatus.Fail:
+                    return this.Text(MessageIDs.Fail);
+                default:
+                    return this.exceptionMessages[(int)TestError.UnknownTestFailure];
+            }
         }
     }
 

@@ -767,3 +767,11 @@ INSERT INTO Parameters VALUES (8527366, 1, 8527366, 'FUEL_INJECTOR_LIFE_CYCLE_IN
 INSERT INTO Parameters VALUES (8527367, 1, 8527367, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_3_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527368, 1, 8527368, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_4_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527369, 1, 8527369, 'FUEL_INJECTOR_LIFE_CYCLE_LIMIT', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
+-- The external throttle actuator install/calibrate test (072): its status (16827830: 0 inactive,
+-- 1 active, 2 install complete, 3 fail, 4 ECM prohibited, 5 calibration complete, 6 install
+-- required), its test mode (16827833: 0 install, 1 calibrate) and its operation 195 (named by the
+-- code; known to the ECM by the test's name), which takes the test state (16788037: 0 start,
+-- 1 stop) and the mode.
+INSERT INTO Parameters VALUES (16827830, 1, 16827830, 'EXT_THROTTLE_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827833, 1, 16827833, 'EXT_THROTTLE_ACTUATOR_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (195, 1, 195, 'EXT_THROTTLE_ACTUATOR_INSTALL_CALIBRATE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
