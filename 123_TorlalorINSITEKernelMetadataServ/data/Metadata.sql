@@ -808,3 +808,11 @@ INSERT INTO Parameters VALUES (2686977, 1, 2686977, 'CHARGE_THROTTLE_ACTUATOR_TE
 INSERT INTO Parameters VALUES (2686978, 1, 2686978, 'CHARGE_THROTTLE_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2686979, 1, 2686979, 'CHARGE_THROTTLE_COMMANDED_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2686981, 1, 2686981, 'CHARGE_THROTTLE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+-- The external throttle actuator install/calibrate test (072): its status (16827830: 0 inactive,
+-- 1 active, 2 install complete, 3 fail, 4 ECM prohibited, 5 calibration complete, 6 install
+-- required), its test mode (16827833: 0 install, 1 calibrate) and its operation 195 (named by the
+-- code; known to the ECM by the test's name), which takes the test state (16788037: 0 start,
+-- 1 stop) and the mode.
+INSERT INTO Parameters VALUES (16827830, 1, 16827830, 'EXT_THROTTLE_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827833, 1, 16827833, 'EXT_THROTTLE_ACTUATOR_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (195, 1, 195, 'EXT_THROTTLE_ACTUATOR_INSTALL_CALIBRATE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
