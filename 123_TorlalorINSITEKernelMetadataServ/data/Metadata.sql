@@ -767,3 +767,15 @@ INSERT INTO Parameters VALUES (8527366, 1, 8527366, 'FUEL_INJECTOR_LIFE_CYCLE_IN
 INSERT INTO Parameters VALUES (8527367, 1, 8527367, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_3_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527368, 1, 8527368, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_4_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527369, 1, 8527369, 'FUEL_INJECTOR_LIFE_CYCLE_LIMIT', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
+-- The wastegate control valve override test (158, JALNOTEC): its status (a TestStatus number: 0
+-- inactive, 1 active, 2-4 prohibited by a fault code, the battery status or engine speed, 21 passed,
+-- 22-24 response, function or both failed), its operation (0x01580002, known to the ECM by the
+-- test's name), which takes the test state (16788037: 0 start, 1 stop), the wastegate control valve
+-- position it monitors (%) and the ECM's fault list (a fault code, 0 none, its count and whether it
+-- is active). The part names no ids: they carry the test's name, in its range 0x0158nnnn.
+INSERT INTO Parameters VALUES (22544385, 1, 22544385, 'WASTEGATE_CONTROL_VALVE_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (22544386, 1, 22544386, 'WASTEGATE_CONTROL_VALVE_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (22544387, 1, 22544387, 'WASTEGATE_CONTROL_VALVE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (22544388, 1, 22544388, 'WASTEGATE_CONTROL_VALVE_FAULT_CODE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (22544389, 1, 22544389, 'WASTEGATE_CONTROL_VALVE_FAULT_COUNT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (22544390, 1, 22544390, 'WASTEGATE_CONTROL_VALVE_FAULT_ACTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -1,0 +1,44 @@
+namespace Torlalor.JALNOTEC.WastegateControlValveOverrideTest
+{
+    /// <summary>
+    /// Fixed numbers and names of the test: the monitors' rates (ms), the operation and its
+    /// answers, the external file and its texts.
+    /// </summary>
+    internal static class TestConstants
+    {
+        public const int MonitorPollingRate = 0;
+
+        public const int MonitorUpdateRate = 1000;
+
+        public const int OperationSuccess = 0;
+
+        public const int InvalidApplicationState = 65533;
+
+        /// <summary>
+        /// The test operation (0x01580002); the contract names no id, so it carries the test's
+        /// name (WASTEGATE_CONTROL_VALVE_OVERRIDE_TEST).
+        /// </summary>
+        public const int OperationID = 22544386;
+
+        /// <summary>
+        /// The text of an active fault in ECMFaultInfo.FaultActive.
+        /// </summary>
+        public const string FaultActive = "1";
+
+        /// <summary>
+        /// The external file: under the application data folder, its name the prefix and the
+        /// time the test ended.
+        /// </summary>
+        public static readonly string[] ExportFolder = { "Torlalor_Inc", "CIC", "Export" };
+
+        public const string FilePrefix = "DT-WGCVO-";
+
+        public const string FileTimeFormat = "MM-dd-yyyy-HH-mm-ss";
+
+        public const string CSVFormat = ".csv";
+
+        public const string Comma = ",";
+
+        public const string ResourceBaseName = "Torlalor.JALNOTEC.WastegateControlValveOverrideTest.TestResources";
+    }
+}
