@@ -797,3 +797,14 @@ INSERT INTO Parameters VALUES (6684673, 1, 6684673, 'INTAKE_THROTTLE_ACTUATOR_TE
 INSERT INTO Parameters VALUES (6684674, 1, 6684674, 'INTAKE_THROTTLE_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (6684675, 1, 6684675, 'INTAKE_THROTTLE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (6684676, 1, 6684676, 'INTAKE_THROTTLE_ACTUATOR_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
+
+-- The compressor bypass valve test (129): its status (a TestStatus number: 0 inactive, 1 active,
+-- 6 engine speed detected, 10 fault conditions detected, 21 passed, 22 failed), the valve's position
+-- (%) and the compressor outlet pressure (kPa) it monitors and its operation (0x01290002, known to
+-- the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop). The part
+-- names no ids: they carry the test's name, in its range 0x0129nnnn. The engine speed (16782467) it
+-- monitors is 016's, Battery Conservation (20250629) 135's.
+INSERT INTO Parameters VALUES (19464193, 1, 19464193, 'COMPRESSOR_BYPASS_VALVE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19464194, 1, 19464194, 'COMPRESSOR_BYPASS_VALVE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19464195, 1, 19464195, 'COMPRESSOR_BYPASS_VALVE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19464196, 1, 19464196, 'COMPRESSOR_OUTLET_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 500, 0, NULL, NULL, 0);
