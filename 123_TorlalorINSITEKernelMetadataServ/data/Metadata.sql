@@ -828,3 +828,13 @@ INSERT INTO Parameters VALUES (22544387, 1, 22544387, 'WASTEGATE_CONTROL_VALVE_P
 INSERT INTO Parameters VALUES (22544388, 1, 22544388, 'WASTEGATE_CONTROL_VALVE_FAULT_CODE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (22544389, 1, 22544389, 'WASTEGATE_CONTROL_VALVE_FAULT_COUNT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (22544390, 1, 22544390, 'WASTEGATE_CONTROL_VALVE_FAULT_ACTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The compressor bypass valve test (129): its status (a TestStatus number: 0 inactive, 1 active,
+-- 6 engine speed detected, 10 fault conditions detected, 21 passed, 22 failed), the valve's position
+-- (%) and the compressor outlet pressure (kPa) it monitors and its operation (0x01290002, known to
+-- the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop). The part
+-- names no ids: they carry the test's name, in its range 0x0129nnnn. The engine speed (16782467) it
+-- monitors is 016's, Battery Conservation (20250629) 135's.
+INSERT INTO Parameters VALUES (19464193, 1, 19464193, 'COMPRESSOR_BYPASS_VALVE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19464194, 1, 19464194, 'COMPRESSOR_BYPASS_VALVE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19464195, 1, 19464195, 'COMPRESSOR_BYPASS_VALVE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19464196, 1, 19464196, 'COMPRESSOR_OUTLET_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 500, 0, NULL, NULL, 0);
