@@ -5,7 +5,7 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
     /// <summary>
     /// Interface to be implemented by the TestModel
     /// </summary>
-    public interface ITestModel
+    public partial interface ITestModel
     {
         /// <summary>
         /// Gets the state of the test.

@@ -17,7 +17,7 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
     /// <summary>
     /// Interface for Test View
     /// </summary>
-    public interface ITestView
+    public partial interface ITestView
     {
         /// <summary>
         /// Update status area

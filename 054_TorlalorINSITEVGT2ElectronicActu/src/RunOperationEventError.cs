@@ -9,6 +9,10 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
         /// The values are explicit, so reordering members leaves their numbers unchanged.
         /// </summary>
         StartOperationFailed = 0,
-        ReadOperationFailed = 1
+        ReadOperationFailed = 1,
+        /// <summary>
+        /// The operation ran (the presenter names it).
+        /// </summary>
+        Success = 2
     }
 }

@@ -15,6 +15,11 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
         /// </summary>
         FailedToReadParameterData = 48000,
         FailedToReadTestStatusEnum = 48001,
-        StopOperationFailed = 15047
+        StopOperationFailed = 15047,
+        /// <summary>
+        /// The kinds of an error the presenter hands to the error display.
+        /// </summary>
+        Critical = 48002,
+        Warning = 48003
     }
 }

@@ -11,6 +11,10 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
         NoTestSelected = 2,
         InstallSelected = 0,
         CalibrateSelected = 1,
+        /// <summary>
+        /// No procedure chosen yet (the presenter starts at it).
+        /// </summary>
+        Default = -1,
     }
 
     /// <summary>

@@ -8,6 +8,8 @@ using System.Text;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+// The message logger has a MessageBox of its own: the prompt is the Windows Forms one.
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
 {
@@ -260,8 +262,10 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
                 // the same timestamp, nothing is written.
                 if (!File.Exists(logFileName.ToString()))
                 {
-                    using (File.Create(logFileName.ToString()))
-                        testModel.WriteLogFile(logFileName.ToString());
+                    // The created file was held open while the model wrote it, so the write was
+                    // refused: it is closed first.
+                    File.Create(logFileName.ToString()).Dispose();
+                    testModel.WriteLogFile(logFileName.ToString());
                 }
 
                 // saving Log to XML file
@@ -408,6 +412,9 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
         /// </summary>
         private void UpdateData()
         {
+            // The serial number the logs are named by, and the status the ECM reports.
+            KnownParameters.SerialNumber = this.testModel.GetDisplayValue(TestTokens.EngineSerialNumber);
+            this.testView.UpdateStatusArea(this.StatusText(this.testModel.TestStatus));
         }
 
         /// <summary>

@@ -13,6 +13,10 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
         Running,
         Stopped,
         OperationFailed,
-        InvalidAppState
+        InvalidAppState,
+        /// <summary>
+        /// The step ended with a status the ECM reported (the presenter names it).
+        /// </summary>
+        Complete
     }
 }

@@ -16,6 +16,15 @@ namespace Torlalor.INSITE.VGT2ElectronicActuatorInstallAndCalibration
         ECMProhibited,
         CalibrationComplete,
         InstallRequired,
-        Unknown = 255
+        Unknown = 255,
+        /// <summary>
+        /// The page's own states of a step, which the presenter names: the step starts at Default,
+        /// Completed or Aborted ends it, Pause holds it. They follow Unknown so that the ECM's
+        /// numbers stay as they are.
+        /// </summary>
+        Pause,
+        Completed,
+        Aborted,
+        Default
     }
 }

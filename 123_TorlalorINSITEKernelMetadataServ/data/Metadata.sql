@@ -767,3 +767,14 @@ INSERT INTO Parameters VALUES (8527366, 1, 8527366, 'FUEL_INJECTOR_LIFE_CYCLE_IN
 INSERT INTO Parameters VALUES (8527367, 1, 8527367, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_3_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527368, 1, 8527368, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_4_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527369, 1, 8527369, 'FUEL_INJECTOR_LIFE_CYCLE_LIMIT', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
+
+-- The VGT2 electronic actuator install and calibration (054): its status (16832995, a TestStatus
+-- number: 0 inactive, 1 active, 2 installation complete, 3 failed, 4 ECM prohibits, 5 calibration
+-- complete, 6 installation required), the procedures the ECM supports (16832998: -1 none, 0 install,
+-- 1 calibrate, 2 both), the procedure the tool asks for (16832996: 0 install, 1 calibrate, 2 none:
+-- the test's start) and the test operation (285, known to the ECM by the test's name, as the code
+-- names the id only), which takes the test state (16788037: 0 start, 1 stop) and the procedure.
+INSERT INTO Parameters VALUES (16832995, 1, 16832995, 'VGT2_IAC_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832996, 1, 16832996, 'VGT2_IAC_TOOL_OPTION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832998, 1, 16832998, 'VGT2_IAC_SUPPORTED_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', -1, 2, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (285, 1, 285, 'VGT2_ELECTRONIC_ACTUATOR_INSTALL_CALIBRATION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
