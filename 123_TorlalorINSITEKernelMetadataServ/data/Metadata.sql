@@ -767,3 +767,13 @@ INSERT INTO Parameters VALUES (8527366, 1, 8527366, 'FUEL_INJECTOR_LIFE_CYCLE_IN
 INSERT INTO Parameters VALUES (8527367, 1, 8527367, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_3_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527368, 1, 8527368, 'FUEL_INJECTOR_LIFE_CYCLE_INJECTOR_4_CYCLES', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (8527369, 1, 8527369, 'FUEL_INJECTOR_LIFE_CYCLE_LIMIT', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 100000, 0, NULL, NULL, 0);
+
+-- The EGR valve actuator test (037): its status (a TestStatus number: 0 inactive, 1 active, 6 engine
+-- speed detected, 10 fault conditions detected, 13 battery voltage low, 21 pass, 22 response,
+-- 23 overshoot, 24 stability failed), the EGR valve position it monitors (%) and its operation
+-- (0x00370002, known to the ECM by the test's name), which takes the test state (16788037: 0 start,
+-- 1 stop). The part names no ids: they carry the test's name, in its range 0x0037nnnn. The engine
+-- speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (3604481, 1, 3604481, 'EGR_VALVE_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3604482, 1, 3604482, 'EGR_VALVE_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3604483, 1, 3604483, 'EGR_VALVE_ACTUATOR_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
