@@ -849,3 +849,13 @@ INSERT INTO Parameters VALUES (16832995, 1, 16832995, 'VGT2_IAC_TEST_STATUS', 1,
 INSERT INTO Parameters VALUES (16832996, 1, 16832996, 'VGT2_IAC_TOOL_OPTION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 2, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16832998, 1, 16832998, 'VGT2_IAC_SUPPORTED_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', -1, 2, 2, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (285, 1, 285, 'VGT2_ELECTRONIC_ACTUATOR_INSTALL_CALIBRATION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The EGR valve actuator test (037): its status (a TestStatus number: 0 inactive, 1 active, 6 engine
+-- speed detected, 10 fault conditions detected, 13 battery voltage low, 21 pass, 22 response,
+-- 23 overshoot, 24 stability failed), the EGR valve position it monitors (%) and its operation
+-- (0x00370002, known to the ECM by the test's name), which takes the test state (16788037: 0 start,
+-- 1 stop). The part names no ids: they carry the test's name, in its range 0x0037nnnn. The engine
+-- speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (3604481, 1, 3604481, 'EGR_VALVE_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3604482, 1, 3604482, 'EGR_VALVE_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3604483, 1, 3604483, 'EGR_VALVE_ACTUATOR_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
