@@ -776,3 +776,16 @@ INSERT INTO Parameters VALUES (6750210, 1, 6750210, 'TURBOCHARGER_ACTUATOR_TYPE_
 INSERT INTO Parameters VALUES (6750211, 1, 6750211, 'TURBOCHARGER_ACTUATOR_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (6750212, 1, 6750212, 'TURBOCHARGER_ACTUATOR_TYPE_CALIBRATED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (6750213, 1, 6750213, 'TCA_COMPATIBILITY_CHECK_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+-- The compressor bypass valve override test (124): its status (a TestStatus number), the valve's
+-- position as the ECM reports it and as the override commands it (ValvePosition numbers), the
+-- valve's fault (code, count, active 1) and the override's operation (128, named by the code; known
+-- to the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop) and the
+-- commanded position. The part names no other ids: they are in its range 0x0124nnnn. The ambient
+-- air temperature it monitors (16783439) is the ECM's.
+INSERT INTO Parameters VALUES (19136513, 1, 19136513, 'COMPRESSOR_BYPASS_VALVE_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19136514, 1, 19136514, 'COMPRESSOR_BYPASS_VALVE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 8, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19136515, 1, 19136515, 'COMPRESSOR_BYPASS_VALVE_POSITION_COMMAND', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 8, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19136516, 1, 19136516, 'COMPRESSOR_BYPASS_VALVE_FAULT_CODE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19136517, 1, 19136517, 'COMPRESSOR_BYPASS_VALVE_FAULT_COUNTS', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19136518, 1, 19136518, 'COMPRESSOR_BYPASS_VALVE_FAULT_ACTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (128, 1, 128, 'COMPRESSOR_BYPASS_VALVE_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -16,6 +16,8 @@ using Torlalor.INSITE.CNL.Common;
 using Torlalor.INSITE.CNL.Events;
 using System.Timers;
 using System.Globalization;
+// IKernel is the kernel's system interface; the file did not name its namespace.
+using Torlalor.INSITE.Kernel.SystemInterface.CNL;
 
 namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
 {
@@ -82,8 +84,9 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         }
         void ModelRunOperationRequested(object sender, RunOperationEventArgs e)
         {
-            // Only an ErrorCode of TestConstants.OperationSuccess (0) counts as success.
-            RunOperationEventError runOperationResponse = _testModel.RunTest(e.RunOperation);
+            // Only an ErrorCode of TestConstants.OperationSuccess (0) counts as success. (The answer
+            // was declared as the error enumeration, which has no ErrorCode.)
+            RunOperationEventArgs runOperationResponse = _testModel.RunTest(e.RunOperation);
 
             if (runOperationResponse.ErrorCode == TestConstants.OperationSuccess)
             {
@@ -233,16 +236,18 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         public void StartTest()
         {
             RunOperation runOperation = new RunOperation(RunOperation.StartTest);
-            // The result is not checked here, and the fault indicator is reset whether or not the
-            // start succeeds.
-            _testModel.RunTest(runOperation);
+            // The fault indicator is reset whether or not the start succeeds. (The start ran the
+            // operation past the handler that takes its answer, opens the valve and runs the
+            // monitor timer.)
+            ModelRunOperationRequested(this, new RunOperationEventArgs(runOperation));
             _testView.ResetECMFaultActive();
         }
 
         public void StopTest()
         {
             RunOperation runOperation = new RunOperation(RunOperation.StopTest);
-            _testModel.RunTest(runOperation);
+            // The stop, too, ran past the handler that resets the valve and stops the timer.
+            ModelRunOperationRequested(this, new RunOperationEventArgs(runOperation));
         }
 
         public void Unload()

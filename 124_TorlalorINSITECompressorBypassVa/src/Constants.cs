@@ -36,7 +36,7 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         /// <summary>
         /// Used as the monitor timer interval.
         /// </summary>
-        public const int MonitorUpdateRate = 0;         // in ms
+        public const int MonitorUpdateRate = 1000;      // in ms (it was 0, an interval the timer refuses)
         /// <summary>
         /// Compared against RunOperationEventError.ErrorCode.
         /// </summary>

@@ -59,7 +59,42 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         /// <summary>
         /// No option is selected.
         /// </summary>
-        NoValvePositionIsSelected = 3
+        NoValvePositionIsSelected = 3,
+
+        /// <summary>
+        /// The closed position, as the presenter names it.
+        /// </summary>
+        Close = Closed,
+
+        /// <summary>
+        /// The request is reset: no position is requested.
+        /// </summary>
+        Reset = NoValvePositionIsSelected,
+
+        /// <summary>
+        /// The ECM commands the valve (closed by the ECM).
+        /// </summary>
+        Command = 4,
+
+        /// <summary>
+        /// The ECM opened the valve for the compression brake.
+        /// </summary>
+        OpenForCompressionBrake = 5,
+
+        /// <summary>
+        /// The ECM opened the valve for a regeneration.
+        /// </summary>
+        OpenForECMRegen = 6,
+
+        /// <summary>
+        /// The ECM opened the valve for the engine's shutdown.
+        /// </summary>
+        OpenForShutdown = 7,
+
+        /// <summary>
+        /// The ECM opened the valve for the vehicle's launch.
+        /// </summary>
+        OpenForLaunch = 8
     }
 
     /// <summary>
@@ -73,9 +108,24 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         NotRunning = 0,
 
         /// <summary>
+        /// Test is idle (not running), as the presenter names it.
+        /// </summary>
+        Idle = NotRunning,
+
+        /// <summary>
         /// Test is Running.
         /// </summary>
         Running = 1,
+
+        /// <summary>
+        /// Test has completed.
+        /// </summary>
+        Completed = 2,
+
+        /// <summary>
+        /// Test has completed with an error.
+        /// </summary>
+        Failed = 4,
 
         /// <summary>
         /// When Vehicle speed is detected.

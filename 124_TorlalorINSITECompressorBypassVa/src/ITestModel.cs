@@ -22,6 +22,16 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         /// </summary>
         TestState CurrentTestState { get; set; }
 
+        /// <summary>
+        /// Gets the bypass valve's position as the ECM reports it.
+        /// </summary>
+        ValvePosition BypassValveState { get; }
+
+        /// <summary>
+        /// Gets the ambient air temperature's display value.
+        /// </summary>
+        string AmbientAirTemp { get; }
+
         #endregion
 
         #region Events
@@ -132,6 +142,13 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         /// </summary>
         /// <param name="stopMonitoring">If set to <c>true</c> [stop monitoring].</param>
         void StopMonitoring(bool stopMonitoring);
+
+        /// <summary>
+        /// Runs the override's operation: starts or stops the test.
+        /// </summary>
+        /// <param name="runOperation">The operation to run.</param>
+        /// <returns>The operation with its error code (TestConstants.OperationSuccess when it ran).</returns>
+        RunOperationEventArgs RunTest(RunOperation runOperation);
         #endregion
     }
 }
