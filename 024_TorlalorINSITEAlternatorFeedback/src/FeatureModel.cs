@@ -18,6 +18,12 @@ using OBDDMDTIDNO_COUNTERS = ECMSERVICESAPILib.OBDDMDTIDNOEnum;
 using Torlalor.INSITE.CNL.Help;
 using C1.Win.C1FlexGrid;
 using CONMANCLIENTATTRIBUTESLib;
+using Torlalor.INSITE.Kernel.DataServices;
+// The kernel's API and the connection manager's both name these: the monitor service is the
+// kernel's, the connections and their kinds are the connection manager's.
+using IMonitorService = Torlalor.INSITE.Kernel.ECMServicesAPI.IMonitorService;
+using IConnection = CONMANCLIENTATTRIBUTESLib.IConnection;
+using ConnectionType = CONMANCLIENTATTRIBUTESLib.ConnectionType;
 
 namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
 {
@@ -187,13 +193,26 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
         List<int> supportedList = new List<int>();
 
         private IMonitorService iMonitorService;
+
+        private readonly ServiceRegistry registry;
+
+        /// <summary>
+        /// A window of the thread that loaded the model (the page's): the monitor's values are
+        /// handed to that thread through it.
+        /// </summary>
+        private Control invoker;
+
+        private Operation runningOperation;
         #endregion
 
         #region "Public methods"
 
+        /// <summary>
+        /// Parameterless, so the host can create it by its ProgId.
+        /// </summary>
         public FeatureModel()
         {
-
+            registry = new ServiceRegistry(this);
         }
 
         #endregion
@@ -273,12 +292,29 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
 
         void RunOperationBegin()
         {
-            
+            runningOperation = EventLog.BeginOperation("ResetAlternatorFeedbackMonitorVer2Data");
         }
 
         void RunOperationEnded()
         {
-            
+            EventLog.CommitOperation(runningOperation);
+            runningOperation = null;
+        }
+
+        /// <summary>
+        /// The files that list the parameters of the AAPs the CSS helper component detected.
+        /// </summary>
+        private List<string> AapFiles
+        {
+            get
+            {
+                List<string> files = new List<string>();
+                foreach (IAapInfo aap in registry.GetService<ICSSHelperComponentContracts>().GetDetectedAAPs())
+                {
+                    files.Add(aap.FileName);
+                }
+                return files;
+            }
         }
 
         /// <summary>
@@ -326,6 +362,8 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
 
         protected override void Init(string regKeyPath) 
         {
+            invoker = new Control();
+            invoker.CreateControl();
             iDataService   = registry.GetService<IDataService>();
             iEcmServices   = registry.GetService<IECMServices>();
             iECMServicesOld = registry.GetService<ECMVEDV3>();
@@ -347,7 +385,18 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
 
         }
 
-        protected override void UnLoad() { }
+        protected override void UnLoad()
+        {
+            if (iMonitorService != null)
+            {
+                iMonitorService.DisplayValueUpdated -= OnDisplayValueUpdated;
+            }
+            registry.Release();
+            if (invoker != null)
+            {
+                invoker.Dispose();
+            }
+        }
 
         private int intsort(object x)
         {
@@ -360,9 +409,12 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
         }
 
 
+        /// <summary>
+        /// The parameter's unit in the configuration; null for one it does not define.
+        /// </summary>
         public string GetPCFGParameterUnit(int parameterId) 
         {
-            return "";
+            return iMetadataServices.GetPCFGParameterUnit(parameterId);
         }
 
         public bool IsSimulatorConnection()
@@ -397,11 +449,25 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
             get { return supportedList; }
         }
 
+        /// <summary>
+        /// Reads the supported parameters into the fault log and has the monitor service follow
+        /// them.
+        /// </summary>
         public void SetMonitorGrid()
         {
+            foreach (int parameterId in supportedList)
+            {
+                IParameter parameter = ReadParameter(parameterId);
+                if (parameter != null)
+                {
+                    UpdateParameterValue(parameterId, parameter.DisplayValue);
+                }
+                iMonitorService.AddParameter(parameterId, ModuleId, FeatureTokens.MonitorSamplingRate, TriggerType.Periodic);
+            }
         }
 
-        public ParameterDisplayInfo GetParameterDisplayInfo(string parameterId)
+        // IFeatureModel returns a nullable ParameterDisplayInfo; this one did not match it (CS0738).
+        public ParameterDisplayInfo? GetParameterDisplayInfo(string parameterId)
         {
             // A null parameterId throws ArgumentNullException. Non-numeric text throws
             // FormatException and out-of-range digits throw OverflowException.
@@ -424,9 +490,13 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
         }
 
 
+        /// <summary>
+        /// Starts the monitor service; each value it gives goes to the fault log and MonitorUpdated.
+        /// </summary>
         public void BeginMonitoring()
         {
-
+            iMonitorService.DisplayValueUpdated += OnDisplayValueUpdated;
+            iMonitorService.StartMonitoring();
         }
 
         public List<IParameter> GetFileParameters()
@@ -447,14 +517,32 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
             return parameters;
         }
 
+        /// <summary>
+        /// Reads the parameter from the ECM; null when it cannot be read (ErrorOccurred tells).
+        /// </summary>
         public IParameter ReadParameter(int parameterId)
         {
+            try
+            {
+                IParameter parameter = iDataService.ReadParameter(parameterId);
+                if (parameter.LastReadStatus == ECMServicesErrorCodes.NoError)
+                {
+                    return parameter;
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+            OnErrorOccurred(FeatureError.FailedToReadParameterData);
             return null;
         }
 
         /// <summary>
-        /// Selections 1 to 3 pick all, current or deactivated counters. Any other selection returns
-        /// -1; a recognised one returns 0.
+        /// Selections 1 to 3 pick all, current or deactivated counters, which the ECM's reset
+        /// operation clears. Any other selection returns -1 and sends nothing; a reset the ECM takes
+        /// returns 0, one it refuses its code and one that does not reach it -1 (both raise
+        /// ErrorOccurredInOperation).
         /// </summary>
         public int ResetAlternatorFeedbackMonitorVer2Data(int selection)
         {
@@ -480,7 +568,29 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
                     return -1;
             }
 
-            return 0;
+            RunOperationBegin();
+            try
+            {
+                IParameterValueGroup inputArgs = new ParameterValueGroup();
+                inputArgs.Add(FeatureTokens.ResetCountersSelection, function);
+                IGroup outParams;
+                int result = iDataService.ExecuteOperation(FeatureTokens.ResetCountersOperationId, inputArgs, out outParams);
+                if (result != 0)
+                {
+                    RunOperationStarted(RunOperationEventError.StartOperationFailed);
+                }
+                return result;
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+                RunOperationStarted(RunOperationEventError.StartOperationFailed);
+                return -1;
+            }
+            finally
+            {
+                RunOperationEnded();
+            }
         }
 
         public string GetExternalFileName()
@@ -541,8 +651,23 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
 
         #region -- Non-Interface Functions --
 
+        /// <summary>
+        /// A monitored value, handed to the page's thread: into the fault log, then MonitorUpdated.
+        /// </summary>
         private void OnDisplayValueUpdated(object sender, DisplayValueUpdatedEventArgs value)
         {
+            Control target = invoker;
+            if (target != null && target.IsHandleCreated && !target.IsDisposed)
+            {
+                target.BeginInvoke((MethodInvoker)delegate
+                {
+                    UpdateParameterValue(value.ParameterId, value.DisplayValue);
+                    if (MonitorUpdatedEvent != null)
+                    {
+                        MonitorUpdatedEvent(this, new MonitorUpdatedEventArgs(value.ParameterId, GetDisplayValue(value.ParameterId.ToString())));
+                    }
+                });
+            }
         }
 
 
@@ -552,9 +677,27 @@ namespace Torlalor.INSITE.AlternatorFeedbackMonitorVer2
             switch(id)
             {
                 case 31:
+                    frmAlternatorFeedbackMonitorVer2.faultLog.ARMVoltage = value;
                     break;
 
                 case 30:
+                    frmAlternatorFeedbackMonitorVer2.faultLog.FieldVoltage = value;
+                    break;
+
+                case 32:
+                    frmAlternatorFeedbackMonitorVer2.faultLog.CalculatedRegulatorVoltage = value;
+                    break;
+
+                case 33:
+                    frmAlternatorFeedbackMonitorVer2.faultLog.BatteryVoltage = value;
+                    break;
+
+                case 34:
+                    frmAlternatorFeedbackMonitorVer2.faultLog.CalculatedFieldCurrent = value;
+                    break;
+
+                case 20:
+                    frmAlternatorFeedbackMonitorVer2.faultLog.MeasuredFieldCurrent = value;
                     break;
             }
         }

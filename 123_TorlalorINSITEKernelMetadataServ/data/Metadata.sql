@@ -838,3 +838,15 @@ INSERT INTO Parameters VALUES (19464193, 1, 19464193, 'COMPRESSOR_BYPASS_VALVE_T
 INSERT INTO Parameters VALUES (19464194, 1, 19464194, 'COMPRESSOR_BYPASS_VALVE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (19464195, 1, 19464195, 'COMPRESSOR_BYPASS_VALVE_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (19464196, 1, 19464196, 'COMPRESSOR_OUTLET_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 500, 0, NULL, NULL, 0);
+-- The alternator feedback monitor v2 (024): the alternator's readings it shows, by the ids the code
+-- names (31 armature, 30 field, 32 calculated regulator and 33 battery voltage, V; 34 calculated and
+-- 20 measured field current, A), and its OBD DTID counter reset (0x00240001, known to the ECM by the
+-- feature's name), which takes the counters to clear (0x00240002: 0 all, 1 current, 2 deactivated).
+INSERT INTO Parameters VALUES (31, 1, 31, 'ALTERNATOR_ARMATURE_VOLTAGE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 64, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (30, 1, 30, 'ALTERNATOR_FIELD_VOLTAGE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 64, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (32, 1, 32, 'ALTERNATOR_CALCULATED_REGULATOR_VOLTAGE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 64, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (33, 1, 33, 'ALTERNATOR_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 64, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (34, 1, 34, 'ALTERNATOR_CALCULATED_FIELD_CURRENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '17825808', 0, 20, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (20, 1, 20, 'ALTERNATOR_MEASURED_FIELD_CURRENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '17825808', 0, 20, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2359297, 1, 2359297, 'OBD_DTID_COUNTERS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2359298, 1, 2359298, 'OBD_DTID_COUNTERS_SELECTION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
