@@ -77,5 +77,12 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 		/// Returns an untyped value that the view's SetTimeRemaingValue accepts as-is.
 		/// </summary>
 		object ReadTimeRemainingParameter(string parameterId);
+
+		/// <summary>
+		/// The display value of a parameter, by its id or name.
+		/// </summary>
+		string GetStringToken(string token);
+
+		void UnprotectMonitorUpdate();
 	}
 }

@@ -25,5 +25,10 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 		void TestCompleted();
 
 		void UpdateInstructionArea();
+
+		/// <summary>
+		/// A request of the page: Active starts the test, Idle stops it.
+		/// </summary>
+		void ProcessEvent(TestState testState);
 	}
 }

@@ -84,5 +84,26 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 		/// Rows must fall within the count set earlier by SetResultGridRowCount.
 		/// </summary>
 		void PopulateResultGrid(int row, string displayName, string result);
+
+		/// <summary>
+		/// The cylinders' rows of the monitor grid, with no values yet.
+		/// </summary>
+		void SetupCylinderLabels();
+
+		void UpdateCylinderLabels();
+
+		/// <summary>
+		/// Shows a cylinder's monitored value, given as the text NAME=VALUE.
+		/// </summary>
+		void UpdateCylinderLabels(Torlalor.INSITE.CNL.Common.ByteArray data);
+
+		void UpdateButtons();
+
+		/// <summary>
+		/// Shows the results, one a cylinder separated by commas; an empty text shows none.
+		/// </summary>
+		void UpdateTestResult(string results);
+
+		int GetCompressionLabelCount();
 	}
 }

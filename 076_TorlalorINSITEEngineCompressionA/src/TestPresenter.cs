@@ -9,6 +9,8 @@ using Torlalor.INSITE.CNL.Events;
 using Torlalor.INSITE.CNL.Localization;
 using Torlalor.INSITE.MessageLogger;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
+// Both the message logger and Windows Forms have a MessageBox: the presenter's is the dialog.
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 {
@@ -76,6 +78,25 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         public TestPresenter(ITestView testView)
         {
             this.testView = testView;
+
+            // The view's events went to no one: they are the presenter's calls.
+            testView.Initialize += this.Init;
+            testView.SetModel += this.SetModel;
+            testView.LoadUIPage += this.LoadUIPage;
+            testView.UnloadUIPage += this.Unload;
+            testView.UpdateInstructionArea += this.UpdateInstructionArea;
+            testView.OnStartTest += this.StartTest;
+            testView.OnStopTest += this.StopTest;
+            testView.TestActiveRequested += this.IsTestRunning;
+            testView.CanExitRequested += this.IsTestRunning;
+        }
+
+        /// <summary>
+        /// Whether the test runs on the ECM (the page cannot be left then).
+        /// </summary>
+        private bool IsTestRunning()
+        {
+            return this.testModel != null && this.testModel.CurrentTestState == TestState.Running;
         }
 
         #endregion Constructors
@@ -98,6 +119,27 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         public void SetModel(ITestModel testModel)
         {
             this.testModel = testModel;
+
+            // The model's events went to no handler: its status, errors and end reach them here.
+            testModel.TestStatusUpdated += (o, s) => TestPresenter.HandleErrorChange(this, s);
+            testModel.ErrorOccurred += (o, s) => TestPresenter.HandleCylinderChange(this, s);
+            testModel.ErrorOccurredInOperation += (o, s) => TestPresenter.HandleResultChange(this, s);
+            testModel.TestStopped += (o, s) => this.TestCompleted();
+        }
+
+        /// <summary>
+        /// A request of the page: Active starts the test, Idle stops it.
+        /// </summary>
+        public void ProcessEvent(TestState testState)
+        {
+            if (testState == TestState.Active)
+            {
+                this.StartTest();
+            }
+            else
+            {
+                this.StopTest();
+            }
         }
 
         /// <summary>
@@ -125,7 +167,9 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             try
             {
-                this.testView.UpdateInstructionArea(true, this.testModel.GetStringToken(TestTokens.TestStatus), string.Empty);
+                // The view's UpdateInstructionArea is its event, not a method: the status goes to
+                // its status area.
+                this.testView.UpdateStatusArea(this.testModel.GetStringToken(TestTokens.TestStatus));
             }
             catch (Exception e)
             {
@@ -217,7 +261,8 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
                 if (essError != EssError.None)
                 {
                     // Error registering 'MonitorUpdate'.
-                    throw new TestException(new RunOperationEventError(1, (string)TestPresenter.GetRowValue(this.stringProvider, TestTokens.TestStatus), essError.ToString(), essError));
+                    // RunOperationEventError is an enumeration: the error's number and texts go to the exception.
+                    throw new TestException(1, (string)TestPresenter.GetRowValue(this.stringProvider, TestTokens.TestStatus), essError.ToString(), essError);
                 }
 
                 // Set up cylinders
@@ -327,6 +372,8 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         /// </summary>
         public void TestCompleted()
         {
+            // The test log and the results are taken when the test ends.
+            TestPresenter.SetRowStatus(this, new TestStatusUpdatedEventArgs(this.testModel.TestStatus), null);
         }
 
         #endregion ITestPresenter Implementation
@@ -363,6 +410,10 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             TestPresenter.GetMonitorValue(this.errorDisplay, new DisplayErrorEventArgs((string)TestPresenter.GetRowValue(this.stringProvider, "16822099"), (string)TestPresenter.GetRowValue(this.stringProvider, "16823571"), (string)TestPresenter.GetRowValue(this.stringProvider, "16829393")));
         }
 
+// Handlers and helpers in ENGINECOMPRESSION_LEFT_OUT regions are written against types and members
+// no part has (results views, event files, CNL parameters, error protection, view and model
+// members), and nothing calls them. See README.
+#if ENGINECOMPRESSION_LEFT_OUT
         /// <summary>
         /// The event for when the test state has changed/updated
         /// </summary>
@@ -374,6 +425,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             TestPresenter.SetMonitorText(testView, s);
             this.testView.UpdateButtons();
         }
+#endif
 
         /// <summary>
         /// The event for when the test stats has changed/updated
@@ -440,7 +492,8 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             // A non-null test log error means the test failed; it is shown instead of any results.
             TestError testError = TestPresenter.GetTestError(TestPresenter.GetMonitorResult(this.testModel, TestTokens.ECAHSTestLog));
 
-            if (testError != null)
+            // A TestError is never null: None is the log without an error.
+            if (testError != TestError.None)
             {
                 TestPresenter.SetMonitorValue(this.errorDisplay, new TestEventArgs(TestTokens.TestStatus, TestStatus.Disabled));
                 TestPresenter.SetMonitorValue(this.errorDisplay, new TestEventArgs(TestTokens.TestEnable, TestEnable.Disabled));
@@ -477,11 +530,11 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
                 {
                     TestError resetError = TestPresenter.GetTestError(TestPresenter.GetMonitorResult(this.testModel, TestTokens.ECAHSTestLog));
 
-                    if (resetError != null)
+                    if (resetError != TestError.None)
                     {
-                        this.errorDisplay.DisplayError(new TestException(new RunOperationEventError(1, (string)TestPresenter.GetRowValue(this.stringProvider, "16827569"), resetError.ErrorType.ToString(), resetError.ErrorMessage, resetError.ErrorDescription)), "Test Template Test");
+                        this.errorDisplay.DisplayError(new TestException(1, (string)TestPresenter.GetRowValue(this.stringProvider, "16827569"), resetError.ErrorType.ToString(), resetError.ErrorMessage, resetError.ErrorDescription), "Test Template Test");
 
-                        this.errorDisplay.DisplayError(new TestException(new RunOperationEventError(2, (string)TestPresenter.GetRowValue(this.stringProvider, "16827569"), (string)TestPresenter.GetRowValue(this.stringProvider, "16820511"), (string)TestPresenter.GetRowValue(this.stringProvider, "16822101"))), "Test Template Test");
+                        this.errorDisplay.DisplayError(new TestException(2, (string)TestPresenter.GetRowValue(this.stringProvider, "16827569"), (string)TestPresenter.GetRowValue(this.stringProvider, "16820511"), (string)TestPresenter.GetRowValue(this.stringProvider, "16822101")), "Test Template Test");
                     }
 
                     // Empty string because only reporting
@@ -499,7 +552,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
                         string errorText = this.stringProvider.GetText(ERROR_IDS.NO_COMPRESSION_INFORMATION);
                         string moreInfo = this.stringProvider.GetText(ERROR_IDS.TIMEOUT_WAITING_FOR_ECM_RESPONSE);
 
-                        this.errorDisplay.DisplayError(new TestException(new RunOperationEventError(2, (string)TestPresenter.GetRowValue(this.stringProvider, "16827569"), (string)TestPresenter.GetRowValue(this.stringProvider, TestTokens.ECTestStatus), errorText, moreInfo)), "Test Template Test");
+                        this.errorDisplay.DisplayError(new TestException(2, (string)TestPresenter.GetRowValue(this.stringProvider, "16827569"), (string)TestPresenter.GetRowValue(this.stringProvider, TestTokens.ECTestStatus), errorText, moreInfo), "Test Template Test");
 
                         // Empty string because only reporting
                         this.testView.UpdateTestResult(string.Empty);
@@ -708,8 +761,8 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 
         private int StartMonitoring(string o)
         {
-            int num = 0;
-            // The count logged is always 0, since nothing changes num first.
+            // The monitor's id (the parameter's); 0 when the ECM has no parameter of that name.
+            int num = ECMMonitor.StartMonitor(o);
             MessageLogger.LogMessage("TestPresenter", "TestPresenter.StartMonitoringEventStatus", MessageType.Detailed, "Number of Events to monitor: " + num.ToString(), new object[]
             {
             new object[]
@@ -745,10 +798,12 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             ((TestPresenter)o).OnRunOperationError(o, (RunOperationEventArgs)s);
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static void HandleMonitorChange(object o, object s)
         {
             ((TestPresenter)o).OnTestStateUpdated(o, (TestStatusUpdatedEventArgs)s);
         }
+#endif
 
         internal static void HandleErrorChange(object o, object s)
         {
@@ -757,7 +812,8 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 
         internal static TestState GetTestState(object o)
         {
-            return ((Torlalor.INSITE.CNL.Interfaces2.IApplicationStateControl)o).GetState();
+            // The state is the application's, not the test's: it is passed on as its number.
+            return (TestState)((Torlalor.INSITE.CNL.Interfaces2.IApplicationStateControl)o).GetState();
         }
 
         internal static bool IsValidCylinder(int o)
@@ -776,23 +832,27 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             ((TestModel)o).UpdateTestEnable((TestEventArgs)s);
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetEnumValue(object o, System.Enum s)
         {
             // Subscriptions and unsubscriptions both use the fixed category 18; the two must match
             // for an unsubscribe to take effect.
             return((IEventSubscriber)o).Subscribe((byte)18, ((System.Enum)s));
         }
+#endif
 
         internal static void SetRowColumnValue(object o, object s, object u)
         {
             ((TestModel)o).UpdateTestUserSelective((Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest.TestEventArgs)s, (System.Boolean)u);
         }
 
-        internal static void SetCylinderResult(object o, object s, object u, object v)
+        internal static void SetCylinderResult(object o, object s, object u, object v, object w)
         {
-            ((TestModel)o).SetupParameter((System.Int32)s, (System.Int32)u, (System.Int32)v);
+            // The callers pass a group and three parameters; the fourth was not taken.
+            ((TestModel)o).SetupParameter((System.Int32)s, (System.Int32)u, (System.Int32)v, (System.Int32)w);
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetCylinderName(object o)
         {
             return((TestModel)o).MonitorAVIFile;
@@ -802,8 +862,9 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             return((RunOperationEventError)o).AddMoreInfo((System.Exception)s);
         }
+#endif
 
-        internal static void LogMessage(object o, Torlalor.INSITE.MessageLogger.MessageType s, object u)
+        internal static void LogMessage(object o, MessageType s, object u)
         {
             MessageLogger.LogMessage("TestPresenter", "StopMonitors", s, "Could not stop all Monitors for engine compression", new object[]
             {
@@ -819,16 +880,19 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             return null;
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static ParameterDisplayInfo GetParameterInfo(object o, object s)
         {
             return((IParameter)o).GetDisplayInfo((CNL.Common.IParameterWithRdsFormat)s);
         }
+#endif
 
         internal static object GetRowValue(object o, object s)
         {
             return((ILocalizedStringProvider)o).GetText((System.String)s);
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetEventValue(object o, Torlalor.INSITE.CNL.Common.EventIDs s, int u, object v)
         {
             return((ILocalizedStringProvider)o).GetText((Torlalor.INSITE.CNL.Common.EventIDs)s, (System.Int32)u, (System.Object)v);
@@ -838,6 +902,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             ((IEventSubscriber)o).Unsubscribe((byte)18, (System.Enum)s);
         }
+#endif
 
         internal static void SetStatusText(object o, object s)
         {
@@ -849,6 +914,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             ((TestPresenter)o).OnTestLogUpdated((System.Object)o, (TestStatusUpdatedEventArgs)s);
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static void RaiseEvent(object o, Torlalor.INSITE.CNL.Common.EventIDs s)
         {
             ((ErrorDisplay)o).UpdateBusyIndicator((Torlalor.INSITE.CNL.Common.EventIDs)s);
@@ -863,6 +929,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             return((Torlalor.INSITE.CNL.Errors.IErrorDisplay)o).ShowMessageBoxChoice((System.String)s, (System.String)u);
         }
+#endif
 
         internal static TestState GetModelTestState(object o)
         {
@@ -939,6 +1006,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetCylinderValue(object o)
         {
             return ((Torlalor.INSITE.CNL.Common.IErrorProtect)o).IsProtected();
@@ -948,6 +1016,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             return((ErrorProtector)o).GetError();
         }
+#endif
 
         internal static void SetCylinderValue(object o, int row, object s)
         {
@@ -958,6 +1027,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static int GetCylinderCount(object o)
         {
             return((Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest.ResultsViewDisplayName)o).Extent.Count;
@@ -967,6 +1037,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             return((Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest.ResultsViewDisplayName)o).Extent[((Int32)s)];
         }
+#endif
 
         internal static int GetRowIndex(object o)
         {
@@ -978,6 +1049,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             return((List<int>)o)[((int)s)];
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static bool IsRowEnabled(object o, object s)
         {
             // True when the model's enable value differs from the one in the event.
@@ -993,6 +1065,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             return((Torlalor.INSITE.CNL.Common.ByteArray)o).ToByteSubset(((int)s));
         }
+#endif
 
         internal static void SetRowResult(object o, int row, object s, object u)
         {
@@ -1024,10 +1097,12 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             return String.Format("{0}{1}{2}", ((System.Object)s), ((System.String)u), ((System.Object)v));
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static void SetMonitorText(object o, object s)
         {
             ((ITestView)o).UpdateTestStatus((TestStatusUpdatedEventArgs)s);
         }
+#endif
 
         internal static bool IsMonitorEnabled(object o, object s)
         {
@@ -1044,10 +1119,12 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             return((List<String>)o)[((int)s)];
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetResultText(object o)
         {
             return((Torlalor.INSITE.CNL.Common.ByteArray)o).ToPureByteArray();
         }
+#endif
 
         internal static object GetResultValue(object o)
         {
@@ -1059,16 +1136,19 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             return((C1.Win.C1FlexGrid.C1FlexGrid)o).Rows.Count;
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetParameterValue(object o, int parameterId)
         {
             return((Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest.TestModel)o).GetParameterDisplayName(((int)parameterId));
         }
+#endif
 
         internal static object GetParameterText(object o, object s)
         {
             return((TestModel)o).GetStringToken((System.String)s);
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetParameterName(object o)
         {
             return((TestModel)o).MonitorAVIFile;
@@ -1078,6 +1158,7 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         {
             return((InsiteFile.InsiteEvent)o)[((int)s)];
         }
+#endif
 
         internal static double GetElapsedSeconds(object o)
         {
@@ -1114,10 +1195,12 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             return ErrorProtector.GetErrorProtector();
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetLastRow(object o, object s, object u)
         {
             return((ILocalizedStringProvider)o).GetText((Error)s, (System.Object[])u);
         }
+#endif
 
         internal static int CompareValues(object o, object s)
         {
@@ -1126,19 +1209,23 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             return ((System.IComparable)o).CompareTo(s);
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetSavedValue(object o, int s, int u)
         {
             return((Torlalor.INSITE.CNL.Common.ByteArray)o).GetBytes(((int)s), ((int)u));
         }
+#endif
 
         internal static bool IsSaved(object o)
         {
             return((Torlalor.INSITE.CNL.Interfaces2.ICNLParameter2)o).Valid;
         }
 
+#if ENGINECOMPRESSION_LEFT_OUT
         internal static object GetSavedText(object o)
         {
             return((IParameterData)o);
         }
+#endif
     }
 }

@@ -18,6 +18,11 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 		Running,
 		Stopped,
 		OperationFailed,
-		InvalidAppState
+		InvalidAppState,
+		/// <summary>
+		/// The page's requests to the presenter (ProcessEvent): stop, start.
+		/// </summary>
+		Idle,
+		Active
 	}
 }

@@ -53,6 +53,11 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
 		/// <summary>
 		/// 255 is the fallback for a status that maps to no other member.
 		/// </summary>
-		Unknown = 255
+		Unknown = 255,
+		/// <summary>
+		/// The page's own states, which the presenter sets: no status the ECM reports.
+		/// </summary>
+		Disabled = 256,
+		Idle = 257
 	}
 }

@@ -96,6 +96,8 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
             // This creates the grids, status box and group boxes. It must run before any method
             // here touches those fields, or the fields are still null.
             InitializeComponent();            
+            // Nothing made the page's presenter: the page makes it, and its events go to it.
+            _presenter = new TestPresenter(this);
         }
         #endregion
 
@@ -327,7 +329,12 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         /// Overriding SetHelper.
         /// </summary>
         /// <param name="pUnkHelper">Helper method.</param>
-        protected override void SetHelper(object pUnkHelper) { _context = (IContextSensitiveHelpProvider)pUnkHelper; }
+        protected override void SetHelper(object pUnkHelper)
+        {
+            _context = (IContextSensitiveHelpProvider)pUnkHelper;
+            // The helper is the test's model too; the page handed it to no one.
+            SetModel.Invoke((ITestModel)pUnkHelper);
+        }
 
         /// <summary>
         /// Overriding DisplayHelp.
@@ -338,7 +345,12 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         /// Overriding initialize.
         /// </summary>
         /// <param name="regKeyPath">Registry path for item.</param>
-        protected override void Init(string regKeyPath) { Initialize.Invoke(regKeyPath, _ErrorDisplay, _context); }
+        protected override void Init(string regKeyPath)
+        {
+            // The field was never set: it takes the error display the host gave the page.
+            _ErrorDisplay = errorDisplay;
+            Initialize.Invoke(regKeyPath, _ErrorDisplay, _context);
+        }
 
         /// <summary>
         /// Invokes this when start test is done.
