@@ -884,3 +884,39 @@ INSERT INTO Parameters VALUES (34, 1, 34, 'ALTERNATOR_CALCULATED_FIELD_CURRENT',
 INSERT INTO Parameters VALUES (20, 1, 20, 'ALTERNATOR_MEASURED_FIELD_CURRENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '17825808', 0, 20, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2359297, 1, 2359297, 'OBD_DTID_COUNTERS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2359298, 1, 2359298, 'OBD_DTID_COUNTERS_SELECTION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+
+-- The engine compression and air handling system test (076): its test enable, status (a TestStatus
+-- number: 0 inactive, 1 active, 21 passed, 22 failed; an enumeration of the configuration), test log (0, else
+-- a TestError number), the cylinders' compression values it monitors (CCV01-CCV20) and results it
+-- reads (CVT01-CVT06, %), and its operation (185, known to the ECM by the test's name), which takes
+-- the test state (16788037: 0 start, 1 stop). The code names the cylinders by name only: their ids
+-- are in its range 0x0076nnnn. The number of cylinders (16788878) is 002's.
+INSERT INTO Parameters VALUES (16827565, 1, 16827565, 'ECAHS_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827570, 1, 16827570, 'ECAHS_TEST_LOG', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (185, 1, 185, 'ENGINE_COMPRESSION_AND_AIR_HANDLING_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733249, 1, 7733249, 'CCV01', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733250, 1, 7733250, 'CCV02', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733251, 1, 7733251, 'CCV03', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733252, 1, 7733252, 'CCV04', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733253, 1, 7733253, 'CCV05', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733254, 1, 7733254, 'CCV06', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733255, 1, 7733255, 'CCV07', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733256, 1, 7733256, 'CCV08', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733257, 1, 7733257, 'CCV09', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733258, 1, 7733258, 'CCV10', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733259, 1, 7733259, 'CCV11', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733260, 1, 7733260, 'CCV12', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733261, 1, 7733261, 'CCV13', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733262, 1, 7733262, 'CCV14', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733263, 1, 7733263, 'CCV15', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733264, 1, 7733264, 'CCV16', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733265, 1, 7733265, 'CCV17', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733266, 1, 7733266, 'CCV18', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733267, 1, 7733267, 'CCV19', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733268, 1, 7733268, 'CCV20', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733269, 1, 7733269, 'CVT01', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733270, 1, 7733270, 'CVT02', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733271, 1, 7733271, 'CVT03', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733272, 1, 7733272, 'CVT04', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733273, 1, 7733273, 'CVT05', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7733274, 1, 7733274, 'CVT06', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
