@@ -1,7 +1,9 @@
 namespace Torlalor.INSITE.IgnitionSystemOverrideTest
 {
     using System;
-    using Torlalor.INSITE.CNL.Kernel;
+    // No part holds Torlalor.INSITE.CNL.Kernel, and declaring it would hide Torlalor.INSITE.Kernel from
+    // the CNL parts: ParameterDisplayInfo is the test's own.
+    // using Torlalor.INSITE.CNL.Kernel;
     using Torlalor.INSITE.CNL.Localization;
     using Torlalor.INSITE.CNL.SpecialFeatures;
 
@@ -260,7 +262,7 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
     /// Provides user interface function for ignition coil override test.
     /// </summary>
     /// <seealso cref="ITestModel"/>
-    public interface ITestModel
+    public partial interface ITestModel
     {
         /// <summary>
         /// Check the connection between App and used device.
@@ -344,7 +346,7 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
     /// Provides user interface for ignition coil override test.
     /// </summary>
     /// <seealso cref="ITestView"/>
-    public interface ITestView
+    public partial interface ITestView
     {
         /// <summary>
         /// Updates the Status Area.

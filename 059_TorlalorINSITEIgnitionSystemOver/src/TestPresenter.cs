@@ -41,6 +41,9 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         {
             _testView = testView;
             _stringLocalizer = LanguageManager.CreateLocalizedStringProvider(TestConstants.logFilePath + "IgnitionSystemOverrideTest", Assembly.GetExecutingAssembly().GetName().ToString());
+
+            // The presenter never listened to its view: its handlers are joined to the view's events.
+            AttachToView();
         }
 
         #region Private Methods
@@ -124,7 +127,30 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         /// <returns></returns>
         public void StartTest()
         {
-            
+            if (_testModel == null || _testModel.CurrentTestState == TestState.Running)
+            {
+                return;
+            }
+
+            uint[] coils = _testView.GetIgnitionCoilDetails();
+            if (coils.Length == 0)
+            {
+                _testView.UpdateStatusArea(Text(MessageIDs.InvalidArg));
+                return;
+            }
+
+            if (_testModel.CheckConnection())
+            {
+                ReadLogData();
+                LogMessagesAction();
+            }
+
+            _overriddenCoils = coils;
+            if (_testModel.StartTest(coils) == TestState.Running)
+            {
+                _testView.DisableUI(true);
+                BeginTimer();
+            }
         }
 
         /// <summary>
@@ -132,7 +158,17 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         /// </summary>
         public void StopTest()
         {
+            if (_testModel == null || _testModel.CurrentTestState != TestState.Running)
+            {
+                return;
+            }
 
+            EndTimer();
+            if (_testModel.StopTest(_overriddenCoils) == TestState.Stopped)
+            {
+                _testView.DisableUI(false);
+                Logger.Log(_testView.LoggerPane, MessageType.Info, _stringLocalizer.GetString("TestStopped"));
+            }
         }
 
         /// <summary>
@@ -140,7 +176,20 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         /// </summary>
         public void Unload()
         {
+            if (_testModel == null)
+            {
+                return;
+            }
 
+            if (_testModel.CurrentTestState == TestState.Running)
+            {
+                AddLogExitAbortInformation();
+                StopTest();
+            }
+
+            EndTimer();
+            ListenToModel(false);
+            _testModel = null;
         }
 
         #endregion
@@ -164,7 +213,14 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         /// <param name="e">The <see cref="TestStatusUpdatedEventArgs"/> instance containing the event data.</param>
         private void OnTestStatusUpdated(object sender, TestStatusUpdatedEventArgs e)
         {
-
+            _testView.UpdateStatusArea(StatusText(e.Status));
+            if (_testModel.CurrentTestState == TestState.Running && e.Status != TestStatus.Active && e.Status != TestStatus.Unknown)
+            {
+                EndTimer();
+                _testModel.CurrentTestState = TestState.Stopped;
+                _testView.DisableUI(false);
+                LogAbortInformation(AddLogAbortTopInformation(StatusText(e.Status)).ToString());
+            }
         }
 
         /// <summary>
@@ -281,7 +337,13 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         /// </summary>
         private void BeginTimer()
         {
+            if (_timer == null)
+            {
+                _timer = new System.Timers.Timer(StatusPollingInterval) { SynchronizingObject = _testView as System.ComponentModel.ISynchronizeInvoke };
+                _timer.Elapsed += OnTimerElapsed;
+            }
 
+            _timer.Start();
         }
 
         /// <summary>
@@ -289,7 +351,10 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         /// </summary>
         private void EndTimer()
         {
-            
+            if (_timer != null)
+            {
+                _timer.Stop();
+            }
         }
 
         #region To Handle Test Abort

@@ -859,3 +859,12 @@ INSERT INTO Parameters VALUES (285, 1, 285, 'VGT2_ELECTRONIC_ACTUATOR_INSTALL_CA
 INSERT INTO Parameters VALUES (3604481, 1, 3604481, 'EGR_VALVE_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3604482, 1, 3604482, 'EGR_VALVE_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3604483, 1, 3604483, 'EGR_VALVE_ACTUATOR_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+
+-- The ignition system override test (059): the number of ignition coils (16834618), the coils
+-- requested in ToolOverride (16834619, a bit a coil), the test's status (16834551, a TestStatus
+-- number) and the test operation (343, known to the ECM by the test's name, as the code names the
+-- id only), which takes the test state (16788037: 0 start, 1 stop) and the coils.
+INSERT INTO Parameters VALUES (16834618, 1, 16834618, 'NUMBER_OF_IGNITION_COILS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 8, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16834619, 1, 16834619, 'ISOT_STATE_REQUESTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16834551, 1, 16834551, 'IGNITION_SYSTEM_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (343, 1, 343, 'IGNITION_SYSTEM_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
