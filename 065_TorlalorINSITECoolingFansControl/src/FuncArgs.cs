@@ -22,10 +22,10 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         /// </summary>
         public bool RequestStatus
         {
-            set { }
+            set { _funcRequest = value; }
             get
             {
-                return true;
+                return _funcRequest;
             }
         }
     }

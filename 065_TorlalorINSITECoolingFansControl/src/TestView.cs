@@ -46,6 +46,9 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         #endregion Constructors
     }
 
+#if TESTMODE_COPY_LEFT_OUT
+    // A second TestMode: the contract's (CoolingFansControl.cs: NoTestSelected, OnSelected,
+    // OffSelected), which ITestView's SelectedSet1Value and SelectedSet2Value name, is built.
     /// <summary>
     /// TestMode maintains value for Mode
     /// </summary>
@@ -64,6 +67,7 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         /// </summary>
         Set_to_Disabled
     }
+#endif
 
     /// <summary>
     /// This class inherits ECMTestPage and implements common ECMTestPage functionality.
@@ -94,8 +98,7 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         /// </summary>
         public event EventHandler<InitArgs> Initialize
         {
-            // Subscribers to Initialize are stored in _startTest, which the shown code never
-            // invokes, so adding a handler here has no effect from this class.
+            // Subscribers to Initialize are stored in _startTest, raised by Init.
             add { _startTest += value; }
             remove { _startTest -= value; }
         }
@@ -104,7 +107,7 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         /// </summary>
         public event EventHandler<SetModelArgs> SetModel
         {
-            // Subscribers to SetModel are stored in _setModel; nothing in this class raises it.
+            // Subscribers to SetModel are stored in _setModel, raised by SetHelper.
             add { _setModel += value; }
             remove { _setModel -= value; }
         }
@@ -179,6 +182,9 @@ namespace Torlalor.INSITE.CoolingFansControlTest
             : base()
         {
             InitializeComponent();
+            combobox1value = TestMode.NoTestSelected;
+            combobox2value = TestMode.NoTestSelected;
+            _presenter = new TestPresenter(this);
         }
 
         #endregion Constructors
@@ -188,32 +194,40 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         #region Methods
 
         /// <summary>
-        /// The tool is always told the test can be exited; CanExitRequested is not consulted.
+        /// The presenter answers whether the test can be exited (CanExitRequested).
         /// </summary>
         void IECMTestPageOperation2.CanExitTest(out bool vbCanExit)
         {
-            vbCanExit = true;
+            FuncArgs args = new FuncArgs();
+            EventHandler<FuncArgs> handler = CanExitRequested;
+            if (null != handler)
+                handler(this, args);
+            vbCanExit = args.RequestStatus;
         }
 
         /// <summary>
-        /// The page always reports an active test regardless of state; TestActiveRequested is not
-        /// raised.
+        /// The presenter answers whether the test is active (TestActiveRequested).
         /// </summary>
         bool ECMTESTAPILib.IECMTestPageOperation2.IsTestActive()
         {
-            return true;
+            FuncArgs args = new FuncArgs();
+            EventHandler<FuncArgs> handler = TestActiveRequested;
+            if (null != handler)
+                handler(this, args);
+            return args.RequestStatus;
         }
 
         /// <summary>
-        /// The explicit COM StartTest and StopTest do nothing and do not forward to OnStartTest or
-        /// OnStopTest.
+        /// The explicit COM StartTest and StopTest forward to OnStartTest and OnStopTest.
         /// </summary>
         void IECMTestPageOperation2.StartTest()
         {
+            StartTest();
         }
 
         void IECMTestPageOperation2.StopTest()
         {
+            StopTest();
         }
         #endregion Methods
         #endregion ECMTESTAPILib.IECMTestPageOperation2 Members
@@ -244,6 +258,7 @@ namespace Torlalor.INSITE.CoolingFansControlTest
 
         public void UpdateStatusArea(string status)
         {
+            rtbStatus.Text = status;
         }
 
         /// <summary>
@@ -256,6 +271,11 @@ namespace Torlalor.INSITE.CoolingFansControlTest
             // call leaves the earlier provider's button handler attached.
             _help = new ContextSensitiveHelpProvider(pUnkHelper, ApplicationHelpProvider.CurrentApplicationHelpProvider, Localizer.Tool.CoolingFansControlTest);
             _help.HelpButtonPressed += HelpProviderHelpButtonPressed;
+
+            // The helper is the test's model; it goes to the presenter.
+            EventHandler<SetModelArgs> setModel = _setModel;
+            if (null != setModel)
+                setModel(this, new SetModelArgs(GetDocument<ITestModel>(pUnkHelper)));
         }
 
         /// <summary>
@@ -280,6 +300,9 @@ namespace Torlalor.INSITE.CoolingFansControlTest
             _eDisplay = new ErrorDisplay();
             _eDisplay.SetManager(this);
             _rawDataLock = new object();
+            EventHandler<InitArgs> initialize = _startTest;
+            if (null != initialize)
+                initialize(this, new InitArgs(regKeyPath, _eDisplay, Kernel));
             // Copying the handler field to a local before the null test means a subscriber removed
             // between the check and the call cannot cause a null invocation.
             EventHandler<StartStatusArgs> _dispatchStartTest = _startBtnState;
@@ -305,6 +328,9 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         /// </summary>
         protected override void StartTest()
         {
+            EventHandler onStartTest = OnStartTest;
+            if (null != onStartTest)
+                onStartTest(this, System.EventArgs.Empty);
         }
 
         /// <summary>
@@ -312,6 +338,9 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         /// </summary>
         protected override void StopTest()
         {
+            EventHandler onStopTest = OnStopTest;
+            if (null != onStopTest)
+                onStopTest(this, System.EventArgs.Empty);
         }
 
         /// <summary>
@@ -350,8 +379,8 @@ namespace Torlalor.INSITE.CoolingFansControlTest
 
         #region ITestView Members
         /// <summary>
-        /// Returns the stored mode, which stays Manual, the enum's default, because nothing in this
-        /// class assigns it.
+        /// The mode picked for cooling fan set 1 (set by its combo box: NoTestSelected until one
+        /// is picked).
         /// </summary>
         public TestMode SelectedSet1Value
         {
@@ -362,7 +391,7 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         }
 
         /// <summary>
-        /// Same as the first set value: defaults to Manual unless assigned elsewhere.
+        /// The mode picked for cooling fan set 2, as for set 1.
         /// </summary>
         public TestMode SelectedSet2Value
         {
@@ -374,23 +403,41 @@ namespace Torlalor.INSITE.CoolingFansControlTest
 
         public void InitializeUI(string statusHeader, string inputHeader, string nameHeader, string valueHeader)
         {
+            gbxStatus.Text = statusHeader;
+            gbxInputs.Text = inputHeader;
+            inputGrid[TestConstants.HeaderRow, TestConstants.NameColumnIndex] = nameHeader;
+            inputGrid[TestConstants.HeaderRow, TestConstants.ValueColumnIndex] = valueHeader;
         }
+
+        /// <summary>
+        /// Both combo boxes offer the two texts; a selection's index is its TestMode (OnSelected 0,
+        /// OffSelected 1), none NoTestSelected (-1).
+        /// </summary>
         public void SetComboValues(string comboboxValue1, string comboboxValue2)
         {
+            foreach (ComboBox combo in new[] { cmbSet1, cmbSet2 })
+            {
+                combo.Items.Clear();
+                combo.Items.AddRange(new object[] { comboboxValue1, comboboxValue2 });
+            }
         }
 
         public void SetTitle(string title)
         {
+            Text = title;
+            lblTitle.Text = title;
         }
 
         public void SetSubtitle(string subTitle)
         {
+            lblSubtitle.Text = subTitle;
         }
 
         #endregion ITestview Members
 
         public void PopulateInputGrid(int row, string displayName)
         {
+            inputGrid[row, TestConstants.NameColumnIndex] = displayName;
         }
 
         /// <summary>
@@ -400,6 +447,22 @@ namespace Torlalor.INSITE.CoolingFansControlTest
         /// <param name="e">The event data</param>
         private void inputGrid_BeforeColEdit(object sender, RowColEventArgs e)
         {
+            // The grid's cells are not typed in: a fan set's mode is picked in its combo box.
+            e.Cancel = true;
+        }
+
+        /// <summary>
+        /// A fan set's combo box: its selection is the set's mode, shown in its value cell.
+        /// </summary>
+        private void cmbSet_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ComboBox combo = (ComboBox)sender;
+            int row = combo == cmbSet1 ? TestConstants.Cooling_Fan_Set_1_Row : TestConstants.Cooling_Fan_Set_2_Row;
+            if (combo == cmbSet1)
+                combobox1value = (TestMode)combo.SelectedIndex;
+            else
+                combobox2value = (TestMode)combo.SelectedIndex;
+            inputGrid[row, TestConstants.ValueColumnIndex] = combo.SelectedItem;
         }
 
 

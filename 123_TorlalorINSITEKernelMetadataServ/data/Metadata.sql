@@ -884,3 +884,11 @@ INSERT INTO Parameters VALUES (34, 1, 34, 'ALTERNATOR_CALCULATED_FIELD_CURRENT',
 INSERT INTO Parameters VALUES (20, 1, 20, 'ALTERNATOR_MEASURED_FIELD_CURRENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '17825808', 0, 20, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2359297, 1, 2359297, 'OBD_DTID_COUNTERS_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (2359298, 1, 2359298, 'OBD_DTID_COUNTERS_SELECTION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+-- The cooling fans control test (065): the override's status (a TestStatus number: 0 inactive,
+-- 1 active, 9 prohibited and 10 aborted by a low supply voltage), the modes of cooling fan set 1 and
+-- set 2 (0 on, 1 off) and its operation (286, known to the ECM by the test's name), which takes the
+-- test state (16788037: 0 start, 1 stop) and both modes; the ids are the code's.
+INSERT INTO Parameters VALUES (16833087, 1, 16833087, 'COOLING_FANS_CONTROL_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833088, 1, 16833088, 'COOLING_FAN_SET_1', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833089, 1, 16833089, 'COOLING_FAN_SET_2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (286, 1, 286, 'COOLING_FANS_CONTROL_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
