@@ -929,3 +929,11 @@ INSERT INTO Parameters VALUES (16834618, 1, 16834618, 'NUMBER_OF_IGNITION_COILS'
 INSERT INTO Parameters VALUES (16834619, 1, 16834619, 'ISOT_STATE_REQUESTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16834551, 1, 16834551, 'IGNITION_SYSTEM_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (343, 1, 343, 'IGNITION_SYSTEM_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The cooling fans control test (065): the override's status (a TestStatus number: 0 inactive,
+-- 1 active, 9 prohibited and 10 aborted by a low supply voltage), the modes of cooling fan set 1 and
+-- set 2 (0 on, 1 off) and its operation (286, known to the ECM by the test's name), which takes the
+-- test state (16788037: 0 start, 1 stop) and both modes; the ids are the code's.
+INSERT INTO Parameters VALUES (16833087, 1, 16833087, 'COOLING_FANS_CONTROL_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833088, 1, 16833088, 'COOLING_FAN_SET_1', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16833089, 1, 16833089, 'COOLING_FAN_SET_2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (286, 1, 286, 'COOLING_FANS_CONTROL_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
