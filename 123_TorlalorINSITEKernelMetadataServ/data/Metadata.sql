@@ -872,3 +872,12 @@ INSERT INTO Parameters VALUES (19136516, 1, 19136516, 'COMPRESSOR_BYPASS_VALVE_F
 INSERT INTO Parameters VALUES (19136517, 1, 19136517, 'COMPRESSOR_BYPASS_VALVE_FAULT_COUNTS', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (19136518, 1, 19136518, 'COMPRESSOR_BYPASS_VALVE_FAULT_ACTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (128, 1, 128, 'COMPRESSOR_BYPASS_VALVE_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The fuel level override test (064): the override's status (a TestStatus number: 0 inactive,
+-- 1 active, 2 complete), the manual fuel level the ECM holds and the fuel level it reports (%),
+-- and the test operation (216, named by the code; known to the ECM by the test's name), which
+-- takes the test state (16788037: 0 start, 1 stop) and the manual fuel level (16815870).
+INSERT INTO Parameters VALUES (16815657, 1, 16815657, 'FUEL_LEVEL_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16815870, 1, 16815870, 'MANUAL_FUEL_LEVEL_PERCENTAGE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827660, 1, 16827660, 'FUEL_LEVEL_PERCENTAGE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (216, 1, 216, 'FUEL_LEVEL_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

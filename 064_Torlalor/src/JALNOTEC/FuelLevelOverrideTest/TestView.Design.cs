@@ -8,6 +8,7 @@ using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
 using ECMSERVICESAPILib;
 using System;
 using System.Windows.Forms;
+using Torlalor.INSITE.FuelLevelOverrideTest;
 
 namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
 {
@@ -20,7 +21,8 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
         /// subscribes, so every raise is guarded by a null check.
         /// </summary>
         private ITestPresenter presenter;
-        private IErrorDisplay errorDisplay;
+        // A field that hid the error display the host gives and was never set: the host's is handed on.
+        private new IErrorDisplay errorDisplay => base.errorDisplay as IErrorDisplay ?? (base.errorDisplay == null ? null : new HostErrorDisplay(base.errorDisplay));
         private IContextSensitiveHelpProvider helpProvider;
         private Func<bool> canExitRequested;
         private Func<bool> isTestActiveRequested;

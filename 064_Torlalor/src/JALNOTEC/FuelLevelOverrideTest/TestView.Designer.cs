@@ -2,6 +2,7 @@ using C1.Win.C1FlexGrid;
 using Torlalor.JALNOTEC.CNL.SpecialFeatures;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Torlalor.INSITE.FuelLevelOverrideTest;
 
 namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
 {
@@ -108,6 +109,8 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
             this.stepValueNumericUpDown.Name = "stepValueNumericUpDown";
             this.stepValueNumericUpDown.Size = new System.Drawing.Size(98, 23);
             this.stepValueNumericUpDown.TabIndex = 2;
+            // The spinner and the apply button were wired to no handler.
+            this.stepValueNumericUpDown.ValueChanged += new System.EventHandler(this.minValueNumericUpDown_ValueChanged);
             // 
             // fuelLevelOverrideGroupBox
             // 
@@ -141,6 +144,7 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
             this.applyButton.TabIndex = 0;
             this.applyButton.Text = "Apply Fuel Level Override";
             this.applyButton.UseVisualStyleBackColor = true;
+            this.applyButton.Click += new System.EventHandler(this.applyButton_Click);
             // 
             // TestView
             // 

@@ -10,8 +10,15 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
         {
         }
 
+        /// <summary>
+        /// The entered fuel level is kept by the presenter; Apply sends it. A blank box keeps none.
+        /// </summary>
         private void minValueNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
+            if (presenter != null && stepValueNumericUpDown.Value.HasValue)
+            {
+                presenter.SetUserInput((int)stepValueNumericUpDown.Value.Value);
+            }
         }
 
         private void setMinValueTextBox_KeyPress(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -22,6 +29,7 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
         /// </summary>
         private void applyButton_Click(object sender, EventArgs e)
         {
+            presenter.ApplyNewValue();
         }
 
         #endregion

@@ -9,6 +9,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Torlalor.INSITE.FuelLevelOverrideTest;
 
 namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
 {
@@ -24,6 +25,8 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
         public TestView()
         {
             InitializeComponent();
+            // The page made no presenter, so nothing listened to its events.
+            presenter = new FuelLevelOverrideTestPresenter(this);
         }
 
         #endregion
@@ -46,14 +49,14 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
 
         bool ECMTESTAPILib.IECMTestPageOperation2.IsTestActive()
         {
-            // Always reports the page as active, whatever TestActiveRequested subscribers would
-            // say.
-            return true;
+            // It always reported the page as active, whatever TestActiveRequested subscribers said,
+            // so the host could never leave a stopped page.
+            return isTestActiveRequested != null && isTestActiveRequested();
         }
 
         /// <summary>
-        /// Host start and stop are passed to OnStartTest and OnStopTest subscribers. The protected
-        /// StartTest and StopTest overrides below do nothing.
+        /// Host start and stop are passed to OnStartTest and OnStopTest subscribers, through either
+        /// operation interface.
         /// </summary>
         void ECMTESTAPILib.IECMTestPageOperation2.StartTest()
         {
@@ -87,11 +90,16 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
         protected override void SetHelper(object pUnkHelper)
         {
             base.SetHelper(pUnkHelper);
+            // The helper (the test's model) never reached the presenter.
+            setModelRequested?.Invoke(GetDocument<ITestModel>(pUnkHelper));
         }
 
         protected override void DisplayHelp()
         {
+#if FUEL_LEVEL_HELP_LEFT_OUT
+            // The help provider with topics is in no part: the page shows no help (see README).
             HelpProvider.DisplayHelpTopic("ADA9BFEC-6718-45DB-A8FF-91E2DBDA786F_FuelLevelOverride");
+#endif
         }
 
         /// <summary>
@@ -126,10 +134,12 @@ namespace Torlalor.JALNOTEC.FuelLevelOverrideTest
 
         protected override void StartTest()
         {
+            ((ECMTESTAPILib.IECMTestPageOperation2)this).StartTest();
         }
 
         protected override void StopTest()
         {
+            ((ECMTESTAPILib.IECMTestPageOperation2)this).StopTest();
         }
 
         /// <summary>
