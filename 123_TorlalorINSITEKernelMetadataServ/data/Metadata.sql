@@ -920,3 +920,14 @@ INSERT INTO Parameters VALUES (7733271, 1, 7733271, 'CVT03', 1, NULL, NULL, NULL
 INSERT INTO Parameters VALUES (7733272, 1, 7733272, 'CVT04', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7733273, 1, 7733273, 'CVT05', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (7733274, 1, 7733274, 'CVT06', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+
+-- The starter intake air heater override test (104, JALNOTEC): its enable, status (a TestStatus
+-- number), the heater command it takes (1 on, 2 off), the smart-starter control test timer it
+-- monitors (s) and its operation 143 (known to the ECM by the test's name), which takes the test state (16788037: 0
+-- start, 1 stop) and the command. The intake air heater relay state it monitors (16826791: 0 off,
+-- 1 on) is defined by the configuration alone. The ids are the code's.
+INSERT INTO Parameters VALUES (16826453, 1, 16826453, 'STARTER_IAH_OVERRIDE_TEST_ENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826911, 1, 16826911, 'STARTER_IAH_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826891, 1, 16826891, 'HEATER_ACTUATOR_TEST_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 2, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16826913, 1, 16826913, 'SMART_STARTER_CONTROL_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (143, 1, 143, 'STARTER_INTAKE_AIR_HEATER_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

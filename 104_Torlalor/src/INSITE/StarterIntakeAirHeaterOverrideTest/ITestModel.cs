@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Torlalor.INSITE.CNL.Errors;
+// The contract's event args and ParameterDisplayInfo are the JALNOTEC half's: the part has no others.
+using Torlalor.JALNOTEC.StarterIntakeAirHeaterOverrideTest;
 
 namespace Torlalor.INSITE.StarterIntakeAirHeaterOverrideTest
 {
