@@ -849,3 +849,15 @@ INSERT INTO Parameters VALUES (16832995, 1, 16832995, 'VGT2_IAC_TEST_STATUS', 1,
 INSERT INTO Parameters VALUES (16832996, 1, 16832996, 'VGT2_IAC_TOOL_OPTION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 2, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16832998, 1, 16832998, 'VGT2_IAC_SUPPORTED_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', -1, 2, 2, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (285, 1, 285, 'VGT2_ELECTRONIC_ACTUATOR_INSTALL_CALIBRATION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The engine prelube control (036): its lubrication status (0 not sufficiently lubricated,
+-- 1 sufficiently lubricated, 3 not available), its status (0 inactive, 1 active, 2 prohibited: a
+-- prelube active already, 3 ECM faults, 11 engine speed detected), the oil operational status
+-- (10: operational), the oil warning (0 none, 1 low, 2 oil change) and its operation (0x00360005,
+-- known to the ECM by the feature's name), which takes the test state (16788037: 0 start, 1 stop).
+-- The part names no ids: they carry the feature's name, in its range 0x0036nnnn.
+INSERT INTO Parameters VALUES (3538945, 1, 3538945, 'PRELUBE_LUBRICATION_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538946, 1, 3538946, 'PRELUBE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538947, 1, 3538947, 'PRELUBE_OIL_OPERATIONAL_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538948, 1, 3538948, 'PRELUBE_OIL_WARNING', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538949, 1, 3538949, 'ENGINE_PRELUBE_CONTROL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

@@ -1,4 +1,5 @@
 using System;
+using Torlalor.JALNOTEC.PrelubeControl;
 
 namespace Torlalor.INSITE.PrelubeControl
 {
@@ -25,6 +26,30 @@ namespace Torlalor.INSITE.PrelubeControl
             // read the same error.
             this.Error = error;
         }
+
+        /// <summary>
+        /// Constructs the arguments of an error with the text to show and whether its details are
+        /// shown
+        /// </summary>
+        /// <param name="error">the error</param>
+        /// <param name="errorMessage">the text shown for it</param>
+        /// <param name="showDetails">whether the details are shown</param>
+        public ErrorOccurredEventArgs(FeatureError error, string errorMessage, bool showDetails)
+            : this(error)
+        {
+            this.ErrorMessage = errorMessage;
+            this.ShowDetails = showDetails;
+        }
+
+        /// <summary>
+        /// Gets the text shown for the error
+        /// </summary>
+        public string ErrorMessage { get; private set; }
+
+        /// <summary>
+        /// Gets whether the details of the error are shown
+        /// </summary>
+        public bool ShowDetails { get; private set; }
 
         /// <summary>
         /// Gets and Sets Error value

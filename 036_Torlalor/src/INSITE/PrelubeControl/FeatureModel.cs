@@ -12,6 +12,9 @@ using System.Runtime.InteropServices;
 using C1.Win.C1FlexGrid;
 using ECMSERVICESAPILib;
 using Torlalor.INSITE.CNL.Localization;
+using Torlalor.JALNOTEC.PrelubeControl;
+// The kernel's monitor service, not the COM type library's.
+using IMonitorService = Torlalor.INSITE.Kernel.ECMServicesAPI.IMonitorService;
 
 namespace Torlalor.INSITE.PrelubeControl
 {
@@ -23,7 +26,7 @@ namespace Torlalor.INSITE.PrelubeControl
     [ComVisible(true)]
     [Guid("70FA2742-5972-4C2A-9C5C-A91C4BD7CD87")]
     [ProgId("Torlalor.PrelubeControlModel.1")]
-    public class FeatureModel : ECMPropertyPageHelper, IFeatureModel
+    public partial class FeatureModel : ECMPropertyPageHelper, IFeatureModel
     {
 
         #region Private Event Declarations
@@ -57,12 +60,56 @@ namespace Torlalor.INSITE.PrelubeControl
             }
         }
 
+        /// <summary>
+        /// Keeps the lubrication status and tells the subscribers, with the feedback of the
+        /// running prelube.
+        /// </summary>
         private void UpdateFeatureLubricationStatus(FeatureLubricationStatus e)
         {
+            this.lubricationStatus = e;
+            FeatureLubricationStatusUpdatedEventArgs args = new FeatureLubricationStatusUpdatedEventArgs(e, this.prelubeFeedback);
+            if (FeatureLubricationStatusUpdated != null)
+            {
+                FeatureLubricationStatusUpdated(this, args);
+            }
+            if (LubricationStatusUpdated != null)
+            {
+                LubricationStatusUpdated(this, args);
+            }
         }
 
+        /// <summary>
+        /// Reads the prelube's values from the ECM: the lubrication status, the oil warning and,
+        /// while the prelube runs, its status (a status other than active ends it); a change of
+        /// these is posted as a lubrication status update. The oil operational status is posted
+        /// as a monitor update when it changes.
+        /// </summary>
         private void UpdatePrelubeMonitor()
         {
+            if (Services == null)
+            {
+                return;
+            }
+            int value;
+            FeatureLubricationStatus lubrication = TryReadValue(ParameterNumbers.LubricationStatus, out value) ? (FeatureLubricationStatus)value : FeatureLubricationStatus.Unknown;
+            bool changed = lubrication != this.lubricationStatus | ReadWarning();
+            FeatureStatus status = FeatureStatus.Active;
+            if (isFeatureRunning)
+            {
+                status = SetOperatorStatus();
+                string feedback = "Prelube_Status=" + status;
+                changed |= feedback != this.prelubeFeedback;
+                this.prelubeFeedback = feedback;
+            }
+            if (changed)
+            {
+                UpdateFeatureLubricationStatus(lubrication);
+            }
+            if (status != FeatureStatus.Active)
+            {
+                EndPrelube(status);
+            }
+            UpdateOilOperationalStatus();
         }
         #endregion Private Methods
 
@@ -72,7 +119,14 @@ namespace Torlalor.INSITE.PrelubeControl
         /// <summary>
         /// Constructor
         /// </summary>
-        public FeatureModel() : base() { }
+        public FeatureModel() : base()
+        {
+            // The ECM is followed once a second from the start, on the thread that made the model
+            // (the page's); nothing is read before the host gives the helper its connection.
+            this.invoker = new System.Windows.Forms.Control();
+            this.invoker.CreateControl();
+            this.updateTimer = new System.Threading.Timer(state => PostUpdate(), null, UpdateInterval, UpdateInterval);
+        }
 
         /// <summary>
         /// The event handler subscribers can use to be notified when the feature status updates.
@@ -89,6 +143,11 @@ namespace Torlalor.INSITE.PrelubeControl
         /// All Status Updates must be posted through this event handler.
         /// </remarks>
         public event EventHandler<FeatureLubricationStatusUpdatedEventArgs> FeatureLubricationStatusUpdated;
+        // The PRELUBE_FORM_LEFT_OUT regions hold code written against another feature's form and
+        // device objects (Form1, the shift designative, serial number and crank engine, the InSite
+        // device, its calibration version, class-typed errors) that no part has; nothing calls
+        // them. The prelube runs through Start and Stop (FeatureModel.Prelube.cs).
+#if PRELUBE_FORM_LEFT_OUT
         private void ErrorOccurredHandler(FeatureError e)
         {
             try
@@ -172,6 +231,7 @@ namespace Torlalor.INSITE.PrelubeControl
                 LogException(failEx);
             }
         }
+#endif
 
         /// <summary>
         /// The event handler subscribers use to know when an error has occurred.
@@ -189,6 +249,7 @@ namespace Torlalor.INSITE.PrelubeControl
         /// Operation Errors must be posted through this event handler.
         /// </remarks>
         public event EventHandler<RunOperationEventArgs> ErrorOccurredInOperation;
+#if PRELUBE_FORM_LEFT_OUT
         private void ErrorOccurredInOperationHandler(RunOperationEventError e)
         {
             // Nothing is shown unless a form exists and the resource id is non-empty.
@@ -222,6 +283,7 @@ namespace Torlalor.INSITE.PrelubeControl
                 }
             }
          }
+#endif
 
         /// <summary>
         /// The event handler subscribers use to know when model has notified that a parameter has been updated.
@@ -269,10 +331,12 @@ namespace Torlalor.INSITE.PrelubeControl
         /// </summary>  
         public void StartFeature()
         {
+#if PRELUBE_FORM_LEFT_OUT
             // Set FormActive to false so form.BringToFront is not done when we start the fature
             FormActive = false;
             // FormClosing is set to false so we do not close the form when we start the feature
             FormClosing = false;
+#endif
             // Remote Feature Capability must be enabled
             // Use File->Options->Display->Remote Feature Capability to access
             try
@@ -283,11 +347,15 @@ namespace Torlalor.INSITE.PrelubeControl
             }
             catch (Exception ex)
             {
+#if PRELUBE_FORM_LEFT_OUT
                 MakeErrorString(ex);
+#endif
                 LogException(ex);
             }
+#if PRELUBE_FORM_LEFT_OUT
             // FormActive is set to true so we will initialize to FormActive in the base class.
             FormActive = true;
+#endif
         }
 
         /// <summary>
@@ -339,6 +407,7 @@ namespace Torlalor.INSITE.PrelubeControl
         // <UnLoad>
         protected override void UnLoad()
         {
+#if PRELUBE_FORM_LEFT_OUT
             // Handlers are removed with new delegates for the same methods, which matches the
             // originals because delegate equality compares target and method.
             inSiteDevice.DisplayValueUpdated -= new EventHandler<Kernel.ECMServicesAPI.DisplayValueUpdatedEventArgs>(handleDisplayValueUpdated);
@@ -364,6 +433,7 @@ namespace Torlalor.INSITE.PrelubeControl
                 Form1 = null;
                 iECMServices = null;
             }
+#endif
         }
         #endregion Public Methods
 
@@ -372,6 +442,7 @@ namespace Torlalor.INSITE.PrelubeControl
 
         private void StopFeatureOperation()
         {
+#if PRELUBE_FORM_LEFT_OUT
             // This performs Cleanup  
             APP_STRING = null;
             // Stopping with no form does nothing beyond clearing APP_STRING, so FeatureStopped is
@@ -395,10 +466,12 @@ namespace Torlalor.INSITE.PrelubeControl
                     FeatureStopped(this, new EventArgs());
                 }
             }
+#endif
         }
 
         private void BeginFeature()
         {
+#if PRELUBE_FORM_LEFT_OUT
             // The routine runs only when ShiftNegative is set; otherwise an operation error asks
             // for the negative shift first and nothing is started.
             if (ShiftNegative)
@@ -425,12 +498,22 @@ namespace Torlalor.INSITE.PrelubeControl
                     ErrorOccurredInOperation(this, new RunOperationEventArgs(new RunOperationEventError(error)));
                 }
             }
+#endif
 
         }
 
+        /// <summary>
+        /// Reads the prelube's status from the ECM (Unknown when it cannot be read) and posts it.
+        /// </summary>
         private FeatureStatus SetOperatorStatus()
         {
-            return default(FeatureStatus);
+            int value;
+            FeatureStatus status = TryReadValue(ParameterNumbers.PrelubeStatus, out value) ? (FeatureStatus)value : FeatureStatus.Unknown;
+            if (FeatureStatusUpdated != null)
+            {
+                FeatureStatusUpdated(this, new FeatureStatusUpdatedEventArgs(status));
+            }
+            return status;
         }
 
         #endregion Private Methods
@@ -473,6 +556,7 @@ namespace Torlalor.INSITE.PrelubeControl
 
         #region Event Handlers
 
+#if PRELUBE_FORM_LEFT_OUT
         private void handleDisplayValueUpdated(object sender, Kernel.ECMServicesAPI.DisplayValueUpdatedEventArgs args)
         {
             UpdateFormParameter(args.ParameterID, args.ParameterDisplayValue);
@@ -518,6 +602,7 @@ namespace Torlalor.INSITE.PrelubeControl
         private void Form1SerialNumberStateDelegate(int state)
         {
         }
+#endif
         #endregion Event Handlers
     }
 }

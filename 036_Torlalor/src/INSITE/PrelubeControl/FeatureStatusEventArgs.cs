@@ -1,4 +1,5 @@
 using System;
+using Torlalor.JALNOTEC.PrelubeControl;
 
 namespace Torlalor.INSITE.PrelubeControl
 {
@@ -58,6 +59,22 @@ namespace Torlalor.INSITE.PrelubeControl
             // The lubrication status is fixed at construction and cannot be changed by handlers.
             this.Status = status;
         }
+
+        /// <summary>
+        /// Constructs the arguments with the feedback line (name=value) that goes with the status
+        /// </summary>
+        /// <param name="status"></param>
+        /// <param name="feedback">the feedback line</param>
+        public FeatureLubricationStatusUpdatedEventArgs(FeatureLubricationStatus status, string feedback)
+            : this(status)
+        {
+            this.Feedback = feedback;
+        }
+
+        /// <summary>
+        /// Gets the feedback line (name=value) that goes with the status
+        /// </summary>
+        public string Feedback { get; private set; }
 
         /// <summary>
         /// Gets and Sets Status value

@@ -44,6 +44,12 @@ namespace Torlalor.INSITE.PrelubeControl
         }
 
         /// <summary>
+        /// Gets and Sets the kind of update: 0 the value the ECM reports, 1 no value could be
+        /// read
+        /// </summary>
+        public int UpdateType { get; set; }
+
+        /// <summary>
         /// Gets and Sets ParameterId value
         /// </summary>
         public string ParameterId

@@ -1,4 +1,5 @@
 using System;
+using Torlalor.JALNOTEC.PrelubeControl;
 
 namespace Torlalor.INSITE.PrelubeControl
 {

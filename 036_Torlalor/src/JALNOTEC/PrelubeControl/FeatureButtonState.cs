@@ -13,6 +13,16 @@ namespace Torlalor.JALNOTEC.PrelubeControl
         /// <summary>
         /// Start button to start feature
         /// </summary>
-        Start = 1
+        Start = 1,
+
+        /// <summary>
+        /// The status shows as normal
+        /// </summary>
+        Normal = 2,
+
+        /// <summary>
+        /// The status shows as a warning
+        /// </summary>
+        Warning = 3
     }
 }

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Reflection;
 #region Reference Microsoft / Torlalor Namespaces
+using Torlalor.INSITE.PrelubeControl;
 using Torlalor.JALNOTEC.CNL.Communications;
 using Torlalor.JALNOTEC.CNL.Errors;
 using Torlalor.JALNOTEC.CNL.Help;
@@ -83,13 +84,13 @@ namespace Torlalor.JALNOTEC.PrelubeControl
         /// <param name="kernel">执行对象</param>
         public void Init(string regKeyPath, object errorDisplayValue, object kernel)
         {
-            // The third argument is used as the culture for translated strings, so it must be a
-            // CultureInfo, or the cast throws.
+            // Mended: the error display was cast to the culture of the texts, which threw; an
+            // argument that is no culture gives the user's.
             this.stringProvider =
                 LocalizedStringProviderFactory.Create(
                     LocalizedStringProvider.FromResourceManager(
                         Helper.ResourceName,
-                        this.GetType().Assembly), (CultureInfo)errorDisplayValue);
+                        this.GetType().Assembly), errorDisplayValue as CultureInfo);
 
             ErrorSource errorSource = ErrorSource.Create(ConsoleDevice.Connected);
             DiagnosticsErrorStringProvider.ExtendErrorStrings(errorSource,

@@ -28,6 +28,11 @@ namespace Torlalor.JALNOTEC.PrelubeControl
         /// <summary>
         /// Unknown
         /// </summary>
-        Unknown = 255
+        Unknown = 255,
+
+        /// <summary>
+        /// The type the model checks for (CheckFeatureType)
+        /// </summary>
+        ECMAND = 256
     }
 }

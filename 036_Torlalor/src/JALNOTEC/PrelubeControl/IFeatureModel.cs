@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Torlalor.INSITE.PrelubeControl;
 using Torlalor.JALNOTEC.CNL.Errors;
+using Torlalor.JALNOTEC.CNL.Work;
 using Torlalor.JALNOTEC.MessageLogger;
 using ECMSERVICESAPILib;
 
@@ -88,6 +91,52 @@ namespace Torlalor.JALNOTEC.PrelubeControl
         /// Method to check the enabled FeatureType
         /// </summary>
         FeatureType CheckFeatureType();
+
+        /// <summary>
+        /// Starts the prelube on the ECM and follows it.
+        /// </summary>
+        void Start();
+
+        /// <summary>
+        /// Stops a running prelube on the ECM.
+        /// </summary>
+        void Stop();
+
+        /// <summary>
+        /// Lets go of the model's updates and services.
+        /// </summary>
+        void Release();
+
+        /// <summary>
+        /// Stops following the ECM.
+        /// </summary>
+        void StopUpdates();
+
+        /// <summary>
+        /// Event raised when the prelube operation fails.
+        /// </summary>
+        event RunOperationEventHandler RunOperation;
+
+        /// <summary>
+        /// Event raised when the lubrication status or the warning the ECM reports changes.
+        /// </summary>
+        event EventHandler<FeatureLubricationStatusUpdatedEventArgs> LubricationStatusUpdated;
+
+        /// <summary>
+        /// The values shown in the monitor grid, each with its row.
+        /// </summary>
+        Dictionary<IActiveValue, int> GetActiveValues();
+
+        /// <summary>
+        /// Sets the lubrication status as read from the ECM.
+        /// </summary>
+        /// <param name="value">The raw value read.</param>
+        void SetLubricationStatus(object value);
+
+        /// <summary>
+        /// Whether the feedback of the running prelube is shown.
+        /// </summary>
+        bool IsFeedbackEnabled();
 
         #endregion
     }

@@ -1,5 +1,8 @@
 using System;
+using System.Drawing;
 using Torlalor.JALNOTEC.CNL.Errors;
+using Torlalor.JALNOTEC.CNL.Localization;
+using Torlalor.JALNOTEC.CNL.SpecialFeatures;
 using Torlalor.JALNOTEC.MessageLogger;
 
 namespace Torlalor.JALNOTEC.PrelubeControl
@@ -115,5 +118,87 @@ namespace Torlalor.JALNOTEC.PrelubeControl
         /// <param name="displayName">name</param>
         /// <param name="unit">unit of parameter</param>
         void UpdateMonitorGrid(int row, string displayName, string unit);
+
+        /// <summary>
+        /// Joins the view's events to the presenter.
+        /// </summary>
+        /// <param name="sender">The presenter.</param>
+        /// <param name="e">Not used.</param>
+        void Initialize(object sender, EventArgs e);
+
+        /// <summary>
+        /// Sets the display the view shows errors on.
+        /// </summary>
+        void SetErrorDisplay(IErrorDisplay errorDisplay);
+
+        /// <summary>
+        /// Sets the provider of the view's texts.
+        /// </summary>
+        void SetStringProvider(ILocalizedStringProvider stringProvider);
+
+        /// <summary>
+        /// The resources of the view's assembly under the base name.
+        /// </summary>
+        object GetResourceManager(string baseName);
+
+        /// <summary>
+        /// Raised when the view's status is to be cleared.
+        /// </summary>
+        event EventHandler StatusReset;
+
+        /// <summary>
+        /// Shows a message in its own slot of the status area.
+        /// </summary>
+        /// <param name="messageId">The message's slot.</param>
+        /// <param name="caption">The text.</param>
+        /// <param name="state">Normal or warning.</param>
+        /// <param name="icon">An icon beside it; null for none.</param>
+        /// <param name="showDetails">Whether the details are shown.</param>
+        void ShowFeatureMessage(int messageId, string caption, FeatureButtonState state, Image icon, bool showDetails);
+
+        /// <summary>
+        /// The image of a warning.
+        /// </summary>
+        Image GetWarningImage(WarningType warningType, bool large);
+
+        /// <summary>
+        /// Shows an error on the error display.
+        /// </summary>
+        void ShowError(string message);
+
+        /// <summary>
+        /// Sets the number of value rows of the monitor grid.
+        /// </summary>
+        void SetRowCount(int rowCount);
+
+        /// <summary>
+        /// Shows a value in a value row of the monitor grid.
+        /// </summary>
+        void SetRowValue(int row, int column, object value);
+
+        /// <summary>
+        /// The value shown in a value row.
+        /// </summary>
+        object GetRowData(int row);
+
+        /// <summary>
+        /// Shows the warning text.
+        /// </summary>
+        void SetWarningText(string warningText);
+
+        /// <summary>
+        /// Shows the status and its state.
+        /// </summary>
+        void SetStatus(string status, FeatureButtonState state);
+
+        /// <summary>
+        /// Shows a feedback line (name=value) in the monitor grid.
+        /// </summary>
+        void ProcessInternalFeedback(string feedback);
+
+        /// <summary>
+        /// Closes the view.
+        /// </summary>
+        void Close();
     }
 }

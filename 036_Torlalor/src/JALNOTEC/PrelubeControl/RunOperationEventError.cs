@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 namespace Torlalor.JALNOTEC.PrelubeControl
 {
     /// <summary>
@@ -8,11 +10,19 @@ namespace Torlalor.JALNOTEC.PrelubeControl
         /// <summary>
         /// Failed to start the operation.
         /// </summary>
+        [Description("The ECM did not start the prelube.")]
         StartOperationFailed,
 
         /// <summary>
         /// Failed to stop the operation.
         /// </summary>
-        StopOperationFailed
+        [Description("The ECM did not stop the prelube.")]
+        StopOperationFailed,
+
+        /// <summary>
+        /// The ECM could not be reached for the operation.
+        /// </summary>
+        [Description("The ECM could not be reached.")]
+        InformationCommunication
     }
 }
