@@ -956,3 +956,14 @@ INSERT INTO Parameters VALUES (16826911, 1, 16826911, 'STARTER_IAH_OVERRIDE_TEST
 INSERT INTO Parameters VALUES (16826891, 1, 16826891, 'HEATER_ACTUATOR_TEST_STATE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 2, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16826913, 1, 16826913, 'SMART_STARTER_CONTROL_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (143, 1, 143, 'STARTER_INTAKE_AIR_HEATER_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The engine prelube control (036): its lubrication status (0 not sufficiently lubricated,
+-- 1 sufficiently lubricated, 3 not available), its status (0 inactive, 1 active, 2 prohibited: a
+-- prelube active already, 3 ECM faults, 11 engine speed detected), the oil operational status
+-- (10: operational), the oil warning (0 none, 1 low, 2 oil change) and its operation (0x00360005,
+-- known to the ECM by the feature's name), which takes the test state (16788037: 0 start, 1 stop).
+-- The part names no ids: they carry the feature's name, in its range 0x0036nnnn.
+INSERT INTO Parameters VALUES (3538945, 1, 3538945, 'PRELUBE_LUBRICATION_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538946, 1, 3538946, 'PRELUBE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538947, 1, 3538947, 'PRELUBE_OIL_OPERATIONAL_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538948, 1, 3538948, 'PRELUBE_OIL_WARNING', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (3538949, 1, 3538949, 'ENGINE_PRELUBE_CONTROL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
