@@ -15,5 +15,8 @@ public enum ConnectionTypesEnum
 	CT_PCL_PJ1939,
 	CT_PCL_UDS,
 	CT_Image_Print,
-	KERNEL_CONNECTION
+	KERNEL_CONNECTION,
+	XNL_CONNECTION_J_K,
+	XNL_MAX_CONNECTION_TYPES,
+	ecmOnline
 }
