@@ -4,10 +4,10 @@ namespace Torlalor.JALNOTEC.TorqueOverBoostOffsetTableTest
     static class TestConstants
     {
         // Test common constants
-        public const int MonitorUpdateRate = 0;
+        // Mended: the update rate was 0, which asked the monitors for a value without a pause.
+        public const int MonitorUpdateRate = 1000;
         /// <summary>
-        /// Both monitor rates are zero here, so whatever reads them gets no interval from this
-        /// class.
+        /// No polling rate of its own: the monitors sample at the update rate.
         /// </summary>
         public const int MonitorPollingRate = 0;
 
