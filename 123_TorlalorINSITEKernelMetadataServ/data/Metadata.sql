@@ -816,3 +816,15 @@ INSERT INTO Parameters VALUES (2686981, 1, 2686981, 'CHARGE_THROTTLE_POSITION', 
 INSERT INTO Parameters VALUES (16827830, 1, 16827830, 'EXT_THROTTLE_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16827833, 1, 16827833, 'EXT_THROTTLE_ACTUATOR_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (195, 1, 195, 'EXT_THROTTLE_ACTUATOR_INSTALL_CALIBRATE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The electronic fuel control actuator test (001): its status (a TestStatus number: 0 not running,
+-- 1 running, 2 coolant temperature low, 3 fuel system fault, 13 engine speed low, 16 engine speed
+-- high, 21 passed, 22 failed, 27 not converged), the actuator's commanded and measured positions it
+-- monitors (%) and its operation (0x00010002, known to the ECM by the test's name), which takes the
+-- test state (16788037: 0 start, 1 stop). The part names no ids: they carry the test's name, in its
+-- range 0x0001nnnn. The engine speed (16782467) it monitors is 016's, the coolant temperature
+-- (1179650) the sample's.
+INSERT INTO Parameters VALUES (65537, 1, 65537, 'ELECTRONIC_FUEL_CONTROL_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (65538, 1, 65538, 'ELECTRONIC_FUEL_CONTROL_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (65539, 1, 65539, 'ELECTRONIC_FUEL_CONTROL_ACTUATOR_COMMANDED_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (65540, 1, 65540, 'ELECTRONIC_FUEL_CONTROL_ACTUATOR_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
