@@ -32,7 +32,7 @@ namespace Torlalor.INSITE.PowerGenTuningTest
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(string);
+				return dialogText;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -46,7 +46,7 @@ namespace Torlalor.INSITE.PowerGenTuningTest
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(string);
+				return dialogTitle;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -60,7 +60,7 @@ namespace Torlalor.INSITE.PowerGenTuningTest
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(MessageBoxButtons);
+				return buttons;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -74,7 +74,7 @@ namespace Torlalor.INSITE.PowerGenTuningTest
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(MessageBoxIcon);
+				return icon;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -86,6 +86,10 @@ namespace Torlalor.INSITE.PowerGenTuningTest
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public UserInputNeededEventArgs(string dialogText, string dialogTitle, MessageBoxButtons buttons, MessageBoxIcon icon)
 		{
+			this.dialogText = dialogText;
+			this.dialogTitle = dialogTitle;
+			this.buttons = buttons;
+			this.icon = icon;
 		}
 	}
 }
