@@ -967,3 +967,9 @@ INSERT INTO Parameters VALUES (3538946, 1, 3538946, 'PRELUBE_STATUS', 1, NULL, N
 INSERT INTO Parameters VALUES (3538947, 1, 3538947, 'PRELUBE_OIL_OPERATIONAL_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3538948, 1, 3538948, 'PRELUBE_OIL_WARNING', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (3538949, 1, 3538949, 'ENGINE_PRELUBE_CONTROL', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The dual fueling table override (075): its operation (0x00750003, known to the ECM by the
+-- feature's name), which takes the test state (16788037: 0 start, 1 stop). The override's status
+-- (0x00750001: inactive, active, ECM faults) and the feature type (0x00750002: off, periodic,
+-- prestart, both) are enumerations, defined by the configuration alone. The part names no ids:
+-- these are in its range 0x0075nnnn.
+INSERT INTO Parameters VALUES (7667715, 1, 7667715, 'DUAL_FUELING_TABLE_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
