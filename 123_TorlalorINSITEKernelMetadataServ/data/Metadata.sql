@@ -1049,3 +1049,9 @@ INSERT INTO Parameters VALUES (16777221, 1, 16777221, 'PGT_SPEED_DROOP_ENABLE', 
 INSERT INTO Parameters VALUES (16777222, 1, 16777222, 'PGT_TUNING_ENABLE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16777223, 1, 16777223, 'PGT_TUNING_STATE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16777224, 1, 16777224, 'POWERGEN_TUNING_TEST', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The dual fueling table override (075): its operation (0x00750003, known to the ECM by the
+-- feature's name), which takes the test state (16788037: 0 start, 1 stop). The override's status
+-- (0x00750001: inactive, active, ECM faults) and the feature type (0x00750002: off, periodic,
+-- prestart, both) are enumerations, defined by the configuration alone. The part names no ids:
+-- these are in its range 0x0075nnnn.
+INSERT INTO Parameters VALUES (7667715, 1, 7667715, 'DUAL_FUELING_TABLE_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
