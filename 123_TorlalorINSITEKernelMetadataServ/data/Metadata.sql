@@ -937,3 +937,9 @@ INSERT INTO Parameters VALUES (16833087, 1, 16833087, 'COOLING_FANS_CONTROL_TEST
 INSERT INTO Parameters VALUES (16833088, 1, 16833088, 'COOLING_FAN_SET_1', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16833089, 1, 16833089, 'COOLING_FAN_SET_2', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (286, 1, 286, 'COOLING_FANS_CONTROL_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The ether injection test (152): its status (16832657, a TestStatus number: 0 not running,
+-- 1 running, 2 engine stopped, 3 system temperature high, 4 active fault, 5 high engine speed) and
+-- its operation (271, known to the ECM by the test's name), which takes the test state (16788037:
+-- 0 start, 1 stop); the ids are the code's.
+INSERT INTO Parameters VALUES (16832657, 1, 16832657, 'ETHER_INJECTION_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (271, 1, 271, 'ETHER_INJECTION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
