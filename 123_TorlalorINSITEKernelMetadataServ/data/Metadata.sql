@@ -1055,3 +1055,9 @@ INSERT INTO Parameters VALUES (16777224, 1, 16777224, 'POWERGEN_TUNING_TEST', 1,
 -- prestart, both) are enumerations, defined by the configuration alone. The part names no ids:
 -- these are in its range 0x0075nnnn.
 INSERT INTO Parameters VALUES (7667715, 1, 7667715, 'DUAL_FUELING_TABLE_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The ether injection test (152): its status (16832657, a TestStatus number: 0 not running,
+-- 1 running, 2 engine stopped, 3 system temperature high, 4 active fault, 5 high engine speed) and
+-- its operation (271, known to the ECM by the test's name), which takes the test state (16788037:
+-- 0 start, 1 stop); the ids are the code's.
+INSERT INTO Parameters VALUES (16832657, 1, 16832657, 'ETHER_INJECTION_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (271, 1, 271, 'ETHER_INJECTION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
