@@ -828,3 +828,14 @@ INSERT INTO Parameters VALUES (22544387, 1, 22544387, 'WASTEGATE_CONTROL_VALVE_P
 INSERT INTO Parameters VALUES (22544388, 1, 22544388, 'WASTEGATE_CONTROL_VALVE_FAULT_CODE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (22544389, 1, 22544389, 'WASTEGATE_CONTROL_VALVE_FAULT_COUNT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (22544390, 1, 22544390, 'WASTEGATE_CONTROL_VALVE_FAULT_ACTIVE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The coolant thermostat actuator test (007): its status (a TestStatus number: 0 inactive, 1 active,
+-- 6 engine speed detected, 10 fault conditions detected, 13 battery voltage low, 21 passed, 22-24
+-- response, overshoot or stability failure), the coolant thermostat position (%) and battery
+-- voltage (mV) it monitors and its operation (0x00070002, known to the ECM by the test's name), which
+-- takes the test state (16788037: 0 start, 1 stop). The part names no ids: they carry the test's
+-- name, in its range 0x0007nnnn. The engine speed (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (458753, 1, 458753, 'COOLANT_THERMOSTAT_ACTUATOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (458754, 1, 458754, 'COOLANT_THERMOSTAT_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (458755, 1, 458755, 'COOLANT_THERMOSTAT_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (458756, 1, 458756, 'COOLANT_THERMOSTAT_ACTUATOR_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
