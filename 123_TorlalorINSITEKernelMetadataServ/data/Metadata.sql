@@ -1049,3 +1049,10 @@ INSERT INTO Parameters VALUES (16777221, 1, 16777221, 'PGT_SPEED_DROOP_ENABLE', 
 INSERT INTO Parameters VALUES (16777222, 1, 16777222, 'PGT_TUNING_ENABLE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16777223, 1, 16777223, 'PGT_TUNING_STATE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16777224, 1, 16777224, 'POWERGEN_TUNING_TEST', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The aftertreatment temperature sensor test (026, JALNOTEC): its status (a TestStatus number: 0 not
+-- running, 1 running, 3-44 the reason that prohibits or ends it, 22 passed, 23 failed, 99 initiated)
+-- and its operation (0x00260002, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start, 1 stop). The part names no ids: they carry the test's name, in its range
+-- 0x0026nnnn.
+INSERT INTO Parameters VALUES (2490369, 1, 2490369, 'AFT_TEMPERATURE_SENSOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2490370, 1, 2490370, 'AFT_TEMPERATURE_SENSOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
