@@ -1072,3 +1072,10 @@ INSERT INTO Parameters VALUES (458753, 1, 458753, 'COOLANT_THERMOSTAT_ACTUATOR_T
 INSERT INTO Parameters VALUES (458754, 1, 458754, 'COOLANT_THERMOSTAT_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (458755, 1, 458755, 'COOLANT_THERMOSTAT_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (458756, 1, 458756, 'COOLANT_THERMOSTAT_ACTUATOR_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
+-- The aftertreatment temperature sensor test (026, JALNOTEC): its status (a TestStatus number: 0 not
+-- running, 1 running, 3-44 the reason that prohibits or ends it, 22 passed, 23 failed, 99 initiated)
+-- and its operation (0x00260002, known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start, 1 stop). The part names no ids: they carry the test's name, in its range
+-- 0x0026nnnn.
+INSERT INTO Parameters VALUES (2490369, 1, 2490369, 'AFT_TEMPERATURE_SENSOR_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (2490370, 1, 2490370, 'AFT_TEMPERATURE_SENSOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
