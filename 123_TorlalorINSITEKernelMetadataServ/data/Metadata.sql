@@ -1055,3 +1055,13 @@ INSERT INTO Parameters VALUES (16777224, 1, 16777224, 'POWERGEN_TUNING_TEST', 1,
 -- prestart, both) are enumerations, defined by the configuration alone. The part names no ids:
 -- these are in its range 0x0075nnnn.
 INSERT INTO Parameters VALUES (7667715, 1, 7667715, 'DUAL_FUELING_TABLE_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The shut-off valve solenoid actuator test (027): the test enable, the mode (1 manual override, 2
+-- purge verification), the FDSS valve's current (mA, unit 0x00270002) and resistance (ohm, unit
+-- 0x00270001) and the test's operation (215, known to the ECM by the test's name), which takes the
+-- test state (16788037: 0 start, 1 stop) and the mode. The test status and the valve status are enumerations,
+-- defined by the configuration alone. The ids are the part's.
+INSERT INTO Parameters VALUES (16808917, 1, 16808917, 'TST_FDSS_TEST_STATUS_S_TESTENABLE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16809090, 1, 16809090, 'TST_FDSS_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 2, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16797686, 1, 16797686, 'TST_FDSS_TEST_CURRENT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '2555906', 0, 5000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16797687, 1, 16797687, 'TST_FDSS_TEST_RESISTANCE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '2555905', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (215, 1, 215, 'SHUT_OFF_VALVE_SOLENOID_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);

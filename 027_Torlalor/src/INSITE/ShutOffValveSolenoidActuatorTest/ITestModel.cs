@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+// The part holds ParameterDisplayInfo and the event arguments this contract names in its JALNOTEC
+// namespace only, which the file did not import.
+using Torlalor.JALNOTEC.ShutOffValveSolenoidActuatorTest;
 
 namespace Torlalor.INSITE.ShutOffValveSolenoidActuatorTest
 {
