@@ -1072,3 +1072,14 @@ INSERT INTO Parameters VALUES (458753, 1, 458753, 'COOLANT_THERMOSTAT_ACTUATOR_T
 INSERT INTO Parameters VALUES (458754, 1, 458754, 'COOLANT_THERMOSTAT_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (458755, 1, 458755, 'COOLANT_THERMOSTAT_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (458756, 1, 458756, 'COOLANT_THERMOSTAT_ACTUATOR_BATTERY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
+
+-- The battery refrigerant compressor override test (131): its status (a TestStatusEnum number: 0 not
+-- running, 1 running, 2-22 a prohibit or abort reason), the compressor speed (rpm), refrigerant
+-- pressure (kPa) and battery coolant temperature (degC) it monitors and its operation (0x01310002,
+-- known to the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop). The
+-- part names no ids: they carry the test's name, in its range 0x0131nnnn.
+INSERT INTO Parameters VALUES (19988481, 1, 19988481, 'BATTERY_REFRIGERANT_COMPRESSOR_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19988482, 1, 19988482, 'BATTERY_REFRIGERANT_COMPRESSOR_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19988483, 1, 19988483, 'BATTERY_REFRIGERANT_COMPRESSOR_SPEED', 1, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 10000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19988484, 1, 19988484, 'BATTERY_REFRIGERANT_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 4000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (19988485, 1, 19988485, 'BATTERY_COOLANT_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 120, 0, NULL, NULL, 0);

@@ -1,7 +1,7 @@
 using Torlalor.Common;
 using Torlalor.DataAccessObjects;
 using Torlalor.Diagnostics.Services;
-using Torlalor.Formatting;
+// Fault: no part declares Torlalor.Formatting, and declaring it would hide the Formatting enum that 055 and 150 name: left out.
 using Torlalor.Library;
 using Torlalor.Utilities;
 using Torlalor.Windows;
