@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+// Mended: the contract's arguments and log structures are in the part's JALNOTEC namespace.
+using Torlalor.JALNOTEC.AirHandlingPerformanceTest;
 
 namespace Torlalor.INSITE.AirHandlingPerformanceTest
 {
@@ -8,7 +10,7 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
     /// progress is pushed through TestStatusUpdated and MonitorUpdated rather than only being
     /// polled.
     /// </summary>
-    public interface ITestModel
+    public partial interface ITestModel
     {
         List<string> SupportedMonitorParametersList { get; }
         TestStatus TestStatus { get; set; }
@@ -71,7 +73,7 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
     /// The view only raises requests and renders text. CanExitRequested and TestActiveRequested
     /// return their answer through FuncArgs rather than a return value.
     /// </summary>
-    public interface ITestView
+    public partial interface ITestView
     {
         event EventHandler<FuncArgs> CanExitRequested;
         event EventHandler<FuncArgs> TestActiveRequested;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -11,6 +13,7 @@ using Torlalor.INSITE.CNL.Help;
 using Torlalor.INSITE.CNL.Localization;
 using Torlalor.INSITE.MessageLogger;
 using Torlalor.INSITE.CNL.CSSHelperComponent;
+using Torlalor.JALNOTEC.AirHandlingPerformanceTest;
 
 namespace Torlalor.INSITE.AirHandlingPerformanceTest
 {
@@ -277,7 +280,8 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             
             m_Main.Visible = EvaluateEnabledStatus();
             LoadUIPage();
-            OnSubscribeInitEvent(new object(), new InitArgs());
+            // Mended: InitArgs has no empty constructor; the handler takes no init values.
+            OnSubscribeInitEvent(new object(), EventArgs.Empty);
         }
 
         
@@ -312,7 +316,9 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
         public void StopTest()
         {
             m_Main.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-            if (!m_ITestModel.StopTest())
+            // Mended: the model's StopTest returns the test state, not a flag; a stop the ECM does
+            // not take leaves the test running.
+            if (m_ITestModel.StopTest() == TestState.Running)
             {
                 m_Main.Cursor = System.Windows.Forms.Cursors.Default;
                 return;
@@ -329,10 +335,11 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             //To empty the resources used by the given test. 
             if (m_ITestModel != null)
             {
-                m_ITestModel.SubscribeEventHandlers -= OnErrorOccurredEventHandler;
-                m_ITestModel.SubscribeEventHandlers -= OnRunOperationEventHandler;
-                m_ITestModel.SubscribeEventHandlers -= OnTestStatusUpdatedEventHandler;
-                m_ITestModel.SubscribeEventHandlers -= OnMonitorUpdatedEventHandler;
+                // Mended: the model has no SubscribeEventHandlers; its events are named in ITestModel.
+                m_ITestModel.ErrorOccurred -= OnErrorOccurredEventHandler;
+                m_ITestModel.ErrorOccurredInOperation -= OnRunOperationEventHandler;
+                m_ITestModel.TestStatusUpdated -= OnTestStatusUpdatedEventHandler;
+                m_ITestModel.MonitorUpdated -= OnMonitorUpdatedEventHandler;
                 m_ITestModel.Unload();
             }
             m_Main.Cursor = System.Windows.Forms.Cursors.Default;
@@ -357,10 +364,16 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
         /// </summary>
         private void OnRunOperationEventHandler(object sender, RunOperationEventArgs operation)
         {
+            m_Main.Cursor = System.Windows.Forms.Cursors.Default;
+            m_Main.Invoke(m_ErrorDisplay.ErrorDelegate, operation.Error);
         }
 
         /// <summary>
         /// Name:OnTestStatusUpdatedEventHandler
+        /// Description: shows the status the ECM reports; while it asks for the engine to be started the
+        /// warning pop-up is open. When the test has ended, Start is offered again; a complete test
+        /// shows its repair decision, an aborted one its abort reason (also in a pop-up), and both
+        /// export the logs and the ECM's faults.
         /// </summary>
         private void OnTestStatusUpdatedEventHandler(object sender, TestStatusUpdatedEventArgs operation)
         {
@@ -370,6 +383,37 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             }
 
             m_Main.Cursor = System.Windows.Forms.Cursors.Default;
+            if (operation.Status == TestStatus.StartEngine && !IsPopUpMsgBoxDisplayed)
+            {
+                m_Main.DisplayPopUPMsgBox(GetText(MessageIDs.PopUPWarningBoxTitle), GetText(MessageIDs.PopUPWarningBoxText));
+                IsPopUpMsgBoxDisplayed = true;
+            }
+            else if (operation.Status != TestStatus.StartEngine && IsPopUpMsgBoxDisplayed)
+            {
+                m_Main.ClosePopUpDialog();
+                IsPopUpMsgBoxDisplayed = false;
+            }
+
+            string status = GetText(operation.Status.ToString());
+            if (m_ITestModel.CurrentTestState == TestState.Stopped)
+            {
+                m_Main.btnStart.Enabled = true;
+                m_Main.btnStop.Enabled = false;
+                if (operation.Status == TestStatus.Complete)
+                {
+                    status += Environment.NewLine + GetText(m_ITestModel.ReadRepairDecisionResults().ToString());
+                    ExportLogs();
+                }
+                else if (operation.Status == TestStatus.Abort)
+                {
+                    string reason = GetAbortReasonText(m_ITestModel.ReadAbortReasonResults());
+                    status += Environment.NewLine + reason;
+                    m_Main.DisplayAbortResonPopup(GetText(MessageIDs.Abort), reason, GetText(MessageIDs.BtnOK_Text));
+                    ExportLogs();
+                }
+            }
+
+            m_Main.UpdateStatusArea(status);
         }
 
         /// <summary>
@@ -382,6 +426,12 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             {
                 return;
             }
+
+            int row = m_ITestModel.SupportedMonitorParametersList.IndexOf(operation.ParameterId) + TestConstants.LogElementIndexOrder1;
+            if (row >= TestConstants.LogElementIndexOrder1)
+            {
+                m_Main.UpdateMonitorGridParameterValue(row, operation.Value);
+            }
         }
 
         /// <summary>
@@ -389,15 +439,45 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
         /// </summary>
         private void OnSubscribeInitEvent(object sender, EventArgs e)
         {
-            
+            m_ITestModel.Load();
+            m_ITestModel.SetMonitorParameters();
         }
         
         /// <summary>
         /// Name : OnSubscribeLoadEvent
+        /// Description : fills the page: texts, the parameter grid read from the ECM and the status
+        /// it reports; an application the test is not for is said so and cannot be started.
         /// </summary>
         private void OnSubscribeLoadEvent(object sender, EventArgs e)
         {
-            
+            m_Main.SetTitle(GetText(MessageIDs.Title));
+            m_Main.SetSubtitle(GetText(MessageIDs.Subtitle));
+            m_Main.InitializeUI(GetText(MessageIDs.StatusHeader), GetText(MessageIDs.MonitorsHeader));
+            m_Main.UpdateGridHeader(GetText(MessageIDs.ParameterName), GetText(MessageIDs.Value), GetText(MessageIDs.Unit));
+            List<string> parameters = m_ITestModel.SupportedMonitorParametersList;
+            foreach (KeyValuePair<string, int> row in m_dicParamNameId)
+            {
+                string parameterId = parameters[row.Value - TestConstants.LogElementIndexOrder1];
+                if (m_ITestModel.IsReadBlocked(int.Parse(parameterId, CultureInfo.InvariantCulture)))
+                {
+                    m_Main.PopulateMonitorGrid(row.Value, row.Key, string.Empty);
+                    m_Main.UpdateMonitorGridParameterValue(row.Value, GetText(MessageIDs.NotAvailable));
+                    continue;
+                }
+
+                m_Main.PopulateMonitorGrid(row.Value, row.Key, m_ITestModel.GetParameterDisplayInfo(parameterId).DisplayUnit);
+                m_Main.UpdateMonitorGridParameterValue(row.Value, m_ITestModel.GetDisplayValue(parameterId));
+            }
+
+            m_Main.btnStop.Enabled = false;
+            if (m_ITestModel.CurrentTestState == TestState.InvalidAppState)
+            {
+                m_Main.btnStart.Enabled = false;
+                m_Main.UpdateStatusArea(GetText(MessageIDs.WarningInvalidApplication));
+                return;
+            }
+
+            m_ITestModel.CheckTestStatus();
         }
 
         /// <summary>
@@ -423,13 +503,89 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
         /// </summary>
         private void OnSubscribeSetModelEvent(object sender, SetModelArgs setModelArgs)
         {
-            setModelArgs.ITestModel.SubscribeEventHandlers += this.OnErrorOccurredEventHandler;
-            setModelArgs.ITestModel.SubscribeEventHandlers += this.OnRunOperationEventHandler;
-            setModelArgs.ITestModel.SubscribeEventHandlers += this.OnTestStatusUpdatedEventHandler;
-            setModelArgs.ITestModel.SubscribeEventHandlers += this.OnMonitorUpdatedEventHandler;
+            // Mended: SetModelArgs carries the model as TestSetModel, whose events are named in ITestModel.
+            setModelArgs.TestSetModel.ErrorOccurred += this.OnErrorOccurredEventHandler;
+            setModelArgs.TestSetModel.ErrorOccurredInOperation += this.OnRunOperationEventHandler;
+            setModelArgs.TestSetModel.TestStatusUpdated += this.OnTestStatusUpdatedEventHandler;
+            setModelArgs.TestSetModel.MonitorUpdated += this.OnMonitorUpdatedEventHandler;
         }
 
         #endregion TestPresenters_Event_Definitions
+
+        /// <summary>
+        /// The text of a message, by its number.
+        /// </summary>
+        private string GetText(MessageIDs id)
+        {
+            return m_stringProvider.GetString(((int)id).ToString(CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// The text of a status, repair decision or abort reason: their numbers are not those of the
+        /// messages, so the message of the same name is taken; one with no message is not available.
+        /// </summary>
+        private string GetText(string name)
+        {
+            MessageIDs id;
+            return GetText(Enum.TryParse(name, out id) ? id : MessageIDs.NotAvailable);
+        }
+
+        /// <summary>
+        /// The text of an abort reason: two of them share their names with repair decisions, so their
+        /// messages are named with the AbortReason prefix.
+        /// </summary>
+        private string GetAbortReasonText(AbortReasonStatus reason)
+        {
+            MessageIDs id;
+            return Enum.TryParse("AbortReason" + reason, out id) ? GetText(id) : GetText(reason.ToString());
+        }
+
+        /// <summary>
+        /// Writes the export file the model names: the test, tool version, date and time, the
+        /// parameter grid, the four check logs and the ECM's faults.
+        /// </summary>
+        private void ExportLogs()
+        {
+            StringBuilder builder = CreateStringBuilderInstance();
+            builder.AppendLine(GetText(MessageIDs.ToolTitle) + TestConstants.Comma + GetText(MessageIDs.Title));
+            builder.AppendLine(GetText(MessageIDs.ToolVersion) + TestConstants.Comma + m_ITestModel.GetCurrentToolVersion());
+            builder.AppendLine(GetText(MessageIDs.CSSJobID) + TestConstants.Comma + GetText(MessageIDs.NA_Text));
+            builder.AppendLine(GetText(MessageIDs.Date) + TestConstants.Comma + DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            builder.AppendLine(GetText(MessageIDs.Time) + TestConstants.Comma + DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture));
+            builder.AppendLine(string.Join(TestConstants.Comma, m_dicParamNameId.Keys));
+            builder.Append(GetGridSetpointsString()).AppendLine();
+            AppendLog(builder, MessageIDs.APTRationalityCheckLog, m_ITestModel.GetAPTRationalityCheckLogData());
+            AppendLog(builder, MessageIDs.APTBoostSystemCheckLog, m_ITestModel.GetAPTBoostSystemCheckLogData());
+            AppendLog(builder, MessageIDs.APTEGRSystemCheckLog, m_ITestModel.GetAPTEGRSystemCheckLogData());
+            AppendLog(builder, MessageIDs.APTExhaustSystemCheckLog, m_ITestModel.GetAPTExhaustSystemCheckLogData());
+            builder.AppendLine(GetText(MessageIDs.FaultCode) + TestConstants.Comma + GetText(MessageIDs.FaultCounts) + TestConstants.Comma + GetText(MessageIDs.FaultStatus));
+            foreach (ECMFaultInfo fault in m_ITestModel.GetECMFaultCodeData())
+            {
+                builder.AppendLine(fault.FaultCode + TestConstants.Comma + fault.FaultCounts + TestConstants.Comma + GetText(fault.FaultActive == TestConstants.FaultActive ? MessageIDs.FaultActive : MessageIDs.FaultInactive));
+            }
+
+            try
+            {
+                File.WriteAllText(m_ITestModel.GetExternalFileName(), builder.ToString());
+            }
+            catch (Exception ex)
+            {
+                m_Main.Invoke(m_ErrorDisplay.ErrorDelegate, ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// A check log: its heading, then a line of name, value and unit a result, in the order of its keys.
+        /// </summary>
+        private void AppendLog(StringBuilder builder, MessageIDs log, Dictionary<int, CSVFileParametersInfo> results)
+        {
+            builder.AppendLine(GetText(log));
+            builder.AppendLine(GetText(MessageIDs.ParameterName) + TestConstants.Comma + GetText(MessageIDs.CSVColumnValue) + TestConstants.Comma + GetText(MessageIDs.CSVColumnUnit));
+            foreach (KeyValuePair<int, CSVFileParametersInfo> result in results.OrderBy(item => item.Key))
+            {
+                builder.AppendLine(GetText(LogParameters.MessageOf(result.Value.ParameterId)) + TestConstants.Comma + result.Value.ParameterValue + TestConstants.Comma + result.Value.ParameterUnit);
+            }
+        }
 
         // To Get flxTestParameters RowCount 
         private int GetRowCount(string addFaultParam)      
@@ -499,6 +655,7 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             return new StringBuilder();
         }
 
+#if EOL_TEST_MODES_LEFT_OUT
         /// <summary>
         /// Description : To select the mode of testing, in this case FA or PP mode.
         /// </summary>
@@ -548,8 +705,10 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
                     return ApplicationConstants.abortReason1;
             }
         }
+#endif
 
         #region Events
+#if INIT_EVENT_LEFT_OUT
 
         /// <summary>
         /// Initializes the presenter from the initialization event information.
@@ -567,6 +726,7 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             this.LoadUIPage();
             this.OnSubscribeInitEvent(new object(), new EventArgs());
         }
+#endif
         #endregion Events
     }
 }
