@@ -4,7 +4,9 @@ using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.Framework;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.MessageLogger;
-using Torlalor.ECM;
+// No part holds Torlalor.ECM, and declaring it would hide the ECM classes (006, 157) from the
+// parts under Torlalor; nothing here uses it.
+// using Torlalor.ECM;
 using System.Diagnostics.CodeAnalysis;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 

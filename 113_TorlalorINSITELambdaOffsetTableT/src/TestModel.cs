@@ -28,7 +28,7 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     Guid("a10071c8-73cb-47f1-9aff-237fa19af5ff"),
     ProgId("Torlalor.LambdaOffsetTableTestModel.1")
   ]
-  public class TestModel : ECMTestHelper, ITestModel
+  public partial class TestModel : ECMTestHelper, ITestModel
   {
 
     #region Event handling
@@ -39,11 +39,20 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     public event EventHandler<MonitorUpdatedEventArgs> MonitorUpdated;
     public event EventHandler TestStopped;
 
+    /// <summary>
+    /// The test has ended: an error it ended with is reported first.
+    /// </summary>
     private void OnTestStopped(TestError e)
     {
+      if (e != TestError.None)
+      {
+        ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(e));
+      }
+      TestStopped?.Invoke(this, EventArgs.Empty);
     }
     private void OnErrorOccurred(RunOperationEventError eve)
     {
+      ErrorOccurredInOperation?.Invoke(this, new RunOperationEventArgs(eve));
     }
 
 
@@ -79,10 +88,10 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     
 
     /// <summary>
-    /// The status starts as READY_TO_RUN. After that it changes only through the TestStatus setter
-    /// or OnTestStatusUpdated.
+    /// The status starts as EngineStopped (TestStatus has no READY_TO_RUN, which it was set to).
+    /// After that it changes only through the TestStatus setter or OnTestStatusUpdated.
     /// </summary>
-    private TestStatus m_TestStatus = TestStatus.READY_TO_RUN;
+    private TestStatus m_TestStatus = TestStatus.EngineStopped;
     /// <summary>
     /// -1 marks that no test state has been set yet. CurrentTestState hands it back through
     /// Enum.Parse until StartTest or a caller assigns a real state.
@@ -137,6 +146,13 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     /// <param name="parameterId"></param>
     private void Events_CommunicationStateChange(string arg1, string parameterId)
     {
+      // A connection lost while the test runs ends it.
+      if (CurrentTestState == TestState.Running && !IsConnectionActive())
+      {
+        StopPolling();
+        CurrentTestState = TestState.Stopped;
+        OnTestStopped(TestError.None);
+      }
     }
 
     /// <summary>
@@ -154,6 +170,8 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
       {
         m_dataService.DisplayValueUpdated -= DataService_DisplayValueUpdated;
       }
+      // The services hand nothing more to the page's thread.
+      hal?.Dispose();
     }
     #endregion ECMTestHelper
 
@@ -210,7 +228,14 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     /// <returns>Parameter display info</returns>
     public ParameterDisplayInfo GetParameterDisplayInfo(string parameterId)
     {
-      ParameterDisplayInfo parameterDisplayInfo = null;
+      // The name and unit come from the metadata of the helper's ECU. (The struct was set to null,
+      // which does not compile.)
+      Kernel.ECMServicesAPI.IMetadataServices metadata = ECMServices.MetadataServices;
+      int id = Convert.ToInt32(parameterId, System.Globalization.CultureInfo.InvariantCulture);
+      int ecuType = ECMServices.Connections.Get(ConnectionId).Systems[0].GetECU(ModuleId).ECUType;
+      IParameterDefinition definition = metadata.ParameterDefinitions.GetParameterDefinition(ecuType, id);
+      ParameterDisplayInfo parameterDisplayInfo = new ParameterDisplayInfo(metadata.GetParameterDisplayNameInEnglish(id, ecuType),
+        definition == null ? string.Empty : metadata.GetUnitShortNameInEnglish(definition.UnitId));
       return parameterDisplayInfo;
     }
 
@@ -218,51 +243,98 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
 
     #region Private methods
 
+    /// <summary>
+    /// A polled monitor parameter's value, while the test runs.
+    /// </summary>
     private void DataService_DisplayValueUpdated(object sender, DisplayValueUpdatedEventArgs displayArgs)
     {
-      
+      string parameterId = displayArgs.ParameterId.ToString(System.Globalization.CultureInfo.InvariantCulture);
+      if (CurrentTestState == TestState.Running && lstSupportedMonitorParameters.Contains(parameterId))
+      {
+        MonitorUpdated?.Invoke(this, new MonitorUpdatedEventArgs(parameterId, displayArgs.DisplayValue));
+      }
     }
 
-    /// <param name="igroup"></param>
+    /// <summary>
+    /// Writes the group's original values back to the ECM's RAM; a write the ECM does not take is
+    /// reported (SaveOperationFailed).
+    /// </summary>
+    /// <param name="igroup">The original values by parameter id.</param>
     public void RestoreAllOriginalValues(IParameterValueGroup igroup)
     {
-      
+      try
+      {
+        m_ECMServices.CommandService.SetParameters(igroup);
+      }
+      catch (Exception ex)
+      {
+        HandleException(ex);
+        ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(TestError.SaveOperationFailed));
+      }
     }
 
     #region Read the Parameters 
     public IGroup readAllLambdaParams()
     {
-      return null;
+      return ReadAll(lstSupportedLambdaOffsetParameters);
     }
 
     public IGroup ReadAllIntakeManifoldParms()
     {
-      return null;
+      return ReadAll(lstSupportedIntakeManifoldParameters);
     }
 
     public IGroup ReadAllSGMPParms()
     {
-     return null;
+      return ReadAll(lstSupportedSupplyGasParameters);
     }
 
     public IGroup ReadAllAdjusatableParms()
     {
+      return ReadAll(lstSupportedAdjustableParamteres);
+    }
+
+    /// <summary>
+    /// Reads the parameters of the list from the ECM as one group; null (reported,
+    /// FailedToReadParameterData) when they cannot be read.
+    /// </summary>
+    private IGroup ReadAll(List<string> parameterIds)
+    {
+      try
+      {
+        IGroup group = Services.ReadGroup(new ParameterGroup(0, parameterIds.Select(id => Convert.ToInt32(id, System.Globalization.CultureInfo.InvariantCulture))));
+        if (group != null && group.All(parameter => parameter.LastReadStatus == ECMServicesErrorCodes.NoError))
+        {
+          return group;
+        }
+      }
+      catch (Exception ex)
+      {
+        HandleException(ex);
+      }
+      ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(TestError.FailedToReadParameterData));
       return null;
     }
 
     #endregion
 
+    /// <summary>
+    /// The upper limit of the intake manifold pressure points, as the ECM gives it.
+    /// </summary>
     public string GetIntakeParmMaxlimit()
     {
       string displayValue = string.Empty;
-
+      displayValue = GetDisplayValue(TestTokens.MaxLimitOfIntakeParm.ToString(System.Globalization.CultureInfo.InvariantCulture));
       return displayValue;
     }
 
+    /// <summary>
+    /// The upper limit of the supply gas methane percent points, as the ECM gives it.
+    /// </summary>
     public string GetSupplyGasParmlimit()
     {
       string displayValue = string.Empty;
-            
+      displayValue = GetDisplayValue(TestTokens.MaxlimitOfSupplyGasParm.ToString(System.Globalization.CultureInfo.InvariantCulture));
       return displayValue;
     }
 
@@ -367,9 +439,17 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
 
     #region SetEngineSpeed
 
+    /// <summary>
+    /// Sets the engine speed: a simulator's only (a tool sets no engine speed on an engine).
+    /// </summary>
     public void SetEngineSpeed(string val)
     {
-
+      if (IsSimulatorConnection())
+      {
+        IParameterValueGroup igroup = m_ECMServices.CommandService.CreateParameterValueGroup(false);
+        igroup.AddParameterValue(Parameters.ENG_SPD, val);
+        m_ECMServices.CommandService.SetParameters(igroup);
+      }
     }
 
 
@@ -432,25 +512,74 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     #endregion Monitor Parameters
     #region Command
 
+    /// <summary>
+    /// Cycles the key so the ECM takes its calibration again: on a simulator the engine stops and
+    /// runs again at its original speed; else the communication with the ECU is suspended and
+    /// resumed.
+    /// </summary>
     public void KeySwitchOnOff()
     {
+      if (IsSimulatorConnection())
+      {
+        SetEngineSpeed(TestConstants.SimulatorZeroEngineSpeed);
+        SetEngineSpeed(TestConstants.SimulatorOrgEngineSpeed);
+      }
+      else
+      {
+        ECMServices.Connections.Get(ConnectionId).SuspendCommunicationSynchronously(ModuleId);
+        ECMServices.Connections.Get(ConnectionId).ResumeCommunication(ModuleId);
+      }
     }
 
     #region Set Parameters
     #region WriteProcedures
+    /// <summary>
+    /// Copies the ECM's RAM to its EEPROM (operation RAMToEEToken); a copy the ECM does not take
+    /// is reported (SaveOperationFailed).
+    /// </summary>
     public void issueCopyRAMToEECommand()
     {
-
+      try
+      {
+        IGroup outParams;
+        if (Services.ExecuteOperation(TestTokens.RAMToEEToken, new Kernel.DataServices.ParameterValueGroup(), out outParams) == TestConstants.OperationSuccess)
+        {
+          return;
+        }
+      }
+      catch (Exception ex)
+      {
+        HandleException(ex);
+      }
+      ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(TestError.SaveOperationFailed));
     }
     #endregion WriteProcedures
     #region Commit RAM to EEPROM
 
+    /// <summary>
+    /// Runs the ECM from RAM (in development mode, so written values take effect at once), or
+    /// from EEPROM.
+    /// </summary>
     public void setRAMMode(bool runFromRAM)
     {
+      IParameterValueGroup igroup = m_ECMServices.CommandService.CreateParameterValueGroup(true);
+      if (runFromRAM)
+      {
+        igroup.AddParameterValue(TestTokens.StateToken.ToString(System.Globalization.CultureInfo.InvariantCulture), TestConstants.DevMode);
+      }
+      igroup.AddParameterValue(TestTokens.Run_Location_token.ToString(System.Globalization.CultureInfo.InvariantCulture), runFromRAM ? TestConstants.RamMode : TestConstants.EEmode);
+      m_ECMServices.CommandService.SetParameters(igroup);
     }
 
+    /// <summary>
+    /// Returns the ECM to its default mode, running from EEPROM.
+    /// </summary>
     public void setDefaultMode()
     {
+      IParameterValueGroup igroup = m_ECMServices.CommandService.CreateParameterValueGroup(true);
+      igroup.AddParameterValue(TestTokens.StateToken.ToString(System.Globalization.CultureInfo.InvariantCulture), TestConstants.DefaultMode);
+      igroup.AddParameterValue(TestTokens.Run_Location_token.ToString(System.Globalization.CultureInfo.InvariantCulture), TestConstants.EEmode);
+      m_ECMServices.CommandService.SetParameters(igroup);
     }
 
     #endregion Commit RAM to EEPROM
@@ -470,10 +599,22 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
        
       bool valueIsRaw = false)
     {
-      // The out parameter always echoes the requested id and the method always returns true,
-      // whatever value is passed in.
-      BlockedParameterId = parameterId;
-      return true;
+      // The value goes to the ECM's RAM; a value the ECM does not take is refused with the
+      // parameter's id, else no id (0) is blocked.
+      BlockedParameterId = 0;
+      try
+      {
+        IParameterValueGroup igroup = m_ECMServices.CommandService.CreateParameterValueGroup(valueIsRaw);
+        igroup.AddParameterValue(parameterId.ToString(System.Globalization.CultureInfo.InvariantCulture), desiredValue);
+        m_ECMServices.CommandService.SetParameters(igroup);
+        return true;
+      }
+      catch (Exception ex)
+      {
+        HandleException(ex);
+        BlockedParameterId = parameterId;
+        return false;
+      }
     }
 
 
@@ -503,23 +644,55 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     #endregion Get Parameters
 
     #endregion Test
+    /// <summary>
+    /// Starts the test: the closed-loop lambda mode is kept as the original, the ECM runs from
+    /// RAM and the monitors are polled. A running test is not started again; a start the ECM does
+    /// not take is reported (StartOperationFailed).
+    /// </summary>
     public TestState StartTest()
     {
+      if (this.CurrentTestState == TestState.Running)
+      {
+        return this.CurrentTestState;
+      }
+      try
+      {
+        CAFMODE_OriginalValue = Get_C_AFMODE_value();
+        setRAMMode(true);
+        SetMonitorParameters();
+        this.CurrentTestState = TestState.Running;
+      }
+      catch (Exception ex)
+      {
+        HandleException(ex);
+        this.CurrentTestState = TestState.OperationFailed;
+        OnErrorOccurred(RunOperationEventError.StartOperationFailed);
+      }
       return this.CurrentTestState;
     }
+
+    /// <summary>
+    /// Stops the test: the monitors are no longer polled.
+    /// </summary>
     public TestState StopTest()
     {
+      if (this.CurrentTestState == TestState.Running)
+      {
+        StopPolling();
+        this.CurrentTestState = TestState.Stopped;
+        OnTestStopped(TestError.None);
+      }
       return this.CurrentTestState;
     }
     #endregion Commands
 
     /// <summary>
-    /// Validate before save operation
+    /// Validate before save operation: the table is saved with closed-loop lambda enabled.
     /// </summary>
     /// <returns>True/False based on validation outcome</returns>
     public bool CheckPreSaveCondition()
     {
-      return true;
+      return Get_C_AFMODE_value() == Parameters.ClosedLoopLambdaEnabled;
     }
 
 
@@ -619,6 +792,14 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
     /// </summary>
     public void SetMonitorParameters()
     {
+      StopPolling();
+
+      m_ECMServices.ConfigurePolling(OBD2DataItems.OBD, lstSupportedMonitorParameters);
+
+      //Start polling
+      m_ECMServices.StartPolling(OBD2DataItems.OBD);
+
+      m_isOBDBeingSet = true;
     }
 
     public List<string> SupportedMonitorParametersList
