@@ -1188,15 +1188,9 @@ INSERT INTO Parameters VALUES (249, 1, 249, 'AIR_HANDLING_PERFORMANCE_TEST', 1, 
 -- lambda offset and desired lambda limits (these in thousandths of lambda); where the ECM runs from (0 RAM, 1
 -- EEPROM), its calibration mode (0 default, 1 development) and the copy of RAM to EEPROM
 -- (operation 8, known to the ECM as COPY_RAM_TO_EE; its row's Id is the part's 0x01130002, as Id 8
--- is taken). The ids are the code's (057 names the same monitors, enable, run location and mode).
-INSERT INTO Parameters VALUES (30331, 1, 30331, 'GET_EPA2010_TEST_ENABLE_VALUE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
+-- is taken). The ids are the code's (057 names the same monitors, enable, run location and mode: their rows stand once, in 057's block).
 INSERT INTO Parameters VALUES (30332, 1, 30332, 'CEA_MAX_NPA_JENBLD', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (15607, 1, 15607, 'C_AFMODE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (101027, 1, 101027, 'ENG_SPD', 3, NULL, NULL, NULL, 16, 1, 0, 0, '1', 0, 4000, 1500, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (101049, 1, 101049, 'SENSED_SUPPLY_GAS_METHANE_PERCENT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 87, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (199313, 1, 199313, 'KILOWATT_LOAD', 1, NULL, NULL, NULL, 16, 1, 0, 0, '18022403', 0, 5000, 850, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (1040525, 1, 1040525, 'INTAKE_MANIFOLD_PRESSURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 500, 180, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (199324, 1, 199324, 'TORQUE_OVER_BOOST_COMPENSATION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (15871, 1, 15871, 'LAMBDA_OFFSET_IMP_1', 3, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 400, 100, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (15872, 1, 15872, 'LAMBDA_OFFSET_IMP_2', 3, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 400, 125, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (15873, 1, 15873, 'LAMBDA_OFFSET_IMP_3', 3, NULL, NULL, NULL, 16, 1, 0, 0, '11802', 0, 400, 150, NULL, NULL, 0);
@@ -1228,6 +1222,4 @@ INSERT INTO Parameters VALUES (15900, 1, 15900, 'CEA_LOAD_SF_16P', 3, NULL, NULL
 INSERT INTO Parameters VALUES (15903, 1, 15903, 'BASE_LAMBDA_OFFSET', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', -500, 500, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (15904, 1, 15904, 'DESIRED_LAMBDA_LOWER_LIMIT', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', 500, 2000, 950, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (15905, 1, 15905, 'DESIRED_LAMBDA_UPPER_LIMIT', 3, NULL, NULL, NULL, 16, 1, 0, 0, '', 500, 2000, 1300, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (110129, 1, 110129, 'RUN_LOCATION', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 1, NULL, NULL, 0);
-INSERT INTO Parameters VALUES (110092, 1, 110092, 'CALIBRATION_MODE', 3, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (18022402, 1, 8, 'COPY_RAM_TO_EE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
