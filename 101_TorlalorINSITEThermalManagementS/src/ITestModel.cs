@@ -89,5 +89,38 @@ namespace Torlalor.INSITE.ThermalManagementSystemManualDeaeration
         TestState CurrentTestState { get; set; }
 
         #endregion Public Properties
+
+        #region Members the presenter calls
+
+        /// <summary>
+        /// Starts the test with the selected inputs.
+        /// </summary>
+        void StartExecution();
+
+        /// <summary>
+        /// Stops the running test.
+        /// </summary>
+        void StopExecution();
+
+        /// <summary>
+        /// Gets the state of the test as the page shows it: running or idle.
+        /// </summary>
+        /// <returns>Running or Idle.</returns>
+        TestState GetTestState();
+
+        /// <summary>
+        /// Handles an operation's failure that the model reported.
+        /// </summary>
+        /// <param name="error">The failure.</param>
+        void HandleRunOperationError(RunOperationEventError error);
+
+        /// <summary>
+        /// Takes a monitored value.
+        /// </summary>
+        /// <param name="parameterId">The parameter's token.</param>
+        /// <param name="value">Its value.</param>
+        void UpdateMonitorValue(string parameterId, string value);
+
+        #endregion Members the presenter calls
     }
 }

@@ -127,5 +127,90 @@ namespace Torlalor.INSITE.ThermalManagementSystemManualDeaeration
         /// </summary>
         /// <param name="state">True to enable, false to disable</param>
         void ChangeInputsState(bool state);
+
+        #region Members the presenter calls
+
+        /// <summary>
+        /// Shows or hides the icon that tells the test is running.
+        /// </summary>
+        /// <param name="state">True while the test runs</param>
+        void UpdateStartIcon(bool state);
+
+        /// <summary>
+        /// Shows the progress bar that runs while the test does.
+        /// </summary>
+        void ShowProgressBar();
+
+        /// <summary>
+        /// Hides the progress bar.
+        /// </summary>
+        void HideProgressBar();
+
+        /// <summary>
+        /// Asks the presenter, through EnableInput, to enable the inputs again.
+        /// </summary>
+        void RequestEnableInput();
+
+        /// <summary>
+        /// Event to initialize the presenter with registry settings, error display and kernel.
+        /// </summary>
+        event EventHandler<InitArgs> Init;
+
+        /// <summary>
+        /// Event fired when the model reports an error.
+        /// </summary>
+        event EventHandler<ErrorOccurredEventArgs> ErrorOccurred;
+
+        /// <summary>
+        /// Event fired when an operation of the model has failed.
+        /// </summary>
+        event EventHandler<RunOperationEventArgs> RunOperation;
+
+        /// <summary>
+        /// Event fired when the status of the test has changed.
+        /// </summary>
+        event EventHandler<TestStatusUpdatedEventArgs> TestStatusUpdated;
+
+        /// <summary>
+        /// Event fired when a monitored value has changed.
+        /// </summary>
+        event EventHandler<MonitorUpdatedEventArgs> MonitorUpdated;
+
+        /// <summary>
+        /// Event to hide the progress bar.
+        /// </summary>
+        event EventHandler<EventArgs> HideProgress;
+
+        /// <summary>
+        /// Event to show the progress bar.
+        /// </summary>
+        event EventHandler<EventArgs> ShowProgress;
+
+        /// <summary>
+        /// Event to enable the inputs; the presenter answers whether they are.
+        /// </summary>
+        event EventHandler<FuncArgs> EnableInput;
+
+        /// <summary>
+        /// Event to disable the inputs; the presenter answers whether they are.
+        /// </summary>
+        event EventHandler<FuncArgs> DisableInput;
+
+        /// <summary>
+        /// Event fired after the start or stop operation has run.
+        /// </summary>
+        event EventHandler<EventArgs> PostRunOperation;
+
+        /// <summary>
+        /// Event fired before the start or stop operation runs.
+        /// </summary>
+        event EventHandler<EventArgs> PreRunOperation;
+
+        /// <summary>
+        /// Event fired when the page unloads.
+        /// </summary>
+        event EventHandler<EventArgs> Unload;
+
+        #endregion Members the presenter calls
     }
 }

@@ -88,7 +88,11 @@ namespace Torlalor.INSITE.ThermalManagementSystemManualDeaeration
 		/// <summary>
 		/// TestState InvalidArg
 		/// </summary>
-		InvalidArg
+		InvalidArg,
+		/// <summary>
+		/// TestState Idle: not running, as the presenter asks for it (GetTestState)
+		/// </summary>
+		Idle
 	};
 
 	/// <summary>
@@ -169,7 +173,12 @@ namespace Torlalor.INSITE.ThermalManagementSystemManualDeaeration
 		/// <summary>
 		/// Failed to stop operation error
 		/// </summary>
-		StopOperationFailed = 15047
+		StopOperationFailed = 15047,
+		/// <summary>
+		/// Failed to start operation error (the part names no number for it: the one before the
+		/// stop's)
+		/// </summary>
+		StartOperationFailed = 15046
 	};
 
 	/// <summary>

@@ -1061,3 +1061,19 @@ INSERT INTO Parameters VALUES (7667715, 1, 7667715, 'DUAL_FUELING_TABLE_OVERRIDE
 -- 0 start, 1 stop); the ids are the code's.
 INSERT INTO Parameters VALUES (16832657, 1, 16832657, 'ETHER_INJECTION_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (271, 1, 271, 'ETHER_INJECTION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The thermal management system manual deaeration test (101): its status (a TestStatusEnum number:
+-- 0 not running, 1 running, 8 parking brake released, 37 parking brake not engaged ...), the speed
+-- commands of pumps 1, 2, 3 and 5 and their speed feedbacks (%), and its operation (276, known to
+-- the ECM by the test's name), which takes the test state (16788037: 0 start, 1 stop) and the four
+-- commands; the ids are the code's.
+INSERT INTO Parameters VALUES (16832850, 1, 16832850, 'TMS_DEAERATION_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832851, 1, 16832851, 'TMS_PUMP_1_SPEED_COMMAND', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832863, 1, 16832863, 'TMS_PUMP_2_SPEED_COMMAND', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832864, 1, 16832864, 'TMS_PUMP_3_SPEED_COMMAND', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832865, 1, 16832865, 'TMS_PUMP_5_SPEED_COMMAND', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832849, 1, 16832849, 'TMS_PUMP_1_SPEED_FEEDBACK', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832866, 1, 16832866, 'TMS_PUMP_2_SPEED_FEEDBACK', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832867, 1, 16832867, 'TMS_PUMP_3_SPEED_FEEDBACK', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16832868, 1, 16832868, 'TMS_PUMP_5_SPEED_FEEDBACK', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (276, 1, 276, 'TMS_MANUAL_DEAERATION_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
