@@ -62,6 +62,31 @@ namespace VSPrinter8Lib
             }
         }
 
+        /// <summary>Font settings of what follows; the text file keeps none of them.</summary>
+        public bool FontBold { get; set; }
+
+        public float FontSize { get; set; }
+
+        /// <summary>The columns of the table that follows.</summary>
+        public int Columns { get; set; }
+
+        /// <summary>Adds a table given as its format and cells: a paragraph of that text.</summary>
+        public string Table
+        {
+            set { Paragraph = value; }
+        }
+
+        /// <summary>Adds a row of the table being built: a paragraph of its text.</summary>
+        public void TableCell(object setting, string text)
+        {
+            Paragraph = text;
+        }
+
+        /// <summary>Ends the table being built.</summary>
+        public void TableEnd()
+        {
+        }
+
         public void StartDoc()
         {
             paragraphs.Clear();

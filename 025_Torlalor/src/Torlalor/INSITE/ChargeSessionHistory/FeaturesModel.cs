@@ -1,6 +1,8 @@
 namespace Torlalor.INSITE.ChargeSessionHistory {
     using System;
+    using System.Linq;
     using Torlalor.INSITE.CNL.SpecialFeatures;
+    using Torlalor.INSITE.Kernel.CommunicationServices;
     using Torlalor.INSITE.Kernel.ECMServicesAPI;
     using System.Runtime.InteropServices;
     using System.Runtime.CompilerServices;
@@ -83,6 +85,9 @@ namespace Torlalor.INSITE.ChargeSessionHistory {
             // Registry setup is left entirely to the helper base class; any work added here should
             // run after this call.
             base.Init(regKeyPath);
+            // As the host's helper the model has its kernel from the helper base.
+            m_kernelGlobals = ECMServices;
+            m_EcmServices = ECMServices;
         }
 
         /// <summary>
@@ -103,8 +108,22 @@ namespace Torlalor.INSITE.ChargeSessionHistory {
         /// <returns>To return the Read Log Array Object</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IArray InternalReadLogArray(int parameterID) {
-
-            // Callers receive null here and must handle a missing array.
+            // The array is read through the kernel's reader, from the ECU the feature works on;
+            // callers receive null when it cannot be read, and ErrorOccurred tells why.
+            try {
+                IConnection connection = m_EcmServices.Connections.Get(ConnectionId);
+                IECU ecu = connection.Systems.Cast<ISystem>().Select(system => system.GetECU(ModuleId)).First(found => found != null);
+                IReader reader = ((ICommunicationServices)m_EcmServices.CommunicationServices).Connector.GetReader(ConnectionId);
+                Kernel.ECMServicesCommonTypes.IParameterValue log = reader.GetArrayValue(parameterID, ecu.SourceAddress,
+                    Torlalor.INSITE.Kernel.DataServices.ParameterFactory.GetProtocol(connection));
+                if (log.ReadStatus == ECMServicesErrorCodes.NoError) {
+                    return new LogArray(parameterID, log.ValueAsCollection(), log.ReadStatus);
+                }
+            }
+            catch (Exception ex) {
+                HandleException(ex);
+            }
+            OnError(FeatureError.FailedToReadParameterData);
             return null;
         }
 
@@ -115,9 +134,7 @@ namespace Torlalor.INSITE.ChargeSessionHistory {
         /// <returns>To return the I Enumeration</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IEnumeration GetEnumeration(int enumId) {
-
-            // Callers receive null here and must handle a missing enumeration.
-            return null;
+            return m_EcmServices.MetadataServices.Enumerations.GetEnumeration(enumId, ConnectionId, ModuleId);
         }
         /// <summary>
         /// Setting the initial values by using kernel
@@ -128,7 +145,9 @@ namespace Torlalor.INSITE.ChargeSessionHistory {
         /// <param name="moduleId">Module Id</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetKernel(string registryPath, object kernel, string connectionId, int moduleId) {
-
+            ((IECMPropertyPageHelper)this).SetKernel(registryPath, kernel, connectionId, moduleId);
+            m_kernelGlobals = kernel;
+            m_EcmServices = ECMServices;
         }
 
         /// <summary>

@@ -44,6 +44,12 @@ namespace Torlalor.INSITE.ChargeSessionHistory
       _flexhelper = new FlexGridHelperClass();
 
       _grid = new VSFlexGridClass();
+
+      LayOutPage();
+      // Mended: the log grid the page fills was never put on the page; it shows in the log group
+      // box, over the designer's grid, which nothing fills.
+      gboxLog.Controls.Add((Control)_grid);
+      ((Control)_grid).BringToFront();
     }
     #endregion
     //Constructor
@@ -87,7 +93,8 @@ namespace Torlalor.INSITE.ChargeSessionHistory
       if (OnInit != null)
       {
         // The event is raised only when it has subscribers.
-        OnInit(this, new InitArgs(_documentInstance, _errorDisplay, _helpProvider));
+        // Mended: the document and the help provider were passed for the registry path and the kernel.
+        OnInit(this, new InitArgs(RegistryKeyPath, _errorDisplay, Kernel));
       }
     }
     private void EventProvider_OnUnload(object sender, EventArgs e)
@@ -140,6 +147,8 @@ namespace Torlalor.INSITE.ChargeSessionHistory
     // to update the values in the grid 
     public void UpdateLogGridValues(int row, string occurance, List<string> valueList)
     {
+      // Mended: the occurrence was dropped; it goes in the leading column.
+      _grid.set_TextMatrix(row, 0, occurance);
       for (int i = 0; i < valueList.Count; i++)
       {
         // Values start at column 1 because column 0 is the leading column. The row index is used
@@ -234,7 +243,8 @@ namespace Torlalor.INSITE.ChargeSessionHistory
       {
         // This releases the COM grid right away instead of waiting for finalization. Setting it to
         // null afterwards makes the check skip a second release.
-        Marshal.ReleaseComObject(_grid);
+        // Mended: only a COM grid is released (the grid here is a managed one on the page).
+        if (Marshal.IsComObject(_grid)) Marshal.ReleaseComObject(_grid);
         _grid = null;
       }
 
