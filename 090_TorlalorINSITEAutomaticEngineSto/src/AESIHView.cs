@@ -37,6 +37,10 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
             // Required for Windows Form Designer support
             //
             InitializeComponent();
+            // Nothing created the presenter, so no handler was attached before Init: it is
+            // created here and hears the view's events and the reset.
+            _view = new AESIHPresenter(this);
+            resetButtonClicked += _view.OnResetButtonClicked;
         }
 
         /// <summary>
@@ -49,6 +53,8 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
             // OnLoadUIPage is raised without a null check, so a handler has to be attached before
             // Init runs, or Init throws a NullReferenceException. The grids are filled during this
             // call, before the reset handler exists.
+            // The presenter was never initialized: it gets the error display and kernel first.
+            OnInit?.Invoke(regKeyPath, errorDisplay, Kernel);
             OnLoadUIPage();
             // The reset click is wired here rather than in InitializeComponent, so a click cannot
             // reach the presenter until loading has finished. RemoveListeners detaches it again.
@@ -62,6 +68,8 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
         protected override void SetHelper(object pUnkHelper)
         {
             base.SetHelper(pUnkHelper);
+            // The helper (the model) never reached the presenter.
+            SetModel?.Invoke(pUnkHelper as IAESIHModel);
         }
 
         #endregion
@@ -396,6 +404,8 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
             // Only the button handlers are detached here. The presenter events declared on this
             // class keep their subscribers.
             RemoveListeners();
+            // The presenter was never told of the unload.
+            OnUnload?.Invoke();
         }
 
         #endregion
@@ -553,12 +563,12 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
             this.infoIconPictureBox.AccessibleDescription = resources.GetString("infoIconPictureBox.AccessibleDescription");
             this.infoIconPictureBox.AccessibleName = resources.GetString("infoIconPictureBox.AccessibleName");
             this.infoIconPictureBox.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("infoIconPictureBox.Anchor")));
-            this.infoIconPictureBox.BackgroundImage = global::Torlalor.INSITE.AutomaticEngineStopInhibitHistory.Properties.Resources.INFORMATION_ICON;
+            this.infoIconPictureBox.BackgroundImage = global::Torlalor.INSITE.AutomaticEngineStopInhibitHistory.Properties.Resources.INFORMATION_ICON.ToBitmap(); // The icon is an Icon: the picture takes its bitmap.
             this.infoIconPictureBox.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.infoIconPictureBox.Dock = System.Windows.Forms.DockStyle.Left;
             this.infoIconPictureBox.Enabled = ((bool)(resources.GetObject("infoIconPictureBox.Enabled")));
             this.infoIconPictureBox.Font = ((System.Drawing.Font)(resources.GetObject("infoIconPictureBox.Font")));
-            this.infoIconPictureBox.Image = global::Torlalor.INSITE.AutomaticEngineStopInhibitHistory.Properties.Resources.INFORMATION_ICON;
+            this.infoIconPictureBox.Image = global::Torlalor.INSITE.AutomaticEngineStopInhibitHistory.Properties.Resources.INFORMATION_ICON.ToBitmap();
             this.infoIconPictureBox.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("infoIconPictureBox.ImeMode")));
             this.infoIconPictureBox.Location = ((System.Drawing.Point)(resources.GetObject("infoIconPictureBox.Location")));
             this.infoIconPictureBox.Name = "infoIconPictureBox";

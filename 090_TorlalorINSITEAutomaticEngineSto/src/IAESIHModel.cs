@@ -99,6 +99,12 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
         /// Checks whether TIS is supported.
         /// </summary>
         bool IsTISSupported(int lTisId);
+
+        /// <summary>
+        /// Runs the ECM's service reset of the automatic engine stop history; true when the ECM
+        /// took it.
+        /// </summary>
+        bool RunServiceReset();
     }
     #endregion
 }
