@@ -1399,3 +1399,8 @@ INSERT INTO Parameters VALUES (20971777, 1, 20971777, 'STOP_START_AUTO_STOP_COUN
 INSERT INTO Parameters VALUES (20971778, 1, 20971778, 'STOP_START_RESTART_FAILURE_COUNT', 1, NULL, NULL, NULL, 16, 1, 0, 0, '', 0, 65535, 1, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (20971779, 1, 20971779, 'STOP_START_BATTERY_SOC', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 78, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (20972032, 1, 20972032, 'STOP_START_RESTART_HISTORY_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+-- The stop-start service inhibit (111): its operation (0x01110002, known to the ECM by the
+-- feature's name), which takes the test state (16788037: 0 start, 1 stop). The inhibit's status
+-- (0x01110001: inactive, active) is an enumeration, defined by the configuration alone. The part
+-- names no ids: these are in its range 0x0111nnnn.
+INSERT INTO Parameters VALUES (17891330, 1, 17891330, 'STOP_START_SERVICE_INHIBIT', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
