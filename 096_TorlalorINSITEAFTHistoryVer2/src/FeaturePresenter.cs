@@ -10,6 +10,9 @@ using Torlalor.INSITE.CNL.Help;
 using Torlalor.INSITE.CNL.Localization;
 using System.Drawing.Printing;
 using Printing;
+using System.Globalization;
+using System.Linq;
+using Torlalor.INSITE.CNL.Factory;
 
 namespace Torlalor.INSITE.AFTHistoryVer2
 {
@@ -65,6 +68,8 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </summary>
         public FeaturePresenter()
         {
+            _systemCleaningTextProvider = CNL_Factory.Singleton.CreateObject(ClassIDs.LocalizedStringProvider, new Version(1, 0)) as ILocalizedStringProvider;
+            _systemCleaningTextProvider.StringTable = FeatureResources.ResourceManager;
         }
         /// <summary>
         /// Featrue presenter parameteerised constructor
@@ -72,8 +77,13 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// <param name="featureView">
         /// This holds the refence object of featureview
         /// </param>
-        public FeaturePresenter(IFeatureView featureView)
+        public FeaturePresenter(IFeatureView featureView) : this()
         {
+            _featureView = featureView;
+            _featureView.SetModel += SetModel;
+            _featureView.OnInit += Init;
+            _featureView.OnLoadUIPage += LoadUIPage;
+            _featureView.OnUnload += Unload;
         }
         /// <summary>
         /// this methos set the dependency with model
@@ -83,12 +93,24 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </param>
         public void SetModel(IFeatureModel featureModel)
         {
+            if (featureModel != null)
+            {
+                _featureModel = featureModel;
+                _featureModel.ErrorOccurred -= _featureView_RunButtonClicked;
+                _featureModel.ErrorOccurred += _featureView_RunButtonClicked;
+            }
         }
         /// <summary>
         /// this method load UI page
         /// </summary>
         public void LoadUIPage()
         {
+            _featureView.SetTitle(GetText("Title"));
+            _featureView.SetSubtitle(GetText("Subtitle"));
+            _featureView.SetButtonText(GetText("HelpButton"), GetText("PrintButton"), GetText("SaveButton"), GetText("RefreshButton"));
+            _featureView.SetGroupBoxHeader(GetText("SystemCleaningLogHeader"));
+            _featureView.SetComboBoxLabel(GetText("SelectLog"));
+            _featureView.UpdateData();
         }
         /// <summary>
         /// This method handle initialization of properties
@@ -98,7 +120,8 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// <param name="kernel">Kernel</param>
         public void Init(string regKeyPath, object errorDisplayValue, object kernel)
         {
-
+            _userSettingsKey = regKeyPath;
+            _errorDisplay = errorDisplayValue as IErrorDisplay;
         }
 
         /// <summary>
@@ -110,6 +133,20 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </param>
         public void PopulateMaxConditionDataGrid(int SelectedParameterIndex)
         {
+            if (_featureView == null || _featureModel == null)
+            {
+                return;
+            }
+            ICollection<FeatureParameters> logs = SelectedParameterIndex < 0 ? new List<FeatureParameters>() : _featureModel.InternalReadLogStruct(SelectedParameterIndex);
+            _featureView.SetUPGrid(logs.Count, MaxConditionGrid);
+            foreach (FeatureParameters log in logs)
+            {
+                _featureView.UpdateLogOccurrence(0, Occurrence(SelectedParameterIndex), MaxConditionGrid);
+                _featureView.UpdateLogSDOCIT(0, log.SDOCIT, MaxConditionGrid);
+                _featureView.UpdateLogMaxDieselOxidationOutletTemp(0, log.MaxDieselOxidationOutletTemp, MaxConditionGrid);
+                _featureView.UpdateLogMaxSCRIntakeTemp(0, log.MaxSCRIntakeTemp, MaxConditionGrid);
+                _featureView.UpdateLogMaxSystemCleanDiffPressure(0, log.MaxSystemCleanDiffPressure, MaxConditionGrid);
+            }
         }
         /// <summary>
         /// To print the datagrid data.
@@ -121,6 +158,9 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </param>
         public void PrintGridData(C1FlexGrid offlineGrid)
         {
+            PrintSettings settings = pdSystemCollaborationAllData();
+            pdAllSystemCleaning_BeginPrint(settings, ref offlineGrid);
+            settings.Print();
         }
         /// <summary>
         /// This method prepares the offline grid
@@ -133,15 +173,33 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </returns>
         public C1FlexGrid prepareOfflineGrid(C1FlexGrid _systemCleaningData)
         {
-            // This returns default, which is null for the reference type C1FlexGrid, so a caller
-            // must check for null before it fills or prints the grid.
-            return default;
+            C1FlexGrid offlineGrid = new C1FlexGrid();
+            List<string[]> rows = ReadRows(_featureModel);
+            offlineGrid.Cols.Count = rows[0].Length;
+            offlineGrid.Rows.Count = rows.Count;
+            for (int row = 0; row < rows.Count; row++)
+            {
+                for (int col = 0; col < rows[row].Length; col++)
+                {
+                    offlineGrid[row, col] = row < _systemCleaningData.Rows.Count && col < _systemCleaningData.Cols.Count
+                        ? _systemCleaningData[row, col] : rows[row][col];
+                }
+            }
+            return offlineGrid;
         }
         /// <summary>
         /// This function unloads the presenter
         /// </summary>
         public void Unload()
         {
+            if (_featureModel != null)
+            {
+                _featureModel.ErrorOccurred -= _featureView_RunButtonClicked;
+            }
+            _featureView.SetModel -= SetModel;
+            _featureView.OnInit -= Init;
+            _featureView.OnLoadUIPage -= LoadUIPage;
+            _featureView.OnUnload -= Unload;
         }
         #region Printing Logic
         /// <summary>
@@ -151,6 +209,9 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// <param name="offlineGrid">Reference of offline grid</param>
         void pdAllSystemCleaning_BeginPrint(PrintSettings e, ref C1FlexGrid offlineGrid)
         {
+            offlineGrid = offlineGrid ?? new C1FlexGrid();
+            e.Grid = offlineGrid;
+            e.CurrentRow = 0;
         }
         /// <summary>
         /// This method opens Print Dialog
@@ -160,9 +221,7 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </returns>
         private PrintDialog OpenPrintDialog()
         {
-            // This returns default, which is null for PrintDialog, so a caller must check for null
-            // before it shows the dialog or reads its settings.
-            return default;
+            return new PrintDialog { UseEXDialog = true, AllowSomePages = false };
         }
         /// <summary>
         /// This method creates new print document with appropriate
@@ -173,9 +232,12 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </returns>
         private PrintSettings pdSystemCollaborationAllData()
         {
-            // This returns the default value of PrintSettings, so a caller must not assume it gets
-            // back a configured document with print handlers attached.
-            return default;
+            PrintSettings settings = new PrintSettings();
+            settings.Printer.DocName = GetDocName();
+            settings.BeginPrint += pdSystemCleaningAllEventData_BeginPrint;
+            settings.PrintPage += pdSystemCollaborationAllData_PrintPage;
+            settings.EndPrint += pdSystemCleaningAllEventData_EndPrint;
+            return settings;
         }
         /// <summary>
         /// This method decide start of new Page
@@ -184,6 +246,9 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// <param name="e">The print settings</param>
         void pdSystemCleaningAllEventData_BeginPrint(PrintSettings e)
         {
+            e.Printer.StartDoc();
+            e.Printer.Paragraph = GetDocName();
+            e.Printer.Paragraph = string.Empty;
         }
         /// <summary>
         /// This method handles the end of printing
@@ -191,6 +256,7 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// <param name="e">The print settings</param>
         void pdSystemCleaningAllEventData_EndPrint(PrintSettings e)
         {
+            e.Printer.EndDoc();
         }
 
         /// <summary>
@@ -201,9 +267,7 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </returns>
         private static string GetDocName()
         {
-            // This returns null, so code that builds a document title or file name from it must
-            // handle a null name.
-            return null;
+            return FeatureResources.ResourceManager.GetString("Title", CultureInfo.CurrentUICulture);
         }
         /// <summary>
         /// This method prints the grid using default paper source
@@ -211,6 +275,15 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// <param name="e">The print settings</param>
         void pdSystemCollaborationAllData_PrintPage(PrintSettings e)
         {
+            for (; e.CurrentRow < e.Grid.Rows.Count; e.CurrentRow++)
+            {
+                string[] cells = new string[e.Grid.Cols.Count];
+                for (int col = 0; col < cells.Length; col++)
+                {
+                    cells[col] = Convert.ToString(e.Grid[e.CurrentRow, col], CultureInfo.CurrentCulture);
+                }
+                e.Printer.Paragraph = string.Join("\t", cells).TrimEnd('\t');
+            }
         }
         /// <summary>
         /// This is callback from one of the button events
@@ -240,9 +313,7 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </param>
         private string PrintingCallback(object e)
         {
-            // This returns null, so a caller must handle a null string instead of expecting
-            // callback text.
-            return null;
+            return GetDocName();
         }
         #endregion
 
@@ -258,6 +329,19 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </param>
         void _featureView_RunButtonClicked(object e, FeatureErrorOccurredEventArgs o)
         {
+            lock (syncObject)
+            {
+                if (readError != FeatureError.None)
+                {
+                    return;
+                }
+                readError = o.Error;
+            }
+            if (_errorDisplay != null)
+            {
+                _errorDisplay.Show(string.Format(CultureInfo.CurrentCulture, GetText(o.Error.ToString()), (int)o.Error), GetText("Title"));
+            }
+            _featureView?.DisableUI();
         }
 
         /// <summary>
@@ -265,6 +349,23 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </summary>
         public void PopulateSystemCleaningDataGrid()
         {
+            if (_featureView == null || _featureModel == null)
+            {
+                return;
+            }
+            readError = FeatureError.None;
+            int row = 0;
+            ICollection<FeatureParameters> logs = _featureModel.InternalReadLogArray();
+            _featureView.SetUPGrid(logs.Count, SystemCleaningGrid);
+            foreach (FeatureParameters log in logs)
+            {
+                string[] cells = LogCells(row, log);
+                _featureView.UpdateLogOccurrence(row, cells[0], SystemCleaningGrid);
+                _featureView.UpdateLogECMRunTime(row, cells[1], SystemCleaningGrid);
+                _featureView.UpdateLogECMRealTime(row, cells[2], SystemCleaningGrid);
+                _featureView.UpdateLogStartSootLoadLevel(row, log.StartSootLoadLevel, SystemCleaningGrid);
+                _featureView.UpdateLogEndSootLoadLevel(row++, log.EndSootLoadLevel, SystemCleaningGrid);
+            }
         }
 
         /// <summary>
@@ -275,7 +376,7 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </param>
         public void SaveLogDataIntoCsv(string filePath)
         {
-           
+            File.WriteAllLines(filePath, ReadRows(_featureModel).Select(row => string.Join(",", row.Select(CsvCell))));
         }
 
         /// <summary>
@@ -292,7 +393,9 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// </param>
         public void InitModel(object pKernel, string bstrConnetionId, int ModuleID)
         {
-           
+            FeatureModel model = new FeatureModel();
+            model.setKernel(_userSettingsKey, pKernel, bstrConnetionId, ModuleID);
+            SetModel(model);
         }
 
         /// <summary>
@@ -304,9 +407,76 @@ namespace Torlalor.INSITE.AFTHistoryVer2
         /// <returns>string value</returns>
         public string PopulateDataForTextPrint( object pKernel, string bstrConnetionId, int ModuleID)
         {
-            // This returns null rather than text, so a caller that writes or shows the exported
-            // history must check for null first.
-            return null;
+            FeatureModel model = new FeatureModel();
+            model.ErrorOccurred += _featureView_RunButtonClicked;
+            model.setKernel(_userSettingsKey, pKernel, bstrConnetionId, ModuleID);
+            readError = FeatureError.None;
+            return string.Join(Environment.NewLine, ReadRows(model).Select(row => string.Join("\t", row)));
         }
+
+        #region Rows
+        /// <summary>
+        /// The grids' names in the view.
+        /// </summary>
+        private const string SystemCleaningGrid = "gridSystemCleaning";
+        private const string MaxConditionGrid = "gridMaxCondition";
+
+        /// <summary>
+        /// The code of the first read error since the logs were last read; None when none.
+        /// </summary>
+        private FeatureError readError;
+
+        /// <summary>
+        /// The logs the model reads, a row a log under the column headers: occurrence, ECM run
+        /// time, ECM real time, start and end soot load, then the maximum conditions.
+        /// </summary>
+        private List<string[]> ReadRows(IFeatureModel model)
+        {
+            List<string[]> rows = new List<string[]>
+            {
+                new[] { "OccurrenceColumn", "ECMRunTimeColumn", "ECMRealTimeColumn", "StartSootLoadColumn", "EndSootLoadColumn",
+                    "SDOCITColumn", "MaxDOCOutletColumn", "MaxSCRIntakeColumn", "MaxDiffPressureColumn" }.Select(GetText).ToArray()
+            };
+            int index = 0;
+            foreach (FeatureParameters log in model == null ? new List<FeatureParameters>() : model.InternalReadLogArray())
+            {
+                rows.Add(LogCells(index++, log).Concat(new[] { log.SDOCIT, log.MaxDieselOxidationOutletTemp, log.MaxSCRIntakeTemp, log.MaxSystemCleanDiffPressure }
+                    .Select(value => value.ToString(CultureInfo.InvariantCulture))).ToArray());
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// A log's first cells: its occurrence, the ECM run time (hh:mm:ss), the ECM real time
+        /// (UTC) and the soot loads.
+        /// </summary>
+        private string[] LogCells(int index, FeatureParameters log)
+        {
+            TimeSpan runTime = TimeSpan.FromSeconds(log.ECMRunTime);
+            return new[]
+            {
+                Occurrence(index),
+                string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00}", Math.Floor(runTime.TotalHours), runTime.Minutes, runTime.Seconds),
+                new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(log.ECMRealTime).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
+                log.StartSootLoadLevel.ToString(CultureInfo.InvariantCulture),
+                log.EndSootLoadLevel.ToString(CultureInfo.InvariantCulture)
+            };
+        }
+
+        private string Occurrence(int index)
+        {
+            return string.Format(CultureInfo.CurrentCulture, GetText("Occurrence"), index + 1);
+        }
+
+        private static string CsvCell(string cell)
+        {
+            return cell.IndexOfAny(new[] { ',', '"' }) < 0 ? cell : "\"" + cell.Replace("\"", "\"\"") + "\"";
+        }
+
+        private string GetText(string id)
+        {
+            return _systemCleaningTextProvider.GetLocalizedString(id);
+        }
+        #endregion
     }
 }

@@ -31,16 +31,25 @@ namespace Torlalor.INSITE.AFTHistoryVer2
       #region UI manipulation
       public void LoadUI()
       {
+         Text = localization.GetLocalizedString("Title");
+         busyLabel.Text = localization.GetLocalizedString("Busy");
       }
 
       public void ShowProgressBar()
       {
+         Show();
+         Refresh();
       }
       #endregion
 
       #region Windows Forms Designer generated code
       protected override void Dispose(bool disposing)
       {
+         if (disposing && components != null)
+         {
+            components.Dispose();
+         }
+         base.Dispose(disposing);
       }
       #endregion
    }
