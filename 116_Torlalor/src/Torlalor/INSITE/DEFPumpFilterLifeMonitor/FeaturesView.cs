@@ -75,6 +75,11 @@ namespace Torlalor.INSITE.DEFPumpFilterLifeMonitor
         /// </summary>
        	public FeaturesView()
 		{
+			// The layout was never built and nothing created the presenter, which hears the
+			// page's events and the reset.
+			InitializeComponent();
+			m_Presenter = new FeaturesPresenter(this);
+			resetButtonClicked += m_Presenter.OnResetButtonClicked;
 			OnContextHelpNeeded += FeaturesView_OnContextHelpNeeded;
 		}
 
@@ -92,6 +97,9 @@ namespace Torlalor.INSITE.DEFPumpFilterLifeMonitor
 				// stays null and context help does nothing.
 				m_HelpProvider = ContextSensitiveHelpProvider.Create(path);
 				base.Init(regKeyPath);
+				// The presenter was never given the kernel nor told to fill the page.
+				OnViewInitialize?.Invoke(this, new InitArgs(regKeyPath, errorDisplay, Kernel));
+				OnLoadPropertyPage?.Invoke(this, EventArgs.Empty);
 			}
 			catch (Exception ex)
 			{
@@ -110,6 +118,8 @@ namespace Torlalor.INSITE.DEFPumpFilterLifeMonitor
 			// store the helper for later use even if it's NULL
 			m_Helper = helper;
 			base.SetHelper(helper);
+			// The helper (the model) never reached the presenter.
+			SetViewModel?.Invoke(this, new ModelArgs(helper as IFeaturesModel));
 		}
 		Guid IHelpInformation.GUID
 		{
