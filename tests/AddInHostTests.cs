@@ -104,6 +104,13 @@ namespace Torlalor.Tests
                     finally
                     {
                         page.Close();
+                        // An error the closing page reports (a stop it could not send) must not
+                        // reach the next page's test.
+                        Application.DoEvents();
+                        foreach (Form error in Application.OpenForms.OfType<Torlalor.INSITE.CNL.Errors.Dialogs.ErrorDialog>().ToArray())
+                        {
+                            error.Close();
+                        }
                     }
                 }
                 catch (Exception e)
