@@ -1028,3 +1028,15 @@ INSERT INTO Parameters VALUES (65537, 1, 65537, 'ELECTRONIC_FUEL_CONTROL_ACTUATO
 INSERT INTO Parameters VALUES (65538, 1, 65538, 'ELECTRONIC_FUEL_CONTROL_ACTUATOR_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (65539, 1, 65539, 'ELECTRONIC_FUEL_CONTROL_ACTUATOR_COMMANDED_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (65540, 1, 65540, 'ELECTRONIC_FUEL_CONTROL_ACTUATOR_POSITION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '5', 0, 100, 0, NULL, NULL, 0);
+
+-- The ASCR catalyst cold soak override (074): its status (a FeatureStatus number: 0 inactive,
+-- 1 active, 2 failed to complete, 3 complete, 4-7 prohibited, 8-10 aborted), the SCR catalyst
+-- inlet, outlet and delta temperatures (C) it monitors and its operation (0x00740002, known to the
+-- ECM by the feature's name), which takes the test state (16788037: 0 start, 1 stop). The part
+-- names no ids: they carry the feature's name, in its range 0x0074nnnn. The engine speed
+-- (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (7602177, 1, 7602177, 'ASCR_CATALYST_COLD_SOAK_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602178, 1, 7602178, 'ASCR_CATALYST_COLD_SOAK_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602179, 1, 7602179, 'ASCR_CATALYST_INLET_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602180, 1, 7602180, 'ASCR_CATALYST_OUTLET_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602181, 1, 7602181, 'ASCR_CATALYST_DELTA_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -1040, 1040, 0, NULL, NULL, 0);
