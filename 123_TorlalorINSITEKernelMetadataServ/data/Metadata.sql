@@ -1447,3 +1447,15 @@ INSERT INTO Parameters VALUES (18219012, 1, 18219012, 'DEF_PUMP_FILTER_RESET_LOG
 INSERT INTO Parameters VALUES (18219013, 1, 18219013, 'DEF_PUMP_FILTER_RESET_LOG_3_DISTANCE', 1, NULL, NULL, NULL, 32, 1, 0, 0, '11202', 0, 2000000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (18219014, 1, 18219014, 'DEF_PUMP_FILTER_RESET_LOG_3_TIME', 1, NULL, NULL, NULL, 32, 1, 0, 0, '3473409', 0, 100000, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (18219520, 1, 18219520, 'DEF_PUMP_FILTER_LIFE_MONITOR_RESET', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The ASCR catalyst cold soak override (074): its status (a FeatureStatus number: 0 inactive,
+-- 1 active, 2 failed to complete, 3 complete, 4-7 prohibited, 8-10 aborted), the SCR catalyst
+-- inlet, outlet and delta temperatures (C) it monitors and its operation (0x00740002, known to the
+-- ECM by the feature's name), which takes the test state (16788037: 0 start, 1 stop). The part
+-- names no ids: they carry the feature's name, in its range 0x0074nnnn. The engine speed
+-- (16782467) it monitors is 016's.
+INSERT INTO Parameters VALUES (7602177, 1, 7602177, 'ASCR_CATALYST_COLD_SOAK_OVERRIDE_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602178, 1, 7602178, 'ASCR_CATALYST_COLD_SOAK_OVERRIDE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602179, 1, 7602179, 'ASCR_CATALYST_INLET_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602180, 1, 7602180, 'ASCR_CATALYST_OUTLET_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 1000, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (7602181, 1, 7602181, 'ASCR_CATALYST_DELTA_TEMPERATURE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -1040, 1040, 0, NULL, NULL, 0);
