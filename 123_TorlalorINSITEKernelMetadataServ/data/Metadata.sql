@@ -929,3 +929,17 @@ INSERT INTO Parameters VALUES (16834618, 1, 16834618, 'NUMBER_OF_IGNITION_COILS'
 INSERT INTO Parameters VALUES (16834619, 1, 16834619, 'ISOT_STATE_REQUESTED', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (16834551, 1, 16834551, 'IGNITION_SYSTEM_OVERRIDE_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (343, 1, 343, 'IGNITION_SYSTEM_OVERRIDE_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+
+-- The heater control test (146): its status (21364737, a TestStatus number: 0 inactive, 1 active,
+-- 7-20 the prohibiting and aborting conditions), its operation (21364738, known to the ECM by the
+-- test's name), which takes the test state (16788037: 0 start, 1 stop) and the modes of the heater
+-- and the cabin heater (21364739, 21364740: -1 not selected, 0 on, 1 off), and the cabin and battery
+-- coolant temperatures (degC) and the low-voltage supply (mV) it monitors. The part names no ids:
+-- they carry the test's name, in its range 0x0146nnnn.
+INSERT INTO Parameters VALUES (21364737, 1, 21364737, 'HEATER_CONTROL_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21364738, 1, 21364738, 'HEATER_CONTROL_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21364739, 1, 21364739, 'HEATER_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', -1, 1, -1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21364740, 1, 21364740, 'CABIN_HEATER_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', -1, 1, -1, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21364741, 1, 21364741, 'CAB_COOLANT_TMPTR', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 210, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21364742, 1, 21364742, 'BATT_COOLANT_TMPTR', 1, NULL, NULL, NULL, 16, 1, 0, 0, '3', -40, 210, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (21364743, 1, 21364743, 'HEATER_CONTROL_SUPPLY_VOLTAGE', 1, NULL, NULL, NULL, 16, 1, 0, 0, '9895938', 0, 32000, 0, NULL, NULL, 0);
