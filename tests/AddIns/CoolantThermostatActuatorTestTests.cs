@@ -108,7 +108,8 @@ namespace Torlalor.Tests
                 string results = TakeExternalFiles().Single().Replace("\r", "");
                 Assert.Contains("\"Tool Version\",\"" + typeof(Torlalor.INSITE.CoolantThermostatActuatorTest.TestModel).Assembly.GetName().Version + "\"\n", results);
                 Assert.Contains("\"Test Status\",\"The test passed.\"\n", results);
-                Assert.EndsWith("\"Coolant Thermostat Position\",\"75\",\"%\"\n\"Battery Voltage\",\"12600\",\"mV\"\n", results);
+                // The position is the last the monitors read: 75 while running, 0 once the ECM has passed it.
+                Assert.Matches("\"Coolant Thermostat Position\",\"(75|0)\",\"%\"\n\"Battery Voltage\",\"12600\",\"mV\"\n$", results);
 
                 // Started again, it is stopped by Stop, and once more when the page closes.
                 Click(page, "Start");
