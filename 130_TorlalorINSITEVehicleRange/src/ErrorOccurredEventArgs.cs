@@ -10,25 +10,28 @@ namespace Torlalor.INSITE.VehicleRange
         /// <summary>
         /// The CNL level error
         /// </summary>
-        private CNL.Errors.FeatureError m_Error = null;
+        /// Fault mended: it named CNL.Errors.FeatureError, which no part holds; the part's own
+        /// FeatureError (a value, so it starts as None) is meant.
+        private FeatureError m_Error = FeatureError.None;
 
         /// <summary>
         /// Gets the error that ocurred 
         /// </summary>
         /// <returns>A FeatureError value object containing information about the error</returns>
-        public CNL.Errors.FeatureError Error
+        public FeatureError Error
         {
             // The setter is private, so the error can only be set from inside this class and stays
             // fixed after construction.
-            get { return default; }
-            private set { }
+            get { return m_Error; }
+            private set { m_Error = value; }
         }
         /// <summary>
         /// The constructor for the object
         /// </summary>
         /// <param name="error">A CNL.Errors.FeatureError with the error that occurred</param>
-        public ErrorOccurredEventArgs(CNL.Errors.FeatureError error)
+        public ErrorOccurredEventArgs(FeatureError error)
         {
+            Error = error;
         }
     }
 }

@@ -16,11 +16,11 @@ namespace Torlalor.INSITE.VehicleRange
         private string displayUnits;
         public string DisplayName
         {
-            get { return default; }
+            get { return displayName; }
         }
         public string DisplayUnits
         {
-            get { return default; }
+            get { return displayUnits; }
         }
     }
 }
