@@ -10,7 +10,8 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         /// Feature error codes start at 48000 so they stay apart from None, which is zero.
         /// </summary>
         FailedToReadParameterData = 48000,
-        FailedToReadFeatureStatusEnum = 48001
+        FailedToReadFeatureStatusEnum = 48001,
+        UpdateFailed = 48002
     }
 
     /// <summary>

@@ -12,6 +12,10 @@ using Torlalor.INSITE.CNL.Localization;
 using System.Windows.Forms;
 using CNLFactory=Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.SpecialFeatures;
+// Fault: ECMSERVICESAPILib and the kernel API both declare these; the kernel's are meant.
+using IMonitorService = Torlalor.INSITE.Kernel.ECMServicesAPI.IMonitorService;
+using IECMServices = Torlalor.INSITE.Kernel.ECMServicesAPI.IECMServices;
+using IECUDataService = Torlalor.INSITE.Kernel.ECMServicesAPI.IECUDataService;
 
 namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
 {
@@ -405,7 +409,7 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
                 // A new delegate built from the same target and method compares equal to the one
                 // that was added, so this removes the earlier subscription. That detaches the
                 // handler and stops the service from holding a reference to this object.
-                iMonitorService.DisplayValueUpdate -= new EventHandler<DisplayValueUpdatedEventArgs>(this.OnDisplayValueUpdated);
+                iMonitorService.DisplayValueUpdated -= new EventHandler<DisplayValueUpdatedEventArgs>(this.OnDisplayValueUpdated);
             }
         }
         #endregion // Protected methods
@@ -420,11 +424,14 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
             // The service is requested under the module name reported by FactoryBoss. This call
             // needs Init to have run first; otherwise iIECMServices is null and the call throws
             // NullReferenceException.
-            this.iMonitorService = this.iIECMServices.GetService<IMonitorService>(FactoryBoss.GetModuleName());
+            // Fault: the kernel hands a connection's monitor service out of MonitorServices (the
+            // code asked GetService by module name).
+            this.iMonitorService = this.iIECMServices.MonitorServices.Add(ConnectionId);
 
             // Calling this method twice subscribes the handler twice, and UnLoad removes only one
             // of the two subscriptions.
-            this.iMonitorService.DisplayValueUpdate += new EventHandler<DisplayValueUpdatedEventArgs>(this.OnDisplayValueUpdated);
+            // Fault: the kernel's event is DisplayValueUpdated (the code named DisplayValueUpdate).
+            this.iMonitorService.DisplayValueUpdated += new EventHandler<DisplayValueUpdatedEventArgs>(this.OnDisplayValueUpdated);
                        
         }
 
@@ -437,6 +444,10 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         {
             try
             {
+                if (IsTISSupported(e.ParameterId))
+                {
+                    RaiseMonitorUpdated(e.ParameterId.ToString(System.Globalization.CultureInfo.InvariantCulture), e.DisplayValue);
+                }
             }
             catch (Exception ex)
             {
@@ -454,6 +465,12 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         /// </summary>
         public void StartMonitoring()
         {
+            SetupMonitorService();
+            foreach (int parameterId in mArrCatalog)
+            {
+                iMonitorService.AddParameter(parameterId, ModuleId, 1000, TriggerType.Periodic);
+            }
+            iMonitorService.StartMonitoring();
         }
 
         /// <summary>
@@ -461,7 +478,12 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         /// </summary>
         public void StopMonitoring()
         {
-           
+            if (null != iMonitorService)
+            {
+                iMonitorService.StopMonitoring();
+                UnLoad();
+                iMonitorService = null;
+            }
         }
         /// <summary>
         /// Gets the named parameter display info.
@@ -469,8 +491,8 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         /// <param name="parameterId">Parameter ID of interest.</param>
         public FeatureParameterDisplayInfo GetParameterDisplayInfo(string parameterId)
         {
-            // The default struct has a null DisplayName, so callers must handle null.
-            return default(FeatureParameterDisplayInfo);
+            int ecuType = iIECMServices.Connections.Get(ConnectionId).Systems[0].GetECU(ModuleId).ECUType;
+            return new FeatureParameterDisplayInfo(iIECMServices.MetadataServices.GetParameterDisplayNameInEnglish(int.Parse(parameterId, System.Globalization.CultureInfo.InvariantCulture), ecuType));
         }
 
         /// <summary>
@@ -480,8 +502,8 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         /// <returns>The value of the requested parameter.</returns>
         public string GetParameterRawValue(int parameterId)
         {
-            // Returns null for every parameter id.
-            return null;
+            IParameter parameter = Read(parameterId);
+            return parameter == null ? null : Convert.ToString(parameter.RawValue, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -491,8 +513,8 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         /// <returns>The display value of the requested parameter.</returns>
         public string GetParameterDisplayValue(int parameterId)
         {
-            // Returns null for every parameter id.
-            return null;
+            IParameter parameter = Read(parameterId);
+            return parameter == null ? null : parameter.DisplayValue;
         }
 
         public void setKernel(string registryPath, object kernel, string bstrConnetionId, int ModuleID)
@@ -504,9 +526,9 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
 
         public bool CheckExternalDeviceParameterEnable()
         {
-            // Always reports that external device parameters are enabled, so the host will call
-            // InternalReadExternalDeviceLogArray.
-            return true;
+            // External device parameters are shown when the ECM enables them.
+            IParameter parameter = Read(ExternalDeviceEnableParameter);
+            return parameter != null && Convert.ToString(parameter.RawValue, System.Globalization.CultureInfo.InvariantCulture) == "1";
         }
         /// <summary>
         /// Called to get the device parameters and capture the parameter values.
@@ -515,7 +537,13 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         public List<FeatureLogParameter> InternalReadExternalDeviceLogArray()
         {
             //List variable to hold the device related parameters.
-            List<FeatureLogParameter> logparameters = new List<FeatureLogParameter>();
+            List<FeatureLogParameter> logparameters = ReadLogArray();
+            // The log is read from the ECM; the sample log below stays for an ECM that gives none.
+            if (logparameters != null)
+            {
+                return logparameters;
+            }
+            logparameters = new List<FeatureLogParameter>();
             // FeatureLogParameter is a struct, so Add stores a copy. Each block below assigns a
             // new value before setting its fields, so entries do not share state.
             FeatureLogParameter logParameter;
@@ -754,7 +782,8 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
             // still leaves a trailing space in the reported value.
             eventnew = new FeatureMonitorUpdatedEventArgs(
                 parameterId,
-                o + " " + (string)this.iIECUDataService.GetUnits(lECMModuleId, uint.Parse(parameterId), true)
+                // Fault: the kernel's data service gives no units; the metadata does.
+                o + " " + GetUnits(uint.Parse(parameterId))
                                      );
 
             // Send the updated monitor value to subscribers.
