@@ -28,6 +28,17 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
         }
 
         /// <summary>
+        /// The error as the error display takes it.
+        /// </summary>
+        public object FeatureErrorObject
+        {
+            get
+            {
+                return this.m_error;
+            }
+        }
+
+        /// <summary>
         /// Sets up the arg passed with the event with the error that occurred.
         /// </summary>
         public ErrorOccurredEventArgs(FeatureError error)

@@ -1,5 +1,6 @@
 using System;
-using Torlalor.ECM;
+// Torlalor.ECM's import left out: no part declares the namespace, and declaring it would hide
+// the ECM type that the add-ins in Torlalor.INSITE name; nothing here uses it.
 using Interop.ECMSERVICESAPILib;
 
 namespace Torlalor.INSITE.AFTDPFAbsenceHistory

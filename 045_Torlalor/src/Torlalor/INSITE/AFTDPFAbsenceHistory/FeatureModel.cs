@@ -20,7 +20,7 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
     [Guid("FE89F18B-17B5-40DB-BB41-2BE159E7C548")]
     [ProgId("Torlalor.AFTDPFAbsenceHistoryModel.1")]
     [ComVisible(true)]
-    public class FeatureModel : ECMPropertyPageHelper, IFeatureModel
+    public partial class FeatureModel : ECMPropertyPageHelper, IFeatureModel
     {
         #region Fields
         private IMonitorService monitorService;
@@ -81,8 +81,9 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
                     case MonitorUpdateReason.Normal:
                         {
                             // Every Normal update goes to the presenter first; this throws if
-                            // nothing has subscribed to MonitorUpdated.
-                            monitorUpdatedEventHandler(this, new MonitorUpdatedEventArgs(e.ItemId, e.ItemValue));
+                            // nothing has subscribed to MonitorUpdated. Mended: the id and value
+                            // were handed on as they are, where the args take them as texts.
+                            monitorUpdatedEventHandler(this, new MonitorUpdatedEventArgs(Convert.ToString(e.ItemId, System.Globalization.CultureInfo.InvariantCulture), Convert.ToString(e.ItemValue, System.Globalization.CultureInfo.InvariantCulture)));
 
                             // An empty string on item 3 makes the user stop the read; Equals
                             // compares by value, so only the empty string matches, not null.
@@ -118,10 +119,11 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
         /// <param name="e"></param>
         private void RaiseErrorOccurred(FeatureError e)
         {
-            // Copies Text into Message so subscribers reading Message see the error text; throws
-            // if no ErrorOccurred handler is attached.
+            // Copies Text into Message so subscribers reading Message see the error text. Mended:
+            // it threw when no ErrorOccurred handler was attached (an error while the helper's
+            // Init creates the services, before the presenter listens).
             e.Message = e.Text;
-            errorOccuredEventHandler(this, new ErrorOccurredEventArgs(e));
+            errorOccuredEventHandler?.Invoke(this, new ErrorOccurredEventArgs(e));
         }
         #endregion
 
@@ -200,18 +202,60 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
             }
         }
         /// <summary>
-        /// Method UpdateLogParameters
+        /// Fills the entry of one recent DPF absence event from the ECM: its slot's engine hours
+        /// and duration (hh:mm:ss), the slot's number as its occurrence. An empty slot (no engine
+        /// hours) gives no entry; a slot that cannot be read is reported and gives none.
         /// </summary>
-        /// <param name="profileID"></param>
-        /// <param name="moduleID"></param>
-        /// <param name="logParameters"></param>
+        /// <param name="profileID">The slot, from 0.</param>
+        /// <param name="moduleID">The ECU the event is read from.</param>
+        /// <param name="logParameters">The entry; null when the slot gives none.</param>
         private void UpdateLogParameters(int profileID, string moduleID, ref FeatureLogParameters logParameters)
         {
+            IECUDataMap dataMap = ecuDataService.CreateECUDataMap();
+            int engineHoursId = RecentEventFirstParameterId + 2 * profileID;
+            dataMap.Add(engineHoursId, Convert.ToInt32(moduleID), 1, 0, TriggerType.OnRequest);
+            dataMap.Add(engineHoursId + 1, Convert.ToInt32(moduleID), 1, 0, TriggerType.OnRequest);
+            ecuDataService.CopyData(dataMap, 0, false);
+            object engineHours = dataMap.DataList.Item(0).RawValue;
+            object duration = dataMap.DataList.Item(1).RawValue;
+            if (engineHours == null || duration == null)
+            {
+                GenerateError(true, FeatureError.FailedToReadParameterData, ref logParameters);
+                return;
+            }
+            if (Convert.ToDouble(engineHours) == 0)
+            {
+                logParameters = null;
+                return;
+            }
+            logParameters.Occurrence = Convert.ToString(profileID + 1);
+            logParameters.EngineHours = Convert.ToString(engineHours, System.Globalization.CultureInfo.InvariantCulture);
+            logParameters.Duration = FormatDuration(Convert.ToDouble(duration));
         }
 
+        /// <summary>
+        /// The recent DPF absence events the ECM keeps, in the order of its slots up to the first
+        /// empty one (or one that cannot be read); none before the services and the module are
+        /// there.
+        /// </summary>
         public ICollection<FeatureLogParameters> InternalReadRDPFAEIParmArray()
         {
-            return null;
+            List<FeatureLogParameters> events = new List<FeatureLogParameters>();
+            if (ecuDataService == null || moduleId == -1)
+            {
+                return events;
+            }
+            for (int profileID = 0; profileID < RecentEventCount; profileID++)
+            {
+                FeatureLogParameters logParameters = new FeatureLogParameters();
+                UpdateLogParameters(profileID, Convert.ToString(moduleId), ref logParameters);
+                if (logParameters == null)
+                {
+                    break;
+                }
+                events.Add(logParameters);
+            }
+            return events;
         }
 
         public void SetKernel(string registryPath, object kernel, string bstrConnetionId, int ModuleID)

@@ -84,8 +84,8 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
         private void MonitorUpdated(object sender, MonitorUpdatedEventArgs e)
         {
             // Only the four cooldown and cleaning timestamps reach the view; every other requested
-            // parameter is ignored.
-            switch (e.ParameterId)
+            // parameter is ignored. Mended: the id, a text, was compared with numbers.
+            switch (Convert.ToInt32(e.ParameterId))
             {
                 case 2071:
                     // DBNull marks a value the module could not supply, and it is shown as "Not

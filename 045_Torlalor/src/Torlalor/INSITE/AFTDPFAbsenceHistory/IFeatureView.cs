@@ -43,6 +43,29 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
 
         void PolulateRPDFAEInfoGridData(int index, string engineHours, string duration);
 
+        /// <summary>
+        /// Sets up the rows of the DPF absence grid: cooldown and cleaning start and end.
+        /// </summary>
+        void CreateGridRowCollection();
+
+        /// <summary>
+        /// Sets up the columns of the DPF absence grid and their headers.
+        /// </summary>
+        void CreateGridColCollection();
+
+        /// <summary>
+        /// Has the absence history read into the grids.
+        /// </summary>
+        void LoadHistoryAbsence();
+
+        void SetCooldownStart(string value);
+
+        void SetCooldownEnd(string value);
+
+        void SetCleanStart(string value);
+
+        void SetCleanEnd(string value);
+
         event Action OnLoadUIPage;
         event Action OnUnload;
         event Action<IFeatureModel> SetModel;

@@ -43,6 +43,17 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
         }
 
         /// <summary>
+        /// The value; DBNull when the module could not supply it (an empty value).
+        /// </summary>
+        public object ParameterValue
+        {
+            get
+            {
+                return String.IsNullOrEmpty(this.m_value) ? (object)DBNull.Value : this.m_value;
+            }
+        }
+
+        /// <summary>
         /// Sets up the arg passed with the event with the parameter ID and its value.
         /// </summary>
         public MonitorUpdatedEventArgs(String parameterId, String value)

@@ -1,4 +1,5 @@
-using Torlalor.ECM;
+// Torlalor.ECM's import left out: no part declares the namespace, and declaring it would hide
+// the ECM type that the add-ins in Torlalor.INSITE name; nothing here uses it.
 using System;
 
 namespace Torlalor.INSITE.AFTDPFAbsenceHistory
@@ -59,6 +60,32 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
                 return this.m_displayUnits;
             }
         }
+
+        /// <summary>
+        /// The parameter's name as the model reads it: the display name.
+        /// </summary>
+        public String Text
+        {
+            get
+            {
+                return this.m_displayName;
+            }
+            set
+            {
+                this.m_displayName = value;
+            }
+        }
+
+        /// <summary>
+        /// The parameter's value type, its resolution and its limits as the model reads them.
+        /// </summary>
+        public String DataType { get; set; }
+
+        public int Resolution { get; set; }
+
+        public String Minimum { get; set; }
+
+        public String Maximum { get; set; }
 
         #endregion
     }
