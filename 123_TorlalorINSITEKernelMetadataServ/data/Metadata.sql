@@ -1559,3 +1559,20 @@ INSERT INTO Parameters VALUES (4521991, 1, 4521991, 'AFT_DPF_ABSENCE_EVENT_4_ENG
 INSERT INTO Parameters VALUES (4521992, 1, 4521992, 'AFT_DPF_ABSENCE_EVENT_4_DURATION', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (4521993, 1, 4521993, 'AFT_DPF_ABSENCE_EVENT_5_ENGINE_HOURS', 1, NULL, NULL, NULL, 32, 1, 0, 0, '', 0, 2147483647, 0, NULL, NULL, 0);
 INSERT INTO Parameters VALUES (4521994, 1, 4521994, 'AFT_DPF_ABSENCE_EVENT_5_DURATION', 1, NULL, NULL, NULL, 32, 1, 0, 0, '6', 0, 2147483647, 0, NULL, NULL, 0);
+
+-- The aftertreatment inducement witness test (109): the longest test time (s), its status (a
+-- TestStatus number: 0 inactive, 1-4 the most severe, moderate severe, least severe and critical
+-- inducement responses, 5 ECM faults, 6 timer expired, 7 no engine speed), its timer (s), and its
+-- operation (187, named by the code; known to the ECM by the test's name), which takes the test state
+-- (16788037: 0 start, 1 stop), the test mode (0 manual, 1 full), the test time (s), the inducement
+-- type and severity and the tool option. The ids are the code's; the witnessed inducement and
+-- severity (16801693, 16802069) are enumerations of the configuration.
+INSERT INTO Parameters VALUES (187, 1, 187, 'AFT_INDUCEMENT_WITNESS_TEST', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827603, 1, 16827603, 'AIT_TEST_MAX_DURATION', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827604, 1, 16827604, 'AIT_TEST_STATUS', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 255, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827606, 1, 16827606, 'AIT_INDUCEMENT_TYPE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 3, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827607, 1, 16827607, 'AIT_INDUCEMENT_SEVERITY', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 4, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827608, 1, 16827608, 'AIT_TEST_MODE', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827609, 1, 16827609, 'AIT_TEST_TIME', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827610, 1, 16827610, 'AIT_TOOL_OPTION', 1, NULL, NULL, NULL, 8, 1, 0, 0, '', 0, 1, 0, NULL, NULL, 0);
+INSERT INTO Parameters VALUES (16827629, 1, 16827629, 'AIT_TEST_TIMER', 1, NULL, NULL, NULL, 16, 1, 0, 0, '6', 0, 65535, 0, NULL, NULL, 0);
