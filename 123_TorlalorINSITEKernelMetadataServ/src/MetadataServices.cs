@@ -12,7 +12,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
     /// <summary>
     /// The kernel's metadata services: the definitions of the metadata database, the XML resources
     /// and the configuration (PCFG). The metadata describes ECU types, not connections: what only
-    /// a connected ECU can say (its supported features, tests and TIS ids) is empty here.
+    /// a connected ECU can say (its supported features and tests) is empty here; its TIS ids are
+    /// those the configuration names for its parameters.
     /// </summary>
     public class MetadataServices : DisposableObject, IMetadataServices
     {
@@ -175,9 +176,19 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
             return new PrintableFeatureInformations();
         }
 
+        /// <summary>
+        /// The TIS the configuration names for the parameters the metadata gives the ECU (those that
+        /// use or control one of them).
+        /// </summary>
         public IList<int> GetSupportedTISIds(int connectionId, int ecuId)
         {
-            return new List<int>();
+            // Fault: the list was left empty; the configuration provider beside the metadata has the TIS.
+            if (this.configMetadataProvider == null)
+            {
+                return new List<int>();
+            }
+            return this.GetParametersForECU(this.GetDetectTypeForECUType(ecuId)).Select(id => this.configMetadataProvider.GetParameterInformation(id))
+                .Where(parameter => parameter != null).SelectMany(parameter => parameter.UserTISs.Concat(parameter.ControllingTISs)).Distinct().ToList();
         }
 
         public string GetServiceECMMarkettingName(int connectionId, int id, int sourceAddress)
