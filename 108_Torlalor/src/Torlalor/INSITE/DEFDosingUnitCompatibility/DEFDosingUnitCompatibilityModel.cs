@@ -1,11 +1,20 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Microsoft.Win32;
+using ECMServicesAdapter.ConnectionServicesAdapters;
+using Torlalor.INSITE.CNL.Events.Proxies;
+using Torlalor.INSITE.CNL.Factory;
+using Torlalor.INSITE.Kernel.CommunicationServices;
+using Torlalor.INSITE.Kernel.DataServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
+using Torlalor.INSITE.Kernel.ECMServicesCommonTypes;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 using Torlalor.INSITE.CNL.Errors;
 using Torlalor.INSITE.CNL.Factory.Exceptions;
-using IDeviceProperties = Torlalor.INSITE.CNL.SpecialFeatures.ECMPropertyPageHelper.IDeviceProperties;
+// Fault: the alias IDeviceProperties named ECMPropertyPageHelper.IDeviceProperties, a type the helper
+// base does not hold, and nothing here uses it: it is dropped.
 
 namespace Torlalor.INSITE.DEFDosingUnitCompatibility
 {
@@ -93,15 +102,32 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
         private List<int> DevParamList = new List<int>();
         private object dataLock = new object();
         /// <summary>
-        /// The connection type starts as a DMC connection, and ConnectionType returns this value.
+        /// The connection type starts as no connection; Init takes the type of the helper's
+        /// connection, and ConnectionType returns this value.
+        /// Fault: it started as csnDMCConnection, a member the built ConnectionTypesEnum does not hold.
         /// </summary>
-        private ECMSERVICESAPILib.ConnectionTypesEnum myConnType = ECMSERVICESAPILib.ConnectionTypesEnum.csnDMCConnection;
+        private ECMSERVICESAPILib.ConnectionTypesEnum myConnType = ECMSERVICESAPILib.ConnectionTypesEnum.CT_NoConnection;
         private bool ConnectedStatus;
         private int DUHWPartNumRow;
         private Torlalor.INSITE.Kernel.ECMServicesAPI.IDataService dataService;
         private int _hwPartNumRow;
         private int _swPartNumRow;
         private int _hwSerialNumRow;
+
+        /// <summary>
+        /// The ECM's array of the dosing units its calibration allows: a record of two elements a
+        /// dosing unit, its application identification and its certification level. The part names
+        /// no ids: this one and the rows' parameters take its range 0x0108nnnn.
+        /// </summary>
+        private const int CalibrationListArrayId = 0x0108;
+
+        /// <summary>
+        /// Row r of the ECM's dosing unit information (GridRowIndex) is the parameter of this id + r.
+        /// </summary>
+        private const int DosingUnitInformationId = 0x01080100;
+
+        private ConnectionEventsSource connectionEvents;
+        private int connectionEventsCookie;
         #endregion
 
         #region Proterites
@@ -189,6 +215,34 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
         /// <param name="regKeyPath">Registry key path</param>
         protected override void Init(string regKeyPath)
         {
+            try
+            {
+                base.Init(regKeyPath);
+                ConnectionId = base.ConnectionId;
+                // The host builds the model before it hands over the kernel, so the session had no
+                // data service then: the helper's for the feature's ECU is taken.
+                if (dataService == null)
+                {
+                    dataService = (IECUDataService)GetSubSystem(typeof(IECUDataService), SubSystemIDs.DataService, new Version(1, 1), true);
+                }
+                IConnection connection = ECMServices.Connections.Get(ConnectionId);
+                myConnType = new ConnectionAdapter(connection).type;
+                ConnectedStatus = connection.IsConnected;
+                // The dosing unit's other rows follow the two decisions; the device's part numbers
+                // and serial number come after them.
+                for (int row = (int)GridRowIndex.DatasetRevisionRow; row <= (int)GridRowIndex.VarientRow; row++)
+                {
+                    DosingUnitParamList.Add(row);
+                }
+                DevParamList.Add((int)GridRowIndex.HWPartNumberRow);
+                DevParamList.Add((int)GridRowIndex.SWPartNumberRow);
+                DevParamList.Add((int)GridRowIndex.HWSerialNumberRow);
+                SubscribeConnectionLostEventHandler();
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
         }
 
         /// <summary>
@@ -196,11 +250,44 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
         /// </summary>
         protected override void UnLoad()
         {
+            UnSubscribeConnectionLostEventHandler();
+            dataService = null;
+            base.UnLoad();
         }
 
+        /// <summary>
+        /// Whether the ECM can be read: the connection is up and the model has its data service.
+        /// </summary>
         private bool CheckProperties()
-        {            
-            return true;
+        {
+            return ConnectedStatus && dataService != null;
+        }
+
+        /// <summary>
+        /// Reads a row of the ECM's dosing unit information; null when it cannot be read (the
+        /// failure is reported).
+        /// </summary>
+        /// <param name="row">The row (GridRowIndex, or the row SetParamRow gives)</param>
+        /// <returns>The row's display value, or null</returns>
+        private string IGetInternalParameter(int row)
+        {
+            if (CheckProperties())
+            {
+                try
+                {
+                    IParameter parameter = dataService.ReadParameter(DosingUnitInformationId + row);
+                    if (parameter.LastReadStatus == ECMServicesErrorCodes.NoError)
+                    {
+                        return parameter.DisplayValue;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    HandleException(ex);
+                }
+            }
+            PublishErrorOccurredEvent(FeatureError.FailedToReadParameterData);
+            return null;
         }
 
         /// <summary>
@@ -211,6 +298,15 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
         /// <param name="RL_out">the log struct to return</param>
         private void ReadReceivedData(int msgId, string message, ref DEFDosingUnitCompatibilityLogParam RL_out)
         {
+            switch (msgId)
+            {
+                case (int)GridColumnIndex.LogCol_1Index:
+                    RL_out.AllowAppIdentification = message;
+                    break;
+                case (int)GridColumnIndex.LogCol_2Index:
+                    RL_out.AllowCertiLevel = message;
+                    break;
+            }
         }
         #endregion //private methods
         #region Interface Methods Implementation
@@ -253,8 +349,7 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
             switch(tokenId)
             {
                 case "HWPartValue":
-                    // This reads the row held in DUHWPartNumRow, not the row set by SetParamRow,
-                    // so SetParamRow does not change this value.
+                    // This reads the row held in DUHWPartNumRow, the row SetParamRow was last given.
                     string hardwareValueParameterTextValue = IGetInternalParameter(DUHWPartNumRow);
 
                     displayValue = hardwareValueParameterTextValue;
@@ -288,7 +383,7 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
         /// <returns>Returns whether we are connected to simulator or physical ECM</returns>
         public bool IsSimulatorConnection()
         {
-                return false;
+            return myConnType == ECMSERVICESAPILib.ConnectionTypesEnum.CT_Simulator;
         }
 
         #endregion //Interface Methods Implementation
@@ -299,7 +394,8 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
         /// </summary>
         private void SubscribeConnectionLostEventHandler()
         {
-
+            connectionEvents = new ConnectionEventsSource(ECMServices.Connections.Get(ConnectionId));
+            connectionEventsCookie = connectionEvents.Advise(this);
         }
 
         /// <summary>
@@ -307,6 +403,12 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
         /// </summary>
         private void UnSubscribeConnectionLostEventHandler()
         {
+            if (connectionEvents != null)
+            {
+                connectionEvents.Unadvise(connectionEventsCookie);
+                connectionEvents.Dispose();
+                connectionEvents = null;
+            }
         }
 
         /// <summary>
@@ -320,14 +422,49 @@ namespace Torlalor.INSITE.DEFDosingUnitCompatibility
             if (rowId < 1 || rowId > 32)
                 throw new ArgumentOutOfRangeException(nameof(rowId), "Should be between 1 and 32");
             _hwPartNumRow = rowId;
+            // Fault: DUHWPartNumRow, the row GetDisplayValue and GetParameterDisplayInfo read, was
+            // never assigned (always 0, no row); it is the row given here.
+            DUHWPartNumRow = rowId;
             // The three rows are consecutive, starting at the hardware part number row. For
             // example, rowId 5 gives hardware 5, software 6 and serial 7.
             _swPartNumRow = _hwPartNumRow + 1;
             _hwSerialNumRow = _swPartNumRow + 1;
         }
+        /// <summary>
+        /// Reads the dosing units the ECM's calibration allows (array 0x0108); a list that cannot be
+        /// read gives no entries (the failure is reported).
+        /// </summary>
+        /// <returns>The calibration list</returns>
         public ICollection<DEFDosingUnitCompatibilityLogParam> InternalReadExternalDeviceLogArray()
         {
-            return null;
+            List<DEFDosingUnitCompatibilityLogParam> calibrationList = new List<DEFDosingUnitCompatibilityLogParam>();
+            if (CheckProperties())
+            {
+                try
+                {
+                    IConnection connection = ECMServices.Connections.Get(ConnectionId);
+                    IReader reader = ((ICommunicationServices)ECMServices.CommunicationServices).Connector.GetReader(ConnectionId);
+                    IParameterValue log = reader.GetArrayValue(CalibrationListArrayId, connection.Systems[0].GetECU(ModuleId).SourceAddress, ParameterFactory.GetProtocol(connection));
+                    if (log.ReadStatus == ECMServicesErrorCodes.NoError)
+                    {
+                        List<IParameterValue> elements = new List<IParameterValue>(log.ValueAsCollection());
+                        for (int index = 0; index + 1 < elements.Count; index += 2)
+                        {
+                            DEFDosingUnitCompatibilityLogParam entry = new DEFDosingUnitCompatibilityLogParam();
+                            ReadReceivedData((int)GridColumnIndex.LogCol_1Index, Convert.ToString(elements[index].Value, CultureInfo.InvariantCulture), ref entry);
+                            ReadReceivedData((int)GridColumnIndex.LogCol_2Index, Convert.ToString(elements[index + 1].Value, CultureInfo.InvariantCulture), ref entry);
+                            calibrationList.Add(entry);
+                        }
+                        return calibrationList;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    HandleException(ex);
+                }
+            }
+            PublishErrorOccurredEvent(FeatureError.FailedToReadParameterData);
+            return calibrationList;
         }
         #endregion // IConnectionLostEvents Members
 
