@@ -10,6 +10,8 @@ using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
 using ADDINFACTORYAPILib;
 using Torlalor.JALNOTEC.FuelSystemPerformanceMonitor.View;
 using Torlalor.JALNOTEC.MessageLogger;
+// Mended: the contract the view implements (IFSPMFeaturesView, its event args) was not imported.
+using Torlalor.INSITE.FuelSystemPerformanceMonitor;
 
 namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
 {
@@ -51,6 +53,8 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         private EventHandler _ExportButton;
         private EventHandler<ModelArgs> _SetModel;
         private EventHandler<InitArgs> _OnInit;
+        private EventHandler _OnUnload;
+        private EventHandler _OnLoadUIPage;
 
         /// <summary>
         /// CanToolBarPrint
@@ -89,6 +93,10 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
             // The designer creates the controls here. Init must run after this, because it
             // attaches handlers to ResetBtn.
             InitializeComponent();
+            // Mended: the presenter was never made, and nothing joined the buttons' handlers to it.
+            _Presenter = new FSPMFeaturesPresenter(this);
+            _ResetButton += delegate { _Presenter.ResetClicked(); };
+            _ExportButton += delegate { _Presenter.Export(); };
         }
         #endregion
 
@@ -108,6 +116,8 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
             // UnLoad in between would attach the Reset click twice and raise it twice.
             RegisterEventHandlers();
             this.SetHelpContextID("Fuel_Performance_Monitor.htm");
+            // Mended: the help provider the print calls use was never set.
+            _ContextSensitiveHelpProvider = new PageHelpProvider();
             //notify the presenter that the Init event has occurred.
             if (_OnInit != null)
             {
@@ -126,6 +136,8 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         protected override void SetHelper(object pUnkHelper)
         {
             _HelperProvider = pUnkHelper;
+            // Mended: the helper is the model, which the presenter was never handed.
+            _SetModel?.Invoke(this, new ModelArgs(GetDocument<IFSPMFeaturesModel>(pUnkHelper)));
         }
 
 
@@ -534,7 +546,7 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         {
             add
             {
-                // Handlers are stored here, but this class never raises the event itself.
+                // Raised by SetHelper.
                 _SetModel += value;
             }
             remove
@@ -548,13 +560,14 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         /// </summary>
         public event EventHandler OnUnload
         {
+            // Mended: the handlers were kept with the Reset button's, so a Reset click unloaded the page.
             add
             {
-                _ResetButton += value;
+                _OnUnload += value;
             }
             remove
             {
-                _ResetButton -= value;
+                _OnUnload -= value;
             }
         }
 
@@ -563,13 +576,14 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         /// </summary>
         public event EventHandler OnLoadUIPage
         {
+            // Mended: the handlers were kept with the Export button's, so Export loaded the page again.
             add
             {
-                _ExportButton += value;
+                _OnLoadUIPage += value;
             }
             remove
             {
-                _ExportButton -= value;
+                _OnLoadUIPage -= value;
             }
         }
 
@@ -584,9 +598,9 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
             save_registry.UpdateState(Application.UserAppDataRegistry, RegistryKeyPath);
             // Subscribers to OnUnload are notified here. This lets them clear internal state when
             // the user switches to a different ECM.
-            if (_ResetButton != null)
+            if (_OnUnload != null)
             {
-                _ResetButton.Invoke(this, new EventArgs());
+                _OnUnload.Invoke(this, new EventArgs());
             }
             // The instruction dialog is closed when the page unloads so it does not outlive the
             // page. Nothing is done if the dialog was never created.
@@ -616,8 +630,7 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         }
         private void ExportButton_Click(object o, EventArgs s)
         {
-            // Export is forwarded to the OnLoadUIPage subscribers. With no subscribers, the click
-            // does nothing.
+            // Export is forwarded to the presenter. With no subscribers, the click does nothing.
             if (_ExportButton != null)
             {
                 _ExportButton.Invoke(this, new EventArgs());
