@@ -14,6 +14,7 @@ using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Torlalor.INSITE.CNL.Services;
 using CommonFeatureMessages;
 using Torlalor.INSITE.CNL.AddInFramework;
+using Torlalor.INSITE.Kernel.DataServices;
 
 
 namespace Torlalor.INSITE.DutyCycleMonitorVer1
@@ -27,7 +28,7 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
     [ProgId("Torlalor.DutyCycleMonitorVer1Model.1")]
     [Guid("DEF9B5A4-FA7E-4CDD-A0B4-3623455F8759")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class DutyCycleMonitorVer1Model : ECMPropertyPageHelper, IDutyCycleMonitorVer1Model, CONMANEVENTSLib.IConnectionLostEvents
+    public partial class DutyCycleMonitorVer1Model : ECMPropertyPageHelper, IDutyCycleMonitorVer1Model, CONMANEVENTSLib.IConnectionLostEvents
     {
 
         #region Inbox AddIn compatible error handling.
@@ -38,7 +39,7 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
 
         void HandleError(FeatureError e)
         {
-
+            ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(e));
         }
 
         #endregion
@@ -46,13 +47,17 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
         #region IPropertyPage and ECMPropertyPageHelper overrides
         protected override void Init(string regKeyPath)
         {
+            ecmServices = ECMServices;
+            moduleId = ModuleId;
+            ecuDataService = Services;
         }
 
         private bool FeatureInitialized = true;
 
         protected override void UnLoad()
         {
-
+            // The helper gives the data service back to the kernel after this.
+            ecuDataService = null;
         }
 
        
@@ -67,56 +72,80 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
 
         private bool IsotimeDataAvailable()
         {     
-            // FeatureInitialized starts true and nothing here sets it false, so this returns true.
+            // False from a lost connection until it is restored.
             return FeatureInitialized;
 
         }
      
+        /// <summary>
+        /// The active region of each map: the first value of each element of the collection.
+        /// </summary>
         private List<long> GetActiveRegions(IParametersCollection ecmServicesAPIParams)
         {
-           return null;
+            List<long> regions = new List<long>();
+            for (int map = 0; map < ecmServicesAPIParams.Count; map++)
+            {
+                regions.Add(Convert.ToInt64(ecmServicesAPIParams.get_Item(map).get_Item(0).RawValue, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return regions;
         }
 
         #endregion Member variables
 
         #region ECMParameter
        
+        /// <summary>
+        /// The detect type of the ECU the feature works on.
+        /// </summary>
         public int GetDetectType()
         {
-            return 0;
+            return ECU.ECUDetectType;
         }
 
         #region Download/Read
       
 
         /// <summary>
-        /// Returns null rather than an empty list, so callers must check for null before iterating.
+        /// An axis of the map on a Core2 ECM: its breakpoints, the parameters from parameterId on.
+        /// Returns null rather than an empty list when the ECM gives none, so callers must check
+        /// for null before iterating.
         /// </summary>
         public List<string> Read_DCM_Axis(string parameterId)
         {
-            return null;
+            return ReadItems(parameterId, false);
         }
 
+        /// <summary>
+        /// The data plate of the map on a Core2 ECM: the time spent in each region, as a percentage
+        /// of the total time.
+        /// </summary>
         public List<string> Read_DCM_DataPlate_Axis(string parameterId, string totaltimeParameter)
         {
-            return null;
+            return ToPercentages(ReadItems(parameterId, false), ReadItems(totaltimeParameter, false));
         }
 
-
-
+        /// <summary>
+        /// An axis of the map on a Core1 ECM, read as its data plate items.
+        /// </summary>
         public List<string> Read_DCM_Axis_Core1(string parameterId)
         {
-            return null;
+            return ReadItems(parameterId, true);
         }
 
         public List<string> Read_DCM_DataPlate_Core1(string parameterId, string totalTimeParameter)
         {
-            return null;
+            return ToPercentages(ReadItems(parameterId, true), ReadItems(totalTimeParameter, true));
         }
 
+        /// <summary>
+        /// The region of the map (0 the first) the engine works in now, as the ECM's array of active
+        /// regions holds it; 0 when the ECM does not give it.
+        /// </summary>
         public long GetActiveRegion(int map)
         {
-            return 0;
+            IParametersCollection regions = ReadActiveRegions();
+            List<long> active = regions == null ? new List<long>() : GetActiveRegions(regions);
+            return map >= 0 && map < active.Count ? active[map] : 0;
         }
 
         #endregion Download/Read
@@ -127,36 +156,88 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
 
         public void setKernel(string registryPath, object kernel, string bstrConnetionId, Int32 ModuleID)
         {
-
+            ((IECMPropertyPageHelper)this).SetKernel(registryPath, kernel, bstrConnetionId, ModuleID);
+            this.kernel = kernel;
         }
 
+        /// <summary>
+        /// The parameter's name and unit from the metadata; null when it cannot be had.
+        /// </summary>
         public ParameterDisplayInfo GetParameterDisplayInfo(string parameterId)
         {
-            return null;
+            try
+            {
+                int id = int.Parse(parameterId, System.Globalization.CultureInfo.InvariantCulture);
+                IMetadataServices metadata = ECMServices.MetadataServices;
+                IParameterDefinition definition = metadata.ParameterDefinitions.GetParameterDefinition(ECU.ECUType, id);
+                return new ParameterDisplayInfo(metadata.GetParameterDisplayNameInEnglish(id, ECU.ECUType),
+                    definition == null ? string.Empty : metadata.GetUnitShortNameInEnglish(definition.UnitId));
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+                return null;
+            }
         }
 
         #endregion
 
         public bool IsImageConnection()
         {
-            // Always reports an image connection.
-            return true;
+            // Fault mended: it always reported an image connection.
+            return ECMServices.Connections.Get(ConnectionId).ConnectionType == ConnectionType.Image;
         }
 
         #region DM02MapReset
         /// <summary>
-        /// Both out parameters must be assigned before returning. The response code comes back as 0
-        /// and the error as its default value, whatever index is passed.
+        /// Runs the map (DM02) reset on the ECM with the map type selected. Both out parameters
+        /// must be assigned before returning: the ECM's response code (0 when it took the reset,
+        /// -1 when it was not asked) and why the reset did not take place.
         /// </summary>
         public void ResetMapData(out System.Int32 responseCode, System.Int32 _MapTypeSelectedIndex, out ResetMapErrorType error)
         {
-            responseCode = 0;
-            error = default(ResetMapErrorType);
+            responseCode = -1;
+            error = ResetMapErrorType.ConnectionLost;
+            if (IsotimeDataAvailable())
+            {
+                try
+                {
+                    IParameterValueGroup inputArgs = new ParameterValueGroup();
+                    inputArgs.Add(MapTypeParameter, _MapTypeSelectedIndex);
+                    IGroup outParams;
+                    responseCode = ecuDataService.ExecuteOperation(MapResetOperation, inputArgs, out outParams);
+                }
+                catch (Exception ex)
+                {
+                    HandleException(ex);
+                }
+                error = responseCode == 0 ? ResetMapErrorType.None : ResetMapErrorType.ResetFailed;
+            }
+            if (error != ResetMapErrorType.None)
+            {
+                HandleError(FeatureError.ResetMapDataFailed);
+            }
         }
         #endregion
 
+        /// <summary>
+        /// The duty cycle monitor's status the ECM reports; 0 when it cannot be read.
+        /// </summary>
         public Int32 GetFeatureStatus()
         {
+            try
+            {
+                IParameter status = ecuDataService.ReadParameter(FeatureStatusParameter);
+                if (status.LastReadStatus == ECMServicesErrorCodes.NoError)
+                {
+                    return Convert.ToInt32(status.RawValue, System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+            HandleError(FeatureError.FailedToReadParameterData);
             return 0;
         }
 
@@ -164,12 +245,12 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
 
         public void ConnectionInterrupted()
         {
-
+            FeatureInitialized = false;
         }
 
         public void ConnectionRestored()
         {
-
+            FeatureInitialized = true;
         }
         #endregion
 
