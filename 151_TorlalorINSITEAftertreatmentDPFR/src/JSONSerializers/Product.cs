@@ -49,6 +49,14 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer.JSONSerializers
         public string ProductID { get { return productId; } set { productId = value; } }
         [DataMember]
         public string State { get { return state; } set { state = value; } }
+        /// <summary>
+        /// The product's number and name that ARADatabaseReader looks a product up by (keys "ID"
+        /// and "Name"; "unknown" names the product taken for a number the file does not hold).
+        /// </summary>
+        [DataMember]
+        public string ID { get; set; }
+        [DataMember]
+        public string Name { get; set; }
         [DataMember]
         public AftDocdCalculationValue aft_docd_calculation_value { get { return aftDocdCalculationValue; } set { aftDocdCalculationValue = value; } }
         [DataMember]
