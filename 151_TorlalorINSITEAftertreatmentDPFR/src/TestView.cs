@@ -4,6 +4,8 @@ using Torlalor.INSITE.CNL.Localization;
 using Torlalor.INSITE.CNL.SpecialFeatures;
 using ECMTESTAPILib;
 using System;
+using System.Collections.Generic;
+using C1.Win.C1FlexGrid;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -18,8 +20,8 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
     public sealed partial class TestView : ECMTestPage, IHelpInformation, IECMTestPageOperation2, IECMTestPageOperation, ITestView
     {
         /// <summary>
-        /// The page talks to its presenter only through the events below; this field and the other
-        /// services are held but not read here.
+        /// The page talks to its presenter through the events below, and hands it the results grid
+        /// to print.
         /// </summary>
         private ITestPresenter presenter;
         private IErrorDisplay errorDisplay;
@@ -56,16 +58,17 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
 
         bool IECMTestPageOperation2.IsTestActive()
         {
-            // This always reports the test as active, whatever the state of blnRunning or
-            // TestActiveRequested.
-            return true;
+            // Mended: it reported the test active whatever TestActiveRequested answered.
+            return TestActiveRequested != null && TestActiveRequested();
         }
 
         void IECMTestPageOperation2.StartTest()
         {
+            this.StartTest();
         }
         void IECMTestPageOperation2.StopTest()
         {
+            this.StopTest();
         }
 
         /// <summary>
@@ -76,73 +79,148 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
 
         public void InitializeUI(string statusHeader, string monitorHeader)
         {
+            this.groupBoxStatus.Text = statusHeader;
+            this.groupBoxMonitor.Text = monitorHeader;
         }
 
         public void SetTitle(string title)
         {
+            this.Text = title;
+            this.lblTitle.Text = title;
+            this.groupBoxTestResults.Text = title;
         }
 
         public void SetSubtitle(string subTitle)
         {
+            this.lblSubtitle.Text = subTitle;
         }
 
         public void ShowProgressBar()
         {
+            this.progressBar.Style = ProgressBarStyle.Blocks;
+            this.progressBar.Value = 0;
+            this.progressBar.Visible = true;
         }
 
         public void CloseProgressBar()
         {
+            this.progressBar.Visible = false;
         }
 
         public void ShowMarqueeProgressBar()
         {
+            this.progressBar.Style = ProgressBarStyle.Marquee;
+            this.progressBar.Visible = true;
         }
 
         public void UpdateStatusArea(string status)
         {
+            this.richTextBoxStatus.Text = status;
         }
 
+        /// <summary>
+        /// Asks the warning with OK and Cancel; the answer is the button chosen.
+        /// </summary>
         public DialogResult DisplayWarningMessage(string warningMsgContent, string warningMsgTitle)
         {
-            // None is returned without showing anything, so callers must not read it as either
-            // confirmation or refusal.
-            return DialogResult.None;
+            return MessageBox.Show(this, warningMsgContent, warningMsgTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
         }
 
         public void WriteGridHeader(string parameter, string value, string unit)
         {
+            this.c1FlexGridMonitorParameters[0, TestConstants.NameColumnIndex] = parameter;
+            this.c1FlexGridMonitorParameters[0, TestConstants.ValueColumnIndex] = value;
+            this.c1FlexGridMonitorParameters[0, TestConstants.UnitsColumnIndex] = unit;
         }
 
+        /// <summary>
+        /// The headers of the results grid and of the faults grid (the same columns).
+        /// </summary>
         public void WriteTestResultsGridHeaders(string testResultHeader, string statusMessageHeader, string resultHeader)
         {
+            foreach (C1FlexGrid grid in new[] { this.c1FlexGridTestResults, this.c1FlexGridFaults })
+            {
+                grid[0, 0] = testResultHeader;
+                grid[0, 1] = statusMessageHeader;
+                grid[0, 2] = resultHeader;
+            }
         }
 
         public void UpdatePercentCompleted(string percentCompleteString, int percentValue)
         {
+            this.progressBar.Value = Math.Max(this.progressBar.Minimum, Math.Min(this.progressBar.Maximum, percentValue));
         }
 
         public void UpdateMonitorGridParameterValue(int row, string value)
         {
+            this.c1FlexGridMonitorParameters[row, TestConstants.ValueColumnIndex] = value;
         }
 
         public void SetMonitorGridRowCount(int rowCount)
         {
+            this.c1FlexGridMonitorParameters.Rows.Count = rowCount;
         }
 
         public void PopulateMonitorGrid(int row, string displayName, string unit)
         {
+            this.c1FlexGridMonitorParameters[row, TestConstants.NameColumnIndex] = displayName;
+            this.c1FlexGridMonitorParameters[row, TestConstants.UnitsColumnIndex] = unit;
         }
 
+        /// <summary>
+        /// A check's row: its parameter, the value against the limits and the result's text; a
+        /// failed check is also a row of the faults grid.
+        /// </summary>
         public void PopulateTestResultsGrid(int row, Parameter_TestResults Result)
         {
+            if (!Result.isDisplayOnGrid)
+            {
+                return;
+            }
+
+            List<C1FlexGrid> grids = new List<C1FlexGrid> { this.c1FlexGridTestResults };
+            if (Result.parameterResult == TestResults.Fail)
+            {
+                grids.Add(this.c1FlexGridFaults);
+            }
+
+            foreach (C1FlexGrid grid in grids)
+            {
+                int target = grid == this.c1FlexGridTestResults ? row : grid.Rows.Count;
+                grid.Rows.Count = Math.Max(grid.Rows.Count, target + 1);
+                grid[target, 0] = Result.ParameterName;
+                grid[target, 1] = Result.message;
+                grid[target, 2] = TestResources.Text(ResultMessage(Result.parameterResult));
+            }
         }
 
+        /// <summary>
+        /// Sizes the results grid's columns to their texts, so that each row reads on one line.
+        /// </summary>
         public void AutosizeTestResultsGridRows()
         {
+            for (int col = 0; col < this.c1FlexGridTestResults.Cols.Count; col++)
+            {
+                int width = this.c1FlexGridTestResults.Cols[col].Width;
+                for (int row = 0; row < this.c1FlexGridTestResults.Rows.Count; row++)
+                {
+                    width = Math.Max(width, TextRenderer.MeasureText(Convert.ToString(this.c1FlexGridTestResults[row, col]), this.Font).Width + 8);
+                }
+
+                this.c1FlexGridTestResults.Cols[col].Width = width;
+            }
         }
 
         public void TogglePrintButtonState(bool bEnable)
         {
+            this.btnPrintTestResult.Enabled = bEnable;
+        }
+
+        private static MessageIDs ResultMessage(TestResults result)
+        {
+            return result == TestResults.Pass ? MessageIDs.ResultPass
+                : result == TestResults.Fail ? MessageIDs.ResultFail
+                : result == TestResults.Inspect ? MessageIDs.ResultInspect : MessageIDs.NotAvailable;
         }
     }
 }

@@ -17,21 +17,30 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         public TestView()
             : base()
         {
+            this.InitializeComponent();
+            this.presenter = new AftertreatmentDPFRegenerationAnalyzerPresenter(this);
         }
 
         private void OnSaveTestResult(object o, EventArgs s)
         {
         }
 
+        /// <summary>
+        /// Print prints the results grid through the presenter.
+        /// </summary>
         private void OnPrintTestData(object o, EventArgs s)
         {
+            this.presenter.Print(this.c1FlexGridTestResults);
         }
 
         /// <summary>
-        /// The helper object arrives from the host as an untyped COM pointer and is left unused.
+        /// The helper object arrives from the host as an untyped COM pointer: it is the test's
+        /// model, which goes to the presenter.
         /// </summary>
         protected override void SetHelper(object pUnkHelper)
         {
+            this.helper = pUnkHelper;
+            this.SetModel?.Invoke(this.GetDocument<ITestModel>(pUnkHelper));
         }
 
         protected override void DisplayHelp()
@@ -39,33 +48,42 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         }
 
         /// <summary>
-        /// The registry key path is accepted but not read, so no settings load at initialization.
+        /// The registry key path, the error display and the kernel go to the presenter.
         /// </summary>
         protected override void Init(string regKeyPath)
         {
+            this.Initialize?.Invoke(regKeyPath, this.errorDisplay, this.Kernel);
         }
 
         protected override void StartTest()
         {
-
+            this.OnStartTest?.Invoke();
         }
 
         protected override void StopTest()
         {
-
+            this.OnStopTest?.Invoke();
         }
 
         protected override void UnLoad()
         {
-
+            this.UnloadUIPage?.Invoke();
         }
 
         private void Page_OnLoad(object o, EventArgs s)
         {
+            this.LoadUIPage?.Invoke();
         }
 
+        /// <summary>
+        /// Empties the results and faults grids (their header rows stay) and the progress.
+        /// </summary>
         public void ClearGrid()
         {
+            this.c1FlexGridTestResults.Rows.Count = 1;
+            this.c1FlexGridFaults.Rows.Count = 1;
+            this.progressBar.Value = 0;
+            this.TogglePrintButtonState(false);
         }
     }
 }
