@@ -87,7 +87,6 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         {
             this.Text = title;
             this.lblTitle.Text = title;
-            this.groupBoxTestResults.Text = title;
         }
 
         public void SetSubtitle(string subTitle)
@@ -195,20 +194,20 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         }
 
         /// <summary>
-        /// Sizes the results grid's columns to their texts, so that each row reads on one line.
+        /// Sizes the results grid's parameter column to its texts, so that each row reads on one
+        /// line; the status message column takes the width that is left.
         /// </summary>
         public void AutosizeTestResultsGridRows()
         {
-            for (int col = 0; col < this.c1FlexGridTestResults.Cols.Count; col++)
+            C1FlexGrid grid = this.c1FlexGridTestResults;
+            int width = grid.Cols[0].Width;
+            for (int row = 0; row < grid.Rows.Count; row++)
             {
-                int width = this.c1FlexGridTestResults.Cols[col].Width;
-                for (int row = 0; row < this.c1FlexGridTestResults.Rows.Count; row++)
-                {
-                    width = Math.Max(width, TextRenderer.MeasureText(Convert.ToString(this.c1FlexGridTestResults[row, col]), this.Font).Width + 8);
-                }
-
-                this.c1FlexGridTestResults.Cols[col].Width = width;
+                width = Math.Max(width, TextRenderer.MeasureText(Convert.ToString(grid[row, 0]), this.Font).Width + 8);
             }
+
+            grid.Cols[0].Width = width;
+            grid.Cols[1].Width = Math.Max(80, grid.ClientSize.Width - width - grid.Cols[2].Width - 20);
         }
 
         public void TogglePrintButtonState(bool bEnable)
