@@ -22,12 +22,24 @@ public partial class ModelessFormBase : Form
     public void ShowForm(int parentHndle,
          Torlalor.Insite.AddIns.EDS.Presenter.IEDSPresenter edsPresenter)
     {
-       
+        ModelessFormLifetimeProc(new WindowHandling.WindowHandle(new System.IntPtr(parentHndle)), edsPresenter);
     }
 
+    /// <summary>
+    /// Builds the EDS view inside the parent window (an IWindowHandle) and shows it there until the
+    /// parent window goes.
+    /// </summary>
     protected void ModelessFormLifetimeProc(object parent, Torlalor.Insite.AddIns.EDS.Presenter.IEDSPresenter edsPresenter)
     {
-
+        InitializeComponent();
+        EdsView = new Torlalor.Insite.AddIns.EDS.View.EDSViewControl(edsPresenter) { Dock = DockStyle.Fill };
+        Controls.Add(EdsView);
+        EdsView.BringToFront();
+        parentWindow = (WindowHandling.IWindowHandle)parent;
+        parentWindow.Activate();
+        ResizeAndRelateToWindow();
+        Show();
+        FormClosed += delegate { parentWindow.Release(); };
     }
 
     //two key secnario for using this function : 
@@ -35,12 +47,35 @@ public partial class ModelessFormBase : Form
     //shown as inside INSITE window, and UT message come
     private void ResizeAndRelateToWindow()
     {
-
+        Control parent = Control.FromHandle(parentWindow.Handle);
+        if (parent != null)
+        {
+            TopLevel = false;
+            FormBorderStyle = FormBorderStyle.None;
+            Parent = parent;
+            Dock = DockStyle.Fill;
+        }
     }
 
     public void ResizeView()
     {
+        ResizeAndRelateToWindow();
+    }
 
+    /// <summary>
+    /// Shows the EDS web link (none: the ECM is not connected) and opens its page in the view.
+    /// </summary>
+    public void ShowLink(string link)
+    {
+        if (InvokeRequired)
+        {
+            // The kernel reports a lost connection on its own thread.
+            BeginInvoke(new System.Action<string>(ShowLink), link);
+            return;
+        }
+        const string scheme = "https://";
+        linkLabel3.Text = link == null ? string.Empty : link.StartsWith(scheme, System.StringComparison.OrdinalIgnoreCase) ? link.Substring(scheme.Length) : link;
+        EdsView.EdsBrowser.Navigate(link ?? "about:blank");
     }
 
     /// <summary>

@@ -107,6 +107,18 @@ namespace Torlalor.INSITE.CNL.Events
             }
         }
 
+        public event Proxies.ConnectionEstablishedHandler ConnectionEstablished
+        {
+            add { Add(null, typeof(Proxies.ConnectionEstablishedEventArgs), value); }
+            remove { Unsubscribe(typeof(Proxies.ConnectionEstablishedEventArgs), value); }
+        }
+
+        public event Proxies.ConnectionTerminatedHandler ConnectionTerminated
+        {
+            add { Add(null, typeof(Proxies.ConnectionTerminatedEventArgs), value); }
+            remove { Unsubscribe(typeof(Proxies.ConnectionTerminatedEventArgs), value); }
+        }
+
         private void Add(object subscriber, object eventId, Delegate handler)
         {
             if (eventId == null)

@@ -17,5 +17,15 @@ namespace Torlalor.INSITE.CNL.Events
         /// Removes every subscription made through this subscriber.
         /// </summary>
         void UnsubscribeAll();
+
+        /// <summary>
+        /// The shell's connection to the ECMs has been established (published as its event args).
+        /// </summary>
+        event Proxies.ConnectionEstablishedHandler ConnectionEstablished;
+
+        /// <summary>
+        /// The shell's connection to the ECMs has been terminated (published as its event args).
+        /// </summary>
+        event Proxies.ConnectionTerminatedHandler ConnectionTerminated;
     }
 }

@@ -1,10 +1,14 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using ADDINFACTORYAPILib;
+using APPLICATIONAPILib;
 using CONMANEVENTSLib;
 using ECMTESTAPILib;
 using Torlalor.INSITE.CNL.Errors;
+using Torlalor.INSITE.CNL.Events;
 using Torlalor.INSITE.CNL.Events.Proxies;
 using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.SpecialFeatures;
@@ -32,7 +36,7 @@ namespace Torlalor.AddInHost
 
         /// <summary>
         /// Arguments: the repository root (else found from the program's folder), then the view's
-        /// and the model's ProgIds.
+        /// and the model's ProgIds (an empty model ProgId: the view's is an AddInBase add-in's).
         /// </summary>
         [STAThread]
         public static int Main(string[] args)
@@ -76,10 +80,14 @@ namespace Torlalor.AddInHost
         /// The host's part: creates the add-in's model (its page helper) and view by ProgId, hands
         /// them the kernel, the open connection and its primary ECU and the error display, advises a
         /// model that is a connection-lost sink to the connection's events, and shows the page.
-        /// Closing the page unloads both.
+        /// Closing the page unloads both. With no model ProgId the view's is an AddInBase add-in's.
         /// </summary>
         public static Form Open(IECMServices kernel, IConnection connection, string viewProgId, string modelProgId, IErrorDisplay errorDisplay)
         {
+            if (string.IsNullOrEmpty(modelProgId))
+            {
+                return OpenAddIn(kernel, connection, viewProgId);
+            }
             IECMPropertyPageHelper helper = (IECMPropertyPageHelper)CNL_Factory.Singleton.CreateObject(modelProgId);
             IECMPropertyPage page = (IECMPropertyPage)CNL_Factory.Singleton.CreateObject(viewProgId);
 
@@ -112,6 +120,34 @@ namespace Torlalor.AddInHost
                 connectionEvents.Dispose();
                 page.UnLoad();
                 helper.UnLoad();
+            };
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
+        /// An AddInBase add-in: created by its ProgId, initialized with the cookie under which the
+        /// host keeps the kernel, loaded, and its view created in a form by its view creator; the
+        /// connection's events are published to the add-ins. Closing the form unloads it.
+        /// </summary>
+        public static Form OpenAddIn(IECMServices kernel, IConnection connection, string progId)
+        {
+            var addIn = (IAddIn)CNL_Factory.Singleton.CreateObject(progId);
+            int cookie = GlobalInterfaceTable.RegisterInterfaceInGlobal(kernel);
+            var connectionEvents = new ConnectionEventsSource(connection);
+            connectionEvents.ConnectionEstablished += (sender, e) => new EventPublisher().Publish(e);
+            connectionEvents.ConnectionTerminated += (sender, e) => new EventPublisher().Publish(e);
+            addIn.Init(cookie);
+            addIn.Load();
+            IntPtr creator = ((IAddinInterfaceProvider)addIn).GetInterface(typeof(IViewCreator).GUID);
+            var form = new Form { Text = progId, Width = 900, Height = 650 };
+            ((IViewCreator)Marshal.GetObjectForIUnknown(creator)).CreateView(form.Handle.ToInt64());
+            Marshal.Release(creator);
+            form.FormClosed += delegate
+            {
+                connectionEvents.Dispose();
+                addIn.Unload();
+                GlobalInterfaceTable.RevokeInterfaceFromGlobal(cookie);
             };
             form.Show();
             return form;

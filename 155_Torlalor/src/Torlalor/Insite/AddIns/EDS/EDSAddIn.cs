@@ -20,6 +20,9 @@ using Torlalor.Insite.AddIns.EDS.Model;
 using CONMANEVENTSLib;
 using Torlalor.INSITE.CNL.AddInFramework.Enums;
 using System.Runtime.InteropServices.WindowsRuntime;
+// Mended: the code names these namespaces by their last part, which the usings above do not bring in.
+using Proxies = Torlalor.INSITE.CNL.Events.Proxies;
+using AddinControlInfoProvider = Torlalor.INSITE.CNL.AddInFramework.AddinControlInfoProvider;
 
 
 namespace Torlalor.Insite.AddIns.EDS
@@ -37,6 +40,7 @@ namespace Torlalor.Insite.AddIns.EDS
         private IEDSModel edsModel;
         private IErrorDisplay insiteErrorDisplay;
         private IEventSubscriber insiteEventSubscriber;
+        private Torlalor.INSITE.Kernel.ECMServicesAPI.IECMServices kernel;
 
         /// <summary>
         /// Runs from the constructor, so every field is set before the host calls Init.
@@ -71,15 +75,25 @@ namespace Torlalor.Insite.AddIns.EDS
             insiteAddInBase.InitComponent(Guid.Parse("789B8373-7FC7-4D24-B50E-931FDDC118A5"), GITCookie);
         }
 
+        /// <summary>
+        /// Hands the model the kernel the host keeps under the Init cookie, then follows the
+        /// connection from its present state on.
+        /// </summary>
         public void Load()
         {
-
+            kernel = (Torlalor.INSITE.Kernel.ECMServicesAPI.IECMServices)GlobalInterfaceTable.GetInterfaceFromGlobal(insiteAddInBase.GITCookie);
+            edsModel.Initialize(kernel, null);
+            SetUpEventHandling();
+            RefreshConnectionState();
         }
 
         public void Unload()
         {
             // Releases the views held by the view selector when the host unloads the add-in.
             m_viewSelector.UnloadViewsInstance();   // This is needed to ensure proper shutdown.
+            // Mended: the connection handlers stayed subscribed to the process's event facility
+            // after the add-in was unloaded.
+            insiteEventSubscriber.UnsubscribeAll();
         }
 
 
@@ -96,18 +110,25 @@ namespace Torlalor.Insite.AddIns.EDS
 
         private void OnConnectedEvent(object sender, Proxies.ConnectionEstablishedEventArgs e)
         {
-          
+            edsPresenter.ECMConnectionEstablished(e.ConnectionId.ToString(), ConnectionStatusEnum.CONNECTION_CONNECTED);
         }
 
 
         private void OnDisconnectedEvent(object sender, Proxies.ConnectionTerminatedEventArgs e)
         {
-           
+            edsPresenter.ECMConnectionTerminated(e.ConnectionId.ToString());
         }
 
+        /// <summary>
+        /// The kernel's active connection, when it is connected, as if it had just been established.
+        /// </summary>
         private void RefreshConnectionState()
         {
-
+            int connectionId = kernel.Connections.ActiveConnectionId;
+            if (connectionId >= 0 && kernel.Connections.Get(connectionId).IsConnected)
+            {
+                edsPresenter.ECMConnectionEstablished(connectionId.ToString(), ConnectionStatusEnum.CONNECTION_CONNECTED);
+            }
         }
 
 
@@ -116,8 +137,8 @@ namespace Torlalor.Insite.AddIns.EDS
         //
         public IntPtr GetInterface(Guid guid)
         {
-            // Returns a null pointer for every GUID, so no extra interface is exposed.
-            return IntPtr.Zero;
+            // Only the view creator is given; any other GUID gets a null pointer.
+            return guid == typeof(IViewCreator).GUID ? Marshal.GetIUnknownForObject((IViewCreator)this) : IntPtr.Zero;
         }
 
         // Can override the controls style flags
@@ -129,10 +150,11 @@ namespace Torlalor.Insite.AddIns.EDS
 
 
         // Called when need to Build View for Display
-        public IViewMessageProcessor CreateView(int lhwndParent)
+        // Mended: the parent window came as an int; the shell's IViewCreator passes a long.
+        public IViewMessageProcessor CreateView(long lhwndParent)
         {
-            // Returns null, so no view is built for the given parent window.
-            return null;
+            edsPresenter.PrepareView((int)lhwndParent, localizedStringProvider, insiteErrorDisplay);
+            return this;
         }
 
         public IntPtr GetWindowICON()
@@ -143,7 +165,7 @@ namespace Torlalor.Insite.AddIns.EDS
         // View must Process Windows Messages
         public void ProcessWndMessage(int msg)
         {
-            
+            edsPresenter.ProcessViewMsg(msg);
         }
     }
 }

@@ -10,6 +10,11 @@ namespace Torlalor.Insite.AddIns.EDS
         ViewBarTooltip = 102,
         ActiveWOError = 104,
         InternalError = 105,
-        ServerError = 106
+        ServerError = 106,
+
+        /// <summary>
+        /// The view names the server error's message box text by this name.
+        /// </summary>
+        EDSServerInternalServerErrorMessageBoxText = ServerError
     }
 }

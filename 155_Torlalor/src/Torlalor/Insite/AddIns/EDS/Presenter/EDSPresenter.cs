@@ -53,7 +53,8 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// </summary>
         /// <param name="edsModel">EDSModel Object</param>
         public EDSPresenter(IEDSModel edsModel)
-        {            
+        {
+            this.edsModel = edsModel;
         }
 
         /// <summary>
@@ -63,7 +64,12 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// <param name="stringProvider">STL LocalizedStringProvider to be passed</param>
         /// <param name="errorDisplay">Handle to Display Messageboxes</param>
         public void PrepareView(int hwndParent, ILocalizedStringProvider stringProvider, IErrorDisplay errorDisplay)
-        {            
+        {
+            this.m_stringProvider = stringProvider;
+            this.errorDisplay = errorDisplay;
+            this.modelessFormBase = new ModelessFormBase();
+            this.modelessFormBase.ShowForm(hwndParent, this);
+            this.CheckConnectionStatus();
         }
 
         /// <summary>
@@ -71,10 +77,8 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// </summary>
         /// <returns>Dictionary Variable</returns>
         public Dictionary<string, string> GetECMParameters()
-        {            
-            // Callers receive null rather than an empty dictionary, so they have to check for null
-            // before reading parameters.
-            return null;
+        {
+            return this.edsModel.GetECMParameters();
         }
 
         /// <summary>
@@ -82,17 +86,16 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// </summary>
         /// <returns>Prioritized fault list</returns>
         public List<FaultInformation> GetPrioritizedFaultCodes()
-        {            
-            // Null is returned instead of an empty list; callers iterating the faults have to
-            // handle that case.
-            return null;
+        {
+            return this.edsModel.GetPrioritizedFaultCodes();
         }
 
         /// <summary>
         /// To Call the Private Error Display Function
         /// </summary>
         public void DisplayErrorMessage(StringIdProvider enumId)
-        {            
+        {
+            this.errorDisplay.Show(this.GetText(enumId), this.GetText(StringIdProvider.ViewBarName));
         }
 
         /// <summary>
@@ -100,10 +103,10 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// </summary>
         /// <returns>Server Error Message</returns>
         public string Servererror()
-        {            
-            // A null result makes IsValidXml in the view return false, so the page is treated as
-            // loaded without a server error.
-            return null;
+        {
+            // The page the EDS server sent: an XML body (after its 3-character mark) is its error.
+            WebBrowser browser = this.modelessFormBase == null ? null : this.modelessFormBase.EdsView.EdsBrowser;
+            return browser == null || browser.Document == null ? null : browser.DocumentText;
         }
 
         /// <summary>
@@ -111,9 +114,8 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// </summary>
         /// <returns>Returns File name URL</returns>
         public string GetEDSWebLink()
-        {            
-            // The web link is null, so any caller that navigates to it needs a null check first.
-            return null;
+        {
+            return this.edsModel.GetEDSWebLink();
         }
 
         /// <summary>
@@ -121,15 +123,46 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// </summary>
         /// <param name="msg">EDS View Message</param>
         void IEDSPresenter.ProcessViewMsg(int msg)
-        {          
+        {
+            if (this.modelessFormBase != null)
+            {
+                this.modelessFormBase.ResizeView();
+            }
         }
 
         /// <summary>
         /// to check the connection status
         /// </summary>
         private void CheckConnectionStatus()
-        {          
-        }       
+        {
+            if (this.modelessFormBase == null)
+            {
+                return;
+            }
+
+            string link = null;
+            if (this.savedFlagStatus == ConnectionStatusEnum.CONNECTION_CONNECTED.ToString())
+            {
+                try
+                {
+                    link = this.GetEDSWebLink();
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log(MessageType.Error, ex.Message);
+                    this.DisplayErrorMessage(StringIdProvider.InternalError);
+                }
+            }
+            this.modelessFormBase.ShowLink(link);
+        }
+
+        /// <summary>
+        /// The text of a string id from the add-in's string table.
+        /// </summary>
+        private string GetText(StringIdProvider id)
+        {
+            return this.m_stringProvider.GetString(((int)id).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
 
         /// <summary>
         /// When an ECM connection is established this method is called.
@@ -138,6 +171,9 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// <param name="status">Status of the connection.</param>
         public void ECMConnectionEstablished(string connectionId, ConnectionStatusEnum status)
         {
+            this.edsModel.SetConnectionId(int.Parse(connectionId, System.Globalization.CultureInfo.InvariantCulture));
+            this.savedFlagStatus = status.ToString();
+            this.CheckConnectionStatus();
         }
 
         /// <summary>
@@ -146,7 +182,8 @@ namespace Torlalor.Insite.AddIns.EDS.Presenter
         /// <param name="connectionId">Identifies the connection.</param>
         public void ECMConnectionTerminated(string connectionId)
         {
-           
+            this.savedFlagStatus = ConnectionStatusEnum.CONNECTION_DISCONNECTED.ToString();
+            this.CheckConnectionStatus();
         }
     }
 }
