@@ -4,7 +4,7 @@ namespace APPLICATIONAPILib
     using System.Collections.Generic;
 
     /// <summary>
-    /// Stands in for the process's COM global interface table, where the shell keeps its kernel
+    /// Stand-in: the process's COM global interface table (Windows COM), kept in memory, where the shell keeps its kernel
     /// for the add-ins: the cookie it hands to IAddIn.Init gives the kernel back.
     /// </summary>
     public static class GlobalInterfaceTable
