@@ -19,6 +19,7 @@ namespace DataModels
 
         public void Clear()
         {
+            this = default(FatRecord);
         }
     }
 }

@@ -11,6 +11,7 @@ namespace TextRecords
 
         public void Clear()
         {
+            this = default(TextEntry);
         }
     }
 }
