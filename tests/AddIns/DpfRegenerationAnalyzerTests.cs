@@ -58,9 +58,8 @@ namespace Torlalor.Tests
                 Assert.Equal(new object[] { "Maximum DPF Outlet Temperature During Regeneration", "655 (<= 700)", "Pass" }, Row(results, 2));
                 Assert.Equal(new object[] { "Maximum DPF Delta Pressure During Regeneration", "14 (>= 2 <= 15)", "Pass" }, Row(results, 3));
                 Assert.Equal(new object[] { "Aftertreatment History Regeneration Log", "20 (>= 50)", "Fail" }, Row(results, 4));
-                // The sample ECM holds no DOC efficiency log (its table ids do not read through the
-                // kernel): that check is not available.
-                Assert.Equal(new object[] { "Aftertreatment DOC Efficiency", ">= 60", "Not Available" }, Row(results, 5));
+                // The DOC efficiency log's latest record (68 %) reads through the kernel.
+                Assert.Equal(new object[] { "Aftertreatment DOC Efficiency", "68 (>= 60)", "Pass" }, Row(results, 5));
                 C1FlexGrid faults = Grid(page, "c1FlexGridFaults");
                 Assert.Equal(3, faults.Rows.Count);
                 Assert.Equal("Aftertreatment History Regeneration Log", faults[2, 0]);
