@@ -52,7 +52,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         /// </summary>
         protected override void Init(string regKeyPath)
         {
-            this.Initialize?.Invoke(regKeyPath, this.errorDisplay, this.Kernel);
+            this.Initialize?.Invoke(regKeyPath, base.errorDisplay, this.Kernel);
         }
 
         protected override void StartTest()
