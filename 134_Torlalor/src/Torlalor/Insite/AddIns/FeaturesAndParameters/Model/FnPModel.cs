@@ -25,6 +25,10 @@ using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.Kernel.ECMServicesAPI.Interfaces;
+// Mended: both interface namespaces above declare an IDataReader; the model's is the add-in's.
+using IDataReader = Torlalor.Insite.AddIns.FeaturesAndParameters.Interfaces.IDataReader;
+// Mended: the message logger declares a MessageBox too; the model shows the Windows one.
+using MessageBox = System.Windows.Forms.MessageBox;
 
 
 namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
@@ -120,13 +124,15 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
             }
             else
             {
-                return ConnectionType.PD_NOCONNECTION;
+                // Mended: the add-in's ConnectionType names no PD_NOCONNECTION; None is no connection.
+                return ConnectionType.None;
             }
         }
 
         ECMPasswordType IFnPModel.GetCurrentPasswordLevel()
         {
-            ECMPasswordType passwordLevel = ECMPasswordType.NoPassword;
+            // Mended: ECMPasswordType names no NoPassword; None is no password level.
+            ECMPasswordType passwordLevel = ECMPasswordType.None;
 
             if (kernel as IConnections != null)
             {
@@ -329,6 +335,21 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
         /// <param name="value"></param>
         void IFnPModel.PrepareFnPDataObject(object value)
         {
+            // value is the connection id: the data object model is built from the kernel's
+            // metadata and data services with all the features of its modules.
+            try
+            {
+                dataOMFnP = new FeaturesAndParametersDataOM(kernel, Convert.ToString(value));
+                dataOMFnP.PopulateData(Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums.FeatureIdentifier.All);
+                Helper.DataOM = dataOMFnP;
+            }
+            catch (Exception)
+            {
+                dataOMFnP = null;
+                onErrorInFnPModel?.Invoke(this, EventArgs.Empty);
+                return;
+            }
+            onFeatureDataAvailable?.Invoke(this, EventArgs.Empty);
         }
 
         void IFnPModel.PrepareTemplateEditorDataObject(object value) { }
@@ -653,7 +674,8 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
             }
 
             // a non-ecm module without a password cannot be written
-            if ((securityToken.PasswordLevel == ECMPasswordType.NoPassword) && (moduleID != 1))
+            // Mended: NoPassword, as above, is None.
+            if ((securityToken.PasswordLevel == ECMPasswordType.None) && (moduleID != 1))
             {
                 return false;
             }

@@ -1,0 +1,95 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using Nemesis;
+using Torlalor.INSITE.CNL.Security;
+using Xunit;
+using static Torlalor.Tests.AddInHostTests;
+
+namespace Torlalor.Tests
+{
+    /// <summary>
+    /// 134, features and parameters: the tree grid shows the ECM's features, sub-features and
+    /// parameters with their values, limits and lock state; an edited value within its limits is
+    /// written to the ECM, one outside them refused, and nothing is written at a tool level that
+    /// may not write.
+    /// </summary>
+    public class FeaturesAndParametersTests
+    {
+        private const string ViewProgId = "Torlalor.FeaturesAndParametersView.1";
+        private const string ModelProgId = "Torlalor.FeaturesAndParametersModel.1";
+        private const uint IdleSpeed = 0x00120003;
+
+        private static int Row(C1FlexGrid grid, string name)
+        {
+            return Enumerable.Range(0, grid.Rows.Count).First(row => Convert.ToString(grid[row, 0]).Trim() == name);
+        }
+
+        private static string Status(Form page)
+        {
+            return page.Controls[0].Controls.OfType<Label>().Last().Text;
+        }
+
+        /// <summary>Edits the value cell as a user would; an edit the page refuses is then cancelled.</summary>
+        private static void Edit(C1FlexGrid grid, int row, string value)
+        {
+            Assert.True(grid.StartEditing(row, 1));
+            grid.Editor.Text = value;
+            if (!grid.FinishEditing())
+            {
+                grid.FinishEditing(true);
+            }
+        }
+
+        private static int Writes(ProtocolSimDevice device)
+        {
+            return device.IncomingRequestTable.Rows.Cast<DataRow>().Where(row => Convert.ToString(row["RqstType"]).Contains("Write")).Sum(row => Convert.ToInt32(row["Count"]));
+        }
+
+        [Fact]
+        public void TheTreeShowsTheEcmsParametersAndAValidEditIsWrittenToTheEcm()
+        {
+            ToolSecurity.GetInstance("FNP").ToolLevelChanged("Pro");
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                C1FlexGrid grid = FindGrid(page);
+                Assert.Equal("Features and Parameters", page.Text);
+                int idle = Row(grid, "IDLE_SPEED_SETPOINT");
+                Assert.Equal(new[] { "700", "Unlocked" }, new[] { grid[idle, 1], grid[idle, 5] }.Select(Convert.ToString));
+                Assert.True(Row(grid, "Idle Speed Control") < Row(grid, "Idle Speed") && Row(grid, "Idle Speed") < idle);
+                Assert.True(Row(grid, "Fan Control") > 0);
+
+                Edit(grid, idle, "750");
+                Assert.Equal("750", device.DataManager.GetStringParameterValue(IdleSpeed));
+                Assert.Equal("750", Convert.ToString(grid[idle, 1]));
+                Assert.True(Writes(device) > 0);
+
+                // A value that is no number is refused by the page, one outside the ECM's limits by the ECM.
+                int writes = Writes(device);
+                Edit(grid, idle, "7OO");
+                Assert.Equal("'7OO' is not a value of IDLE_SPEED_SETPOINT; nothing was written.", Status(page));
+                Assert.Equal(writes, Writes(device));
+                Edit(grid, idle, "5000");
+                Assert.Equal("The ECM did not take the new value of IDLE_SPEED_SETPOINT.", Status(page));
+                Assert.Equal("750", Convert.ToString(grid[idle, 1]));
+                Assert.Equal("750", device.DataManager.GetStringParameterValue(IdleSpeed));
+            });
+        }
+
+        [Fact]
+        public void AtTheBasicToolLevelNothingIsWritten()
+        {
+            ToolSecurity.GetInstance("FNP").ToolLevelChanged("Basic");
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                C1FlexGrid grid = FindGrid(page);
+                Edit(grid, Row(grid, "IDLE_SPEED_SETPOINT"), "750");
+                Assert.Equal("The tool level 'Basic' does not allow writing to the ECM.", Status(page));
+                Assert.Equal("700", device.DataManager.GetStringParameterValue(IdleSpeed));
+                Assert.Equal(0, Writes(device));
+            });
+        }
+    }
+}
