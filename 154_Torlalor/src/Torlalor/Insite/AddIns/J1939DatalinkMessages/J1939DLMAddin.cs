@@ -67,6 +67,22 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
         /// <param name="GITCookie"></param>
         public void Init(int GITCookie)
         {
+            this.model = new Torlalor.INSITE.AddIns.J1939DatalinkMessages.Model.J1939DLMAddinModel();
+            this.addInBase = new Torlalor.INSITE.AddIns.J1939DatalinkMessages.Common.J1939AddinBase(this.model);
+            this.addInBase.InitComponent(typeof(J1939DLMAddin).GUID, GITCookie);
+            this.localizer = this.addInBase.ServiceProvider.GetLocalizedStringProvider();
+            this.eventSubscriber = this.addInBase.ServiceProvider.GetEventSubscriber();
+
+            // The shell keeps its kernel under the cookie; the model follows the kernel's active connection.
+            var kernel = (Torlalor.INSITE.Kernel.ECMServicesAPI.IECMServices)APPLICATIONAPILib.GlobalInterfaceTable.GetInterfaceFromGlobal(GITCookie);
+            this.model.Initialize(kernel, null);
+            this.eventSubscriber.ConnectionEstablished += this.OnConnectionEstablished;
+            this.eventSubscriber.ConnectionTerminated += this.OnConnectionTerminated;
+            // A connection already up when the add-in starts is taken as if it had just been established.
+            if (this.model.IsECMConnected())
+            {
+                this.OnConnectionEstablished(this, new ConnectionEstablishedEventArgs(kernel.Connections.ActiveConnectionId));
+            }
         }
 
         /// <summary>
@@ -86,6 +102,12 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
         /// </summary>
         public void Unload()
         {
+            this.eventSubscriber.UnsubscribeAll();
+            this.OnAddInUninitialize();
+            if (this.viewSelector != null)
+            {
+                this.viewSelector.UnloadViewsInstance();
+            }
         }
 
         /// <summary>
@@ -117,9 +139,9 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
         /// <returns></returns>
         APPLICATIONAPILib.IViewMessageProcessor APPLICATIONAPILib.IViewCreator.CreateView(long lhwndParent)
         {
-            // This long-based overload always returns null. Views are only built through the
-            // IntPtr overload.
-            return default;
+            // Mended: this overload, the one the shell's IViewCreator names, returned null, so no
+            // view was ever built; it builds the view through the IntPtr overload.
+            return this.CreateView(new System.IntPtr(lhwndParent));
         }
 
         /// <summary>
@@ -180,6 +202,10 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
         /// <param name="msg"></param>
         public void ProcessWndMessage(int msg)
         {
+            if (this.viewSelector != null)
+            {
+                this.viewSelector.ProcessWndMessage(msg);
+            }
         }
 
         /// <summary>
