@@ -39,7 +39,14 @@ namespace Torlalor.INSITE.Kernel.DataServices
         public IParameter ReadParameter(int sourceAddress, int parameterId)
         {
             IParameterValue value = _reader.GetParameterValue(parameterId, sourceAddress, ParameterFactory.GetProtocol(_connection));
-            return _parameterFactory.CreateParameter(sourceAddress, parameterId, value);
+            Parameter parameter = _parameterFactory.CreateParameter(sourceAddress, parameterId, value);
+            // The limits as the dependency evaluation gives them (nothing set them before).
+            IDependencyDefinitionProvider provider = _dependencyEvaluator.Provider;
+            IParameterValue lower = provider == null ? null : provider.GetLowerLimit(sourceAddress, parameterId);
+            IParameterValue upper = provider == null ? null : provider.GetUpperLimit(sourceAddress, parameterId);
+            parameter.MinDisplayValue = lower == null ? null : lower.ValueAs<string>();
+            parameter.MaxDisplayValue = upper == null ? null : upper.ValueAs<string>();
+            return parameter;
         }
 
         public IParameter GetParameter(int sourceAddress, int parameterId)

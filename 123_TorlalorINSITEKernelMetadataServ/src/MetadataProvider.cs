@@ -128,7 +128,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
         }
 
         /// <summary>
-        /// The metadata holds no access rules for its parameters.
+        /// The metadata holds no access rules for its parameters; its only rules are the write
+        /// limits the configuration gives a parameter (its engineering Min and Max).
         /// </summary>
         public bool ParameterHasRule(int parameterId, int ecuType, AccessType accessType)
         {
@@ -137,7 +138,17 @@ namespace Torlalor.INSITE.Kernel.MetadataServices
 
         public IEnumerable<IParameterRule> GetRulesForParameter(int parameterId, int detectType, AccessType accessType)
         {
-            return new List<IParameterRule>();
+            // The configuration's limits were read into EngrMin and EngrMax and handed on by nothing.
+            IConfigParameterInformation information = this.GetConfigParameterInformation(parameterId);
+            if (information == null || accessType != AccessType.Write || information.EngrMin >= information.EngrMax)
+            {
+                return new List<IParameterRule>();
+            }
+            return new List<IParameterRule>
+            {
+                new ComplexRule(AccessType.Write, information.EngrMin.ToString("R", CultureInfo.InvariantCulture), RuleType.Lower, 0),
+                new ComplexRule(AccessType.Write, information.EngrMax.ToString("R", CultureInfo.InvariantCulture), RuleType.Upper, 0)
+            };
         }
 
         public IParameterGroup GetParametersWithRules(int ecuType, AccessType accessType)

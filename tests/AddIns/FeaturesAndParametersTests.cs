@@ -57,7 +57,7 @@ namespace Torlalor.Tests
                 C1FlexGrid grid = FindGrid(page);
                 Assert.Equal("Features and Parameters", page.Text);
                 int idle = Row(grid, "IDLE_SPEED_SETPOINT");
-                Assert.Equal(new[] { "700", "Unlocked" }, new[] { grid[idle, 1], grid[idle, 5] }.Select(Convert.ToString));
+                Assert.Equal(new[] { "700", "500", "1200", "Unlocked" }, new[] { grid[idle, 1], grid[idle, 3], grid[idle, 4], grid[idle, 5] }.Select(Convert.ToString));
                 Assert.True(Row(grid, "Idle Speed Control") < Row(grid, "Idle Speed") && Row(grid, "Idle Speed") < idle);
                 Assert.True(Row(grid, "Fan Control") > 0);
 
@@ -66,13 +66,14 @@ namespace Torlalor.Tests
                 Assert.Equal("750", Convert.ToString(grid[idle, 1]));
                 Assert.True(Writes(device) > 0);
 
-                // A value that is no number is refused by the page, one outside the ECM's limits by the ECM.
+                // A value that is no number, or outside the limits the kernel gives, is refused by the page.
                 int writes = Writes(device);
                 Edit(grid, idle, "7OO");
                 Assert.Equal("'7OO' is not a value of IDLE_SPEED_SETPOINT; nothing was written.", Status(page));
                 Assert.Equal(writes, Writes(device));
                 Edit(grid, idle, "5000");
-                Assert.Equal("The ECM did not take the new value of IDLE_SPEED_SETPOINT.", Status(page));
+                Assert.Equal("5000 is outside the limits 500 to 1200 rpm; nothing was written.", Status(page));
+                Assert.Equal(writes, Writes(device));
                 Assert.Equal("750", Convert.ToString(grid[idle, 1]));
                 Assert.Equal("750", device.DataManager.GetStringParameterValue(IdleSpeed));
             });
