@@ -104,12 +104,14 @@ namespace Torlalor.Tests
                     finally
                     {
                         page.Close();
-                        // An error the closing page reports (a stop it could not send) must not
-                        // reach the next page's test.
+                        // An error the closing page reports (a stop it could not send), or a page
+                        // left open (Mono does not close a disabled form), must not outlive the
+                        // test's thread: its monitors would go on into the next tests.
                         Application.DoEvents();
-                        foreach (Form error in Application.OpenForms.OfType<Torlalor.INSITE.CNL.Errors.Dialogs.ErrorDialog>().ToArray())
+                        foreach (Form left in Application.OpenForms.Cast<Form>().Where(form => !form.InvokeRequired).ToArray())
                         {
-                            error.Close();
+                            left.Enabled = true;
+                            left.Close();
                         }
                     }
                 }
