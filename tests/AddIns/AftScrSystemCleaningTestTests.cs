@@ -91,6 +91,9 @@ namespace Torlalor.Tests
                 Assert.Equal(2, device.DataManager.GetPCLParameterValue(LegNumber));
                 Assert.Equal("Active", Status(page, 1));
                 Assert.False(Find(page, "Start").Enabled);
+                Form warning = Application.OpenForms.Cast<Form>().Single(form => form.GetType().Name == "Message3017Popup");
+                Assert.Equal("SCR System Cleaning in Progress", warning.Text);
+                Assert.StartsWith("The aftertreatment SCR system is being cleaned", warning.Controls[0].Text);
 
                 // The second passes: the test ends.
                 device.DataManager.SetParameterValue(TestStatus, "21", null);
