@@ -24,6 +24,7 @@ namespace Torlalor.INSITE.TurbochargerActuatorCompatibility
     public class FeatureModel : ECMPropertyPageHelper, ITurbochargerActuatorCompatibilityModel
     {
         private readonly List<IMonitor> runningMonitors = new List<IMonitor>();
+        private readonly HashSet<string> reportedTokens = new HashSet<string>();
         private IECUDataService dataService;
         private IMonitorManager monitorManager;
 
@@ -147,7 +148,8 @@ namespace Torlalor.INSITE.TurbochargerActuatorCompatibility
         }
 
         /// <summary>
-        /// Reads the parameter from the ECM; null when it cannot be read (the failure is reported).
+        /// Reads the parameter from the ECM; null when it cannot be read (the failure is reported,
+        /// once a parameter).
         /// </summary>
         private IParameter Read(string token)
         {
@@ -163,7 +165,10 @@ namespace Torlalor.INSITE.TurbochargerActuatorCompatibility
             {
                 HandleException(ex);
             }
-            ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(FeatureError.FailedToReadParameterData));
+            if (reportedTokens.Add(token))
+            {
+                ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(FeatureError.FailedToReadParameterData));
+            }
             return null;
         }
 

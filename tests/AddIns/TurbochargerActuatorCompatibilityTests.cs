@@ -119,6 +119,18 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void AMonitoredValueTheEcmStopsGivingIsShownAsMissingAndReportedOnce()
+        {
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                device.DataManager.SetParameterValue(ActuatorPosition, "42", "NO_SUCH_PARAMETER");
+                Assert.True(PumpUntil(() => Convert.ToString(Grids(page)[0][2, 1]) == "-"));
+                Pump(3000);
+                Assert.Single(CloseErrors());
+            });
+        }
+
+        [Fact]
         public void ACalibrationValueTheEcmDoesNotGiveIsShownAsMissingAndReported()
         {
             OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
