@@ -1,8 +1,14 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Torlalor.INSITE.CNL.Errors;
+using Torlalor.INSITE.CNL.Errors.Dialogs;
+using Torlalor.INSITE.Kernel.ECMServices;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Xunit;
 using static Torlalor.Tests.AddInHostTests;
+using ConnectionType = Torlalor.INSITE.Kernel.ECMServicesAPI.ConnectionType;
+using Host = Torlalor.AddInHost.AddInHost;
 
 namespace Torlalor.Tests
 {
@@ -33,6 +39,31 @@ namespace Torlalor.Tests
 
                 device.DataManager.SetParameterValue(0x01530101, "37", null);
                 Assert.True(PumpUntil(() => Rows(page, "monitorGrid")[0][1].StartsWith("37", StringComparison.Ordinal)), string.Join("|", Rows(page, "monitorGrid")[0]));
+            });
+        }
+
+        [Fact]
+        public void ALogTheEcmDoesNotGiveIsReportedAndThePartsSampleLogShown()
+        {
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                // The log's first element refers to itself: the ECM cannot answer it.
+                device.DataManager.SetParameterValue(0x01530001, "4", "SSAIM_EXTERNAL_DEVICE_1");
+                ECMServices kernel = Host.CreateKernel(UpdateManagerTests.RepositoryRoot());
+                IConnection second = kernel.Connections.Add(ConnectionType.Simulator, true);
+                ((ISystemConnector)second).Connect(new SimulatorConnectionConfiguration());
+                Form secondPage = Host.Open(kernel, second, ViewProgId, ModelProgId, new ErrorDisplay());
+                try
+                {
+                    Assert.True(PumpUntil(() => Application.OpenForms.OfType<ErrorDialog>().Any()));
+                    Assert.Equal("FailedToReadParameterData (48000)", Application.OpenForms.OfType<ErrorDialog>().Single().Controls["lblMessage"].Text);
+                    Assert.Equal(new[] { "Active Inhibit,", "Yes" }, Rows(secondPage, "externalGrid")[0]);
+                }
+                finally
+                {
+                    secondPage.Close();
+                    second.Disconnect(false);
+                }
             });
         }
     }

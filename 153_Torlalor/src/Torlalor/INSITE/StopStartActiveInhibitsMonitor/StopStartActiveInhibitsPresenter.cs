@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using Torlalor.INSITE.CNL.Errors;
 
 namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
 {
@@ -15,6 +16,7 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         private readonly IFeatureView featureView;
         private IFeatureModel featureModel;
         private object kernel;
+        private IErrorDisplay errorDisplay;
         private readonly Dictionary<FeatureParameterDisplayInfo, string> monitorParameters = new Dictionary<FeatureParameterDisplayInfo, string>();
         private readonly Dictionary<FeatureParameterDisplayInfo, string> inhibitsParameters = new Dictionary<FeatureParameterDisplayInfo, string>();
         private readonly Dictionary<string, string> activeInhibitsParameters = new Dictionary<string, string>();
@@ -36,6 +38,7 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         public void Init(string regKeyPath, object errorDisplayValue, object kernel)
         {
             this.kernel = kernel;
+            errorDisplay = errorDisplayValue as IErrorDisplay;
         }
 
         /// <inheritdoc/>
@@ -47,6 +50,7 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         /// <inheritdoc/>
         public void LoadUIPage()
         {
+            featureModel.ErrorOccurred += OnErrorOccurred;
             featureView.SetTitle("Stop/Start Active Inhibits Monitor");
             featureView.SetSubtitle("The monitored parameters and the reasons that inhibit an automatic engine stop now");
             featureView.SetMonitorsHeader("Monitored Parameters");
@@ -96,6 +100,7 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
             if (featureModel != null)
             {
                 featureModel.MonitorUpdated -= OnMonitorUpdated;
+                featureModel.ErrorOccurred -= OnErrorOccurred;
                 featureModel.StopMonitoring();
             }
         }
@@ -155,6 +160,11 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
             {
                 featureView.UpdateInhibitsGridParameterValue(row, e.Value);
             }
+        }
+
+        private void OnErrorOccurred(object sender, FeatureErrorOccurredEventArgs e)
+        {
+            errorDisplay?.ShowError(e.Error);
         }
 
         private static string Id(int parameterId)
