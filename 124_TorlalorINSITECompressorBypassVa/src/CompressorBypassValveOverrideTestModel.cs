@@ -102,6 +102,7 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
                 {
                     _cboBypassValveRequestStatus = ValvePosition.Reset;
                     _timer.Enabled = false;
+                    _testView.SetStopButtonEnabledState(false);
                 }
             }
             else
@@ -192,6 +193,7 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
         public void SetModel(ITestModel testModel)
         {
             _testModel = testModel;
+            _testModel.TestStatusUpdated += new EventHandler<TestStatusUpdatedEventArgs>(ModelTestStatusUpdated);
         }
 
         /// <summary>

@@ -80,6 +80,10 @@ namespace Torlalor.Tests
                 Assert.Equal(2, ControlRequests(device, Operation));
                 Assert.Equal("0", device.DataManager.GetStringParameterValue(Status));
                 Assert.Equal(string.Empty, Named(page, "cboValvePosition").Text);
+                Assert.Equal("Not Running", Named(page, "lblStatus").Text);
+                Assert.False(IsTestActive(page));
+                Click(page, "Start Override");
+                Assert.Equal(3, ControlRequests(device, Operation));
             });
         }
 
