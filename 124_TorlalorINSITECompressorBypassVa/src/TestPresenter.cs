@@ -75,7 +75,8 @@ namespace Torlalor.INSITE.CompressorBypassValveOverrideTest
 
         private void RaiseTestStatusUpdated()
         {
-            ModelTestStatusUpdated(this, new TestStatusUpdatedEventArgs(_testModel.CheckTestStatus()));
+            // The model's TestStatusUpdated, which the presenter follows, shows the status.
+            _testModel.CheckTestStatus();
         }
 
         private void RaiseValvePositionUpdated()
