@@ -54,7 +54,7 @@ namespace Torlalor.Tests
                     new[] { "Occurrence 3", "1321.0", "00:01:30", "Off" },
                 };
                 Assert.Equal(log, Rows(page, "gridLog"));
-                Assert.Equal(new[] { "1", "4435" }, Rows(page, "gridMonitor").Select(row => row[1]));
+                Assert.Equal(new[] { new[] { "Boost Power Switch State", "1", "" }, new[] { "Total EPD Duration", "4435", "s" } }, Rows(page, "gridMonitor"));
 
                 // The host's print: the two grids as one, to the VSPrinter stand-in's file.
                 ((IECMPropertyPage)page).Print(false);
