@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using Torlalor.INSITE.StandbyEngineUsageLifeMonitor;
 using Xunit;
 using static Torlalor.Tests.AddInHostTests;
 
@@ -35,6 +37,9 @@ namespace Torlalor.Tests
                 Assert.Equal("1050.0", Value(page, 6));
                 Assert.Equal("--", Value(page, 12));
                 Assert.Contains("read from the ECM", page.Controls.Find("lblStatus", true).Single().Text);
+                // The print lines name the values as the metadata does.
+                var presenter = (ISpecial_FeaturesPresenter)page.GetType().GetField("presenter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.Contains("Total Faults: 2", presenter.GetSpecialFeatureDataForTextPrint(null, null, 0));
             });
         }
     }

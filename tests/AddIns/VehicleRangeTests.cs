@@ -34,8 +34,8 @@ namespace Torlalor.Tests
                 Assert.True(PumpUntil(() => Grid(page, "gridOutput").Rows.Count == 3));
                 Assert.Equal("650", Grid(page, "gridOutput").Rows[0].Cells[1].Value);
                 Assert.Equal("80", Grid(page, "gridInput").Rows[1].Cells[1].Value);
-                Assert.Equal(new[] { "Distance Input", "Fuel Input", "Time Input", "Vehicle Range", "Instantaneous Fuel Economy", "Total Average Fuel Economy" },
-                    new[] { "gridInput", "gridOutput" }.SelectMany(grid => Grid(page, grid).Rows.Cast<DataGridViewRow>()).Select(row => (string)row.Cells[0].Value));
+                Assert.Equal(new[] { "Distance Input km", "Fuel Input L", "Time Input h", "Vehicle Range km", "Instantaneous Fuel Economy km/L", "Total Average Fuel Economy km/L" },
+                    new[] { "gridInput", "gridOutput" }.SelectMany(grid => Grid(page, grid).Rows.Cast<DataGridViewRow>()).Select(row => row.Cells[0].Value + " " + row.Cells[2].Value));
 
                 ((RadioButton)page.Controls.Find("rbFuel", true).Single()).Checked = true;
                 Assert.Equal("2", device.DataManager.GetStringParameterValue(0x01300001));
