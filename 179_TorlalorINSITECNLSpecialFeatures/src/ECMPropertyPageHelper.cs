@@ -23,6 +23,8 @@ namespace Torlalor.INSITE.CNL.SpecialFeatures
         private int connectionId;
         private int moduleId;
         private IECUDataService dataService;
+        private IConnection connection;
+        private bool connectionEnded;
         private IMonitorService monitorService;
         private IMonitorManager monitorManager;
         private readonly OperationLog eventLog = new OperationLog();
@@ -41,14 +43,20 @@ namespace Torlalor.INSITE.CNL.SpecialFeatures
 
         /// <summary>
         /// The kernel's data service for the feature's ECU on its connection; made on first use
-        /// once the connection is open, null before.
+        /// once the connection is open, null before, and made again once the connection that ended
+        /// is open again (a data service reads only on the connection it was made on).
         /// </summary>
         public IECUDataService Services
         {
             get
             {
-                if (dataService == null && IsConnected)
+                if ((dataService == null || connectionEnded) && IsConnected)
                 {
+                    if (dataService != null)
+                    {
+                        ecmServices.GetDataServices(connectionId).Remove(dataService.Id);
+                    }
+                    connectionEnded = false;
                     dataService = ecmServices.GetDataServices(connectionId).AddECUDataService(connectionId);
                     if (dataService != null)
                     {
@@ -93,6 +101,11 @@ namespace Torlalor.INSITE.CNL.SpecialFeatures
             moduleId = moduleID;
             ecmServices = kernel as IECMServices;
             RegistryKeyPath = registryPath;
+            connection = ecmServices == null ? null : ecmServices.Connections.Get(connectionId);
+            if (connection != null)
+            {
+                connection.ConnectionStatusChanged += OnConnectionStatusChanged;
+            }
         }
 
         void IECMPropertyPageHelper.Init(string regKeyPath)
@@ -107,6 +120,10 @@ namespace Torlalor.INSITE.CNL.SpecialFeatures
             // the helper lets go of the kernel.
             UnLoad();
             ReleaseServices();
+            if (connection != null)
+            {
+                connection.ConnectionStatusChanged -= OnConnectionStatusChanged;
+            }
             ecmServices = null;
         }
 
@@ -208,6 +225,11 @@ namespace Torlalor.INSITE.CNL.SpecialFeatures
                 IConnection connection = ecmServices == null ? null : ecmServices.Connections.Get(connectionId);
                 return connection != null && connection.IsConnected;
             }
+        }
+
+        private void OnConnectionStatusChanged(object sender, ConnectionStatusEventArgs e)
+        {
+            connectionEnded |= e.Status == ConnectionStatus.ConnectionTerminated;
         }
 
         private IMonitorManager GetMonitorManager()

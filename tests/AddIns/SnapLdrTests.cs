@@ -44,6 +44,18 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void ALaterConnectionIsReadOnThatConnection()
+        {
+            OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
+            {
+                Reconnect(connection, "OK");
+                device.DataManager.SetParameterValue(0x00120001, "1200", null);
+                Reconnect(connection, "OK");
+                Assert.StartsWith("Engine Speed: 1200.000 rpm", page.Controls["lblValues"].Text);
+            });
+        }
+
+        [Fact]
         public void APopUpTurnedDownShowsNoPage()
         {
             OnPage(ViewProgId, ModelProgId, (page, device, connection) =>
