@@ -64,6 +64,8 @@ namespace Torlalor.INSITE.AftertreatmentSCRSystemTest
             ParameterName = string.Empty;
             ParameterValue = string.Empty;
             TimeStamp = string.Empty;
+            SourceAddr = string.Empty;
+            OutOfLimits = string.Empty;
 
             if (AddedParams != null)
             { 
