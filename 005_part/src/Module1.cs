@@ -1000,6 +1000,7 @@ internal partial class Module1
                 }
                 return (Y.y*)result;
             }
+            DeleteArray(values);
             // On any failure, the response lists only the failed ids, in request order, each with
             // a value of 0. Successful reads are left out.
             Y.G.W* failedValues = (Y.G.W*)NewArray(failedCount <= 536870911u ? failedCount << 3 : uint.MaxValue);
@@ -2032,7 +2033,7 @@ internal partial class Module1
                             IntPtr resized = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int)(*__pexit_list_size * 4u + 8u)));
                             end = (delegate*<void>*)((byte*)resized.ToPointer() + ((byte*)end - (byte*)begin));
                             begin = (delegate*<void>*)resized.ToPointer();
-                            *__pexit_list_size = *__pexit_list_size + 4u;
+                            *__pexit_list_size = *__pexit_list_size + 2u;
                         }
                     }
                     *end = func;
