@@ -217,6 +217,7 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int PerformReset(ReplacementType type)
         {
+            bool attributed = false;
             try
             {
                 //Call Conman Worker to perform the action based on the selected Replacement Type.
@@ -229,9 +230,10 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
                 if (comAttr != (int)ModuleCommandMessageReturnCodes.kNoError)
                 {
                     // Any attribution other than kNoError ends the reset before anything is sent.
-                    // The finally block still sets the attribution to -1.
+                    // The finally block then leaves the attribution untouched.
                     return comAttr;
                 }
+                attributed = true;
 
                 //SYS_RESET
                 if (type == ReplacementType.ReplaceAll)
@@ -298,8 +300,9 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
             {
                 //Decrease the call attributuon counter
                 dynamic obj = ecmCommandWorker;
-                // Runs on every exit path, including the early return and the exception path.
-                obj.DatalinkCommunicationsAttribution = -1;
+                // Runs on every exit path once the attribution check has passed, including the exception path.
+                if (attributed)
+                    obj.DatalinkCommunicationsAttribution = -1;
             }
         }
 
