@@ -181,6 +181,7 @@ namespace Torlalor.Tests
                 Reset(page, 2);
                 ((ComboBox)Named(page, "cboReplacementOptions")).SelectedIndex = 0;
                 Assert.False(((CheckBox)Named(page, "chkPerformInducementCheck")).Checked);
+                Assert.False(Named(page, "chkPerformInducementCheck").Enabled);
                 ((Button)Find(page, "System Reset")).PerformClick();
                 Assert.Equal("The reset was sent to the ECM.", Named(page, "txtStatus").Text);
                 Assert.True(connection.IsConnected);

@@ -167,10 +167,11 @@ namespace Torlalor.INSITE.AFTSCRMaintenance
             // None, from an unmatched option, leaves the reset button text as it was.
             switch (replacementOption)
             {
-                // The full reset leaves the inducement-check enable state unchanged.
+                // The full reset does not support the inducement check, so it is disabled.
                 case ReplacementType.ReplaceAll:
                     this.featureView.PerformResetText = Resources.ResourceManager.GetString("sf_resetbutton_text_sysreset", Resources.Culture);
                     this.featureView.InducementChecked = false;
+                    this.featureView.PerformInducementCheckEnabled = false;
                     break;
                 case ReplacementType.ReplaceNeverAttained:
                     this.featureView.PerformResetText = Resources.ResourceManager.GetString("sf_resetbutton_text_reset", Resources.Culture);
