@@ -333,6 +333,22 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void DatalinkSelectionTakesTheChannelChosenOnAnotherDevice()
+        {
+            Environment.SetEnvironmentVariable("WINDIR", Path.Combine(Root, "012_TorlalorDatalinkSelectionControl", "data", "Windows"));
+            var selection = new Torlalor.DatalinkSelectionControl.DSCViewModel(true, false);
+            Assert.Equal(0, selection.SetDefaultVendorName("INLINE 7"));
+            Assert.Equal(0, selection.SetDefaultDeviceId("1 : "));
+            selection.UsableChannelsSelectedIndex = 0;
+            Assert.Equal(1, selection.UsableChannel);
+
+            Assert.Equal(0, selection.SetDefaultDeviceId("2 : "));
+            Assert.Equal(-1, selection.UsableChannelsSelectedIndex);
+            selection.UsableChannelsSelectedIndex = 0;
+            Assert.Equal(1, selection.UsableChannel);
+        }
+
+        [Fact]
         public void FirstRuleFileUpdatersMaintainTheRulesFile()
         {
             string rules = KernelServicesTests.TempFile("FIRSTRules.xml");

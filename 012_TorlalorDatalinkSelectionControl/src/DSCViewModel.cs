@@ -129,6 +129,7 @@ namespace Torlalor.DatalinkSelectionControl
                     _deviceId = -1;
                     _deviceSelectedIndex = -1;
                     _usableChannel = -1;
+                    _usableChannelSelectedIndex = -1;
 
                     //Raise changed event to make sure device list is refreshed.
                     OnPropertyChanged("VendorSelectedIndex");
@@ -196,6 +197,7 @@ namespace Torlalor.DatalinkSelectionControl
                         OnPropertyChanged("DeviceSelectedIndex");
                         OnPropertyChanged("UsableChannels");
                         OnPropertyChanged("UsableChannel");
+                        OnPropertyChanged("UsableChannelsSelectedIndex");
 
                         //Do actual work.
                         _deviceSelectedIndex = value;
@@ -209,6 +211,7 @@ namespace Torlalor.DatalinkSelectionControl
                         // Choosing another device drops the earlier channel. The value stays -1
                         // until a channel index is set.
                         _usableChannel = -1;
+                        _usableChannelSelectedIndex = -1;
 
                     }
 
@@ -217,6 +220,7 @@ namespace Torlalor.DatalinkSelectionControl
                     OnPropertyChanged("DeviceSelectedIndex");
                     OnPropertyChanged("UsableChannels");
                     OnPropertyChanged("UsableChannel");
+                    OnPropertyChanged("UsableChannelsSelectedIndex");
                 }
             }
         }
@@ -388,6 +392,7 @@ namespace Torlalor.DatalinkSelectionControl
             _deviceId = -1;
             _driverPrefix = "";
             _usableChannel = -1;
+            _usableChannelSelectedIndex = -1;
 
             // VendorList is raised first so bound lists reload before their selected indexes are
             // read.
