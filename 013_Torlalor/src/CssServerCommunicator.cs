@@ -20,8 +20,8 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 		private async Task<ErrorCode> ConnectToServerAsync()
 		{
 			HttpClientHandler handler = CreateHttpClientHandler();
-			// Passing false means disposing the client leaves the handler undisposed.
-			using (HttpClient httpClient = new HttpClient(handler, false))
+			// Passing true means disposing the client also disposes the handler.
+			using (HttpClient httpClient = new HttpClient(handler, true))
 			{
 				string token = GetAuthTokenUri();
 				// Copies only these four fields from the stored token into a new object for the
@@ -152,7 +152,7 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 				return errorCode;
 			}
 			HttpClientHandler handler = CreateHttpClientHandler();
-			using (HttpClient httpClient = new HttpClient(handler, false))
+			using (HttpClient httpClient = new HttpClient(handler, true))
 			{
 				CSSRequestAckData message = new CSSRequestAckData
 				{
@@ -188,7 +188,7 @@ using System.Runtime.Serialization.Json;using System.Diagnostics;namespace CssSe
 				return errorCode;
 			}
 			HttpClientHandler handler = CreateHttpClientHandler();
-			using (HttpClient httpClient = new HttpClient(handler, false))
+			using (HttpClient httpClient = new HttpClient(handler, true))
 			{
 				// The caller's text goes out as given. It is not parsed or checked, so its JSON
 				// must already match what the server expects.
