@@ -155,7 +155,7 @@ namespace WorkOrdersLib
 		/// </summary>
 		[MethodImpl (MethodImplOptions.InternalCall)]
 		[DispId (0x0000000E)]
-		void LegacyUpdateFailed ([In] int lFailedTemplates, [In] int lFailedImages, [In] ref bool plShouldPurge);
+		void LegacyUpdateFailed ([In] int lFailedTemplates, [In] int lFailedImages, ref bool plShouldPurge);
 		/// <summary>
 		/// The sink must assign pNonUpgradableData before returning; the value passes back to the
 		/// source as an IUnknown.
