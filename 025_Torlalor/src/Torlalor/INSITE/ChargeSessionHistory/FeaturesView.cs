@@ -147,7 +147,7 @@ namespace Torlalor.INSITE.ChargeSessionHistory
     // to update the values in the grid 
     public void UpdateLogGridValues(int row, string occurance, List<string> valueList)
     {
-      // Mended: the occurrence was dropped; it goes in the leading column.
+      // The occurrence goes in the leading column.
       _grid.set_TextMatrix(row, 0, occurance);
       for (int i = 0; i < valueList.Count; i++)
       {
