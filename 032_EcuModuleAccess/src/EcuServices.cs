@@ -16,6 +16,7 @@ namespace EcuModuleAccess
     internal class EcuServices : IICLMetadataProvider, IICLConnectionServices, IICLDependencyChecker
 	{
         private static EcuServices instance;
+		private static readonly object instanceLock = new object();
 
 		private static bool initialized;
 		private object syncRoot;
@@ -42,11 +43,14 @@ namespace EcuModuleAccess
 			{
 				// Created on first access; the private constructor makes this the only way to
 				// obtain an instance.
-				if (instance == null)
+				lock (instanceLock)
 				{
-					instance = new EcuServices();
+					if (instance == null)
+					{
+						instance = new EcuServices();
+					}
+					return instance;
 				}
-				return instance;
 			}
 		}
 
@@ -158,9 +162,9 @@ namespace EcuModuleAccess
 		{
 			using (new ReleaseGuard(this.syncRoot))
 			{
-				// Reset before the work starts, so a CheckGroupReadDependencies call made now
+				// Use a fresh event before the work starts, so a CheckGroupReadDependencies call made now
 				// waits for this run rather than an earlier one.
-				this.prepareCompleted.Reset();
+				this.prepareCompleted = new ManualResetEvent(false);
 				// syncRoot travels in the state so the prepare work takes the same guard object,
 				// whether it runs here or on a task.
 				PrepareConnectionState state = new PrepareConnectionState(this.connectionManager, moduleId, sourceAddress, this.syncRoot, this.prepareCompleted);
