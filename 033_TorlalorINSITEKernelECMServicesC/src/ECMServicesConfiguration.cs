@@ -121,7 +121,12 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypes
         {
             // Initializing Variables.
             string value = "Default";
-            foreach (XmlNode childNode in this._configDocument.SelectSingleNode("Applications").ChildNodes)
+            XmlNode applicationsNode = this._configDocument.SelectSingleNode("Applications");
+            if (null == applicationsNode)
+            {
+                return value;
+            }
+            foreach (XmlNode childNode in applicationsNode.ChildNodes)
             {
                 if (childNode.Name == "#comment")
                 {
