@@ -590,8 +590,11 @@ namespace Torlalor.INSITE.PrelubeControl
 
                 // A value with no matching row gives -1 here, and UserData must hold a boxed int
                 // or the cast throws.
-                int lubricatingState = (int)paramGrid.Rows(rowindex).UserData;
-                ShiftState = lubricatingState;
+                if (rowindex != -1)
+                {
+                    int lubricatingState = (int)paramGrid.Rows(rowindex).UserData;
+                    ShiftState = lubricatingState;
+                }
             }
         }
 
