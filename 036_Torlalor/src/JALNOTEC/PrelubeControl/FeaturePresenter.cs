@@ -52,7 +52,7 @@ namespace Torlalor.JALNOTEC.PrelubeControl
             {
                 // The inner exception's message is preferred when there is one, because it usually
                 // carries the underlying cause.
-                this.errorMessage = string.Format(Helper.ResourceName, (exception.InnerException ?? exception).Message);
+                this.errorMessage = (exception.InnerException ?? exception).Message;
                 EventLogger.LogMessage(this, MessageType.Error, this.errorMessage);
             }
         }
@@ -177,10 +177,11 @@ namespace Torlalor.JALNOTEC.PrelubeControl
                     {
                         if (this.featureModel == null)
                         {
-                            this.CreateModel().RefreshFromModel(
+                            var model = this.CreateModel();
+                            model.RefreshFromModel(
                                 Helper.Context,
                                 this.featureModel);
-                            this.featureModel = this.CreateModel();
+                            this.featureModel = model;
                         }
                         this.featureModel.Start();
                     }
@@ -323,7 +324,7 @@ namespace Torlalor.JALNOTEC.PrelubeControl
             }
             catch (Exception arg)
             {
-                EventLogger.LogMessage(this, MessageType.Error, string.Format(Helper.ResourceName, arg));
+                EventLogger.LogMessage(this, MessageType.Error, arg.ToString());
             }
         }
 
