@@ -1,8 +1,8 @@
 namespace Torlalor.INSITE.AddIns.CSS.Helper;
 
 /// <summary>
-/// ErrorSendingAck and ErrorSendingData are both 3, so a code of 3 cannot tell which send failed,
-/// and a switch cannot hold both as cases.
+/// ErrorSendingAck and ErrorSendingData have distinct values, so each code tells which send failed,
+/// and a switch can hold both as cases.
 /// </summary>
 public enum ErrorCode
 {
@@ -25,5 +25,5 @@ public enum ErrorCode
 	/// <summary>
 	/// The error occures when job data was not sent to web service
 	/// </summary>
-	ErrorSendingData = 3
+	ErrorSendingData = 4
 }
