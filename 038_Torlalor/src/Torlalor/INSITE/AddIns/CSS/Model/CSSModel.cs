@@ -273,7 +273,10 @@ namespace Torlalor.INSITE.AddIns.CSS.Model
         /// </summary>
         public void RecollectFCAData()
         {
-            this._faultDataProvider.ConsumeFCAData(OperationType.DATA_RETRIEVAL);
+            if (this._faultDataProvider != null)
+            {
+                this._faultDataProvider.ConsumeFCAData(OperationType.DATA_RETRIEVAL);
+            }
         }
         #endregion
     }
