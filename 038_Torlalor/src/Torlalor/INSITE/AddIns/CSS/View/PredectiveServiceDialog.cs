@@ -129,8 +129,8 @@ namespace Torlalor.INSITE.AddIns.CSS.View
             {
                 CellStyle cellStyle = this.predictiveServicesGrid.GetCellRange(row, col).Style;
                 // Link cells are recognised by the HyperLink data type that SetHyperLink sets on
-                // their column; a cell with no style is treated as plain text.
-                if (cellStyle != null && cellStyle.DataType == typeof (HyperLink))
+                // their column; cells in other columns are treated as plain text.
+                if (this.predictiveServicesGrid.Cols[col].DataType == typeof (HyperLink))
                 {
                     this.predictiveServicesGrid.Cursor = Cursors.Hand;
                     // The underline is applied to the whole grid font, not just the hovered cell,
@@ -162,7 +162,7 @@ namespace Torlalor.INSITE.AddIns.CSS.View
                 try
                 {
                     cellStyle = this.predictiveServicesGrid.GetCellRange(row, col).Style;
-                    if (cellStyle != null && cellStyle.DataType == typeof (HyperLink))
+                    if (this.predictiveServicesGrid.Cols[col].DataType == typeof (HyperLink))
                     {
                         // Whatever text the cell holds is handed to the shell, so a URL opens in
                         // the default browser and any other string is started as a file or command
