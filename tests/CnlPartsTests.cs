@@ -97,6 +97,17 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void CssArgumentsKeepTheTemporaryJobIdFlagThroughTheirText()
+        {
+            var arguments = new Torlalor.JALNOTEC.AddIns.CSS.Helper.CSSArgument();
+            arguments.SetCSSArguments("TMP-JO000001", "Customer", "Technician", "S-42", true, "CG-1");
+            var read = new Torlalor.JALNOTEC.AddIns.CSS.Helper.CSSArgument();
+            read.SetRawCSSArguments(arguments.ToString());
+            Assert.True(read.IsTempCssJobId);
+            Assert.Equal("Customer", read.CSSCustomerName);
+        }
+
+        [Fact]
         public void PersistedCssRequestIsKeptUntilTheServerGivesItsJobId()
         {
             var persisted = new Torlalor.INSITE.AddIns.CSS.Helper.PersistedCSSRequestHandler();

@@ -116,9 +116,9 @@ namespace Torlalor.JALNOTEC.AddIns.CSS.Helper
                 m_technicianName = argumentList[4];
                 m_CGUID = argumentList[5];
 
-                // Only "1", after trimming, marks the id as temporary; "true", "0", an empty field
-                // and any other text all count as permanent.
-                if (argumentList[2].Trim() == "1")
+                // Only "1" or "true" (any case), after trimming, marks the id as temporary; "0", an
+                // empty field and any other text all count as permanent.
+                if (argumentList[2].Trim() == "1" || string.Equals(argumentList[2].Trim(), bool.TrueString, StringComparison.OrdinalIgnoreCase))
                 {
                     m_IsTempCssJobId = true;
                 }
@@ -164,9 +164,9 @@ namespace Torlalor.JALNOTEC.AddIns.CSS.Helper
         /// <returns>a '%~&amp;' delimited string</returns>
         public override string ToString()
         {
-            // The flag is written as bool text ("True"/"False"), but SetRawCSSArguments only
-            // treats "1" as temporary, so feeding this output back into it always yields a
-            // permanent id. Also note field 3 here is customer name, matching the parse order.
+            // The flag is written as bool text ("True"/"False"), which SetRawCSSArguments
+            // reads back as the same temporary or permanent state.
+            // Also note field 3 here is customer name, matching the parse order.
             return (m_sessionID + "%~&" + m_CSSJobOrderId + "%~&" + IsTempCssJobId + "%~&" + m_customerName + "%~&" + m_technicianName + "%~&" + m_CGUID);
         }
 
