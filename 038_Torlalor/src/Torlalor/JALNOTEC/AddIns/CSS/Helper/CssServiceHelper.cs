@@ -40,12 +40,13 @@ namespace Torlalor.JALNOTEC.AddIns.CSS.Helper
 
 
             // Start is requested only from Stopped and does not wait for Running; true is returned
-            // in every case, including when the service was paused or still in a pending state.
+            // when a start was requested or the service is already running, otherwise false.
             if (_serviceController.Status == ServiceControllerStatus.Stopped)
             {
                 _serviceController.Start();
+                return true;
             }
-            return true;
+            return _serviceController.Status == ServiceControllerStatus.Running;
         }
 
         public void StopService()
