@@ -335,13 +335,13 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
             {
                  parameterNode = _imageDoc.DocumentElement.SelectSingleNode(GetSourceNodeXPath(Constants.MODULE_IMAGE_NODE, sourceAddress));
                 // Used only when no module node exists at the module's own address; it then
-                // retries that same address and looks for a nested KeyParameters node.
+                // uses the module node at the devices address and looks for a KeyParameters node.
                 if (parameterNode == null)
                 {
                     // We should never reach this if block "31-08":  
                     // in this scenario, we are finding KeyParameters through Module image Node.
                     // This code is added since we are missing some scaling tables for Trucks.
-                    int moduleAddress = _ecuType == (int)ECUFamily.engine ? (int)DeviceAddress.ecm : (int)DeviceAddress.aftertreatment;
+                    int moduleAddress = Constants.DEVICES_ADDRESS;
                     parameterNode = _imageDoc.DocumentElement.SelectSingleNode(GetSourceNodeXPath(Constants.MODULE_IMAGE_NODE, moduleAddress));
                     if (parameterNode != null)
                     {
