@@ -184,11 +184,14 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                 }
                 else if (0 <= dim)
                 {
-                    // The cache is loaded at most once per source address; later calls with a
-                    // different dim or row do not reload, so a cell outside the first load is
-                    // reported as an invalid index.
-                    if (!_imageParameters.ContainsKey(_sourceAddress))
+                    // The cache is loaded per source address and reloaded when the requested dim
+                    // differs or the requested row and column are not yet cached.
+                    if (!_imageParameters.ContainsKey(_sourceAddress) || _imageParameters[_sourceAddress].Key != dim || !_imageParameters[_sourceAddress].Value.ContainsKey(row) || !_imageParameters[_sourceAddress].Value[row].ContainsKey(column))
                     {
+                        if (_imageParameters.ContainsKey(_sourceAddress) && _imageParameters[_sourceAddress].Key != dim)
+                        {
+                            _imageParameters.Remove(_sourceAddress);
+                        }
                         loadArray(dim, row, column);
                     }
 
@@ -198,8 +201,8 @@ namespace Torlalor.INSITE.Kernel.INSITEImageReaderPreGTIS45
                     var itemKVPair = _imageParameters.FirstOrDefault(ipParams => ipParams.Key == _sourceAddress && ipParams.Value.Value.ContainsKey(row) && ipParams.Value.Value[row].ContainsKey(column));
                     KeyValuePair<int, Dictionary<int, Dictionary<int, IImageParameter>>> imageParameters = itemKVPair.Value;
 
-                    // The cached dim must equal the requested dim; a cache filled for one dim
-                    // answers every other dim as invalid.
+                    // The cached dim must equal the requested dim; a dim that loads no value is
+                    // answered as invalid.
                     if (imageParameters.Value != null && imageParameters.Key == dim)
                     {
                         if (imageParameters.Value.ContainsKey(row))
