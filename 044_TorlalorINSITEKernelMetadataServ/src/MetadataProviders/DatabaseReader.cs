@@ -79,8 +79,18 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
             // Re-enable WAL after connection is open
             if (File.Exists(seeDllDirectory + SEEDLLName))
             {
-                OdbcCommand cmd = new OdbcCommand(@"PRAGMA journal_mode=WAL;", this.dbConnection);
-                cmd.ExecuteNonQuery();
+                try
+                {
+                    using (OdbcCommand cmd = new OdbcCommand(@"PRAGMA journal_mode=WAL;", this.dbConnection))
+                    {
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                catch
+                {
+                    this.dbConnection.Dispose();
+                    throw;
+                }
             }
         }
 
@@ -126,10 +136,12 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
             DataSet dataSet = new DataSet();
             try
             {
-                OdbcCommand readParametersCommand = new OdbcCommand(query, this.dbConnection);
-                OdbcDataAdapter oda = new OdbcDataAdapter(readParametersCommand);
-                // The connection is already open, so Fill leaves it open afterwards.
-                oda.Fill(dataSet);
+                using (OdbcCommand readParametersCommand = new OdbcCommand(query, this.dbConnection))
+                using (OdbcDataAdapter oda = new OdbcDataAdapter(readParametersCommand))
+                {
+                    // The connection is already open, so Fill leaves it open afterwards.
+                    oda.Fill(dataSet);
+                }
             }
             catch (Exception e)
             {
@@ -176,19 +188,22 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         private string GetInsitePath()
         {
             RegistryKey regKey;
+            RegistryKey baseKey;
 
             // Chooses the registry view from the OS bitness, so a 32-bit process on a 64-bit OS
             // still reads the 64-bit hive.
             if (Environment.Is64BitOperatingSystem)
             {
-                regKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
-                regKey = regKey.OpenSubKey(RegistryBasePath);
+                baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
+                regKey = baseKey.OpenSubKey(RegistryBasePath);
             }
             else
             {
-                regKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-                regKey = regKey.OpenSubKey(RegistryBasePath);
+                baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
+                regKey = baseKey.OpenSubKey(RegistryBasePath);
             }
+
+            baseKey.Close();
 
             // OpenSubKey returns null when the key is absent. In that case the caller gets an
             // empty string and the SEE DLL is treated as not found.
@@ -197,11 +212,13 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
                 return string.Empty;
             }
 
-            RegistryValueKind rk1 = regKey.GetValueKind(InstallFolderKey);
+            object installFolder = regKey.GetValue(InstallFolderKey);
+            RegistryValueKind rk1 = installFolder == null ? RegistryValueKind.String : regKey.GetValueKind(InstallFolderKey);
+            regKey.Close();
             // Only a string value is used. Any other value kind yields an empty string.
             if (rk1 == RegistryValueKind.String)
             {
-                string dllPath = regKey.GetValue(InstallFolderKey).ToString();
+                string dllPath = installFolder == null ? string.Empty : installFolder.ToString();
                 // An empty InstallFolder triggers three probes in order: the working directory,
                 // its "device" subfolder, then "runtime3\device" under its parent.
                 if (string.IsNullOrEmpty(dllPath))
