@@ -9,7 +9,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
     /// <summary>
     /// Provides ConfigurationDatabase and Measurement Metadata from a ACT Datafile.
     /// </summary>
-    internal class DatafileMetadataProvider
+    internal partial class DatafileMetadataProvider
     {
         /// <summary>
         /// Every lookup below is keyed by detectType, the ICL detect code that selects which
