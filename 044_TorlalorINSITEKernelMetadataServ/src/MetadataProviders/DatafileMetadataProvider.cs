@@ -112,6 +112,11 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
                     while (subFeatureChildrenReader.Read());
                 }
 
+                if (null != subFeatureChildrenReader)
+                {
+                    subFeatureChildrenReader.Dispose();
+                }
+
                 // Added for every feature, including those whose children group stayed empty.
                 rootParameterGroup.Add(subFeatureChildrenParameterGroup, featureParameterGroup);
             }
