@@ -78,16 +78,19 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
                         while (iterator.MoveNext())
                         {
                             XPathNavigator current = iterator.Current;
-                            if (current != null)
+                            XPathNavigator keyNode = current != null ? current.SelectSingleNode("key") : null;
+                            if (keyNode != null)
                             {
+                                XPathNavigator valueNode = current.SelectSingleNode("value");
+                                string value = valueNode != null ? valueNode.Value : null;
                                 // When a key repeats, the last Table element in the document wins.
-                                if (!resource.ContainsKey(current.Value))
+                                if (!resource.ContainsKey(keyNode.Value))
                                 {
-                                    resource.Add(current.Value, current.GetAttribute(string.Empty, string.Empty));
+                                    resource.Add(keyNode.Value, value);
                                 }
                                 else
                                 {
-                                    resource[current.Value] = current.GetAttribute(string.Empty, string.Empty);
+                                    resource[keyNode.Value] = value;
                                 }
                             }
                         }
@@ -199,7 +202,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServicesPreGTIS45.MetadataProviders
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void CleanUp()
         {
-
+            // The background read sets the event when it ends, so it is closed only after that.
+            fileReadComplete.WaitOne(Timeout.Infinite, false);
+            fileReadComplete.Close();
         }
         #endregion //IDisposable
     }
