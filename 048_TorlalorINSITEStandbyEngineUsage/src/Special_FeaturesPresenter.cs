@@ -370,14 +370,14 @@ namespace Torlalor.INSITE.StandbyEngineUsageLifeMonitor
                                 // rows 5-9 in the next block. Fewer parts throw
                                 // IndexOutOfRangeException.
                                 BitStatus = displayInfo.ToString().Split('\n');
-                                // Row 14 gets part 4 here, and row 14 is also the total fault
-                                // count row. Whichever of the two cases runs last in the map's
-                                // enumeration sets what row 14 shows.
+                                // Row 14 is also the total fault count row, so part 4 goes
+                                // there only when the map holds no total fault count.
                                 _view.SetValueAt(rowIndexLastIncidentDate + 1, "Value", BitStatus[0]);
                                 _view.SetValueAt(rowIndexLastIncidentDate + 2, "Value", BitStatus[1]);
                                 _view.SetValueAt(rowIndexLastIncidentDate + 3, "Value", BitStatus[2]);
                                 _view.SetValueAt(rowIndexLastIncidentDate + 4, "Value", BitStatus[3]);
-                                _view.SetValueAt(rowIndexLastIncidentDate + 5, "Value", BitStatus[4]);
+                                if (!_model.ECMParameterMap.ContainsKey((int)EControllerParameters.cpStandbyEngineTotalFaults))
+                                    _view.SetValueAt(rowIndexLastIncidentDate + 5, "Value", BitStatus[4]);
                             }
                             #endregion
                             #region toggle
@@ -390,9 +390,10 @@ namespace Torlalor.INSITE.StandbyEngineUsageLifeMonitor
                                 string[] BitStatus;
                                 BitStatus = displayInfo.ToString().Split('\n');
                                 // Same display text as the block above, read again. Parts 5-9 fill
-                                // rows 5-9, so row 5 is written here after the fault source
-                                // snapshot has already written it.
-                                _view.SetValueAt(rowIndexLastIncidentData + 1, "Value", BitStatus[5]);
+                                // rows 5-9; row 5 is also the fault source snapshot row, so part 5
+                                // goes there only when the map holds no snapshot.
+                                if (!_model.ECMParameterMap.ContainsKey((int)EControllerParameters.cpFaultSourceSnapshotData))
+                                    _view.SetValueAt(rowIndexLastIncidentData + 1, "Value", BitStatus[5]);
                                 _view.SetValueAt(rowIndexLastIncidentData + 2, "Value", BitStatus[6]);
                                 _view.SetValueAt(rowIndexLastIncidentData + 3, "Value", BitStatus[7]);
                                 _view.SetValueAt(rowIndexLastIncidentData + 4, "Value", BitStatus[8]);
