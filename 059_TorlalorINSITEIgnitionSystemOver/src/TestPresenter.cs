@@ -260,7 +260,7 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
 
             try
             {
-                args.RequestStatus = RunECMOperation(out RunOperationEventError errorInfo);
+                arguments.RequestStatus = RunECMOperation(out RunOperationEventError errorInfo);
             }
             catch (Exception ex)
             {
@@ -286,7 +286,7 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
 
             try
             {
-                args.RequestStatus = SetAdvancedParameters();
+                arguments.RequestStatus = SetAdvancedParameters();
             }
             catch (Exception ex)
             {
