@@ -222,9 +222,12 @@ namespace Briridex
 
             // Checked again under the lock below, since the client can disconnect between the two
             // steps.
-            if (!IsConnected(clientID))
+            lock (lockObject)
             {
-                return 129;
+                if (!IsConnected(clientID))
+                {
+                    return 129;
+                }
             }
 
             PacketQueue connection = null;
