@@ -148,7 +148,10 @@ namespace PacketQueues {
                 }
 
                 ResetEvent ( this . messageReceivedEvent ) ;
-                ( ( System.Threading.WaitHandle ) this . messageReceivedEvent ) . WaitOne ( ) ;
+                if ( GetPacketCount ( ) == 0 )
+                {
+                    ( ( System.Threading.WaitHandle ) this . messageReceivedEvent ) . WaitOne ( ) ;
+                }
 
                 if ( ! this.connected )
                 {
