@@ -159,10 +159,10 @@ namespace Nemesis
             {
                 var retList = new List<string>();
 
-                // Dereferences CurrentDeviceConfig, which stays null until it is first assigned. A
+                // Returns an empty list while CurrentDeviceConfig is still unassigned. A
                 // vendor that is set but was not grouped makes the indexer throw
                 // KeyNotFoundException.
-                if (!string.IsNullOrEmpty(CurrentDeviceConfig.DlaVendor))
+                if (CurrentDeviceConfig != null && !string.IsNullOrEmpty(CurrentDeviceConfig.DlaVendor))
                 {
                     foreach (var devices in _dlaItems[CurrentDeviceConfig.DlaVendor])
                     {
