@@ -423,6 +423,7 @@ namespace Nemesis
                     if (_deviceType == DeviceTypes.J1939)
                     {
                         ByteOrder = (ByteOrderType.LSB);
+                        IsByteOrderSelectable = false;
                     }
                     else
                     {
@@ -535,11 +536,12 @@ namespace Nemesis
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RaisePropertyChanged(Properties o)
         {
-            if (_PropertyChanged_ != null)
+            PropertyChangedEventHandler handler = _PropertyChanged_;
+            if (handler != null)
             {
                 // The event's property name is the enum member's name, for example "DeviceAddr".
                 // Renaming a Properties member changes the name that bound views receive.
-                _PropertyChanged_(this, new PropertyChangedEventArgs(o.ToString()));
+                handler(this, new PropertyChangedEventArgs(o.ToString()));
             }
         }
 
@@ -554,9 +556,10 @@ namespace Nemesis
         public DeviceConfig()
         {
             // Defaults are written to the fields directly. This raises no events and skips the
-            // DeviceType setter, so IsByteOrderSelectable starts false.
+            // DeviceType setter, so IsByteOrderSelectable is set here to match the CLIP type.
             _deviceType = DeviceTypes.CLIP;
             _byteOrder = ByteOrderType.MSB;
+            _isByteOrderSelectable = true;
         }
         #endregion
     }

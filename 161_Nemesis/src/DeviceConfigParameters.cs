@@ -95,11 +95,12 @@ public class DeviceConfigParameters
             {
                 deviceType = value;
 
-                // The fixed-order type forces little-endian through the ByteOrder setter; every
-                // other type makes the byte order selectable.
+                // The fixed-order type forces little-endian through the ByteOrder setter and makes
+                // the byte order not selectable; every other type makes it selectable.
                 if (DeviceTypes.J1939 == deviceType)
                 {
                     ByteOrder = ByteOrderType.LSB;
+                    IsByteOrderSelectable = false;
                 }
                 else
                 {
@@ -157,7 +158,7 @@ public class DeviceConfigParameters
 
     /// <summary>
     /// Fields are written directly, not through the setters, so the DeviceType rules do not run
-    /// here. IsByteOrderSelectable starts false whatever type is passed, and the byte order is kept
+    /// here. IsByteOrderSelectable is set here to match the type passed, and the byte order is kept
     /// as given even for the fixed-order type.
     /// </summary>
     public DeviceConfigParameters(string dlaVendor, string dlaDeviceName, ByteOrderType byteOrder,
@@ -174,6 +175,7 @@ public class DeviceConfigParameters
         this.dlaDeviceName = dlaDeviceName;
         this.byteOrder = byteOrder;
         this.deviceType = deviceType;
+        this.isByteOrderSelectable = deviceType != DeviceTypes.J1939;
         this.cbfFilePath = cbfFilePath;
         this.deviceAddress = deviceAddress;
         // nameJ1939 defaults to 0 when the caller leaves it out.
