@@ -63,6 +63,9 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
             engineRPM = _engineSpeed;
             highCutoffRPM = _highCutoffRPM;
             activeRegion = _activeRegion;
+            dataPlate_Data = DataPlateData;
+            xAxis_Data = yAxis;
+            yAxis_Data = zAxis;
 
             // Runs after every field is assigned so the redraw reads this update's values rather
             // than the previous ones.
