@@ -88,7 +88,10 @@ namespace Torlalor.INSITE.FuelLevelOverrideTest
                 // The value is clamped before it is assigned because NumericUpDown throws
                 // ArgumentOutOfRangeException when Value is outside Minimum..Maximum.
                 if (value.HasValue)
+                {
                     base.Value = Math.Min(Maximum, Math.Max(Minimum, value.Value));
+                    UpdateEditText();
+                }
                 else
                     base.Text = string.Empty;
             }
