@@ -432,6 +432,7 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
             this.HelpBtn.Text = helpButtonText;
             this.ExportBtn.Text = exportButtonText;
             this.ResetBtn.Text = resetButtonText;
+            this.ShowBtn.Text = showButtonText;
         }
 
         /// <summary>
