@@ -83,6 +83,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.EvaluatorTypes
             double result = default(double);
             // The current value must be present; this reads Value without a check.
             double limit = parameter.CurrentValue.Value;
+            result = minusorplus == IncrementOrDecrement.Minus ? limit - Math.Pow(10, (-parameter.DisplayPrecision)) : limit + Math.Pow(10, (-parameter.DisplayPrecision));
 
             // The candidate is the same on every pass, since it depends only on the current value
             // and the precision; the loop only decides whether some limit accepts it.
@@ -117,7 +118,7 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.EvaluatorTypes
             }
             // If no limit accepts the candidate, the value from the last limit examined is still
             // returned, so the step is taken anyway. With no limits, or only the test-caller
-            // limit, the result is 0.
+            // limit, the stepped candidate is returned.
             return result;
         }
 
