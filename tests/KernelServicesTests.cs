@@ -248,6 +248,21 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void FormulaNumbersReadTheSameUnderAGermanCulture()
+        {
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(3.0, Convert.ToDouble(new ExpressionFormula("1.5 * 2").Evaluate()));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void MonitorServiceLogsTwoParametersAndAMarker()
         {
             ProtocolSimDevice device = KernelTests.StartSimulatedEcm();

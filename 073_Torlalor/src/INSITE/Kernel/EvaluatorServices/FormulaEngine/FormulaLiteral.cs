@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
 {
     partial class FormulaLiteral : FormulaElement
@@ -9,8 +11,8 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices.FormulaEngine
             : base(symRepresentation)
         {
             double result;
-            // Text that fails to parse, following the current culture, is treated as a value name.
-            _isNumeric = double.TryParse(symRepresentation, out result);
+            // Text that fails to parse, following the invariant culture, is treated as a value name.
+            _isNumeric = double.TryParse(symRepresentation, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result);
             _literalValue = result;
         }
 
