@@ -48,7 +48,9 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
             if (failedParametersForUpdateConnector != null && failedParametersForUpdateConnector.Count > 0)
             {
                 // Attempt to retry the read failed parameters for Absi Device.               
-                var absiResults = _nonStandardActionPerformer.Perform(dataService, sourceAddress, failedParametersForUpdateConnector, userAction, out failedParameters, out failedParametersForUpdateConnector);
+                IList<int> retryFailedParameters;
+                var absiResults = _nonStandardActionPerformer.Perform(dataService, sourceAddress, failedParametersForUpdateConnector, userAction, out retryFailedParameters, out failedParametersForUpdateConnector);
+                failedParameters = (failedParameters ?? Enumerable.Empty<int>()).Concat(retryFailedParameters ?? Enumerable.Empty<int>()).ToList();
                 // Retry results are appended after the first-pass results, so output order does
                 // not follow the input id order.
                 results = results.Concat(absiResults).ToList();
