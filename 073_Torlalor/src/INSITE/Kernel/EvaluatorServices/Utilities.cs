@@ -74,8 +74,8 @@ namespace Torlalor.INSITE.Kernel.EvaluatorServices
             IDevice device = Utilities.Connections[connectionId].ChannelBus.Device;
 
             int detection = GetDetectType(connectionId, device.SourceAddressOfController);
-            // True only when the ECM flag is among the bits GetDetectType returns.
-            if (detection == (int)DetectType.AFC_DETECT_ECM) return true;
+            // True only when the ECM flag is absent from the still-undetected bits GetDetectType returns.
+            if ((detection & (int)DetectType.AFC_DETECT_ECM) == 0) return true;
 
             return false;
         }
