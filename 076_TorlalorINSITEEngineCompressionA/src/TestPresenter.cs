@@ -360,8 +360,13 @@ namespace Torlalor.INSITE.EngineCompressionAndAirHandlingSystemTest
         /// </summary>
         public void Unload()
         {
-            // Unload casts errorDisplay to ErrorDisplay; if Init returned before setting it, this
-            // throws.
+            // Unload casts errorDisplay to ErrorDisplay; if Init returned before setting it, there
+            // is nothing to publish to.
+            if (this.errorDisplay == null)
+            {
+                return;
+            }
+
             TestPresenter.SetCylinderStatus(this.errorDisplay, new TestEventArgs(TestTokens.TestStatus, TestStatus.Disabled));
             TestPresenter.SetCylinderStatus(this.errorDisplay, new TestEventArgs(TestTokens.TestEnable, TestEnable.Disabled));
             TestPresenter.SetCylinderStatus(this.errorDisplay, new TestEventArgs(TestTokens.TestUserSelective, TestUserSelective.Disabled));
