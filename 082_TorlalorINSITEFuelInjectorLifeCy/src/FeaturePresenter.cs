@@ -75,6 +75,7 @@ namespace Torlalor.INSITE.FuelInjectorLifeCycleMonitor
         private void featureView_Initialized(object sender, InitArgs e)
         {
             ConnectionId = e.ConnectionId.ToString();
+            InformationArrayCache.Clear();
             featureView.ShowWaitCursor();
             featureView.DAQRateChanged += featureView_DAQRateChanged;
             featureModel.ModuleListChanged += featureModel_ModuleListChanged;
@@ -217,9 +218,9 @@ namespace Torlalor.INSITE.FuelInjectorLifeCycleMonitor
             {
                 ((IKernel)this.kernel).SetStatus(position: FormPosition.TopLeft);
             }
-            // Results are cached per module id for the presenter's lifetime, so later calls for
-            // the same id never query the model again; the first call is made here during Init,
-            // before any view event fires.
+            // Results are cached per module id until the connection id is set, which clears the
+            // cache, so later calls for the same id do not query the model again; the first call
+            // is made here during Init, before any view event fires.
             _retrieveInformationMethod = id =>  // caching the commands for parameter in a module
             {
                 if (InformationArrayCache.ContainsKey(id))
