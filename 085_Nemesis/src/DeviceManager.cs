@@ -60,7 +60,7 @@ namespace Nemesis
          * 	if stream Writer = Null
          * 	    return
          *  write file marker 1
-         *  write device count 1
+         *  write device count: 1, or 0 with no selected device, which then ends the file
          *  write SimDevice->SimType
          *  Save m_DevMgr.CurrentSelectedDevice in SimDevice:->SaveConfiguration(streamWriter).
          *  if SimDevice->SimID is -1 or SimDevice->ResponseManager->EventList.Count is 0 then
@@ -87,10 +87,14 @@ namespace Nemesis
             }
             streamWriter.WriteLine(1);
             // The first line is the file marker that LoadConfiguration requires to be exactly 1.
-            // The second is the device count, always 1 here, because only the selected device is
-            // saved even when DeviceList holds more.
-            streamWriter.WriteLine(1);
+            // The second is the device count, 1 when a device is selected, because only the selected device is
+            // saved even when DeviceList holds more. With no selected device the count is 0.
             SimDevice e = Instance.CurrentSelectedDevice;
+            streamWriter.WriteLine(e == null ? 0 : 1);
+            if (e == null)
+            {
+                return;
+            }
             streamWriter.WriteLine((int)e.SimType);
             e.SaveConfiguration(streamWriter);
             // The cast assumes the selected device is a ProtocolSimDevice; any other SimDevice
@@ -209,6 +213,7 @@ namespace Nemesis
                     LoadDevice.LoadConfiguration(streamReader);
                     // This check is always true right after the constructor, so the device is
                     // always added and selected.
+                    SimDevice previousDevice = CurrentSelectedDevice;
                     if (LoadDevice != null)
                     {
                         DeviceList.Add(LoadDevice);
@@ -241,11 +246,14 @@ namespace Nemesis
                         LoadDevice.DeviceConfig.J1939Name = Convert.ToInt64(ReadValue, CultureInfo.InvariantCulture);
                     }
                     // Every type except Generic needs both a DLA vendor and a DLA device name. By
-                    // this point the device is already in DeviceList and selected, and a throw
-                    // here does not remove it.
+                    // this point the device is already in DeviceList and selected, so it is
+                    // removed and the previous selection restored before the throw.
                     if (LoadDevice.DeviceConfig.DeviceType != DeviceTypes.Generic &&
                         (LoadDevice.DeviceConfig.DlaVendor == null || LoadDevice.DeviceConfig.DlaDeviceName == null))
                     {
+                        LoadDevice.DeleteSimInfo();
+                        DeviceList.Remove(LoadDevice);
+                        CurrentSelectedDevice = previousDevice;
                         frame = new StackFrame(1, true);
                         throw new NemesisException(ResourceStrings.GetString(158),
                                                    NemesisExceptionCode_t.LoadFailedDeviceName,
