@@ -107,7 +107,7 @@ namespace Nemesis
 
             //Initialising the Parameter Data Table
             m_ParamList = new DataTable();
-            m_IncomingRequestTable.Locale = CultureInfo.InvariantCulture;
+            m_ParamList.Locale = CultureInfo.InvariantCulture;
             // Column order follows ParamListColumnNames. RemoveParameterDataByIndex indexes by the
             // enum value, so the order must not change.
             m_ParamList.Columns.Add(ParamListColumnNames.Id.ToString(), typeof(uint));
@@ -415,7 +415,7 @@ namespace Nemesis
             lock (m_ParamList)
             {
                 DataRowCollection rows = m_ParamList.Rows;
-                for (int rowIndex = 0; rowIndex < rows.Count; rowIndex++)
+                for (int rowIndex = rows.Count - 1; rowIndex >= 0; rowIndex--)
                 {
                     DataRow dr = rows[rowIndex];
                     // Every row whose id equals the parsed index is marked deleted, so duplicates
@@ -423,8 +423,8 @@ namespace Nemesis
                     // throws.
                     if (Convert.ToUInt32(dr[(int)ParamListColumnNames.Id], CultureInfo.InvariantCulture) == Convert.ToUInt32(index, CultureInfo.InvariantCulture))
                     {
-                        // Delete only marks the row, so the collection keeps its count and
-                        // indexing stays valid during the loop.
+                        // Delete may remove an added row at once, so the loop runs from the end
+                        // and indexing stays valid during the loop.
                         dr.Delete();
                     }
                 }
@@ -540,7 +540,13 @@ namespace Nemesis
         public DataTable IncomingRequestTable
         {
             [MethodImpl(MethodImplOptions.NoInlining)] 
-            get { return m_IncomingRequestTable.Copy(); }
+            get
+            {
+                lock (m_IncomingRequestTable)
+                {
+                    return m_IncomingRequestTable.Copy();
+                }
+            }
         }
 
         /// <summary>
@@ -766,15 +772,18 @@ namespace Nemesis
             // when the returned value is null.
             if (CallbackData.RequestTypes.Write == callbackData.Type)
             {
-                foreach (DataRow param in m_ParamList.Rows)
+                lock (m_ParamList)
                 {
-                    uint paramId = (uint)param[ParamListColumnNames.Id.ToString()];
-                    if (callbackData.IdList.Contains(paramId))
+                    foreach (DataRow param in m_ParamList.Rows)
                     {
-                        string currentValue = DataManager.GetStringParameterValue(paramId);
-                        if (null != currentValue)
+                        uint paramId = (uint)param[ParamListColumnNames.Id.ToString()];
+                        if (callbackData.IdList.Contains(paramId))
                         {
-                            param[ParamListColumnNames.CValue.ToString()] = currentValue;
+                            string currentValue = DataManager.GetStringParameterValue(paramId);
+                            if (null != currentValue)
+                            {
+                                param[ParamListColumnNames.CValue.ToString()] = currentValue;
+                            }
                         }
                     }
                 }
