@@ -44,6 +44,8 @@ namespace Torlalor.UpdateManager.UpdateProcess
 		protected DateTime? _previousRateUpdateTime;
 		protected long _bytesDownloadedSinceLastRateUpdate;
 		protected Queue<double> _rates;
+		// set when a file download has already reported a failed Downloaded event
+		private bool _fileDownloadFailed;
 		// do not fire update events and wait event handler until this is signaled.
 		protected ManualResetEvent _pauseWaitEvent;
 
@@ -347,11 +349,14 @@ namespace Torlalor.UpdateManager.UpdateProcess
 		{
 			try
 			{
+				_fileDownloadFailed = false;
 				for (int i = 0;i < _update.Files.Count;i++)
 				{
 					_pauseWaitEvent.WaitOne();
 					DownloadFile(_update.Files[i].Location, Path.Combine(_update.LocalDirectory, _update.Files[i].FileName),
 						_update.Files[i].Size);
+					if (_fileDownloadFailed)
+						return;
 				}
 
 				int[] results = ValidateDownload(_update);
@@ -467,6 +472,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
 					errorNumber = 2999;
 				}
 
+				_fileDownloadFailed = true;
 				FireEvent(EventName.Downloaded, new UpdateStatusEventArgs(_update, false, errorNumber));
 			}
 			catch (Exception ex)
@@ -474,6 +480,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
 				UpdateProcessManager.Logger.TryLog(this, LogMessages.GetLogMessage(4080) + _update.Name);
 				UpdateProcessManager.Logger.TryLog(this, ex);
 				int errorType = 3010; // FILE_GENERIC_FAILURE
+				_fileDownloadFailed = true;
 				FireEvent(EventName.Downloaded, new UpdateStatusEventArgs(_update, false, errorType));
 			}
 		}
@@ -637,6 +644,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
 				{
 					UpdateProcessManager.Logger.TryLog(this, LogMessages.GetLogMessage(4252) + _update.Name);
 					UpdateProcessManager.Logger.TryLog(this, ex);
+					throw;
 				}
 			}
 			return wasSourceReadComplete;
@@ -814,6 +822,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
 				if (_update.IsOnNetworkDrive)
 				{
 					remoteLastModified = GetFileInfo(url).LastWriteTime;
+					remoteContentLength = GetFileInfo(url).Length;
 				}
 				else
 				{
