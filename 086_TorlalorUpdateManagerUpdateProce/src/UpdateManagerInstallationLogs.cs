@@ -40,10 +40,10 @@ namespace Torlalor.UpdateManager.UpdateProcess
             {
                 // Fixed culture and pattern give a date like 2024-03-05 regardless of the user's
                 // locale.
-                string installationDate = DateTime.Now.ToString(DatePattern, CultureInfo.CreateSpecificCulture(SpecialCultureEnglishUS));
                 DateTime dateTime = DateTime.Now;
-                // TimeSpan text such as 14:07:33.1234567; DateTime.Now is read again here, so date
-                // and time come from two separate readings.
+                string installationDate = dateTime.ToString(DatePattern, CultureInfo.CreateSpecificCulture(SpecialCultureEnglishUS));
+                // TimeSpan text such as 14:07:33.1234567; date and time come from the same
+                // reading.
                 string installationTime = dateTime.TimeOfDay.ToString();
                 string installationType = InstallationTypeAsManual;
 
