@@ -114,7 +114,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
                                     _failedInstalls.Add(update);
                                     FireEvent(UpdateProcessControllerEvent.UpdateInstalled, new UpdateStatusEventArgs(update, false, 1010));
                                 }
-                                else if (_failedInstalls.Contains(prerequisite) || _failedDownloads.Contains(prerequisite))
+                                else if (IsPrerequisiteFailed(prerequisite))
                                 {
                                     errorOccurred = true;
                                     _failedInstalls.Add(update);
@@ -312,6 +312,14 @@ namespace Torlalor.UpdateManager.UpdateProcess
             if (_installer != null)
             {
                 _installer.WriteInstallationLogsOnServer(autoInstall);
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsPrerequisiteFailed(Update prerequisite)
+        {
+            lock (_syncLock)
+            {
+                return _failedInstalls.Contains(prerequisite) || _failedDownloads.Contains(prerequisite);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -652,11 +660,12 @@ namespace Torlalor.UpdateManager.UpdateProcess
 
             // Only updates whose name starts with the product prefix build an executable path. For
             // any other name the path stays empty and File.Exists fails, so the result is false.
-            if ("<product name prefix>" == fileUpdate.Name.Substring(0, 6))
+            if (fileUpdate.Name.Length >= 6 && "<product name prefix>" == fileUpdate.Name.Substring(0, 6))
             {
                 executablePath = registryKey.GetValue("<install path value name>", null) as string;
                 executablePath += "<product executable file>";
             }
+            registryKey.Close();
 
             if (executablePath == null || !File.Exists(executablePath))
             {
@@ -936,6 +945,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
                                 IHttpWebResponse response = communicationProvider.GetWebResponse("https://updates.example/speedtest");
                                 int bytesRead = 0;
                                 int infinityCount = 0;
+                                int emptyReadCount = 0;
                                 for (int attempt = 0; attempt < 5; attempt++)
                                 {
                                     if (response == null)
@@ -967,12 +977,12 @@ namespace Torlalor.UpdateManager.UpdateProcess
 
                                     if (bytesRead > 0)
                                     {
-                                        // Integer division runs first, so the result is whole
-                                        // kilobytes per second. For example, 4096 bytes read in 50
-                                        // ms gives 4096/1024 = 4, then 4*1000/50 = 80. A read
-                                        // under 1024 bytes rates 0. A read timed at 0 ms gives
-                                        // infinity, which line 841 counts apart from the samples.
-                                        double rate = Math.Round(bytesRead / 1024 * 1000 / (readFinished - readStarted).TotalMilliseconds, 6);
+                                        // The division is done in floating point, so the result is
+                                        // kilobytes per second with fractions kept. For example,
+                                        // 4096 bytes read in 50 ms gives 4096/1024 = 4, then
+                                        // 4*1000/50 = 80. A read timed at 0 ms gives infinity,
+                                        // which line 841 counts apart from the samples.
+                                        double rate = Math.Round(bytesRead / 1024d * 1000 / (readFinished - readStarted).TotalMilliseconds, 6);
                                         if (double.IsInfinity(rate))
                                         {
                                             infinityCount++;
@@ -988,11 +998,14 @@ namespace Torlalor.UpdateManager.UpdateProcess
                                         responseStream.Close();
                                         response.Close();
                                         response = communicationProvider.GetWebResponse("https://updates.example/speedtest");
-                                        // An empty read does not use up an attempt. The response
-                                        // is reopened and the same attempt index runs again, so
-                                        // the loop ends only after five non-empty reads or an
-                                        // exception.
-                                        attempt--;
+                                        // An empty read does not use up an attempt until as many
+                                        // empty reads as there are samples have been retried. The
+                                        // response is reopened and the same attempt index runs
+                                        // again, so the loop always ends.
+                                        if (emptyReadCount++ < downloadRates.Length)
+                                        {
+                                            attempt--;
+                                        }
                                     }
                                 }
 
@@ -1369,11 +1382,14 @@ namespace Torlalor.UpdateManager.UpdateProcess
             if (updatesReadyToInstall.Count > 0)
             {
                 List<Update> newInstallations = new List<Update>();
-                foreach (Update update in updatesReadyToInstall)
+                lock (_syncLock)
                 {
-                    if (!_failedDownloads.Contains(update) && !_failedInstalls.Contains(update))
+                    foreach (Update update in updatesReadyToInstall)
                     {
-                        newInstallations.Add(update);
+                        if (!_failedDownloads.Contains(update) && !_failedInstalls.Contains(update))
+                        {
+                            newInstallations.Add(update);
+                        }
                     }
                 }
 
