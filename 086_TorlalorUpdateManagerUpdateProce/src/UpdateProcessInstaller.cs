@@ -243,18 +243,28 @@ namespace Torlalor.UpdateManager.UpdateProcess
                     isSignatureValid = false;
                     //Checking the subject for dual signature
                     X509Certificate2 certificate = new X509Certificate2(updateFilePath);
-                    Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.SIGNATURE_SUBJECT_NAME) + certificate.Subject);
+                    try
+                    {
+                        Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.SIGNATURE_SUBJECT_NAME) + certificate.Subject);
+                        // Only the signer's common name is matched, written "cn=<name>" like the
+                        // constants, so another attribute of the subject cannot match.
+                        string commonName = "cn=" + certificate.GetNameInfo(X509NameType.SimpleName, false).ToLowerInvariant();
 
-                    if (certificate.Subject.ToLowerInvariant().Contains(UpdateManagerConstants.TorlalorCommonName)
-                        || certificate.Subject.ToLowerInvariant().Contains(UpdateManagerConstants.MicrosoftCommonName)
-                        || certificate.Subject.ToLowerInvariant().Contains(UpdateManagerConstants.MCRCommonName)
-						|| certificate.Subject.ToLowerInvariant().Contains(UpdateManagerConstants.IDSCCommonName))
-                    {
-                        isSignatureValid = true;
+                        if (commonName.StartsWith(UpdateManagerConstants.TorlalorCommonName, StringComparison.Ordinal)
+                            || commonName.StartsWith(UpdateManagerConstants.MicrosoftCommonName, StringComparison.Ordinal)
+                            || commonName.StartsWith(UpdateManagerConstants.MCRCommonName, StringComparison.Ordinal)
+                            || commonName.StartsWith(UpdateManagerConstants.IDSCCommonName, StringComparison.Ordinal))
+                        {
+                            isSignatureValid = true;
+                        }
+                        else
+                        {
+                            Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.COMPANY_VALIDATION));
+                        }
                     }
-                    else
+                    finally
                     {
-                        Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.COMPANY_VALIDATION));
+                        certificate.Reset();
                     }
                 }
                 else
@@ -458,7 +468,10 @@ namespace Torlalor.UpdateManager.UpdateProcess
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void UnlockProduct()
         {
-            UpdateProcessManager.Logger.TryLog(this, LogMessages.GetLogMessage(LogMessages.CALLING_UNLOCKPRODUCT) + this._update.Name + ", ProductId = " + this._update.ProductId);
+            if (UpdateProcessManager.Logger != null)
+            {
+                UpdateProcessManager.Logger.TryLog(this, LogMessages.GetLogMessage(LogMessages.CALLING_UNLOCKPRODUCT) + this._update.Name + ", ProductId = " + this._update.ProductId);
+            }
             ProductController.UnlockProduct(this._update.ProductId);
         }
 
