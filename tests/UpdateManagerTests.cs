@@ -239,6 +239,22 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void UpdateProcess_StartsAgainOnceTheFirstRunHasFinished()
+        {
+            File.Copy(Path.Combine(Samples, "internet", UpdateManagerConstants.UpdatesDefinitionLocation), Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation), true);
+            using (new UpdateServer(Path.Combine(Samples, "internet"), ServerPrefix))
+            {
+                Update file = UpdateProvider.GetAvailableUpdates(new UpdateRequest(ProductTypes.All, UpdateLocation.Internet, false, false), out _)
+                    .Cast<ParentUpdate>().SelectMany(group => group.ChildUpdates).First();
+                file.PrimaryFile.SHA1Hash = new string('0', 40);
+                UpdateProcessManager manager = new UpdateProcessManager();
+
+                Assert.Equal(Torlalor.UpdateManager.Localization.Strings.SomeUpdatesFailedMessage, RunUpdateProcess(new List<Update> { file }, manager));
+                Assert.Equal(Torlalor.UpdateManager.Localization.Strings.SomeUpdatesFailedMessage, RunUpdateProcess(new List<Update> { file }, manager));
+            }
+        }
+
+        [Fact]
         public void Update_TargetVersionRulesMatchListsRangesAndWildcards()
         {
             Update update = new Update();
@@ -327,7 +343,7 @@ namespace Torlalor.Tests
         /// Runs the update process window on a UI thread; once the process is complete, presses its
         /// OK button as the user does, and returns the status it showed (null if it did not finish).
         /// </summary>
-        private static string RunUpdateProcess(List<Update> downloads)
+        private static string RunUpdateProcess(List<Update> downloads, UpdateProcessManager manager = null)
         {
             string status = null;
             Exception error = null;
@@ -336,7 +352,7 @@ namespace Torlalor.Tests
                 try
                 {
                     bool finished = false;
-                    UpdateProcessManager manager = new UpdateProcessManager();
+                    manager = manager ?? new UpdateProcessManager();
                     manager.UpdateProcessFinished += (s, e) => finished = true;
                     manager.StartUpdateProcess(downloads, new List<Update>(), 2, null);
                     UpdateProcessView view = Application.OpenForms.OfType<UpdateProcessView>().Single();

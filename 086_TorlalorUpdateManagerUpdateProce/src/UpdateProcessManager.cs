@@ -216,6 +216,11 @@ namespace Torlalor.UpdateManager.UpdateProcess
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void Controller_Finished(object sender, EventArgs e)
         {
+            lock (_syncRoot)
+            {
+                Controller = null;
+                View = null;
+            }
             OnUpdateProcessFinished();
         }
 
