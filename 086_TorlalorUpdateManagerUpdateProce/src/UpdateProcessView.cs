@@ -760,6 +760,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
                     }
                     if (!UpdateProcessController.updateInstallingStatus.ContainsValue(false))
                     {
+                        _complete = true;
                         Application.Exit();
                     }
                 }
@@ -1615,7 +1616,7 @@ namespace Torlalor.UpdateManager.UpdateProcess
             // The ping to the loopback address only serves as a short delay inside cmd.exe, so
             // this process can exit before the new instance starts. The new instance is then
             // launched from the same executable with the TLS restart arguments.
-            startInfo.Arguments = "/C ping 127.0.0.1 -n 1 -w 5000 > Nul & \"" + Application.ExecutablePath + " " + UpdateManagerConstants.UMRestartForTLSArguments;
+            startInfo.Arguments = "/C ping 127.0.0.1 -n 1 -w 5000 > Nul & \"" + Application.ExecutablePath + "\" " + UpdateManagerConstants.UMRestartForTLSArguments;
             startInfo.FileName = "cmd.exe";
 
             process.StartInfo = startInfo;
