@@ -59,6 +59,7 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
             // The reset click is wired here rather than in InitializeComponent, so a click cannot
             // reach the presenter until loading has finished. RemoveListeners detaches it again.
             btnReset.Click += BtnResetClicked;
+            btnHelp.Click += BtnHelpClicked;
         }
 
         /// <summary>
@@ -414,8 +415,8 @@ namespace Torlalor.INSITE.AutomaticEngineStopInhibitHistory
         /// </summary>
         private void RemoveListeners()
         {
-            // Removing a handler that was never attached has no effect, so this is harmless for
-            // btnHelp and on a second call.
+            // Removing a handler that is not attached has no effect, so this is harmless on a
+            // second call.
             btnHelp.Click -= BtnHelpClicked;
             btnReset.Click -= BtnResetClicked;
         }
