@@ -227,10 +227,13 @@ namespace Torlalor.Insite.AftDEFDoserPumpManualOverrideTest
         public void StartTest()
         {
             // Register Event Handlers for any INSITE Events created by the Visual Studio project that affects the project flow 
+            _model.ErrorOccurred -= new EventHandler<ErrorOccurredEventArgs>(ErrorOccurredHandler);
             _model.ErrorOccurred += new EventHandler<ErrorOccurredEventArgs>(ErrorOccurredHandler);
-            // Handlers are added on every StartTest call; running twice without Unload in between
-            // attaches each handler twice, and one Unload then removes only one copy.
+            // Handlers are detached before being added on every StartTest call, so running twice
+            // without Unload in between leaves one copy of each handler attached.
+            _model.RunOperationEventOccurred -= new EventHandler<RunOperationEventArgs>(RunOperationEventHandler);
             _model.RunOperationEventOccurred += new EventHandler<RunOperationEventArgs>(RunOperationEventHandler);
+            _model.TestStatusUpdated -= new EventHandler<TestStatusUpdatedEventArgs>(TestPresenter_TestStatusUpdated);
             _model.TestStatusUpdated += new EventHandler<TestStatusUpdatedEventArgs>(TestPresenter_TestStatusUpdated);
 
             // Steps run in order: startup conditions, then PreRunAdjustments, then StartTest; each
