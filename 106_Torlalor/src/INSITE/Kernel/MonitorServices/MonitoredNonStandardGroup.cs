@@ -47,13 +47,15 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
             if (ParameterDatabase.GetGroupNames(group, m_parameterGroupNames) > 0)
             {
                 // Marked in error until a start node is found and its properties are requested; a
-                // group with no start node stays in error without notifying clients.
+                // group with no start node stays in error and reports a null value to clients.
                 m_isInError = true;
+                bool startNodeFound = false;
                 foreach (IParameter parameter in group.Parameters)
                 {
                     // Only the start node is expanded; its children arrive through OnParameterRead
                     // and are walked recursively.
                     if (parameter.Id != (int)OdxXmlNonStandardGroupItems.NODESTART) continue;
+                    startNodeFound = true;
                     // Only the first start node is used, because of the break below.
                     m_isInError = !MultiReadHelper.GetParameterProperties(m_connectionId, parameter, OnParameterRead);
                     if (m_isInError)
@@ -62,6 +64,11 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                     }
 
                     break;
+                }
+
+                if (!startNodeFound)
+                {
+                    SendNullValueToClients();
                 }
 
                 return;
@@ -154,15 +161,17 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         protected override void FireEventToClient(ClientInfo clientInfo)
         {
             object currentValue = CurrentValue;
+            bool hasFiredOnce = clientInfo.HasFiredOnce;
             DateTime currentTime = DateTime.Now;
             // Validity is computed once for the whole group and shared by every callback of this
             // pass.
             bool isValid = m_isFunctional && m_selectedParameters.Count > 0 && currentValue != null;
             foreach (int parameterId in m_selectedParameters)
             {
+                object parameterValue = currentValue;
                 // The first pass only evaluates the value; later passes rewire the
                 // performance-test subscriptions instead.
-                if (clientInfo.HasFiredOnce)
+                if (hasFiredOnce)
                 {
                     IParameter performanceParam = clientInfo.Value.PerformanceTestParameter;
                     if (performanceParam != null)
@@ -225,10 +234,10 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                     clientInfo.HasFiredOnce = true;
                     if (currentValue != null)
                     {
-                        currentValue = EvaluateValue(clientInfo, parameterId, currentValue);
+                        parameterValue = EvaluateValue(clientInfo, parameterId, currentValue);
                     }
                 }
-                clientInfo.CallbackFunction(clientInfo.RequestId, m_connectionId, parameterId, currentValue, currentTime, isValid, null);
+                clientInfo.CallbackFunction(clientInfo.RequestId, m_connectionId, parameterId, parameterValue, currentTime, isValid, null);
             }
         }
         #endregion
