@@ -27,13 +27,14 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
         /// </summary>
         public override void OnReadComplete(int requestId, bool requestSuccessful, object result)
         {
-            m_parameter = result as IParameter;
-            if (m_parameter == null)
+            IParameter readParameter = result as IParameter;
+            if (readParameter == null)
             {
                 SendNullValueToClients();
                 return;
             }
 
+            m_parameter = readParameter;
             ParameterId = m_parameter.Id;
             m_description = m_parameter.Description;
 
