@@ -205,7 +205,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                         currentValue = EvaluateValue(clientInfo, paramValue, performanceParam.Id);
                         convertedValue = paramValue.Value;
                     }
-                    if (clientInfo.Value.EvaluateOverRead)
+                    if (clientInfo.Value.EvaluateOverRead && !shouldFireCallbackConditionally)
                     {
                         clientInfo.CallbackFunction(clientInfo.RequestId, m_connectionId, m_parameterId, convertedValue, timeStamp, isValid, null);
                     }
