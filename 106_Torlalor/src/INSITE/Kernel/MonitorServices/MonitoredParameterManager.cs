@@ -146,9 +146,8 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                 monitoredParameter.RemoveClientFromMonitoring(clientId);
                 monitoredParameter.ApplyTriggerType(triggerType);
                 monitoredParameter.ApplySamplingRate(samplingRate);
-                // customTriggerManager is read without a null check, so passing the default null
-                // throws here.
-                monitoredParameter.AddClientForMonitoring(clientId, valueUpdatedCallback, customTriggerManager.CustomTriggerId, customTriggerManager.LocaleAbbreviation);
+                // Without a customTriggerManager the default trigger id and locale are used.
+                monitoredParameter.AddClientForMonitoring(clientId, valueUpdatedCallback, customTriggerManager?.CustomTriggerId ?? default, customTriggerManager?.LocaleAbbreviation ?? default);
 
                 if (readCompleteCallback != null)
                 {
@@ -213,7 +212,7 @@ namespace Torlalor.INSITE.Kernel.MonitorServices
                     monitoredGroup.ApplyTriggerType(triggerType);
                     monitoredGroup.ApplySamplingRate(samplingRate);
                     monitoredGroup.InitializeGroup(m_connectionId);
-                    monitoredGroup.AddClientForMonitoring(clientId, valueUpdatedCallback, customTriggerManager.CustomTriggerId, customTriggerManager.LocaleAbbreviation);
+                    monitoredGroup.AddClientForMonitoring(clientId, valueUpdatedCallback, customTriggerManager?.CustomTriggerId ?? default, customTriggerManager?.LocaleAbbreviation ?? default);
 
                     if (readCompleteCallback != null)
                     {
