@@ -628,6 +628,7 @@ namespace Torlalor.INSITE.AdefSystemLeakTest
                 ErrorLogManager.Instance.Create(GenerateMessage(Jalrovio.Properties.Resources.StartTestArgumentOutOfRangeException));
                 AdefSystemLeakTestError str = new AdefSystemLeakTestError(AdefSystemLeakTestErrorSeverity.active, Jalrovio.Properties.Resources.StartTestError, ErrorGenerator.GenerateExceptionError(exception), exception);
                 OnErrorOccurred(str);
+                status = TestStatusValue.Undefined;
             }
             catch (TimeoutException exception)
             {
@@ -691,12 +692,12 @@ namespace Torlalor.INSITE.AdefSystemLeakTest
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetDisplayValue(string tokenId)
         {
-            // The null and "1" checks run before Trim, so only an exact "1" is blanked; " 1"
-            // passes through. RequestMonitor is called even when the result will be empty.
+            // The null check runs before Trim, so only a null value is blanked.
+            // RequestMonitor is called even when the result will be empty.
             string value = GetMonitorValue(tokenId, ValueType.String) as string;
             Parameters parameters = monitorManager.RequestMonitor(tokenId).Parameters;
 
-            if (value == null || value == "1")
+            if (value == null)
                 return string.Empty;
             value = value.Trim();
 
@@ -706,15 +707,6 @@ namespace Torlalor.INSITE.AdefSystemLeakTest
                     {
                         // Only pressure is rounded. Other tokens are shown as trimmed text.
                         value = LogicHelper.RoundInst(value);
-                        break;
-                    }
-                case AdefSystemLeakTestToken.TestCounts:
-                case AdefSystemLeakTestToken.TestStatus:
-                    {
-                        // A raw "0" count or status is shown as "-1". With empty units, for
-                        // example, "0" becomes "-1, ".
-                        if (value == "0")
-                            value = "-1";
                         break;
                     }
             }
@@ -733,8 +725,8 @@ namespace Torlalor.INSITE.AdefSystemLeakTest
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ExternalFileData GetExternalFileData()
         {
-            // These are raw monitor values with no trimming, rounding or "0" to "-1" mapping,
-            // unlike GetDisplayValue. Teststatus therefore holds the ECM text such as "2".
+            // These are raw monitor values with no trimming or rounding, unlike GetDisplayValue.
+            // Teststatus therefore holds the ECM text such as "2".
             return new ExternalFileData
             {
                 ECMCode = WriteToCell(AdefSystemLeakTestToken.ECMCodeToken),

@@ -23,6 +23,7 @@ namespace Torlalor.Tests
         private const uint Response = 1040363;
         private const uint Enable = 16824033;
         private const uint Status = 16824072;
+        private const uint Counts = 16806694;
 
         private static string Command(ProtocolSimDevice device)
         {
@@ -72,6 +73,21 @@ namespace Torlalor.Tests
                 ((Button)Find(page, "Stop")).PerformClick();
                 Assert.Equal("1", Command(device));
                 Assert.True(Find(page, "Start").Enabled);
+            });
+        }
+
+        [Fact]
+        public void TheTestCountAndStatusAreShownAsTheEcmGivesThem()
+        {
+            OnPage(ViewProgId, LogicProgId, (page, device, connection) =>
+            {
+                C1FlexGrid grid = FindGrid(page);
+                Assert.Equal(new[] { "0", "0" }, new[] { Convert.ToString(grid[0, 1]), Convert.ToString(grid[1, 1]) });
+
+                Start(page);
+                device.DataManager.SetParameterValue(Counts, "1", null);
+                PumpUntil(() => Convert.ToString(grid[0, 1]) == "1");
+                Assert.Equal("1", Convert.ToString(grid[0, 1]));
             });
         }
 
