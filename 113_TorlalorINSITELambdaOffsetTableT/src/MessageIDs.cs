@@ -57,8 +57,8 @@ namespace Torlalor.INSITE.LambdaOffsetTableTest
         ReduceEngineSpeedMsg = 38,
         TestNotSupportedMsg = 39,
         WriteUnsccessfull = 40,
-        WarningInvalidApplication = 38,
-        ReadOperationFailed = 39
+        WarningInvalidApplication = 41,
+        ReadOperationFailed = 42
     }
 
 }
