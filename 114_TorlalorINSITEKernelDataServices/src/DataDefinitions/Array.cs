@@ -29,9 +29,9 @@ namespace Torlalor.INSITE.Kernel.DataServices.DataDefinitions
                         sourceList.Add(rawValue[i]);
                     }
 
-                    // The difference is truncated to int, so values less than 1 apart compare
-                    // equal and their order is left unspecified.
-                    sourceList.Sort((IParameterValue x, IParameterValue y) => { return (int)((double)x.RawValueAs<object>() - (double)y.RawValueAs<object>()); });
+                    // Raw values are compared as doubles, so values less than 1 apart keep
+                    // their relative order.
+                    sourceList.Sort((IParameterValue x, IParameterValue y) => { return ((double)x.RawValueAs<object>()).CompareTo((double)y.RawValueAs<object>()); });
 
                     // This requires the raw value count not to exceed the element count; each
                     // element must be a DateTimeParameter.
