@@ -92,6 +92,7 @@ namespace Torlalor.INSITE.Kernel.DataServices.DataDefinitions
             SetTime(this, val);
 
             var localTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0, DateTimeKind.Unspecified);
+            localTime = localTime.AddHours(_hourTwosComplementOffset).AddMinutes(_minuteTwosComplementOffset).AddSeconds(_seconds);
             return localTime.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
@@ -103,7 +104,10 @@ namespace Torlalor.INSITE.Kernel.DataServices.DataDefinitions
 
             SetDate(this, val);
 
-            var localDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0, DateTimeKind.Unspecified);
+            var localDate = new DateTime(1965, 1, 1, 0, 0, 0, DateTimeKind.Unspecified);
+            localDate = localDate.AddMonths(_monthsTwosComplementOffset + 1);
+            localDate = localDate.AddDays(_dayTwosComplementOffset);
+            localDate = localDate.AddYears(_yearTwosComplementOffset);
             return localDate.ToString("d", CultureInfo.InvariantCulture);
         }
 
