@@ -83,8 +83,8 @@ namespace Torlalor.INSITE.Kernel.DataServices
         /// </summary>
         public void CancelGroupRead()
         {
-            // ReadGroup itself tests this flag only after a periodic subgroup read throws. A
-            // cancellation without such a failure lets the read run to the end.
+            // ReadGroup tests this flag before each subgroup read and after a periodic subgroup
+            // read throws.
             this.GroupReadCancelled = true;
         }
 
@@ -206,15 +206,15 @@ namespace Torlalor.INSITE.Kernel.DataServices
             }
 
             Messages.System_Error(ex);
-            // The returned code is the status of a newly created empty parameter. Convert.ToInt32
-            // throws on a value that cannot be converted to int.
-            return (this._parameterFactory.CreateEmptyParameter(Convert.ToInt32(Parameter), _connection.ConnectionInformation.Port, null) as IBasicParameter).Status;
+            // The returned code is the status for the reader's last ECM error.
+            return ECMServicesErrorCodes.GetErrorStatus(_reader.ECMLastError);
         }
 
         public virtual IGroup ReadGroup(int sourceAddress, IParameterGroup groupForRead, bool forceRead, bool checkDependency)
         {
             // Create an empty group for the read results
             IGroup tempResult = this._parameterFactory.CreateGroup();
+            this.GroupReadCancelled = false;
             // Identity fields come from the caller's group before any advanced non-standard swap
             // below, so the result keeps the requested ID and name.
             tempResult.Id = groupForRead.Id;
@@ -262,7 +262,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
             }
 
             //Increase the overall read progress by one as the constructor processes the dependency list for the groups.
-            FireGroupReadProgressStatus(1 + ((((IParameterGroupHelper)groupForRead).Parameters.Count) + 3) * 100 / 100);
+            FireGroupReadProgressStatus(1.0 / (((IParameterGroupHelper)groupForRead).Parameters.Count + 3));
 
             // These lists start empty on every call and are filled only by CreateSubGroups.
             List<SubGroup> subGroups = new List<SubGroup>();
@@ -277,8 +277,9 @@ namespace Torlalor.INSITE.Kernel.DataServices
             // This must follow Get_AllReadableNonStandardParameters, because the loops after it
             // compare that set against the lists CreateSubGroups fills.
             this.CreateSubGroups(sourceAddress, groupForRead, ref subGroups, ref nonstd_parameters, ref nonGroupReadUsageParameters, ref ReadBlockedParameters, checkDependency);
-            //Clean-up, finish off updating the percentage.
-            FireGroupReadProgressStatus(((IParameterGroupHelper)groupForRead).Parameters.Count * 100 / 100);
+            //Clean-up, finish off updating the percentage: the dependency step and one step per
+            //parameter are done, out of count + 3 steps.
+            FireGroupReadProgressStatus((((IParameterGroupHelper)groupForRead).Parameters.Count + 1.0) / (((IParameterGroupHelper)groupForRead).Parameters.Count + 3));
 
             // Capacity matches the requested parameter count. This group is kept in a field and is
             // not returned to the caller.
@@ -351,6 +352,11 @@ namespace Torlalor.INSITE.Kernel.DataServices
             // is stored on the group only on the cancellation path.
             foreach (SubGroup subGroup in subGroups)
             {
+                if (this.GroupReadCancelled == true)
+                {
+                    ((IParameterGroupHelper)groupForRead).Timeout = timeoutValue;
+                    return groupForRead;
+                }
                 IGroup groupResult;
                 try
                 {
@@ -474,8 +480,8 @@ namespace Torlalor.INSITE.Kernel.DataServices
                     this._readableNonStandardParameters.containsParameter(subGroup.ParameterList[0]))
                 {
                     // If this is a secured parameter, it may timeout instead. If the status is still undefined, set it to conditionally readable.
-                    Messages.DebugFormat("Changing NonStandardParameter {0} read status from {1} to Conditionally_Readable", subGroup.ParameterList[0], ((IParameter)this._readableNonStandardParameters.Parameters[0]).Status);
-                    ((IParameter)this._readableNonStandardParameters.Parameters[0]).Status = (int)Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterStatus.Conditionally_Readible;
+                    Messages.DebugFormat("Changing NonStandardParameter {0} read status from {1} to Conditionally_Readable", subGroup.ParameterList[0], ((IParameterGroupHelper)this._readableNonStandardParameters).GetParameterById(subGroup.ParameterList[0]).Status);
+                    ((IParameterGroupHelper)this._readableNonStandardParameters).GetParameterById(subGroup.ParameterList[0]).Status = (int)Torlalor.INSITE.Kernel.ECMServicesAPI.ParameterStatus.Conditionally_Readible;
 
                     // Add every nonstandard parameter because we don't return a group here. Add to failed parameters. These get added to the failed parameters below.
                     // Non-standard parameters subscribed to do not have a priority assigned.
@@ -656,6 +662,8 @@ namespace Torlalor.INSITE.Kernel.DataServices
                 }
             }
 
+            this.UpdateStatusOfFailedParameters(sourceAddress, unreadParameters);
+
             foreach (var item in ((IParameterGroupHelper)this._readableNonStandardParameters).Parameters)
             {
                 // Writes the result parameter back into the caller's group at the same position,
@@ -665,8 +673,11 @@ namespace Torlalor.INSITE.Kernel.DataServices
                 if (loc >= 0)
                 {
                     IParameter p = tempResult.GetParameterById(((IParameterGroupHelper)this._readableNonStandardParameters).Parameters[((IParameterGroupHelper)this._readableNonStandardParameters).Parameters.IndexOf(item)].Id);
-                    ((IParameterGroupHelper)groupForRead).Parameters[loc] = p;
-                    p.IsForwarded = item.IsForwarded;
+                    if (p != null)
+                    {
+                        ((IParameterGroupHelper)groupForRead).Parameters[loc] = p;
+                        p.IsForwarded = item.IsForwarded;
+                    }
                 }
             }
 
@@ -936,8 +947,8 @@ namespace Torlalor.INSITE.Kernel.DataServices
 
         /// <summary>
         /// The argument is multiplied by 100 and truncated to int before the event fires. 0.257
-        /// gives 25; ReadGroup's first call with 12 parameters passes 1 + (12 + 3) * 100 / 100 =
-        /// 16, so the event receives 1600.
+        /// gives 25; ReadGroup's first call with 12 parameters passes 1.0 / (12 + 3), so the
+        /// event receives 6.
         /// </summary>
         protected virtual void FireGroupReadProgressStatus(double percentComplete)
         {
