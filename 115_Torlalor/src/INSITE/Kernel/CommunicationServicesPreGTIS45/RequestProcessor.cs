@@ -54,6 +54,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServicesPreGTIS45
 
 			// Starts in the signalled state, so the new thread runs at once without waiting for a
 			// resume.
+			if(m_SuspendEvent != null) { m_SuspendEvent.Close(); }
 			m_SuspendEvent = new ManualResetEvent(true);
 
 			// Start thread that will process the queued requests
