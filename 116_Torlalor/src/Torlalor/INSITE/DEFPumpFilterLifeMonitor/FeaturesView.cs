@@ -199,6 +199,7 @@ namespace Torlalor.INSITE.DEFPumpFilterLifeMonitor
         {
             // Log columns are fixed: 0 is the occurrence, 1 the distance and 2 the time, matching
             // UpdateLogGridValues.
+            logGridBox.Text = logGridHeader;
             logGrid.Cols[0].Caption = occurance;
             logGrid.Cols[1].Caption = logParam1;
             logGrid.Cols[2].Caption = logParam2;
@@ -399,8 +400,9 @@ namespace Torlalor.INSITE.DEFPumpFilterLifeMonitor
 				INSTRUCTIONS.Focus();
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show((ex.InnerException ?? ex).ToString());
 			}
 
 		}
