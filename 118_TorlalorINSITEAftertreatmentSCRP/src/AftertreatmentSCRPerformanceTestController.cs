@@ -615,9 +615,13 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 					testController._view.StartTestResult(testController._model.EndState);
 				}
 			}
-			// This dereferences the model even when the check above found it null, and the result
+			// When a model is still present its OperationResult is returned, and the result
 			// becomes the model's OperationStatus.
-			result = testController._model.OperationResult;
+			IAftertreatmentSCRPerformanceTestModel model = testController._model;
+			if (null != model)
+			{
+				result = model.OperationResult;
+			}
 			return result;
 		}
 
@@ -905,7 +909,12 @@ namespace Torlalor.INSITE.AftertreatmentSCRPerformanceTest
 		/// </summary>
 		private void ExecuteSCRMasterOperation()
 		{
-			this._model.OperationStatus = RunSCRPerformanceTestOperation(this);
+			int status = RunSCRPerformanceTestOperation(this);
+			IAftertreatmentSCRPerformanceTestModel model = this._model;
+			if (null != model)
+			{
+				model.OperationStatus = status;
+			}
 		}
 
 		/// <summary>
