@@ -170,13 +170,12 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool LoadDataPackXml()
         {
-            // Loaded only once. A failed load still leaves a non-null document, so later calls
-            // skip loading and return true with an empty table.
+            // Loaded only once. A failed load leaves the table unset, so later calls try again.
             if (_localization == null)
             {
-                _localization = new XmlDocument();
+                XmlDocument xLocalization = new XmlDocument();
                 // With no resolver, external DTDs and entities in the file are not fetched.
-                _localization.XmlResolver = null;
+                xLocalization.XmlResolver = null;
                 try
                 {
                     // The 32-bit registry view is read first, then the native one. The cast throws
@@ -190,9 +189,35 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
                     // The path is joined by plain concatenation, so the registry value must end
                     // with a path separator.
-                    _localization.Load(xInstallPath + "Data\\FaultInformation.xml");
+                    xLocalization.Load(xInstallPath + "Data\\FaultInformation.xml");
+                    _localization = xLocalization;
                 }
                 catch (System.IO.FileNotFoundException xError)
+                {
+                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
+                    return false;
+                }
+                catch (System.IO.IOException xError)
+                {
+                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
+                    return false;
+                }
+                catch (System.Xml.XmlException xError)
+                {
+                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
+                    return false;
+                }
+                catch (System.UnauthorizedAccessException xError)
+                {
+                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
+                    return false;
+                }
+                catch (System.Security.SecurityException xError)
+                {
+                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
+                    return false;
+                }
+                catch (System.InvalidCastException xError)
                 {
                     MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
                     return false;
