@@ -70,6 +70,37 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void AFeatureTheMetadataLacksIsNotListedForTheEcu()
+        {
+            IFeatureDefinitions features = CreateKernel().MetadataServices.FeatureDefinitions;
+            Assert.Null(features.GetFeatureDefinition(1, 999));
+            Assert.DoesNotContain(999, features.GetFeaturesForECU(1));
+            Assert.Empty(features.GetFeaturesForParameter(1, 1179649));
+        }
+
+        [Fact]
+        public void TheFeatureHierarchyOfAParameterNamesItsFeature()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+                IFeatureDefinitions features = kernel.MetadataServices.FeatureDefinitions;
+                Assert.Equal("Idle Speed Control", features.GetFeatureDefinition(1, 1).Name);
+
+                // One parameter of an engine-data feature: the feature follows the parameter's label.
+                Assert.Equal(new[] { "L0:", "L0:IDLE_SPEED_SETPOINT", "FED:Idle Speed Control" },
+                    features.GetFeaturesHierarchyForParameter(1, 1179651, connection.ConnectionId, 0, data));
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
         public void DataServicesReadConvertAndWriteOnASimulatorConnection()
         {
             ProtocolSimDevice device = KernelTests.StartSimulatedEcm();

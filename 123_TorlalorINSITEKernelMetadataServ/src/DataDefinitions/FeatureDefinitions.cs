@@ -62,9 +62,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
             foreach (int key in _dictionary.Keys)
             {
-                // Counts features cached for this ECU type, including those cached as null, that
+                // Counts features cached for this ECU type, skipping those cached as null, that
                 // is, as unsupported.
-                if (_dictionary[key].ContainsKey(ecuType) == true)
+                if (_dictionary[key].ContainsKey(ecuType) == true && _dictionary[key][ecuType] != null)
                 {
                     xFeatureList.Add(key);
                 }
@@ -89,10 +89,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
 
             foreach (var feature in _dictionary)
             {
-                if (feature.Value.ContainsKey(ecuType))
+                if (feature.Value.ContainsKey(ecuType) && feature.Value[ecuType] != null)
                 {
-                    // Throws NullReferenceException when a null definition was cached for this ECU
-                    // type.
+                    // A null definition cached for this ECU type is skipped above.
                     if ((feature.Value[ecuType].Parameters).Contains(parameterId))
                     {
                         xFeatureList.Add(feature.Key);
@@ -238,17 +237,21 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
                     }
 
 
-                // Scores count times 100 plus the detect value; only a score of 1..100 is ever
-                // matched. A feature holding one parameter with detect value 45 scores 145, so it
-                // is never picked. The loop stops at the highest score that has candidates.
-                for (int x = 100; x > 0; x--)
+                // Scores count times 100 plus the detect value; the search starts at the highest
+                // score present. The loop stops at the highest score that has candidates.
+                int xMaxWeightedFeatureValue = 0;
+                foreach (var xFeatureId in xFeatureParameterMapping.Keys)
+                {
+                    xMaxWeightedFeatureValue = Math.Max(xMaxWeightedFeatureValue, xFeatureParameterMapping[xFeatureId].Count * 100 + GetFeatureValue(ecuType, xFeatureId));
+                }
+                for (int x = xMaxWeightedFeatureValue; x > 0; x--)
                 {                    
                     var xFeatureCandidates = new List<int>();
 
                     foreach (var xFeatureId in xFeatureParameterMapping.Keys)
                     {
-                        // GetFeatureValue throws NullReferenceException for a key with no
-                        // definition for this ECU type.
+                        // GetFeatureValue ranks a key with no definition for this ECU type
+                        // lowest.
                         int xWeightedFeatureValue = (int)xFeatureParameterMapping[xFeatureId].Count * 100 + GetFeatureValue(ecuType, xFeatureId);
                         if (xWeightedFeatureValue == x)
                             xFeatureCandidates.Add(xFeatureId);
@@ -357,8 +360,13 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
             var xFeatureDefinition = this.GetFeatureDefinition(ecuType, id);
             int xValue;
 
-            // Throws NullReferenceException when no definition exists. Lower detect values rank a
+            // A missing definition ranks lowest. Lower detect values rank a
             // feature lower during the hierarchy search.
+            if (xFeatureDefinition == null)
+            {
+                return 0;
+            }
+
             switch(xFeatureDefinition.DetectType)
             {
                 case Features.InternalETInterrogate:
