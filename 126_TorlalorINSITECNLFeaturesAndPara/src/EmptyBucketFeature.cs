@@ -28,6 +28,8 @@ public class EmptyBucketFeature : Feature
         {
             var subFeatureIDs = GetLeafSubFeatures(featureInfo.SubFeatures);
             var labels = GetSubFeatureLabels(subFeatureIDs);
+            if (labels == null)
+                return;
 
             // A negative id can't clash with real IDs, and it also encodes the label count: three
             // labels give -4, none gives -1.
