@@ -198,10 +198,11 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         {
             try
             {
-                // Casts each slot to EnumerableSubFeature without a type check; a slot of any
-                // other type throws, and the catch then returns null.
+                // Only EnumerableSubFeature slots are considered; a slot of any other type is
+                // skipped.
                 return subFeatures.Where(x => x.Family == Family
-                              && string.Equals(((EnumerableSubFeature)x).DisplayValue, "Logic Controlled", StringComparison.CurrentCultureIgnoreCase))
+                              && x is EnumerableSubFeature enumerable
+                              && string.Equals(enumerable.DisplayValue, "Logic Controlled", StringComparison.CurrentCultureIgnoreCase))
                         .Select(x => x.Name)
                         .ToList<string>();
             }
