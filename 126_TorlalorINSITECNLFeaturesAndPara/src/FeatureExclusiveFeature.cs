@@ -16,9 +16,11 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
         /// <param name="featureInfo"></param>
         public override void Initialize(FeatureInfo featureInfo)
         {
-            // The exclusivity list is attached to featureInfo only for the base initialization. It
-            // is then cleared, so the shared info object does not keep a reference to this
-            // feature's list.
+            // The feature keeps the exclusivity list that featureInfo carries. The list is attached
+            // to featureInfo only for the base initialization. It is then cleared, so the shared
+            // info object does not keep a reference to this feature's list.
+            if (featureInfo.FeatureExclusivityInfo != null)
+                FeatureExclusivityInfo = featureInfo.FeatureExclusivityInfo;
             featureInfo.FeatureExclusivityInfo = FeatureExclusivityInfo;
             base.Initialize(featureInfo);
             featureInfo.FeatureExclusivityInfo = null;
