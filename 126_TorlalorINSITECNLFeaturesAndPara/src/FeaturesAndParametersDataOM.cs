@@ -435,8 +435,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
             catch (Exception ex)
             {
                 // Only a template editor session recovers from a failed service lookup; otherwise
-                // the exception is swallowed and m_ecmServices and m_logger may stay null, which
-                // is why callers use m_logger?.Log.
+                // the exception is rethrown to the caller.
                 if (TemplateEditorMode)
                 {
                     // The logger may not exist yet if the failure happened before it was created,
@@ -450,6 +449,10 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                     // Creates a fresh logger again, so any logger built before the first failure
                     // is replaced.
                     SetKernelProperties();
+                }
+                else
+                {
+                    throw;
                 }
             }
         }
