@@ -211,7 +211,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Classes
                         }
                         else
                         {
-                            dataCacheManager.SetValue(serviceApiModule, parameter, System.Convert.ToDouble(valueText, CultureInfo.CurrentCulture));
+                            dataCacheManager.SetValue(serviceApiModule, parameter, System.Convert.ToDouble(testGVString, CultureInfo.CurrentCulture));
                         }
                         string message = string.Format(CultureInfo.CurrentCulture, "Write Success Param: {0}, Value: {1}", dataItem.Key, Convert.ToString(value, CultureInfo.CurrentCulture));
                         Log(message, MessageType.Info);
