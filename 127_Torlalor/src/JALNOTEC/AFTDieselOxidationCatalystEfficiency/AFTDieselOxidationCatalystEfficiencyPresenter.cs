@@ -212,11 +212,11 @@ namespace Torlalor.JALNOTEC.AFTDieselOxidationCatalystEfficiency
             // sorting data with ecm run time
             auxParameterDataInfos.Sort((firstPair, nextPair) =>
             {
-                // An entry whose raw run time is 0 compares as equal to every other entry.
-                // List.Sort is not stable, so where zero-value entries end up in the order is not
-                // fixed.
+                // Entries whose raw run time is 0 compare as equal to each other and sort after
+                // every nonzero entry. List.Sort is not stable, so the order among zero-value
+                // entries is not fixed.
                 if (firstPair.ECMRunTimeRawValue == 0 || nextPair.ECMRunTimeRawValue == 0)
-                    return 0;
+                    return (firstPair.ECMRunTimeRawValue == 0 ? 1 : 0) - (nextPair.ECMRunTimeRawValue == 0 ? 1 : 0);
 
                 // The comparison is numeric, so, for example, a run time of 90 comes before 1200,
                 // whereas comparing the text would put "1200" before "90".
