@@ -72,8 +72,8 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
 		/// </summary>
 		public void LoadUIPage()
         {
-            // Any exception ends the method silently, so later texts stay unset and the Basic
-            // check is skipped.
+            // Any exception is logged and ends the method, so later texts stay unset; the Basic
+            // check still runs.
             try
             {
 				// Shown modally before any page text is set, so the page stays blank until OK is
@@ -114,9 +114,13 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
                     _featureView.DisableUI();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                ApplicationMessageLogger.MessageLogger.LogMessage(MessageType.Error, "FeaturesPresenter::LoadUIPage() Exception is : " + ex.Message);
+                if (_toolSecurityLevel.Equals("Basic"))
+                {
+                    _featureView.DisableUI();
+                }
             }
         }
 
@@ -182,6 +186,7 @@ namespace Torlalor.INSITE.FuelInjectorControlReset
             this._featureModel.ErrorOccurred -= new EventHandler<ErrorOccurredEventArgs>(this.FeatureModel_ErrorOccurred);
             this._featureModel.ErrorOccurredInOperation -= new EventHandler<RunOperationEventArgs>(this.FeatureModel_ErrorOccurredInOperation);
             _featureView.OnLoadUIPage -= LoadUIPage;
+            _featureView.OnUnload -= Unload;
             _featureView.SetModel -= SetModel;
             _featureView.OnInit -= Init;
         }
