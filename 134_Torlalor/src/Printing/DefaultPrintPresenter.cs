@@ -73,9 +73,8 @@ namespace Printing
                     {
                         if (col.Ordinal == (int)enFnPGridColumns.Value)
                         {
-                            // The Value column prints the presenter's held value, not the cell, so
-                            // every row gets the same text.
-                            strContent.Append("\"" + _ParamValue);
+                            // The Value column prints the value held in each row's cell.
+                            strContent.Append("\"" + row[col]);
                         }
                         else if (col.Ordinal == (int)enFnPGridColumns.Unit || col.Ordinal == (int)enFnPGridColumns.ID)
                         {
@@ -86,7 +85,7 @@ namespace Printing
                         {
                             // These text columns are wrapped in quotes on both sides, so commas
                             // inside labels or names stay in one field.
-                            strContent.Append("\"" + row[col] + "\"");
+                            strContent.Append("\"" + row[col]);
                         }
                         else
                         {
@@ -120,7 +119,7 @@ namespace Printing
 		public void PrintImageInToolFormat(Object panel, string text, int fontSize, VSPrinter printtool, int drawingHeight)
 		{
 			PopulateGrid(_Model.Datamanager.FnpData, 0);
-            // Cleared so the print uses an empty value unless the per-row check changes it.
+            // Cleared before printing; each row's value is read from its Value cell below.
             _ParamValue = string.Empty;
             DataTable dataTable = new DataTable();
             dataTable = DataManager.LatestDataTable;
@@ -156,7 +155,7 @@ namespace Printing
                 printtool.FontUnderline = false;
                 printtool.TextAlign = TextAlignSettings.taLeftTop;
                 printtool.FontName = _PrintFormat.CellFontName;
-                printtool.FontSize = _PrintFormat.ImageFontSize;
+                printtool.FontSize = _PrintFormat.CellFontSize;
                 printtool.FontBold = true;
                 // Rows start 80 units down; each printed column then advances the position by 22.
                 float tmp_textPosition = 80;
@@ -178,6 +177,7 @@ namespace Printing
                             {
                                 case (int)enFnPGridColumns.Value:
                                     {
+                                        _ParamValue = row[col];
                                         // For parameter IDs 9011 and 9009, a value matching the
                                         // region or not-applicable text is printed blank.
                                         if (((_ParamValue.ToString() == Resources.Region_AS) || (_ParamValue.ToString() == Resources.Not_Applicable)) && ((Convert.ToString(row[(int)enFnPGridColumns.ID]) == "9011") || (Convert.ToString(row[(int)enFnPGridColumns.ID]) == "9009")))
