@@ -165,8 +165,11 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Helper
             if (iPID == 0)
             {
                 // Unlike GetParameterName, a failed conversion here escapes as a plain
-                // FormatException, and a null or empty id never reaches the emptiness check below.
-                iPID = Convert.ToInt32(parameterId);
+                // FormatException; a null or empty id skips the conversion and returns null below.
+                if (!string.IsNullOrEmpty(parameterId))
+                {
+                    iPID = Convert.ToInt32(parameterId);
+                }
             }
             if (!string.IsNullOrEmpty(parameterId))
             {
@@ -452,9 +455,9 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Helper
             // 0; the decimals argument is not used.
             int decimalIndex = (rawParamValue[0].IndexOf(".") == -1) ? 0 : (rawParamValue[0].Length - (rawParamValue[0].IndexOf(".") + 1));
 
-            // Parsed with the current culture, while the zero branch formats invariantly; on a
-            // comma-decimal culture the two differ.
-            double value = Convert.ToDouble(rawValueWithUnit.Split(' ')[0]);
+            // Parsed invariantly, matching the '.' decimal point counted above and the zero
+            // branch's invariant formatting.
+            double value = Convert.ToDouble(rawValueWithUnit.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture);
             if (value == 0)
             {
                 // Zero is reformatted to keep the plugin's precision, e.g. "0.00 kPa" stays "0.00
