@@ -389,12 +389,13 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
             }
             else
             {
-                // For an existing name the user is only asked and warned. No send happens on
-                // either Yes or No in this branch.
+                // For an existing name the user is asked first. On Yes the user is warned, then
+                // the rules are checked and the values sent; on No nothing is sent.
                 if (MessageBox.Show(StringUtil.GetString("Info_TemplateExists", templateName), "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     string message = string.Format(StringUtil.GetString("Template_OverWriteWarning"), templateName);
                     MessageBox.Show(message, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    sendtoECM.CheckRulesAndSend(moduleIdMap);
                 }
             }
         }
