@@ -98,7 +98,7 @@ namespace Nemesis
             {
                 {
                     BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();
-                    serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                    serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
                     // Create Hashtable to set port
                     Hashtable htIPC = new Hashtable();
 
