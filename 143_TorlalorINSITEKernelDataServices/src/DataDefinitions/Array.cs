@@ -59,9 +59,9 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
                 count = ((INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType)Convert.ToInt32(rawValue.ParameterValueType) == INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType.String) ? rawValue.GetValueAsString().Length : rawValue.GetValues().Count;
             }
 
-            // This branch dereferences concreteParamValue, so a value that is not a
-            // ParameterValueType9 throws here unless it already holds an Array.
-            if (!(rawValue.ParameterValue is Array) && (concreteParamValue.ParameterValueType == null || ((INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType)Convert.ToInt32(rawValue.ParameterValueType) != INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType.String)))
+            // A value that is not a ParameterValueType9 is converted element by element in this
+            // branch unless it already holds an Array.
+            if (!(rawValue.ParameterValue is Array) && (concreteParamValue?.ParameterValueType == null || ((INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType)Convert.ToInt32(rawValue.ParameterValueType) != INSITE.Kernel.ECMServicesCommonTypesPreGTIS45.ParameterValueType.String)))
             {
                 for (var index = 0; index < count; index++)
                 {
