@@ -47,6 +47,6 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45.DataDefinitions
         /// fetch parameter according to index position 
         /// </summary>
         /// <param name="index">index position number</param>
-        public IParameter this[int index] { get { return this._fields[index]; } }
+        public IParameter this[int index] { get { return this._fields.Values.ElementAt(index); } }
     }
 }
