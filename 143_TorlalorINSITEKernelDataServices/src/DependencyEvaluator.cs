@@ -368,11 +368,11 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
                         // 01/16/2018 Fix for INS-9222
 
                         double val = ParameterValue.GuardedConvertToDouble(minval, out success);
-                        // A limit that is not numeric cannot be compared, so the whole check
-                        // returns success and the upper limit is never looked at.
+                        // A limit that is not numeric cannot be compared, so no lower bound is
+                        // applied and the upper limit is still checked.
                         if (!success)
                         {
-                            return null;    // value is not number number cannot be validated
+                            val = double.MinValue;    // value is not number number cannot be validated
                         }
 
                         // A non-numeric desired value, such as text, is accepted without checking
