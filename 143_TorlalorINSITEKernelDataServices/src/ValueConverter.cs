@@ -195,7 +195,7 @@ namespace Torlalor.INSITE.Kernel.DataServicesPreGTIS45
                     // ConvertToSingleResult83 receives the original value as well as the converted
                     // double, and its result is cast to T. A type mismatch there throws
                     // InvalidCastException, which the catch below handles.
-                    return (T)UnitSystem.ConvertToSingleResult83(doubleValue, value);
+                    return (T)(object)UnitSystem.ConvertToSingleResult83(doubleValue, value);
                 }
                 catch (Exception ex)
                 {
