@@ -190,12 +190,13 @@ GetEsn();
                                                 {
                                                     // DoWork runs on a thread-pool thread, so any UI
                                                     // access from here on must go through the
-                                                    // Dispatcher. Exceptions are swallowed so the worker
-                                                    // always reaches finally.
+                                                    // Dispatcher. Exceptions are rethrown to the worker,
+                                                    // and finally still runs.
                                                     GetEsnFromServerAsync();
 }
                                                 catch
                                                 {
+                                                    throw;
                                                     
                                                 }
                                                 finally
