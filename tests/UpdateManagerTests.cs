@@ -268,6 +268,19 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void InstallationHistory_RowKeepsTheUpdatesOwnResult()
+        {
+            string name = "Result " + Guid.NewGuid().ToString("N");
+            using (CsvWriter writer = new CsvWriter())
+            {
+                writer.WriteInstallationHistory(new Update { Name = name, UpdateResult = UpdateResult.Success }, "INSITE", false);
+            }
+
+            string row = File.ReadAllLines(Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.InstallationHistoryFile)).Single(l => l.StartsWith(name + ","));
+            Assert.Equal(UpdateResult.Success.ToString(), row.Split(',')[3]);
+        }
+
+        [Fact]
         public void PushApp_StartGateOnTheHiddenLibraryNameStaysShut()
         {
             MethodInfo main = Assembly.Load("PushApp").GetType("Torlalor.UpdateManager.PushApp.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);

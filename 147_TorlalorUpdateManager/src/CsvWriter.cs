@@ -207,7 +207,7 @@ namespace Torlalor.UpdateManager
 
                     var updateResultsText = update.UpdateResult.ToString();
 
-                    if (update.UpdateResult != UpdateResult.NotRun)
+                    if (update.UpdateResult == UpdateResult.NotRun)
                     {
                         updateResultsText = LOC_UpdateResults.J8w56VFjv4x1T8U9qbD;
                     }
@@ -338,6 +338,10 @@ namespace Torlalor.UpdateManager
                     managementScope.Connect();
                     objectQuery =
                         new ObjectQuery(LOC_ManagementDetails.ANPZM60kyc14qyis5AT);
+                    if (manageMentObjectCollection != null)
+                        manageMentObjectCollection.Dispose();
+                    if (managementObjectSearcher != null)
+                        managementObjectSearcher.Dispose();
                     managementObjectSearcher = new ManagementObjectSearcher(managementScope, objectQuery);
                     manageMentObjectCollection = managementObjectSearcher.Get();
                     // When the query returns several objects, the last non-null one provides the
@@ -448,6 +452,8 @@ namespace Torlalor.UpdateManager
             {
                 if (disposing)
                 {
+                    if (manageMentObjectCollection != null)
+                        manageMentObjectCollection.Dispose();
                     if (managementObjectSearcher != null)
                         managementObjectSearcher.Dispose();
                 }
