@@ -127,6 +127,7 @@ namespace Torlalor.UpdateManager
                     updateInfo.UpdateDate = updateDate.Trim();
                     updateInfo.Source = source.Trim();
                     JSonData jSonParent = new JSonData();
+                    bool splFileLoaded = false;
                     try
                     {
                         if (CheckSplJSONFileExists())
@@ -136,11 +137,9 @@ namespace Torlalor.UpdateManager
 
                             jSonParent = javascriptSerializer.Deserialize<JSonData>(jSonString);
 
-                            // The special file is deleted as soon as it has been read. Its entries
-                            // survive only if the write below succeeds. If anything later in
-                            // WriteInfo throws, the outer catch logs the error and those entries
-                            // are lost.
-                            File.Delete(this.splJSonFileName);
+                            // The special file is deleted only after its entries have been
+                            // written to the main log below.
+                            splFileLoaded = true;
                         }
                     }
                     catch (Exception)
@@ -216,20 +215,14 @@ namespace Torlalor.UpdateManager
                     }
                     else
                     {
-                        // The existing log is read into memory before it is deleted, so its
-                        // contents survive the rewrite. The new file gets a fresh timestamped name
-                        // from GetJSONName. Between the delete and the Close below, a failure
-                        // leaves no log on disk at all.
+                        // The existing log is read into memory. The new file gets a fresh
+                        // timestamped name from GetJSONName. The old log is deleted only after
+                        // the new file has been written and closed.
                         string jSonString = File.ReadAllText(this.jSonFileName);
-                        if (File.Exists(this.jSonFileName))
-                        {
-                            File.Delete(this.jSonFileName);
-                        }
-                        this.m_StreamWriter = new StreamWriter(Path.Combine(UpdateManagerConstants.DownloadDirectory, this.GetJSONName()));
 
                         JavaScriptSerializer javascriptSerializer = new JavaScriptSerializer();
                         // If the stored file's top-level value does not match JSonData,
-                        // Deserialize throws. The old file has already been deleted by then, and
+                        // Deserialize throws. The old file is then left in place, and
                         // the outer catch only logs the error.
                         var jSonData = javascriptSerializer.Deserialize<JSonData>(jSonString);
                         
@@ -270,11 +263,21 @@ namespace Torlalor.UpdateManager
                         JavaScriptSerializer js = new JavaScriptSerializer();                        
                         
                         string fileContent = js.Serialize(jSonData);
+                        string newJSonFileName = Path.Combine(UpdateManagerConstants.DownloadDirectory, this.GetJSONName());
+                        this.m_StreamWriter = new StreamWriter(newJSonFileName);
                         this.m_StreamWriter.Write(fileContent);
                         if (this.m_StreamWriter != null)
                         {
                             this.m_StreamWriter.Close();
                         }
+                        if (!string.Equals(newJSonFileName, this.jSonFileName, StringComparison.OrdinalIgnoreCase) && File.Exists(this.jSonFileName))
+                        {
+                            File.Delete(this.jSonFileName);
+                        }
+                    }
+                    if (splFileLoaded && File.Exists(this.splJSonFileName))
+                    {
+                        File.Delete(this.splJSonFileName);
                     }
                 }
             }
@@ -372,9 +375,9 @@ namespace Torlalor.UpdateManager
             {
                 // Only the first *.json file that Directory.GetFiles returns becomes jSonFileName,
                 // and that order is not guaranteed. If several logs exist, which one gets appended
-                // to is not fixed. A file named "xSpl.json" also matches this pattern, so the
-                // special file can be picked up as the main log.
-                string[] fileNames = Directory.GetFiles(UpdateManagerConstants.DownloadDirectory).Where(p => fileRegEx.IsMatch(Path.GetFileName(p))).ToArray();
+                // to is not fixed. The special file found by CheckSplJSONFileExists also matches
+                // this pattern; it stays on disk until its entries are written, so it is skipped.
+                string[] fileNames = Directory.GetFiles(UpdateManagerConstants.DownloadDirectory).Where(p => fileRegEx.IsMatch(Path.GetFileName(p)) && p != this.splJSonFileName).ToArray();
 
                 if ((fileNames != null) && (fileNames.Length > 0))
                 {
@@ -445,8 +448,8 @@ namespace Torlalor.UpdateManager
             string productID = String.Empty;
             try
             {
-                // Each call builds a new scope and searcher and overwrites the fields. Only the
-                // searcher from the last query is disposed in Dispose.
+                // Each call builds a new scope and searcher and overwrites the fields. The
+                // searcher and collection from an earlier query are disposed first.
                 this.m_ManagemntScope = new ManagementScope(String.Format(CultureInfo.InvariantCulture, "\\\\{0}\\ROOT\\CIMV2", "localhost"), null);
 
                 if (this.m_ManagemntScope != null)
@@ -454,6 +457,7 @@ namespace Torlalor.UpdateManager
                     this.m_ManagemntScope.Connect();
 
                     this.m_ObjectQuery = new ObjectQuery("SELECT * FROM Win32_ComputerSystemProduct");
+                    this.ReleaseManagementObjects();
                     this.m_ManagementObjectSearcher = new ManagementObjectSearcher(this.m_ManagemntScope, this.m_ObjectQuery);
                     this.m_ManagementObjectCollection = this.m_ManagementObjectSearcher.Get();
 
@@ -473,6 +477,23 @@ namespace Torlalor.UpdateManager
             {
             }
             return productID;
+        }
+
+        /// <summary>
+        /// Dispose the searcher and result collection from an earlier query.
+        /// </summary>
+        private void ReleaseManagementObjects()
+        {
+            if (this.m_ManagementObjectCollection != null)
+            {
+                this.m_ManagementObjectCollection.Dispose();
+                this.m_ManagementObjectCollection = null;
+            }
+            if (this.m_ManagementObjectSearcher != null)
+            {
+                this.m_ManagementObjectSearcher.Dispose();
+                this.m_ManagementObjectSearcher = null;
+            }
         }
 
         /// <summary>
@@ -545,6 +566,7 @@ namespace Torlalor.UpdateManager
                     this.m_ManagemntScope.Connect();
 
                     this.m_ObjectQuery = new ObjectQuery("SELECT * FROM Win32_OperatingSystem");
+                    this.ReleaseManagementObjects();
                     this.m_ManagementObjectSearcher = new ManagementObjectSearcher(this.m_ManagemntScope, this.m_ObjectQuery);
                     this.m_ManagementObjectCollection = this.m_ManagementObjectSearcher.Get();
 
@@ -575,10 +597,13 @@ namespace Torlalor.UpdateManager
             string operatingSystemVer = String.Empty;
             try
             {
-                System.Management.ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Version FROM Win32_OperatingSystem WHERE Primary = True");
-                // FirstOrDefault returns null when no primary OS row exists. The resulting
-                // NullReferenceException is caught, and an empty version is returned.
-                operatingSystemVer = searcher.Get().Cast<ManagementObject>().FirstOrDefault().Properties["Version"].Value.ToString();                
+                using (System.Management.ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Version FROM Win32_OperatingSystem WHERE Primary = True"))
+                using (ManagementObjectCollection collection = searcher.Get())
+                {
+                    // FirstOrDefault returns null when no primary OS row exists. The resulting
+                    // NullReferenceException is caught, and an empty version is returned.
+                    operatingSystemVer = collection.Cast<ManagementObject>().FirstOrDefault().Properties["Version"].Value.ToString();
+                }
                 return operatingSystemVer;
             }
             catch (Exception)
@@ -629,6 +654,10 @@ namespace Torlalor.UpdateManager
                 // searcher are released only through Dispose().
                 if (disposing)
                 {
+                    if (this.m_ManagementObjectCollection != null)
+                    {
+                        this.m_ManagementObjectCollection.Dispose();
+                    }
                     if (this.m_ManagementObjectSearcher != null)
                     {
                         this.m_ManagementObjectSearcher.Dispose();
