@@ -112,7 +112,7 @@ namespace Torlalor.UpdateManager.UpdateModel
 			this.PostponeLimit = template.PostponeLimit;
 			this.ForceAfterDate = template.ForceAfterDate;
 			this.NotifyUser = template.NotifyUser;
-			this.CompletelySilent = false;
+			this.CompletelySilent = template.CompletelySilent;
 		}
 
 		#endregion
@@ -161,7 +161,14 @@ namespace Torlalor.UpdateManager.UpdateModel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			unchecked
+			{
+				int hash = this.PostponeLimit.GetHashCode();
+				hash = (hash * 397) ^ this.ForceAfterDate.GetHashCode();
+				hash = (hash * 397) ^ this.NotifyUser.GetHashCode();
+				hash = (hash * 397) ^ this.CompletelySilent.GetHashCode();
+				return hash;
+			}
 		}
 
 		#endregion
