@@ -268,6 +268,15 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void Update_TargetVersionListMatchesWholeVersionsAndAnOpenRangeEnd()
+        {
+            Update update = new Update();
+
+            Assert.False(update.TargetProductUpdateApplies("9.0.0.10,8.0.0.0", "9.0.0.1"));
+            Assert.True(update.TargetProductUpdateApplies("8.0.0.0-9.**", "9.1.2.3"));
+        }
+
+        [Fact]
         public void InstallationHistory_RowKeepsTheUpdatesOwnResult()
         {
             string name = "Result " + Guid.NewGuid().ToString("N");

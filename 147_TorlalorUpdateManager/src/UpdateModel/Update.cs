@@ -398,7 +398,7 @@ namespace Torlalor.UpdateManager.UpdateModel
             {
                 productUpdateApplies = true;
             }
-            else if (targetProductVersion.Contains(installedProductVersion))
+            else if (Array.Exists(targetProductVersion.Split(','), v => v.Trim() == installedProductVersion))
             {
                 productUpdateApplies = true;
             }
@@ -416,6 +416,8 @@ namespace Torlalor.UpdateManager.UpdateModel
                         string lowerVersionRange = versionRange[0];
                         string higherVersionRange = versionRange[1];
                         lowerVersionRange = lowerVersionRange.Replace("*", "0");
+                        while (higherVersionRange.Contains("**"))
+                            higherVersionRange = higherVersionRange.Replace("**", "*");
                         higherVersionRange = higherVersionRange.Replace("*", Int32.MaxValue.ToString());
                         try
                         {
@@ -493,7 +495,7 @@ namespace Torlalor.UpdateManager.UpdateModel
             {
                 productUpdateApplies = false;
             }
-            else if (dependantVersion.Contains(installedVersion))
+            else if (Array.Exists(dependantVersion.Split(','), v => v.Trim() == installedVersion))
             {
                 productUpdateApplies = true;
             }
@@ -511,6 +513,8 @@ namespace Torlalor.UpdateManager.UpdateModel
                         string lowerVersionRange = versionRange[0];
                         string higherVersionRange = versionRange[1];
                         lowerVersionRange = lowerVersionRange.Replace("*", "0");
+                        while (higherVersionRange.Contains("**"))
+                            higherVersionRange = higherVersionRange.Replace("**", "*");
                         higherVersionRange = higherVersionRange.Replace("*", Int32.MaxValue.ToString());
                         try
                         {
@@ -665,6 +669,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                 && (tmp.IsInstallForAllUsers == this.IsInstallForAllUsers)
                 && (tmp.IsOSCompatible == this.IsOSCompatible)
                 && (tmp.VersionToBeInstalled == this.VersionToBeInstalled)
+                && (tmp.Files.Count == this.Files.Count)
                 && ((tmp.PushInformation == null && this.PushInformation == null) || (tmp.PushInformation != null && tmp.PushInformation.Equals(this.PushInformation)))
                 )
             {
