@@ -36,15 +36,19 @@ namespace Torlalor.UpdateManager.UpdateModel
         private static bool _showHistory = false;
 
         /// <summary>
-        /// The lock fields are static, so constructing a second instance discards the reference to
-        /// any mutex already held and resets the count, even though the handle is still open.
+        /// The lock fields are static, so constructing a second instance keeps any mutex already
+        /// held and its count; the count is reset only when no mutex is held.
         /// </summary>
         public UpdateManagerProduct(bool ShowHistory)
         {
-            _lock = null;
-            _lockCount = 0;
-            _lockObject = new object();
-            _showHistory = ShowHistory;
+            lock (_lockObject)
+            {
+                if (_lock == null)
+                {
+                    _lockCount = 0;
+                }
+                _showHistory = ShowHistory;
+            }
         }
 
         /// <summary>
@@ -224,14 +228,17 @@ namespace Torlalor.UpdateManager.UpdateModel
         {
             lock (_lockObject)
             {
-                // Unlock releases everything at once: the handle is closed and the count reset to
-                // zero, however many times Lock succeeded, so nested Lock calls are not matched
-                // one for one.
+                // Each Unlock matches one successful Lock: the handle is closed and the count reset
+                // to zero only when the last nested Lock has been matched.
                 if (_lock != null)
                 {
-                    _lock.Close();
-                    _lock = null;
-                    _lockCount = 0;
+                    _lockCount--;
+                    if (_lockCount <= 0)
+                    {
+                        _lock.Close();
+                        _lock = null;
+                        _lockCount = 0;
+                    }
                 }
             }
         }
