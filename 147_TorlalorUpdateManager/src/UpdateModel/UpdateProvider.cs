@@ -177,7 +177,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                                 List<Update> parsedUpdates = new List<Update>();
 
                                 //Determine which updates are valid to be parsed for this product
-                                if (productDefinition.Products == product.ProductType)
+                                if ((productDefinition.Products & product.ProductType) != 0)
                                 {
                                     if ((product.GetApplicableLanguages().Contains(itemDefinitions.Language.ToLower()) || itemDefinitions.Language == UpdateManagerConstants.All))
                                     {
