@@ -335,7 +335,7 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
                     {
                         // ShowHistory is attached to the most recently read language entry and
                         // keyed by ProductID. It throws if it appears before any SpecificLanguage,
-                        // and Dictionary.Add throws if it appears twice in one CheckFor element.
+                        // and a later one in the same CheckFor element replaces an earlier value.
                         ProductXmlDefinition prodInfo = helperList[helperList.Count - 1];
                         bool parsedResult = false;
                         string showHistoryResult =  readerSubTree.ReadString();
@@ -348,7 +348,7 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
                         {
                             parsedResult = bool.Parse(showHistoryResult);
                         }
-                        productHistoryInfo.Add(prodInfo.ProductID, parsedResult);
+                        productHistoryInfo[prodInfo.ProductID] = parsedResult;
                     }
                     else if(readerSubTree.Name == "CheckRegistryPath")
                     {
