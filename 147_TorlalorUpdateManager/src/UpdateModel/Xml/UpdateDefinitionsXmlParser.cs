@@ -102,8 +102,8 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
                                     string outLocation = reader.GetAttribute("Location");
                                     // Parts are compared as strings, not numbers, so "9" ranks
                                     // above "10". The loop runs over the new version's parts and
-                                    // indexes the old version's parts by the same position, so the
-                                    // old version must have at least as many parts.
+                                    // indexes the old version's parts by the same position, stopping
+                                    // at the end of the shorter of the two.
                                     string[] newVersion = outLocation.Split(new char[] { '.' });
                                     string[] oldVersion = highestUMVersion.Split(new char[] { '.' });
                                     if(highestUMVersion.Length == 0)
@@ -112,7 +112,7 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
                                         break;
                                     }
 
-                                    for(int i = 0; i < newVersion.Length; i++)
+                                    for(int i = 0; i < newVersion.Length && i < oldVersion.Length; i++)
                                     {
                                         if(oldVersion[i] == newVersion[i])
                                         {
@@ -317,19 +317,19 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
             }
             else if(currentVersion.Major.ToString(CultureInfo.InvariantCulture) == version[0])
             {
-                if("0" == version[1])
+                if(version.Length < 2 || "0" == version[1])
                 {
                     checkVersion = true;
                 }
                 else if(currentVersion.Minor.ToString(CultureInfo.InvariantCulture) == version[1])
                 {
-                    if("0" == version[2])
+                    if(version.Length < 3 || "0" == version[2])
                     {
                         checkVersion = true;
                     }
                     else if(currentVersion.Build.ToString(CultureInfo.InvariantCulture) == version[2])
                     {
-                        if("0" == version[3])
+                        if(version.Length < 4 || "0" == version[3])
                         {
                             checkVersion = true;
                         }
