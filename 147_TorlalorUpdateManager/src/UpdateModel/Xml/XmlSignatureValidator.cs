@@ -113,6 +113,17 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
             // match.
             bool result = ReferencesCoverDocument(signedXml, xmlDoc) && (signedXml.CheckSignature(PublicKey) || signedXml.CheckSignature(PublicKey2013)  ||  signedXml.CheckSignature(PublicKey2014) || signedXml.CheckSignature(PublicKey2015) || signedXml.CheckSignature(PublicKey2016) || signedXml.CheckSignature(PublicKey2018) || signedXml.CheckSignature(PublicKey2020) || signedXml.CheckSignature(PublicKey2022) || signedXml.CheckSignature(PublicKey2023) || signedXml.CheckSignature(PublicKey2024));
 
+            PublicKey.Dispose();
+            PublicKey2013.Dispose();
+            PublicKey2014.Dispose();
+            PublicKey2015.Dispose();
+            PublicKey2016.Dispose();
+            PublicKey2018.Dispose();
+            PublicKey2020.Dispose();
+            PublicKey2022.Dispose();
+            PublicKey2023.Dispose();
+            PublicKey2024.Dispose();
+
             sr.Close();
             return result;
         }
