@@ -52,9 +52,11 @@ namespace Torlalor.UpdateManager.Utilities
 
     private void UpdateCurrentSettings(string path)
     {
+      if (path == null)
+        return;
       XmlDocument doc = new XmlDocument();
       doc.Load(path);
-      XmlNodeList settingsNodes = doc.SelectNodes(oldSettingsNodeName);
+      XmlNodeList settingsNodes = doc.SelectNodes(oldSettingsNodeName + "/setting");
       foreach (XmlNode settingHeaderNode in settingsNodes)
       {
         XmlNode settingContentNode = settingHeaderNode.SelectSingleNode(settingContentNodeName);
