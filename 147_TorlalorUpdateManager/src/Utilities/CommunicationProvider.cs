@@ -413,7 +413,9 @@ namespace Torlalor.UpdateManager.Utilities
                                     //it to determine the rootcause.
                                     if(eWeb.Response != null)
                                         {
-                                        switch(((HttpWebResponse)eWeb.Response).StatusCode)
+                                        HttpStatusCode statusCode = ((HttpWebResponse)eWeb.Response).StatusCode;
+                                        eWeb.Response.Close();
+                                        switch(statusCode)
                                             {
                                             case HttpStatusCode.NotFound:
                                                 //Log any messages.
@@ -626,6 +628,10 @@ namespace Torlalor.UpdateManager.Utilities
                 {
                 Logger.DefaultInstance.TryLog(null, LogMessages.GetLogMessage("Exception Occurred"));
                 Logger.DefaultInstance.TryLog(null, ex.ToString());
+                }
+            finally
+                {
+                ping.Dispose();
                 }
 
             return isConnected;
