@@ -50,7 +50,7 @@ namespace Torlalor.UpdateManager.Utilities
         catch (Exception ex)
         {
           // Write the exception to the log.
-          Logger.DefaultInstance.TryLog(null, GetLogMessage("LogMessages_LogMessageNotFound") + key);
+          Logger.DefaultInstance.TryLog(null, "Log message not found: " + key);
           Logger.DefaultInstance.TryLog(null, ex);
           
           // Return an empty string.
