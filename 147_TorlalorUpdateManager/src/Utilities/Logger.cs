@@ -245,11 +245,12 @@ namespace Torlalor.UpdateManager.Utilities
               if (fileInfo.Exists && !this.loggerSettings.Append)
               {
                 fileInfo.Delete();
-                // The log is recreated with full control for Authenticated Users. This lets other
-                // accounts on the machine append to the same file later.
+                // The log is recreated with modify access (no permission or ownership changes) for
+                // Authenticated Users. This lets other accounts on the machine append to, rotate or
+                // recreate the same file later.
                 NTAccount account = new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, (SecurityIdentifier) null).Translate(typeof (NTAccount)) as NTAccount;
                 FileSecurity fileSecurity = new FileSecurity();
-                fileSecurity.AddAccessRule(new FileSystemAccessRule(account.Value, FileSystemRights.FullControl, AccessControlType.Allow));
+                fileSecurity.AddAccessRule(new FileSystemAccessRule(account.Value, FileSystemRights.Modify, AccessControlType.Allow));
                 File.Create(path2, 1, FileOptions.None, fileSecurity).Close();
               }
               else
