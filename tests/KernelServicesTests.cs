@@ -630,6 +630,14 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void ConfigMetadataProviderLeavesNoFileBehindATemporaryPcfgPath()
+        {
+            string path = new Torlalor.INSITE.Kernel.ConfigMetadata.ConfigMetadataProvider(ConfigFile).GetTemporaryPCFGFilePath();
+            Assert.EndsWith(".pcfg", path);
+            Assert.False(File.Exists(path.Substring(0, path.Length - ".pcfg".Length)));
+        }
+
+        [Fact]
         public void LegacyClientSuspendsAndResumesItsConnectionAndAddsASecondDataService()
         {
             ProtocolSimDevice device = KernelTests.StartSimulatedEcm();

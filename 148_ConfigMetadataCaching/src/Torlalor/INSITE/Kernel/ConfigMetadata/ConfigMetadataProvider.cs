@@ -32,9 +32,11 @@ namespace Torlalor.INSITE.Kernel.ConfigMetadata
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetTemporaryPCFGFilePath()
 		{
-			// GetTempFileName creates an empty file on disk; the returned path adds ".pcfg" to
-			// that name, so two files exist and neither is deleted here.
-			return Path.GetTempFileName() + ".pcfg";
+			// GetTempFileName creates an empty file on disk; it is deleted here and the returned
+			// path adds ".pcfg" to that name.
+			string tempFile = Path.GetTempFileName();
+			File.Delete(tempFile);
+			return tempFile + ".pcfg";
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
