@@ -508,6 +508,8 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
 			// All steps below receive this same enumerator, so the order of the calls follows the
 			// order of sections in the log.
 			IEnumerator<string> l = TextParserUtilities.GetTextLines(logFileName);
+			try
+			{
 			TextParserUtilities.IfNextXmlLineThenProcessWithMethod(
 				this,
 				l,
@@ -598,10 +600,14 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
 				l,
 				Environment.NewLine,
 				new TextParserUtilities.ProcessLineMethod(skipAnyLineThatDoesNotBeginWithXml));
+			}
+			finally
+			{
 
 			// The line enumerator is disposed before the totals are computed. parseTimePeriods
 			// only reads fields and does not use the enumerator.
 			l.Dispose();
+			}
 			// This must run last, so that every StartMonitor marker has already updated the
 			// monitoring periods.
 			parseTimePeriods();
