@@ -37,6 +37,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         private Thread _samplerThread;
         private IEventSubscriber _eventSubscriber;
         private int _percentage;
+        private readonly ManualResetEvent _servicesReady = new ManualResetEvent(false);
 
         public TestPresenter()
         {
@@ -89,8 +90,8 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         }
 
         /// <summary>
-        /// The services are resolved on a pool thread and Init returns at once, so _eventPublisher,
-        /// _errorDisplay and _eventSubscriber can still be null if used straight after this call.
+        /// The services are resolved on a pool thread and Init returns at once; LoadUIPage and
+        /// StartTest wait until _eventPublisher, _errorDisplay and _eventSubscriber are set.
         /// </summary>
         public void Init(string regKeyPath, Object errorDisplayValue, Object kernel)
         {
@@ -106,6 +107,8 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
 
                 _eventSubscriber = ApplicationRoot.Instance.ServiceLocator.Resolve<IEventSubscriber>();
                 _eventSubscriber.VerifyArgument(nameof(_eventSubscriber)).IsNotNull();
+
+                _servicesReady.Set();
             });
         }
 
@@ -115,6 +118,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         /// </summary>
         public void LoadUIPage()
         {
+            _servicesReady.WaitOne();
             _testModel.Init();
             _testView.DisplayLogo();
 
@@ -146,6 +150,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
 
         public void StartTest()
         {
+            _servicesReady.WaitOne();
             ToggleButtonState(false);
 
             // The test runs on its own thread so the caller returns at once; button state is
@@ -326,8 +331,8 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
         private void OnReceivedPercentage(object o, TestPercentageUpdatedEventArgs s)
         {
             // The last percentage is kept in _percentage as well as being passed to the view.
-            _percentage = s.PercentValue;
-            int percentageValue = s.PercentValue;
+            _percentage = s.Percentage;
+            int percentageValue = s.Percentage;
 
             _testView.SetPercentComplete(percentageValue);
         }
