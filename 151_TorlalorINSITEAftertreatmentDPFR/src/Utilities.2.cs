@@ -186,10 +186,9 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
             string dateTimeString = String.Empty;
             try
             {
-                // ToString uses the current culture here. The replace only removes the midnight
-                // time when the culture prints it exactly as " 12:00:00 AM"; in any other culture
-                // the time part stays in the date field.
-                dateTimeString = dateTime.Date.Date.ToString().Replace(" 12:00:00 AM", "");
+                // ToString uses the invariant culture and a date-only format here, so no time part
+                // is printed in the date field on any machine.
+                dateTimeString = dateTime.Date.Date.ToString("M/d/yyyy", CultureInfo.InvariantCulture).Replace(" 12:00:00 AM", "");
                 // TimeOfDay prints as hh:mm:ss, with fractional seconds added when they are not
                 // zero. For example 2:05:09 PM gives "14:05:09".
                 dateTimeString = dateTimeString + delimiter + dateTime.TimeOfDay.ToString();
