@@ -241,9 +241,9 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
             try
             {
                 // Quotes are added only when the delimiter is a comma and the text contains one.
-                // Quote characters already inside the text are left as they are.
+                // Quote characters already inside the text are doubled.
                 if (str.Contains(",")&& delimiter==",")
-                    return "\"" + str + "\"";
+                    return "\"" + str.Replace("\"", "\"\"") + "\"";
                 else
                     return str;
 

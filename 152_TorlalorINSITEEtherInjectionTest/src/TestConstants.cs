@@ -88,10 +88,10 @@ namespace Torlalor.INSITE.EtherInjectionTest
                 }
 
                 // The check ignores case, so a letter delimiter matches either case. Embedded
-                // quotes are not escaped. A null delimiter throws.
+                // quotes are doubled when the value is quoted. A null delimiter throws.
                 if (str.ToUpper().Contains(delimiter.ToUpper()))
                 {
-                    return TestConstants.quotation + str + TestConstants.quotation;
+                    return TestConstants.quotation + str.Replace(TestConstants.quotation, TestConstants.quotation + TestConstants.quotation) + TestConstants.quotation;
                 }
 
                 return str;
