@@ -93,8 +93,10 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
         {
             if (CommonFunctions.TraceOn(mTraceOn)) CommonFunctions.Trace("FeaturePresenter", "Starting Monitoring.");
 
-            // Each call adds both handlers again, so calling BeginMonitoring twice makes every
-            // completion handled twice.
+            // Both handlers are removed before being added, so each completion is handled once
+            // however often BeginMonitoring is called.
+            mFeatureModel.RunOperationCompleted -= new FeatureRunOperationEventHandler(OnFeatureRunOperationCompleted);
+            mFeatureModel.RunOperationCompleted -= mFeatureView.RunOperationCompleted;
             mFeatureModel.RunOperationCompleted += new FeatureRunOperationEventHandler(OnFeatureRunOperationCompleted);
             // The view handler is added after the presenter's own, so results are processed before
             // the view is told the operation completed.
