@@ -57,7 +57,7 @@ namespace Torlalor.Tests
                 {
                     Assert.True(PumpUntil(() => Application.OpenForms.OfType<ErrorDialog>().Any()));
                     Assert.Equal("FailedToReadParameterData (48000)", Application.OpenForms.OfType<ErrorDialog>().Single().Controls["lblMessage"].Text);
-                    Assert.Equal(new[] { "Active Inhibit,", "Yes" }, Rows(secondPage, "externalGrid")[0]);
+                    Assert.Equal(new[] { "Active Inhibit,", "Yes," }, Rows(secondPage, "externalGrid")[0]);
                 }
                 finally
                 {

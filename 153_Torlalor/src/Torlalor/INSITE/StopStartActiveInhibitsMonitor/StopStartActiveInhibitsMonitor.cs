@@ -549,12 +549,12 @@ namespace Torlalor.INSITE.StopStartActiveInhibitsMonitor
             FeatureLogParameter logParameter;
 
             logParameter = new FeatureLogParameter();
-            // Each name and most values end in a comma, so that concatenating a name and its value
+            // Each name and each value end in a comma, so that concatenating a name and its value
             // produces comma-separated log text. The last entry has no trailing comma on either
             // field, which ends the line. Any entry added after it has to keep this pattern in
             // place.
             logParameter.DevicesDisplayValue = "Active Inhibit,";
-            logParameter.CurrentStatusDisplayValue = "Yes";
+            logParameter.CurrentStatusDisplayValue = "Yes,";
             logparameters.Add(logParameter);
 
             logParameter = new FeatureLogParameter();
