@@ -41,25 +41,32 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages.Helper
 
         #region public properties
         /// <summary> Get or set the source address of the message identified by its PGNId and SPNId </summary>
-        public int? SourceAddress { get; set; }
+        private int? _sourceAddress;
+        public int? SourceAddress { get { return _sourceAddress; } set { _sourceAddress = value; OnPropertyChanged("SourceAddress"); } }
 
-        public string PGNName { get; set; }
+        private string _pgnName;
+        public string PGNName { get { return _pgnName; } set { _pgnName = value; OnPropertyChanged("PGNName"); } }
 
         /// <summary> Get or set the PGN of a Displayed Parameter </summary>
-        public int? PGNId { get; set; }
+        private int? _pgnId;
+        public int? PGNId { get { return _pgnId; } set { _pgnId = value; OnPropertyChanged("PGNId"); } }
 
-        public string SPNName { get; set; }
+        private string _spnName;
+        public string SPNName { get { return _spnName; } set { _spnName = value; OnPropertyChanged("SPNName"); } }
         /// <summary> Get or set the SPN of a Displayed Parameter </summary>
-        public string SPNId { get; set; }
+        private string _spnId;
+        public string SPNId { get { return _spnId; } set { _spnId = value; OnPropertyChanged("SPNId"); } }
         private bool _isPropriety;
-        public bool IsPropriety { get { return _isPropriety; } set { _isPropriety = value; } }
+        public bool IsPropriety { get { return _isPropriety; } set { _isPropriety = value; OnPropertyChanged("IsPropriety"); } }
         /// <summary> Get or Set the formatted value of the signal identified by its PGNId and SPNId </summary>
-        public string SPNValue { get; set; }
+        private string _spnValue;
+        public string SPNValue { get { return _spnValue; } set { _spnValue = value; OnPropertyChanged("SPNValue"); } }
         private string _unit;
         /// <summary> Get or Set the unit associated to the SignalValue </summary>
-        public string Unit { get { return _unit; } internal set { _unit = value; } }
+        public string Unit { get { return _unit; } internal set { _unit = value; OnPropertyChanged("Unit"); } }
         /// <summary> This boolean is set to TRUE when the signal value is of value "Not Available". Ex.: 254 or 11111110b for an 8 bits SPN. </summary>
-        public bool IsOutOfRange { get; set; }
+        private bool _isOutOfRange;
+        public bool IsOutOfRange { get { return _isOutOfRange; } set { _isOutOfRange = value; OnPropertyChanged("IsOutOfRange"); } }
         #endregion
 
         #region public methods
