@@ -28,6 +28,7 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
         private Torlalor.INSITE.AddIns.J1939DatalinkMessages.Model.IJ1939DLMAddinModel model;
         private Torlalor.INSITE.CNL.Errors.IErrorDisplay errorDisplay;
         private IEventSubscriber eventSubscriber;
+        private System.Drawing.Icon windowIcon;
 
         private void InitializeModule()
         {
@@ -178,9 +179,10 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
                 // replacing it.
                 existingView.TabClosed = false;
                 existingView.SetParent (lhwndParent);
+                viewMessageProcessor = existingView;
             }
 
-            // In the reuse branch no new processor is created, so this returns null to the host.
+            // In the reuse branch the existing selector is returned to the host as the processor.
             return viewMessageProcessor;
         }
 
@@ -192,7 +194,11 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
         {
             // The shared resource icon is cloned, so the returned handle belongs to a separate
             // Icon and not to the one held by ResourceBag.
-            return ((System.Drawing.Icon)Resources.ResourceBag.logo.Clone()).Handle;
+            if (null == windowIcon)
+            {
+                windowIcon = (System.Drawing.Icon)Resources.ResourceBag.logo.Clone();
+            }
+            return windowIcon.Handle;
         }
 
         /// <summary>
