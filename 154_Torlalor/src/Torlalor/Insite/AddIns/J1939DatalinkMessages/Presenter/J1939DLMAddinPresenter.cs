@@ -171,6 +171,12 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages.Presenter
         {
             LogInformation(_stringProvider.GetStringForKey("NewEventStarted", System.Reflection.Assembly.GetEntryAssembly()) + " CMSE_OnStopDataLink", MessageType.Standard);
             _model.StopJ1939Datalink();
+            if (pollingTimer != null)
+            {
+                pollingTimer.Stop();
+                pollingTimer.Elapsed -= OnTimedEvent;
+                pollingTimer.Dispose();
+            }
         }
     }
 }
