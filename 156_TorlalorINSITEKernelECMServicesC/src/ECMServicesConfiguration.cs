@@ -17,6 +17,11 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45
         {
             get
             {
+                if (m_instance == null)
+                {
+                    m_instance = new ECMServicesConfiguration();
+                }
+
                 // The document is reloaded from disk whenever the field is null; otherwise the
                 // already-parsed copy is reused.
                 if (m_instance.m_configurationXml == null)
@@ -36,8 +41,8 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45
 
         public static string ReadECMServicesConfigurationFile()
         {
-            // The path replaces this seed text before the read, so if reading throws, the method
-            // returns whatever text holds at that moment.
+            // The path replaces this seed text before the read; if reading throws, an empty root
+            // document is returned instead.
             string text = "<ECMIntegrationConfiguration>";
             try
             {
@@ -50,6 +55,7 @@ namespace Torlalor.INSITE.Kernel.ECMServicesCommonTypesPreGTIS45
             {
                 // Failures are logged and not rethrown, so callers always receive a string.
                 EventLogger.WriteToLogEvent(MessageType.MON_GENERAL, ex.Message + " " + ex.StackTrace.ToString());
+                text = "<ECMIntegrationConfiguration />";
             }
 
             return text;
