@@ -441,9 +441,9 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             }
             else
             {
-                // After a successful Init the status is Initialized. While it stays at that value,
+                // If Init failed the status is NotInitialized. While it stays at that value,
                 // this check reports that the test cannot start.
-                if (TestStatus == TestStatus.Initialized)
+                if (TestStatus == TestStatus.NotInitialized)
                 {
                     msg = "Required modules are excluded by configuration file, tool can't run!";
                     LogMessage(msg, MessageType.Error);
@@ -456,8 +456,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 }
 
                 LogMessage("Test can be started.", MessageType.Action);
-                // Ready is returned only when the connection check passes and the status has moved
-                // past Initialized.
+                // Ready is returned only when the connection check passes and the status is not
+                // NotInitialized.
                 return TestStatus.Ready;
             }
         }//TestStatus CheckTestStatus returns the current status of this Test
