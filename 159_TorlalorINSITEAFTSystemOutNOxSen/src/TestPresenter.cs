@@ -270,8 +270,9 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <param name="s">Error Occured Event Information</param>
         private void TestModel_ErrorOccurred(object o, ErrorOccurredEventArgs s)
         {
-            // An EventTrackingError raises MessageOccurred here, and the common path below raises
-            // it again, so that case reports twice.
+            // An EventTrackingError raises MessageOccurred here, and the common path below then
+            // does not raise it again, so that case reports once.
+            bool messageRaised = false;
             if (s.Error is RunOperationEventError)
             {
                 // An error occurred while tracking operation events.
@@ -279,6 +280,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 {
                     case RunOperationEventError.EventTrackingError:
                         this.testView.MessageOccurred(o, new FuncArgs());
+                        messageRaised = true;
                         break;
                     default:
                         break;
@@ -287,7 +289,10 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 
             // Add log file entry and terminate the test for all the errors
             this.testView.AddLogMessage(this.stringProvider.GetString(TestError.OperationAborted.ToString()) + Environment.NewLine, MessageType.TestEvent);
-            this.testView.MessageOccurred(o, new FuncArgs());
+            if (!messageRaised)
+            {
+                this.testView.MessageOccurred(o, new FuncArgs());
+            }
         }
 
         /// <summary>
@@ -448,14 +453,15 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 }
             }
 
-            // This switch runs on every monitor update, and each pass adds another Test_Failure
-            // subscription, so OnTest_Failure can run several times once it is raised. Only a
+            // This switch runs on every monitor update, and each pass replaces the Test_Failure
+            // subscription, so OnTest_Failure runs once when it is raised. Only a
             // Failed status stops further subscriptions.
             switch (this.testModel.BasTestState)
             {
                 case TestState.CheckDPFCondition:
                     if (this.currentTestStatus != TestStatus.Failed)
                     {
+                        this.testView.Test_Failure -= new EventHandler<System.EventArgs>(this.OnTest_Failure);
                         this.testView.Test_Failure += new EventHandler<System.EventArgs>(this.OnTest_Failure);
                         this.testView.ActivateTestFails(false);
                     }
@@ -468,10 +474,12 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                     if (this.testModel.TestStatus == TestStatus.AdditionalInformationNeeded)
                     {
                         this.testView.InitiliazeYesOrNoControl();
+                        this.testView.OnDPFCheck -= new EventHandler<System.EventArgs>(this.TestView_ResumeTestAfterDPFCheck);
                         this.testView.OnDPFCheck += new EventHandler<System.EventArgs>(this.TestView_ResumeTestAfterDPFCheck);
 
                         if (this.currentTestStatus != TestStatus.Failed)
                         {
+                            this.testView.Test_Failure -= new EventHandler<System.EventArgs>(this.OnTest_Failure);
                             this.testView.Test_Failure += new EventHandler<System.EventArgs>(this.OnTest_Failure);
                             this.testView.ActivateTestFails(true);
                         }
@@ -482,6 +490,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 case TestState.DPFForceExit:
                     if (this.currentTestStatus != TestStatus.Failed)
                     {
+                        this.testView.Test_Failure -= new EventHandler<System.EventArgs>(this.OnTest_Failure);
                         this.testView.Test_Failure += new EventHandler<System.EventArgs>(this.OnTest_Failure);
 
                         this.testView.ActivateTestFails(false);
@@ -492,6 +501,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
                 default:
                     if (this.currentTestStatus != TestStatus.Failed)
                     {
+                        this.testView.Test_Failure -= new EventHandler<System.EventArgs>(this.OnTest_Failure);
                         this.testView.Test_Failure += new EventHandler<System.EventArgs>(this.OnTest_Failure);
 
                         this.testView.ActivateTestFails(true);
@@ -542,6 +552,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         {
             // WI 32775-- Reset the Flags that indicate status analysis. Each start should lead to outcome detection mechanism
             this.isKeyOnEngineOffChecked = false;
+            this.currentTestStatus = TestStatus.Not_Started;
 
             // Resetting this flag before Start makes each run evaluate its outcome afresh.
             this.testModel.Start();
@@ -683,8 +694,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             DateTime today = DateTime.Today;
 
             // The date part uses the current culture's short date pattern, so its form depends on
-            // the machine's locale.
-            testdate = today.GetDateTimeFormats('d')[0];
+            // the machine's locale; slashes become hyphens so the name holds no folders.
+            testdate = today.GetDateTimeFormats('d')[0].Replace('/', '-');
 
             string filePath;
 
@@ -866,7 +877,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
 
             DateTime today = DateTime.Today;
 
-            testdate = today.GetDateTimeFormats('d')[0];
+            testdate = today.GetDateTimeFormats('d')[0].Replace('/', '-');
 
             reportName = fileText + stidevHyphen + this.testModel.StidevInformationValues.Stidev + stidevHyphen + SNobj + testdateSpace + "(" + testdate + ")" + extensionText;
 
@@ -1113,7 +1124,7 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
             }
 
             data[2, 2] = "Stidev      : " + this.testView.GetDataSource().GetData(2, 2).ToString();
-            // The kW cell must parse as a byte (0 to 255), or Byte.Parse throws.
+            // The kW cell must parse as an integer, or int.Parse throws.
             data[3, 2] = "KW Rating   :" + ByteToString(this.testView.GetDataSource().GetData(3, 2)) + " " + "(" + KwpowerString(this.testView.GetDataSource().GetData(3, 2)) + ")" + Environment.NewLine;
             data[7, 2] = "Tester      : " + this.testView.GetDataSource().GetData(7, 2).ToString();
 
@@ -1151,8 +1162,8 @@ namespace Torlalor.INSITE.AFTSystemOutNOxSensorTest
         /// <returns>Returns string</returns>
         private string ByteToString(object obj)
         {
-            // Byte.Parse throws on text that is empty, not numeric, or outside 0 to 255.
-            return Byte.Parse(obj.ToString()).ToString();
+            // int.Parse throws on text that is empty or not numeric.
+            return int.Parse(obj.ToString()).ToString();
         }
 
         /// <summary>
