@@ -424,6 +424,10 @@ namespace Nemesis
                         oldEvent = firstItem.Key.eventTrigger;
                         task = firstItem.Value as NemesisCore.ResponseTask;
                     }
+                    else
+                    {
+                        throw CreateException("Event response not found", NemesisExceptionCode_t.ETHERNET_ARG_ERR, NemesisErrorType_t.INVALID_PARAMETER);
+                    }
 
                     NemesisCore.Event evnt = eventFactory.CreateEvent(oldEvent, eventTask.Event, (DataManager)simDevice.DataManager, ManipulationType.Modify);
                     // Existing tasks are updated in place, by position.
@@ -465,9 +469,11 @@ namespace Nemesis
                 {
                     // The file is decrypted before it is parsed. A plain-text configuration file
                     // goes through the same decryption.
-                    TextReader rdr = new StreamReader(this.DecryptConfigFile(inpFile));
-                    DeviceManager.Instance.LoadConfiguration(rdr);
-                    inpFile.Flush();
+                    using (TextReader rdr = new StreamReader(this.DecryptConfigFile(inpFile)))
+                    {
+                        DeviceManager.Instance.LoadConfiguration(rdr);
+                        inpFile.Flush();
+                    }
                 }
 
                 // The returned values describe whichever device DeviceManager holds as selected
@@ -507,9 +513,11 @@ namespace Nemesis
             {
                 using (FileStream inpFile = File.OpenRead(filePath))
                 {
-                    TextReader rdr = new StreamReader(this.DecryptConfigFile(inpFile));
-                    DeviceManager.Instance.LoadConfiguration(rdr);
-                    inpFile.Flush();
+                    using (TextReader rdr = new StreamReader(this.DecryptConfigFile(inpFile)))
+                    {
+                        DeviceManager.Instance.LoadConfiguration(rdr);
+                        inpFile.Flush();
+                    }
                 }
             }
             catch
@@ -730,6 +738,8 @@ namespace Nemesis
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartGTIS4DeviceSimulation(string bootDeviceName, string applicationDeviceName, SimulatorRunLocation mode)
         {
+            int pairedCount = 0;
+            bool started = false;
             try
             {
 
@@ -738,7 +748,9 @@ namespace Nemesis
                 // Dictionary.Add throws on a SimID that is already paired; the bare catch below
                 // then reports it as an initialization error.
                 this.runLocation.Add((simDevices[bootDeviceName] as ProtocolSimDevice).SimID, new StringPair(bootDeviceName, applicationDeviceName));
+                pairedCount = 1;
                 this.runLocation.Add((simDevices[applicationDeviceName] as ProtocolSimDevice).SimID, new StringPair(applicationDeviceName, bootDeviceName));
+                pairedCount = 2;
                 (simDevices[bootDeviceName] as ProtocolSimDevice).DeviceSwitch += new DeviceSwitchEventHandler(SwitchRunLocation);
                 (simDevices[applicationDeviceName] as ProtocolSimDevice).DeviceSwitch += new DeviceSwitchEventHandler(SwitchRunLocation);
                 // Handlers and runLocation entries are in place before the first start, so a
@@ -761,6 +773,7 @@ namespace Nemesis
                 {
                     throw CreateException("Invalid Simulator Location", NemesisExceptionCode_t.ETHERNET_ARG_ERR, NemesisErrorType_t.INVALID_PARAMETER);
                 }
+                started = true;
             }
             catch (KeyNotFoundException)
             {
@@ -773,6 +786,13 @@ namespace Nemesis
             catch
             {
                 throw CreateException(NemesisCoreErrors.NEMESIS_INITIALIZE_NOT_RUN, NemesisExceptionCode_t.INITIALIZATION_ERROR, NemesisErrorType_t.COMMUNICATION_ERROR);
+            }
+            finally
+            {
+                if (!started)
+                {
+                    UndoDevicePairing(bootDeviceName, applicationDeviceName, pairedCount);
+                }
             }
 
         }
@@ -810,6 +830,21 @@ namespace Nemesis
 
         #region Private member function
         //Private member function
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UndoDevicePairing(string bootDeviceName, string applicationDeviceName, int pairedCount)
+        {
+            if (pairedCount > 1)
+            {
+                (simDevices[bootDeviceName] as ProtocolSimDevice).DeviceSwitch -= new DeviceSwitchEventHandler(SwitchRunLocation);
+                (simDevices[applicationDeviceName] as ProtocolSimDevice).DeviceSwitch -= new DeviceSwitchEventHandler(SwitchRunLocation);
+                runLocation.Remove((simDevices[applicationDeviceName] as ProtocolSimDevice).SimID);
+            }
+            if (pairedCount > 0)
+            {
+                runLocation.Remove((simDevices[bootDeviceName] as ProtocolSimDevice).SimID);
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SwitchRunLocation(int simDeviceId)
         {
