@@ -346,7 +346,8 @@ namespace TaskBuilders
             }
             else if (v == Nemesis.ManipulationType.Modify)
             {
-                // Modify sets the data and error code but leaves Address as it was.
+                // Modify sets the address, data and error code.
+                retVal.Address = param.Address;
                 retVal.DataArray = data;
                 retVal.ErrorCode = errorCode;
             }
