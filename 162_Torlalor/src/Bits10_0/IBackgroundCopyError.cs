@@ -17,6 +17,8 @@ namespace Bits10_0
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void GetError(out BG_ERROR_CONTEXT pContext, [MarshalAs(UnmanagedType.Error)] out int pCode);
 
+		void _VtblGap1_1();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void GetErrorDescription([In] uint LanguageId, [MarshalAs(UnmanagedType.LPWStr)] out string pErrorDescription);
 
