@@ -87,8 +87,13 @@ namespace Torlalor.UpdateManager.PushLib
 
                     return ConvertToSystemGuid(jobGuid);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Logger.DefaultInstance.TryLog(this, "Failed to create BITS job: " + e.Message);
+                    if (job != null)
+                    {
+                        try { job.Cancel(); } catch (Exception) { }
+                    }
                     // Any failure, including one from SetCustomRequestHeaders, is collapsed into
                     // Guid.Empty, which the caller treats as a failed download.
                     return Guid.Empty;
@@ -133,9 +138,8 @@ namespace Torlalor.UpdateManager.PushLib
                     switch (CommunicationProvider.ProxyMode)
                     {
                         case (ProxyMode.Autodetect):
-                            // Autodetect is mapped to no proxy rather than to
-                            // BG_JOB_PROXY_USAGE_AUTODETECT.
-                            job.SetProxySettings(BG_JOB_PROXY_USAGE.BG_JOB_PROXY_USAGE_NO_PROXY, null, null);
+                            // Autodetect is mapped to BG_JOB_PROXY_USAGE_AUTODETECT.
+                            job.SetProxySettings(BG_JOB_PROXY_USAGE.BG_JOB_PROXY_USAGE_AUTODETECT, null, null);
                             break;
                         case ProxyMode.Configured:
                             job.SetProxySettings(BG_JOB_PROXY_USAGE.BG_JOB_PROXY_USAGE_OVERRIDE, p.Address, null);
@@ -171,8 +175,8 @@ namespace Torlalor.UpdateManager.PushLib
                
             catch (Exception e)
             {
-                // Every failure here is replaced with error 6500 and the original exception is
-                // dropped.
+                // Every failure here is logged and replaced with error 6500.
+                Logger.DefaultInstance.TryLog(this, e);
                 throw new ErrorException(6500);
             }
         }
@@ -230,6 +234,7 @@ namespace Torlalor.UpdateManager.PushLib
                                 // Ongoing transfer
                                 // =============================
                                 case BG_JOB_STATE.BG_JOB_STATE_CONNECTING:
+                                case BG_JOB_STATE.BG_JOB_STATE_TRANSIENT_ERROR:
                                     // Only these listed states are handled; any other state, such
                                     // as QUEUED, loops back and waits again.
                                     continue;
@@ -278,9 +283,8 @@ namespace Torlalor.UpdateManager.PushLib
                                 // SUSPENDED is counted as a failed attempt too, so three pauses in
                                 // a row will cancel the job.
                                 case BG_JOB_STATE.BG_JOB_STATE_ERROR:
-                                case BG_JOB_STATE.BG_JOB_STATE_TRANSIENT_ERROR:
                                     {
-                                        // 1. Give BITS time to finish processing the transient error internally.
+                                        // 1. Give BITS time to finish processing the error internally.
                                         done.WaitOne(2000);
 
                                         // 2. Log the error details of the job.
@@ -316,6 +320,7 @@ namespace Torlalor.UpdateManager.PushLib
                 catch (Exception e)
                 {
                     foundjob = false;
+                    Logger.DefaultInstance.TryLog(this, e);
                     // The exception is thrown on the STA thread and rethrown to the caller by
                     // RunInStaThread.
                     throw new ErrorException(6500);
