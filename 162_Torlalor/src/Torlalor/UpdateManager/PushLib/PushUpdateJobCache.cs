@@ -60,7 +60,7 @@ namespace Torlalor.UpdateManager.PushLib
 
             if (File.Exists(cachePath))
             {
-                if (new FileInfo(cachePath).Length > 0)
+                if (new FileInfo(cachePath).Length == 0)
                 {
                     File.WriteAllText(cachePath, string.Empty);
                 }
