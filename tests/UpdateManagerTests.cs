@@ -335,6 +335,19 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void PushApp_ProductRunningDialogShownAgainStartsWithoutTheEarlierCancel()
+        {
+            PushAppController controller = new PushAppController(new ManualResetEvent(false));
+            controller.ShowProductRunningDialog("INSITE");
+            controller.CancelFromProductRunningForm();
+            Assert.Equal(DialogResult.Cancel, controller.ProductRunningFormCancelled());
+
+            controller.ShowProductRunningDialog("INSITE");
+
+            Assert.Equal(DialogResult.None, controller.ProductRunningFormCancelled());
+        }
+
+        [Fact]
         public void PushApp_PushCheckReadsTheLocationItsSettingsNameAndEndsWithNoPushUpdates()
         {
             // The silent checks' location in the Update Manager's settings defaults to Internet: the update server.

@@ -261,6 +261,8 @@ namespace Torlalor.UpdateManager.PushApp
         {
             PingReceived = true;
 
+            productRunningFormInvocationResult = DialogResult.None;
+
             ProductCloseRequiredEventArgs e = new ProductCloseRequiredEventArgs(productName);
             FireEvent(UpdateProcessControllerEvent.ProductCloseRequired, e);
         }
