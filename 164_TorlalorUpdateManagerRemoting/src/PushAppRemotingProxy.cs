@@ -42,18 +42,21 @@ namespace Torlalor.UpdateManager.Remoting
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PushAppRemotingProxy()
         {
-            if (proxies == null)
+            lock (PushAppRemotingProxy.lockObject)
             {
-                proxies = new List<PushAppRemotingProxy>();
-            }
+                if (proxies == null)
+                {
+                    proxies = new List<PushAppRemotingProxy>();
+                }
 
-            try
-            {
-                PushAppRemotingProxy.GetPushAppRemotingProxies().Add(this);
-            }
-            catch
-            {
-                Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(ResourceStrings.StringLookup.GetString(0)));
+                try
+                {
+                    PushAppRemotingProxy.GetPushAppRemotingProxies().Add(this);
+                }
+                catch
+                {
+                    Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(ResourceStrings.StringLookup.GetString(0)));
+                }
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -65,20 +68,23 @@ namespace Torlalor.UpdateManager.Remoting
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Cleanup()
         {
-            try
+            lock (PushAppRemotingProxy.lockObject)
             {
-                PushAppRemotingProxy.GetPushAppRemotingProxies().Remove(this);
-            }
-            finally
-            {
-                if ((PushAppRemotingProxy.proxies != null) && (PushAppRemotingProxy.proxies.Count == 0))
+                try
                 {
-                    if (PushAppRemotingProxy.channel != null)
+                    PushAppRemotingProxy.GetPushAppRemotingProxies().Remove(this);
+                }
+                finally
+                {
+                    if ((PushAppRemotingProxy.proxies != null) && (PushAppRemotingProxy.proxies.Count == 0))
                     {
-                        CloseChannel();
-                    }
+                        if (PushAppRemotingProxy.channel != null)
+                        {
+                            CloseChannel();
+                        }
 
-                    ClearProxies();
+                        ClearProxies();
+                    }
                 }
             }
         }

@@ -13,7 +13,7 @@ namespace Torlalor.UpdateManager.Remoting
 {
     internal abstract class ServiceRemotingProxy : DisposableObject
     {
-        private static object lockObject;
+        protected static object lockObject;
         private static IpcChannel channel = null;
 
         protected static List<ServiceRemotingProxy> Providers
@@ -23,7 +23,7 @@ namespace Torlalor.UpdateManager.Remoting
             {
                 lock (ServiceRemotingProxy.lockObject)
                 {
-                    return proxies;
+                    return proxies ?? (proxies = new List<ServiceRemotingProxy>());
                 }
             }
         }
@@ -39,9 +39,12 @@ namespace Torlalor.UpdateManager.Remoting
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ServiceRemotingProxy()
         {
-            if (proxies == null)
+            lock (ServiceRemotingProxy.lockObject)
             {
-                proxies = new List<ServiceRemotingProxy>();
+                if (proxies == null)
+                {
+                    proxies = new List<ServiceRemotingProxy>();
+                }
             }
         }
 
@@ -54,14 +57,17 @@ namespace Torlalor.UpdateManager.Remoting
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Cleanup()
         {
-            if ((ServiceRemotingProxy.proxies != null) && (ServiceRemotingProxy.proxies.Count == 0))
+            lock (ServiceRemotingProxy.lockObject)
             {
-                if (ServiceRemotingProxy.channel != null)
+                if ((ServiceRemotingProxy.proxies != null) && (ServiceRemotingProxy.proxies.Count == 0))
                 {
-                    CloseChannel();
-                }
+                    if (ServiceRemotingProxy.channel != null)
+                    {
+                        CloseChannel();
+                    }
 
-                ClearProxies();
+                    ClearProxies();
+                }
             }
         }
 

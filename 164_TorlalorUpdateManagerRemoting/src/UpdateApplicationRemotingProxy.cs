@@ -18,7 +18,10 @@ namespace Torlalor.UpdateManager.Remoting
         {
             try
             {
-                ServiceRemotingProxy.Providers.Add(this);
+                lock (ServiceRemotingProxy.lockObject)
+                {
+                    ServiceRemotingProxy.Providers.Add(this);
+                }
             }
             catch
             {
@@ -31,7 +34,10 @@ namespace Torlalor.UpdateManager.Remoting
         {
             try
             {
-                ServiceRemotingProxy.Providers.Remove(this);
+                lock (ServiceRemotingProxy.lockObject)
+                {
+                    ServiceRemotingProxy.Providers.Remove(this);
+                }
             }
             finally
             {

@@ -22,7 +22,10 @@ namespace Torlalor.UpdateManager.Remoting
             {
                 // A failure to register is logged and swallowed, so construction still succeeds;
                 // the proxy then works but is not tracked in Providers.
-                Providers.Add(this);
+                lock (ServiceRemotingProxy.lockObject)
+                {
+                    Providers.Add(this);
+                }
             }
             catch
             {
@@ -36,7 +39,10 @@ namespace Torlalor.UpdateManager.Remoting
             {
                 // Removal comes first, and base.Cleanup runs in finally so it still happens if
                 // removal throws.
-                Providers.Remove(this);
+                lock (ServiceRemotingProxy.lockObject)
+                {
+                    Providers.Remove(this);
+                }
             }
             finally
             {

@@ -19,7 +19,10 @@ namespace Torlalor.UpdateManager.Remoting
         {
             // Unlike the installer proxy, a failure here is not caught and makes the constructor
             // throw.
-            Providers.Add(this);
+            lock (ServiceRemotingProxy.lockObject)
+            {
+                Providers.Add(this);
+            }
         }
 
         protected override void Cleanup()
@@ -28,7 +31,10 @@ namespace Torlalor.UpdateManager.Remoting
             // fails.
             try
             {
-                Providers.Remove(this);
+                lock (ServiceRemotingProxy.lockObject)
+                {
+                    Providers.Remove(this);
+                }
             }
             finally
             {

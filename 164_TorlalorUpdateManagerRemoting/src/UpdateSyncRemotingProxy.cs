@@ -22,7 +22,10 @@ namespace Torlalor.UpdateManager.Remoting
             {
                 // Registration failure is logged and swallowed, so construction always succeeds
                 // even if the proxy is not tracked in Providers.
-                Providers.Add(this);
+                lock (ServiceRemotingProxy.lockObject)
+                {
+                    Providers.Add(this);
+                }
             }
             catch
             {
@@ -37,7 +40,10 @@ namespace Torlalor.UpdateManager.Remoting
             try
             {
                 // The finally block makes base cleanup run even if removal from Providers throws.
-                Providers.Remove(this);
+                lock (ServiceRemotingProxy.lockObject)
+                {
+                    Providers.Remove(this);
+                }
             }
             finally
             {
