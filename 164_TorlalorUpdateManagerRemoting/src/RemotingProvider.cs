@@ -117,7 +117,7 @@ namespace Torlalor.UpdateManager.Remoting
                     // A new controller is created on every call, so Status reflects the state at
                     // call time. Any state other than Running, including StartPending, counts as
                     // not running.
-                    ServiceController torlalor_service = new ServiceController(UpdateManagerConstants.ServiceName);
+                    using (ServiceController torlalor_service = new ServiceController(UpdateManagerConstants.ServiceName))
                     if (ServiceControllerStatus.Running == torlalor_service.Status)
                     {
                         isServiceRunning = true;
@@ -155,10 +155,10 @@ namespace Torlalor.UpdateManager.Remoting
                 if (!_runningUnderTestEnvironment)
                 {
                     bool isNewMutex = false;
-                    // The presence of the named mutex is the running signal. If the mutex already
-                    // existed, isNewMutex is false and the push app is taken as running. If this
-                    // call created it, no other process held it.
-                    using (Mutex mut = new Mutex(true, UpdateManagerConstants.PushMutexName, out isNewMutex))
+                    // The presence of the named mutex is the running signal. The mutex is only
+                    // opened, never created or owned here. If it does not exist, opening throws
+                    // and the push app is taken as not running.
+                    using (Mutex mut = Mutex.OpenExisting(UpdateManagerConstants.PushMutexName))
                     {
                         // If the mutex already existed, push ui is assumed to be running.
                         if (!isNewMutex)
@@ -175,6 +175,10 @@ namespace Torlalor.UpdateManager.Remoting
                 {
                     isPushAppRunning = _isPushRunningTest;
                 }
+            }
+            catch (WaitHandleCannotBeOpenedException)
+            {
+                isPushAppRunning = false;
             }
             catch (Exception exc)
             {
