@@ -126,6 +126,7 @@ public partial class BroadcastManager : INotifyPropertyChanged
         
         // Updates every row with the old id, not just the first; if none match, nothing changes
         // and no change notification is raised.
+        var updated = false;
         lock (_broadcastList)
         {
             // Update relevant rows. May be more than one row (in different protocols).
@@ -139,9 +140,11 @@ public partial class BroadcastManager : INotifyPropertyChanged
                 row[CustomBroadcastColumnName.EventId.ToString()] = newEId.ToString(CultureInfo.InvariantCulture);
                 row[CustomBroadcastColumnName.EventType.ToString()] =
                     Common.UpdateProtocolSpecificData(responseData, ProtocolType);
+                updated = true;
             }
 
         }
+        if (updated) OnPropertyChanged(Properties.BroadcastList);
     }
 
 
