@@ -147,8 +147,11 @@ namespace Nemesis
 
         public void Clear()
         {
-            // Unlike the other mutators this runs without taking the table lock.
-            _responseList.Clear();
+            // Like the other mutators this runs under the table lock.
+            lock (_responseList)
+            {
+                _responseList.Clear();
+            }
             OnPropertyChanged(Properties.ResponseList);
         }
 
