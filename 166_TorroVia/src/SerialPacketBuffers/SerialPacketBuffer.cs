@@ -77,9 +77,16 @@ namespace SerialPacketBuffers
                     if (curr.Length > size)
                     {
                         byte[] first = new byte[size];
+                        byte[] rest = new byte[curr.Length - size];
                         Buffer.BlockCopy(curr, 0, first, 0, size);
+                        Buffer.BlockCopy(curr, size, rest, 0, curr.Length - size);
 
                         bytes = first;
+
+                        lock (syncObj)
+                        {
+                            dataReceived.Insert(0, rest);
+                        }
                     }
                     else
                     {
