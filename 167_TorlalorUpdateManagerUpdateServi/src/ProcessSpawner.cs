@@ -71,7 +71,7 @@ namespace Torlalor.UpdateManager.UpdateService
                 int lastError = Marshal.GetLastWin32Error();
                 Logger.DefaultInstance.TryLog(null, "Win32 Error #" + lastError.ToString() + " encountered attempting to spawn a new process.");
                 Logger.DefaultInstance.TryLog(null, ex);
-                result = lastError;
+                result = lastError != 0 ? lastError : Marshal.GetHRForException(ex);
             }
             finally
             {
@@ -185,6 +185,7 @@ namespace Torlalor.UpdateManager.UpdateService
             // own token, and finally duplicates whichever token was found as a primary token.
             IntPtr userToken = IntPtr.Zero;
             bool bReturn = false;
+            WindowsIdentity currentIdentity = null;
 
             try
             {
@@ -196,8 +197,7 @@ namespace Torlalor.UpdateManager.UpdateService
                 // dwSessionId equals -1 if no console
                 if (dwSessionId == 0xFFFFFFFF)
                 {
-                    // -1 tells the caller that no console session exists; note that line 214 later
-                    // resets this to 0 before duplication.
+                    // -1 tells the caller that no console session exists.
                     result = -1;
                 }
                 else
@@ -236,7 +236,8 @@ namespace Torlalor.UpdateManager.UpdateService
                                     if (!bReturn)
                                     {
                                         //try self
-                                        userToken = WindowsIdentity.GetCurrent().Token;
+                                        currentIdentity = WindowsIdentity.GetCurrent();
+                                        userToken = currentIdentity.Token;
                                         // The current identity's token is treated as success
                                         // without a further check.
                                         bReturn = true;
@@ -246,8 +247,11 @@ namespace Torlalor.UpdateManager.UpdateService
                         }
                     }
                 }
-                // From here on, the result comes only from DuplicateTokenEx, whatever the attempts
-                // above returned.
+                if (!bReturn)
+                {
+                    return result;
+                }
+                // From here on, once a token was found, the result comes only from DuplicateTokenEx.
                 result = 0;
 
                 //Try DllImports.DuplicateTokenEx approach to see if user was at screen login
@@ -276,7 +280,11 @@ namespace Torlalor.UpdateManager.UpdateService
             finally
             {
                 //close the token handler as we no longer need it
-                if (userToken != IntPtr.Zero)
+                if (currentIdentity != null)
+                {
+                    currentIdentity.Dispose();
+                }
+                else if (userToken != IntPtr.Zero)
                 {
                     // Only the source token is closed; the duplicate belongs to the caller, who
                     // must close it.
