@@ -193,6 +193,22 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void UpdateService_PushSchedulerFirstRunKeepsTheDefaultFrequencyOfThreeDays()
+        {
+            var settings = Torlalor.UpdateManager.UpdateService.Properties.Settings.Default;
+            settings.FirstPushRun = true;
+            settings.PushFrequency = TimeSpan.FromDays(3);
+            using (PushScheduler scheduler = new PushScheduler())
+            {
+                scheduler.LoadSettings();
+
+                // The first run sets a last check in the past days and ends; the settings stay.
+                Assert.Equal(TimeSpan.FromDays(3), scheduler.Frequency);
+                Assert.False(settings.FirstPushRun);
+            }
+        }
+
+        [Fact]
         public void UpdateProcess_DownloadsVerifiesAndInstallsTheUpdatesFromTheServer()
         {
             File.Copy(Path.Combine(Samples, "internet", UpdateManagerConstants.UpdatesDefinitionLocation), Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation), true);

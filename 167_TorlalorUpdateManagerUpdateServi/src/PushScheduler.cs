@@ -200,7 +200,7 @@ namespace Torlalor.UpdateManager.UpdateService
                     if (Settings.Default.FirstPushRun)
                     {
                         // Set the last tick to a random working-hours time within the past few days.
-                        int num_hours = this.Frequency.Hours;
+                        int num_hours = Math.Max(1, (int)Math.Ceiling(this.Frequency.TotalDays));
                         // Caps the look-back at today's day of the month; on the 5th, for example,
                         // at most 5 days.
                         if (num_hours > DateTime.Now.Day)
@@ -209,8 +209,7 @@ namespace Torlalor.UpdateManager.UpdateService
                         }
                         var hour = random(9, 17);
                         var min = random(0, 59);
-                        // If num_hours is 0, random(1, 0) divides by zero, and the catch resets
-                        // the settings.
+                        // num_hours is at least 1, so random(1, num_hours) always has a valid range.
                         var daysBack = random(1, num_hours);
                         // Example: daysBack 2, hour 10, min 30 gives two days ago at 10:30.
                         this.lastTickTime = DateTime.Today.AddDays(-daysBack).AddHours(hour).AddMinutes(min);
