@@ -58,7 +58,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
 
         bool IECMTestPageOperation2.IsTestActive()
         {
-            // Mended: it reported the test active whatever TestActiveRequested answered.
+            // The test is active only when a subscriber answers so.
             return TestActiveRequested != null && TestActiveRequested();
         }
 

@@ -84,8 +84,7 @@ namespace Torlalor.JALNOTEC.PrelubeControl
         /// <param name="kernel">执行对象</param>
         public void Init(string regKeyPath, object errorDisplayValue, object kernel)
         {
-            // Mended: the error display was cast to the culture of the texts, which threw; an
-            // argument that is no culture gives the user's.
+            // The texts take the argument's culture; an argument that is no culture gives the user's.
             this.stringProvider =
                 LocalizedStringProviderFactory.Create(
                     LocalizedStringProvider.FromResourceManager(

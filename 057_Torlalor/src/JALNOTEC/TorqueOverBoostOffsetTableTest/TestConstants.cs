@@ -4,7 +4,7 @@ namespace Torlalor.JALNOTEC.TorqueOverBoostOffsetTableTest
     static class TestConstants
     {
         // Test common constants
-        // Mended: the update rate was 0, which asked the monitors for a value without a pause.
+        // Milliseconds between monitor reads; 0 would read without a pause.
         public const int MonitorUpdateRate = 1000;
         /// <summary>
         /// No polling rate of its own: the monitors sample at the update rate.

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-// Mended: the contract's arguments and log structures are in the part's JALNOTEC namespace.
+// The view's event arguments and the log structures are in the part's JALNOTEC namespace.
 using Torlalor.JALNOTEC.AirHandlingPerformanceTest;
 
 namespace Torlalor.INSITE.AirHandlingPerformanceTest

@@ -280,7 +280,7 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             
             m_Main.Visible = EvaluateEnabledStatus();
             LoadUIPage();
-            // Mended: InitArgs has no empty constructor; the handler takes no init values.
+            // The init handler takes no init values.
             OnSubscribeInitEvent(new object(), EventArgs.Empty);
         }
 
@@ -316,8 +316,7 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
         public void StopTest()
         {
             m_Main.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-            // Mended: the model's StopTest returns the test state, not a flag; a stop the ECM does
-            // not take leaves the test running.
+            // A stop the ECM does not take leaves the test running.
             if (m_ITestModel.StopTest() == TestState.Running)
             {
                 m_Main.Cursor = System.Windows.Forms.Cursors.Default;
@@ -335,7 +334,6 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
             //To empty the resources used by the given test. 
             if (m_ITestModel != null)
             {
-                // Mended: the model has no SubscribeEventHandlers; its events are named in ITestModel.
                 m_ITestModel.ErrorOccurred -= OnErrorOccurredEventHandler;
                 m_ITestModel.ErrorOccurredInOperation -= OnRunOperationEventHandler;
                 m_ITestModel.TestStatusUpdated -= OnTestStatusUpdatedEventHandler;
@@ -503,7 +501,6 @@ namespace Torlalor.INSITE.AirHandlingPerformanceTest
         /// </summary>
         private void OnSubscribeSetModelEvent(object sender, SetModelArgs setModelArgs)
         {
-            // Mended: SetModelArgs carries the model as TestSetModel, whose events are named in ITestModel.
             setModelArgs.TestSetModel.ErrorOccurred += this.OnErrorOccurredEventHandler;
             setModelArgs.TestSetModel.ErrorOccurredInOperation += this.OnRunOperationEventHandler;
             setModelArgs.TestSetModel.TestStatusUpdated += this.OnTestStatusUpdatedEventHandler;

@@ -1,7 +1,7 @@
 namespace Torlalor.JALNOTEC.AirHandlingPerformanceTest
 {
     using System;
-    // Mended: the model's contract is in the part's INSITE namespace.
+    // The model's contract is in the part's INSITE namespace.
     using Torlalor.INSITE.AirHandlingPerformanceTest;
 
     public class SetModelArgs : EventArgs

@@ -46,8 +46,8 @@ namespace Torlalor.INSITE.ChargeSessionHistory
       _grid = new VSFlexGridClass();
 
       LayOutPage();
-      // Mended: the log grid the page fills was never put on the page; it shows in the log group
-      // box, over the designer's grid, which nothing fills.
+      // The log grid the page fills shows in the log group box, over the designer's grid, which
+      // nothing fills.
       gboxLog.Controls.Add((Control)_grid);
       ((Control)_grid).BringToFront();
     }
@@ -93,7 +93,6 @@ namespace Torlalor.INSITE.ChargeSessionHistory
       if (OnInit != null)
       {
         // The event is raised only when it has subscribers.
-        // Mended: the document and the help provider were passed for the registry path and the kernel.
         OnInit(this, new InitArgs(RegistryKeyPath, _errorDisplay, Kernel));
       }
     }
@@ -243,7 +242,7 @@ namespace Torlalor.INSITE.ChargeSessionHistory
       {
         // This releases the COM grid right away instead of waiting for finalization. Setting it to
         // null afterwards makes the check skip a second release.
-        // Mended: only a COM grid is released (the grid here is a managed one on the page).
+        // Only a COM grid is released; the grid here is a managed one on the page.
         if (Marshal.IsComObject(_grid)) Marshal.ReleaseComObject(_grid);
         _grid = null;
       }

@@ -81,8 +81,8 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
                     case MonitorUpdateReason.Normal:
                         {
                             // Every Normal update goes to the presenter first; this throws if
-                            // nothing has subscribed to MonitorUpdated. Mended: the id and value
-                            // were handed on as they are, where the args take them as texts.
+                            // nothing has subscribed to MonitorUpdated. The args take the id and
+                            // value as texts.
                             monitorUpdatedEventHandler(this, new MonitorUpdatedEventArgs(Convert.ToString(e.ItemId, System.Globalization.CultureInfo.InvariantCulture), Convert.ToString(e.ItemValue, System.Globalization.CultureInfo.InvariantCulture)));
 
                             // An empty string on item 3 makes the user stop the read; Equals
@@ -119,9 +119,9 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
         /// <param name="e"></param>
         private void RaiseErrorOccurred(FeatureError e)
         {
-            // Copies Text into Message so subscribers reading Message see the error text. Mended:
-            // it threw when no ErrorOccurred handler was attached (an error while the helper's
-            // Init creates the services, before the presenter listens).
+            // Copies Text into Message so subscribers reading Message see the error text. No
+            // handler may be attached yet (an error while the helper's Init creates the services,
+            // before the presenter listens).
             e.Message = e.Text;
             errorOccuredEventHandler?.Invoke(this, new ErrorOccurredEventArgs(e));
         }

@@ -84,7 +84,7 @@ namespace Torlalor.INSITE.AFTDPFAbsenceHistory
         private void MonitorUpdated(object sender, MonitorUpdatedEventArgs e)
         {
             // Only the four cooldown and cleaning timestamps reach the view; every other requested
-            // parameter is ignored. Mended: the id, a text, was compared with numbers.
+            // parameter is ignored. The id comes as a text.
             switch (Convert.ToInt32(e.ParameterId))
             {
                 case 2071:

@@ -10,7 +10,7 @@ using Torlalor.JALNOTEC.Kernel.ECMServicesAPI;
 using ADDINFACTORYAPILib;
 using Torlalor.JALNOTEC.FuelSystemPerformanceMonitor.View;
 using Torlalor.JALNOTEC.MessageLogger;
-// Mended: the contract the view implements (IFSPMFeaturesView, its event args) was not imported.
+// The contract the view implements (IFSPMFeaturesView, its event args).
 using Torlalor.INSITE.FuelSystemPerformanceMonitor;
 
 namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
@@ -93,7 +93,7 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
             // The designer creates the controls here. Init must run after this, because it
             // attaches handlers to ResetBtn.
             InitializeComponent();
-            // Mended: the presenter was never made, and nothing joined the buttons' handlers to it.
+            // The view makes its presenter and joins the buttons' handlers to it.
             _Presenter = new FSPMFeaturesPresenter(this);
             _ResetButton += delegate { _Presenter.ResetClicked(); };
             _ExportButton += delegate { _Presenter.Export(); };
@@ -116,7 +116,7 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
             // UnLoad in between would attach the Reset click twice and raise it twice.
             RegisterEventHandlers();
             this.SetHelpContextID("Fuel_Performance_Monitor.htm");
-            // Mended: the help provider the print calls use was never set.
+            // The print calls use this help provider.
             _ContextSensitiveHelpProvider = new PageHelpProvider();
             //notify the presenter that the Init event has occurred.
             if (_OnInit != null)
@@ -136,7 +136,7 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         protected override void SetHelper(object pUnkHelper)
         {
             _HelperProvider = pUnkHelper;
-            // Mended: the helper is the model, which the presenter was never handed.
+            // The helper is the model, handed to the presenter through SetModel.
             _SetModel?.Invoke(this, new ModelArgs(GetDocument<IFSPMFeaturesModel>(pUnkHelper)));
         }
 
@@ -561,7 +561,6 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         /// </summary>
         public event EventHandler OnUnload
         {
-            // Mended: the handlers were kept with the Reset button's, so a Reset click unloaded the page.
             add
             {
                 _OnUnload += value;
@@ -577,7 +576,6 @@ namespace Torlalor.JALNOTEC.FuelSystemPerformanceMonitor
         /// </summary>
         public event EventHandler OnLoadUIPage
         {
-            // Mended: the handlers were kept with the Export button's, so Export loaded the page again.
             add
             {
                 _OnLoadUIPage += value;

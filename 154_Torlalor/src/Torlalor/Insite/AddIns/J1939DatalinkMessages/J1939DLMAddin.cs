@@ -140,8 +140,8 @@ namespace Torlalor.Insite.AddIns.J1939DatalinkMessages
         /// <returns></returns>
         APPLICATIONAPILib.IViewMessageProcessor APPLICATIONAPILib.IViewCreator.CreateView(long lhwndParent)
         {
-            // Mended: this overload, the one the shell's IViewCreator names, returned null, so no
-            // view was ever built; it builds the view through the IntPtr overload.
+            // The shell's IViewCreator names this overload; it builds the view through the IntPtr
+            // overload.
             return this.CreateView(new System.IntPtr(lhwndParent));
         }
 

@@ -20,7 +20,7 @@ using Torlalor.Insite.AddIns.EDS.Model;
 using CONMANEVENTSLib;
 using Torlalor.INSITE.CNL.AddInFramework.Enums;
 using System.Runtime.InteropServices.WindowsRuntime;
-// Mended: the code names these namespaces by their last part, which the usings above do not bring in.
+// The code names these namespaces by their last part, which the usings above do not bring in.
 using Proxies = Torlalor.INSITE.CNL.Events.Proxies;
 using AddinControlInfoProvider = Torlalor.INSITE.CNL.AddInFramework.AddinControlInfoProvider;
 
@@ -91,8 +91,7 @@ namespace Torlalor.Insite.AddIns.EDS
         {
             // Releases the views held by the view selector when the host unloads the add-in.
             m_viewSelector.UnloadViewsInstance();   // This is needed to ensure proper shutdown.
-            // Mended: the connection handlers stayed subscribed to the process's event facility
-            // after the add-in was unloaded.
+            // The connection handlers leave the process's event facility when the add-in unloads.
             insiteEventSubscriber.UnsubscribeAll();
         }
 
@@ -150,7 +149,7 @@ namespace Torlalor.Insite.AddIns.EDS
 
 
         // Called when need to Build View for Display
-        // Mended: the parent window came as an int; the shell's IViewCreator passes a long.
+        // The shell's IViewCreator passes the parent window as a long.
         public IViewMessageProcessor CreateView(long lhwndParent)
         {
             edsPresenter.PrepareView((int)lhwndParent, localizedStringProvider, insiteErrorDisplay);

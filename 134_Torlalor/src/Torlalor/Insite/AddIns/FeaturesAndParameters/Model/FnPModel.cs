@@ -25,9 +25,9 @@ using Torlalor.INSITE.CNL.Factory;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM;
 using Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Interfaces;
 using Torlalor.INSITE.Kernel.ECMServicesAPI.Interfaces;
-// Mended: both interface namespaces above declare an IDataReader; the model's is the add-in's.
+// Both interface namespaces above declare an IDataReader; the model's is the add-in's.
 using IDataReader = Torlalor.Insite.AddIns.FeaturesAndParameters.Interfaces.IDataReader;
-// Mended: the message logger declares a MessageBox too; the model shows the Windows one.
+// The message logger declares a MessageBox too; the model shows the Windows one.
 using MessageBox = System.Windows.Forms.MessageBox;
 
 
@@ -124,14 +124,14 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
             }
             else
             {
-                // Mended: the add-in's ConnectionType names no PD_NOCONNECTION; None is no connection.
+                // None is no connection.
                 return ConnectionType.None;
             }
         }
 
         ECMPasswordType IFnPModel.GetCurrentPasswordLevel()
         {
-            // Mended: ECMPasswordType names no NoPassword; None is no password level.
+            // None is no password level.
             ECMPasswordType passwordLevel = ECMPasswordType.None;
 
             if (kernel as IConnections != null)
@@ -675,7 +675,6 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
             }
 
             // a non-ecm module without a password cannot be written
-            // Mended: NoPassword, as above, is None.
             if ((securityToken.PasswordLevel == ECMPasswordType.None) && (moduleID != 1))
             {
                 return false;
