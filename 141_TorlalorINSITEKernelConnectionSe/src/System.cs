@@ -1,69 +1,93 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
-
 namespace Torlalor.INSITE.Kernel.ConnectionServicesPreGTIS45
 {
-    internal class TorlalorECU : ECU, ITorlalorECU
+    /// <summary>
+    /// Describes the connected engine system: its name, type, main controller id and controller
+    /// collections.
+    /// </summary>
+    internal class System : ISystem
     {
-        #region Fields
-
-        protected int _harnessKeyECMInstance = -1;
-        protected int _harnessKeyStatus = -1;
-        protected string _serviceECMMarketingName = "";
-        protected bool _visible;
-
-        #endregion
-
-        public TorlalorECU(int Id) : base(Id)
+        private string _Name;
+        private ITorlalorECUs _TorlalorECUs;
+        private Connection _connection;
+        private int _primaryECUId;
+        private int _systemType;
+        private object __lockObject;
+        private IECUs _otherDevices;
+        internal Connection Connection
         {
+            get { return _connection; }
+            set { _connection = value; }
         }
-
-        #region Properties
-
         /// <summary>
-        /// -1 means no value has been set.
+        /// The Torlalor ECU or other device with the id, or null.
         /// </summary>
-        public int HarnessKeyECMInstance { get { return _harnessKeyECMInstance; } internal set { _harnessKeyECMInstance = value; } }
-
+        public IECU GetECU(int ECUId)
+        {
+            return AllECUs().FirstOrDefault(ecu => ecu.Id == ECUId);
+        }
         /// <summary>
-        /// -1 means no value has been set.
+        /// The Torlalor ECU or other device at the address, or null.
         /// </summary>
-        public int HarnessKeyStatus { get { return _harnessKeyStatus; } internal set { _harnessKeyStatus = value; } }
+        public IECU GetECUByAddress(int sourceAddress)
+        {
+            return AllECUs().FirstOrDefault(ecu => ecu.SourceAddress == sourceAddress);
+        }
+        private IEnumerable<IECU> AllECUs()
+        {
+            IEnumerable<IECU> torlalorECUs = _TorlalorECUs == null ? Enumerable.Empty<IECU>() : _TorlalorECUs;
+            return _otherDevices == null ? torlalorECUs : torlalorECUs.Concat(_otherDevices);
+        }
+        public ITorlalorECUs TorlalorECUs
+        {
+            get { return _TorlalorECUs; }
+            internal set { _TorlalorECUs = value; }
+        }
+        public string Name
+        {
+            get
+            {
+                return _Name;
+            }
 
-        public string ServiceECMMarketingName { get { return _serviceECMMarketingName; } internal set { _serviceECMMarketingName = value; } }
-
-        public bool Visible { get { return _visible; } internal set { _visible = value; } }
-
-        public ECMType ECMType { get; internal set; }
-
+            internal set
+            {
+                _Name = value;
+            }
+        }
+        public IECUs OtherDevices
+        {
+            get { return _otherDevices; }
+            internal set { _otherDevices = value; }
+        }
         /// <summary>
-        /// Vehicle identification number kept in the ECM, or null when it gave none.
+        /// Holds only the id of the main controller and is not checked against any collection.
         /// </summary>
-        public string VIN { get; internal set; }
+        public int PrimaryECUId
+        {
+            get
+            {
+                return _primaryECUId;
+            }
 
-        #endregion
+            internal set
+            {
+                _primaryECUId = value;
+            }
+        }
+        public int SystemType
+        {
+            get
+            {
+                return _systemType;
+            }
 
+            internal set
+            {
+                _systemType = value;
+            }
+        }
     }
-
-    internal class TorlalorECUs : List<ITorlalorECU>, ITorlalorECUs
-    {
-
-        #region Properties
-
-        public int Count { get { return base.Count; } }
-
-        /// <summary>
-        /// Counts only QST ECMs whose VIN check digit is 3.
-        /// </summary>
-        public int QST30ActualCount { get { return this.OfType<TorlalorECU>().Count(physEcu => physEcu.ECMType == ECMType.QST && physEcu.VIN.GetCheckDigitInVin() == 3); } }
-
-        #endregion
-
-
-    }
-
-
 }
