@@ -1,7 +1,7 @@
 namespace Placeholders
 {
     /// <summary>
-    /// Called at the start of every member of the preprocessed file; it has nothing to prepare.
+    /// Called by the Initialize methods in PacketQueue.cs; it has nothing to prepare.
     /// </summary>
     internal static class EmptyHelper
     {
