@@ -1,6 +1,5 @@
 using System.Runtime.Serialization.Json;
 
-using GW6UqTLQphqF8hrC4g;
 using Calibration.Files;
 
 namespace CalibrationFiles

@@ -1,4 +1,4 @@
-namespace GW6UqTLQphqF8hrC4g
+namespace CalibrationFiles
 {
     /// <summary>
     /// What the calibration service tells of one calibration of an ECM code.

@@ -5,7 +5,6 @@ using Torlalor.INSITE.CNL.CalibrationProvider;
 using EcmWebClient;
 using Calibration.Files;
 using EcmSearchProviders;
-using GW6UqTLQphqF8hrC4g;
 using CalibrationFiles;
 using Models;
 using Torlalor.INSITE.CNL.CalibrationProvider.JSONResponseSerializers;

@@ -5,7 +5,7 @@ namespace Calibration.Files;
 /// </summary>
 internal interface ICalibrationFile
 {
-	GW6UqTLQphqF8hrC4g.CalibrationFileInfo Format();
+	CalibrationFiles.CalibrationFileInfo Format();
 
 	bool IsReadOnly();
 
