@@ -1,5 +1,4 @@
 using System;
-using F8XVLndTU0lwYSrbVw;
 
 namespace Events
 {

@@ -16,7 +16,6 @@ using Torlalor.INSITE.MessageLogger;
 using ADDINFACTORYAPILib;
 using ECMSERVICESAPILib;
 using Events;
-using F8XVLndTU0lwYSrbVw;
 
 namespace Torlalor.INSITE.FuelInjectorReset
 {

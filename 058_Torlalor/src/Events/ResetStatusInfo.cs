@@ -1,4 +1,4 @@
-namespace F8XVLndTU0lwYSrbVw
+namespace Events
 {
     /// <summary>
     /// The status of a reset that ResetStatusEventArgs carries to the reset-status handlers.
