@@ -2,7 +2,6 @@ namespace App.Events;
 
 using System;
 using System.Runtime.CompilerServices;
-using mxMycpMhKkBK1Hna1c;
 
 /// <summary>
 /// Carries a RegenMode as event data; the value is set at construction and can be replaced later

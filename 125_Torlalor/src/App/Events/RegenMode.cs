@@ -1,4 +1,4 @@
-namespace mxMycpMhKkBK1Hna1c
+namespace App.Events
 {
     /// <summary>
     /// The regeneration mode that App.Events.ValueChangedEventArgs carries. No part declares it
