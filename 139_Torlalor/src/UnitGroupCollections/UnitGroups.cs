@@ -3,7 +3,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Torlalor.INSITE.CCL.UnitOfMeasure;
 
-namespace u3wpypddG2n4pEFasI
+namespace UnitGroupCollections
 {
     /// <summary>
     ///   Container class for IUnitGroups
