@@ -184,7 +184,6 @@ namespace Torlalor.INSITE.DutyCycleMonitorVer1
 
         public bool IsImageConnection()
         {
-            // Fault mended: it always reported an image connection.
             return ECMServices.Connections.Get(ConnectionId).ConnectionType == ConnectionType.Image;
         }
 
