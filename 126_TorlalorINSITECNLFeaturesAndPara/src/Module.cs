@@ -131,7 +131,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			// Features are refreshed only when readFromECM is false; a request to read from the
 			// ECM updates the marketing name but leaves the features untouched.
 			if(readFromECM == false)
-			{	// bug #22974 fix
+			{
 			// moduleFeatures is null only if Initialize has not run, so a refresh before
 			// initialization does nothing more than update the name.
 			if (moduleFeatures != null) 
@@ -152,7 +152,7 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
 			this.moduleID = moduleInfo.ModuleId;
 			this.moduleDetectType = moduleInfo.DetectType;
 			this.moduleSourceAddress = moduleInfo.SourceAddress;
-			// Bug # 20942 - Initialized the moduleMarketingName with the module's display name and then in the RefreshModule method it is taken from the ECM
+			// moduleMarketingName starts as the module's display name; RefreshModule then takes it from the ECM
 			if (moduleInfo.ModuleDisplayName != null)
 			{
 				// This value is kept only until RefreshModule replaces it with the part number.
