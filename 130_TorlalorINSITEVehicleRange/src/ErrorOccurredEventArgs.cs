@@ -10,8 +10,7 @@ namespace Torlalor.INSITE.VehicleRange
         /// <summary>
         /// The CNL level error
         /// </summary>
-        /// Fault mended: it named CNL.Errors.FeatureError, which no part holds; the part's own
-        /// FeatureError (a value, so it starts as None) is meant.
+        /// The part's own FeatureError (a value, so it starts as None).
         private FeatureError m_Error = FeatureError.None;
 
         /// <summary>

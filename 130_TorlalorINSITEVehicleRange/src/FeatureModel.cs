@@ -108,8 +108,7 @@ namespace Torlalor.INSITE.VehicleRange
         }
         /// <summary>
         /// Both out parameters must be assigned on every path before the method returns, including
-        /// early exits. Fault mended: the out parameters were named in the reverse of the
-        /// interface's order (maximum first).
+        /// early exits.
         /// </summary>
         public void GetLimitValues(string tokenId, out string MaxLimitvalue, out string MinLimitvalue)
         {
