@@ -188,7 +188,7 @@ namespace Torlalor.INSITE.AftertreatmentDPFRegenerationAnalyzer
             {
                 // ToString uses the invariant culture and a date-only format here, so no time part
                 // is printed in the date field on any machine.
-                dateTimeString = dateTime.Date.Date.ToString("M/d/yyyy", CultureInfo.InvariantCulture).Replace(" 12:00:00 AM", "");
+                dateTimeString = dateTime.Date.Date.ToString("M/d/yyyy", CultureInfo.InvariantCulture);
                 // TimeOfDay prints as hh:mm:ss, with fractional seconds added when they are not
                 // zero. For example 2:05:09 PM gives "14:05:09".
                 dateTimeString = dateTimeString + delimiter + dateTime.TimeOfDay.ToString();

@@ -154,21 +154,13 @@ namespace Torlalor.UpdateManager.Remoting
             {
                 if (!_runningUnderTestEnvironment)
                 {
-                    bool isNewMutex = false;
                     // The presence of the named mutex is the running signal. The mutex is only
                     // opened, never created or owned here. If it does not exist, opening throws
                     // and the push app is taken as not running.
                     using (Mutex mut = Mutex.OpenExisting(UpdateManagerConstants.PushMutexName))
                     {
-                        // If the mutex already existed, push ui is assumed to be running.
-                        if (!isNewMutex)
-                        {
-                            isPushAppRunning = true;
-                        }
-                        else
-                        {
-                            isPushAppRunning = false;
-                        }
+                        // The mutex exists, so push ui is assumed to be running.
+                        isPushAppRunning = true;
                     }
                 }
                 else

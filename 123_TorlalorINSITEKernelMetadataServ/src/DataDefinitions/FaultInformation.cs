@@ -197,27 +197,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
                     MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
                     return false;
                 }
-                catch (System.IO.IOException xError)
-                {
-                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
-                    return false;
-                }
-                catch (System.Xml.XmlException xError)
-                {
-                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
-                    return false;
-                }
-                catch (System.UnauthorizedAccessException xError)
-                {
-                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
-                    return false;
-                }
-                catch (System.Security.SecurityException xError)
-                {
-                    MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
-                    return false;
-                }
-                catch (System.InvalidCastException xError)
+                catch (Exception xError) when (xError is System.IO.IOException || xError is System.Xml.XmlException
+                    || xError is UnauthorizedAccessException || xError is System.Security.SecurityException
+                    || xError is InvalidCastException)
                 {
                     MetadataProvider.Log.LogException(new Guid("d40faca2-28fb-4e51-8f92-a32b6bce9e83"), xError);
                     return false;

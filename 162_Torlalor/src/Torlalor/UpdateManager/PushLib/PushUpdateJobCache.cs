@@ -57,14 +57,6 @@ namespace Torlalor.UpdateManager.PushLib
             needSave = false;
 
             cachePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Torlalor\InvalidCache.Bin";
-
-            if (File.Exists(cachePath))
-            {
-                if (new FileInfo(cachePath).Length == 0)
-                {
-                    File.WriteAllText(cachePath, string.Empty);
-                }
-            }
         }
         
         public void Initialize(BitsManager manager)

@@ -127,7 +127,6 @@ namespace Torlalor.INSITE.AddIns.CSS.View
             col = hitInfo.Column;
             if (row >= 0 && col >= 0)
             {
-                CellStyle cellStyle = this.predictiveServicesGrid.GetCellRange(row, col).Style;
                 // Link cells are recognised by the HyperLink data type that SetHyperLink sets on
                 // their column; cells in other columns are treated as plain text.
                 if (this.predictiveServicesGrid.Cols[col].DataType == typeof (HyperLink))
@@ -155,13 +154,11 @@ namespace Torlalor.INSITE.AddIns.CSS.View
             if (row < 0 || col < 0)
                 return;
           
-            CellStyle cellStyle;
             string link, errorMessage;
             if (e.Button == MouseButtons.Left)
             {
                 try
                 {
-                    cellStyle = this.predictiveServicesGrid.GetCellRange(row, col).Style;
                     if (this.predictiveServicesGrid.Cols[col].DataType == typeof (HyperLink))
                     {
                         // Whatever text the cell holds is handed to the shell, so a URL opens in
