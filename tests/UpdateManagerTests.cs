@@ -17,6 +17,7 @@ using Torlalor.UpdateManager.Errors;
 using Torlalor.UpdateManager.PushApp;
 using Torlalor.UpdateManager.Remoting;
 using Torlalor.UpdateManager.UpdateModel;
+using Torlalor.UpdateManager.UpdateModel.Xml;
 using Torlalor.UpdateManager.UpdateProcess;
 using Torlalor.UpdateManager.UpdateService;
 using Torlalor.UpdateManager.Utilities;
@@ -193,6 +194,25 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void UpdateService_StartGateWithTheZlibLibraryButNotItsAssembliesFailsTheStart()
+        {
+            // Deployed where OnStart looks (a relative name under Mono, whose Program Files folder is empty).
+            string zlib = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "Torlalor\\UpdateManager\\zlibwapi.dll");
+            File.WriteAllText(zlib, string.Empty);
+            try
+            {
+                UpdateService service = new UpdateService();
+
+                // The gate's SystemException, or the NotSupportedException of a dynamic assembly's Location where one is loaded.
+                Assert.ThrowsAny<SystemException>(() => service.OnStart(new string[0], new Torlalor.UpdateManager.UpdateServiceShared.UpdateServiceCallbackProxy()));
+            }
+            finally
+            {
+                File.Delete(zlib);
+            }
+        }
+
+        [Fact]
         public void UpdateService_PushSchedulerFirstRunKeepsTheDefaultFrequencyOfThreeDays()
         {
             var settings = Torlalor.UpdateManager.UpdateService.Properties.Settings.Default;
@@ -290,6 +310,15 @@ namespace Torlalor.Tests
 
             Assert.False(update.TargetProductUpdateApplies("9.0.0.10,8.0.0.0", "9.0.0.1"));
             Assert.True(update.TargetProductUpdateApplies("8.0.0.0-9.**", "9.1.2.3"));
+        }
+
+        [Fact]
+        public void UpdateDefinitions_ReadsTheDefinitionOfTheNumericallyHighestVersion()
+        {
+            string definition = "<UpdateDefinition Location=\"{0}\"><CheckFor ProductName=\"P\" ProductID=\"{{P}}\"><SpecificLanguage Language=\"All\" ShowError=\"true\">{0}</SpecificLanguage></CheckFor></UpdateDefinition>";
+            string xml = "<UpdateDefinitions>" + string.Format(definition, "8.9.0.0") + string.Format(definition, "8.10.0.0") + "</UpdateDefinitions>";
+
+            Assert.Equal("8.10.0.0", UpdateDefinitionsXmlParser.GetUpdateDefinitions(xml).Single().Location);
         }
 
         [Fact]

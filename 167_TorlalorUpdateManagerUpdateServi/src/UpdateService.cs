@@ -299,7 +299,7 @@ namespace Torlalor.UpdateManager.UpdateService
             catch
             {
                 Logger.DefaultInstance.TryLog(this, "UpdateService.cs -- OnStart() -- Error: " + LogMessages.GetLogMessage(LogMessages.UMLogs.GENERAL_ERROR));
-                return;
+                throw;
             }
         }
 

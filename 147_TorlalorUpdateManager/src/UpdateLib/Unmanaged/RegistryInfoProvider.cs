@@ -39,7 +39,7 @@ namespace Torlalor.UpdateManager.UpdateLib.Unmanaged
     public static extern int RegEnumValue(
         int hKey,
         int index,
-        string lpValueName,
+        StringBuilder lpValueName,
         ref uint lpcchValueName,
         int lpReserved,
         ref uint lpType,
@@ -83,6 +83,7 @@ namespace Torlalor.UpdateManager.UpdateLib.Unmanaged
       int KeyHandle = 0;
       uint dwType = 0;
       uint lpcbData = 1024;
+      uint lpcchValueName = 1024;
       int lpDataLen = 1024;
       string ret = string.Empty;
 
@@ -105,7 +106,7 @@ namespace Torlalor.UpdateManager.UpdateLib.Unmanaged
         }
         else
         {
-          RegEnumValue(KeyHandle, 0, valueName, ref lpcbData, 0, ref dwType, strData, ref lpcbData);
+          RegEnumValue(KeyHandle, 0, new StringBuilder((int)lpcchValueName), ref lpcchValueName, 0, ref dwType, strData, ref lpcbData);
         }
 
         ret = strData.ToString();

@@ -100,10 +100,10 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
                                 if (reader.Name == "UpdateDefinition")
                                 {
                                     string outLocation = reader.GetAttribute("Location");
-                                    // Parts are compared as strings, not numbers, so "9" ranks
-                                    // above "10". The loop runs over the new version's parts and
-                                    // indexes the old version's parts by the same position, stopping
-                                    // at the end of the shorter of the two.
+                                    // Parts are compared as numbers (each padded with zeros to the
+                                    // other's length), so "10" ranks above "9". The loop runs over
+                                    // the new version's parts and indexes the old version's parts by
+                                    // the same position, stopping at the end of the shorter of the two.
                                     string[] newVersion = outLocation.Split(new char[] { '.' });
                                     string[] oldVersion = highestUMVersion.Split(new char[] { '.' });
                                     if(highestUMVersion.Length == 0)
@@ -122,8 +122,8 @@ namespace Torlalor.UpdateManager.UpdateModel.Xml
                                         // A differing "0" part always counts as higher and
                                         // replaces the stored version. Otherwise the first
                                         // differing part decides: the new location wins only if
-                                        // its text sorts after the old one.
-                                        if(newVersion[i] != "0" && string.Compare(newVersion[i], oldVersion[i]) <= 0)
+                                        // its number is above the old one.
+                                        if(newVersion[i] != "0" && string.Compare(newVersion[i].PadLeft(oldVersion[i].Length, '0'), oldVersion[i].PadLeft(newVersion[i].Length, '0')) <= 0)
                                         {
                                             break;
                                         }

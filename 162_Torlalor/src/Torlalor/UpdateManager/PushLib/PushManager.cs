@@ -440,7 +440,8 @@ namespace Torlalor.UpdateManager.PushLib
                 {
                     string identity = new SecurityIdentifier(WellKnownSidType.WorldSid, null).Translate(typeof(NTAccount)).Value;
                     DirectorySecurity sec = new DirectorySecurity();
-                    sec.AddAccessRule(new FileSystemAccessRule(identity, FileSystemRights.FullControl, AccessControlType.Allow));
+                    // The PushApp copies the files in as the user.
+                    sec.AddAccessRule(new FileSystemAccessRule(identity, FileSystemRights.Modify, AccessControlType.Allow));
 
                     DirectoryInfo localDir = new DirectoryInfo(updateItem.Update.LocalDirectory);
                     if (!localDir.Exists)
@@ -1163,7 +1164,8 @@ namespace Torlalor.UpdateManager.PushLib
 
                 string identity = new SecurityIdentifier(WellKnownSidType.WorldSid, null).Translate(typeof(NTAccount)).Value;
                 DirectorySecurity sec = new DirectorySecurity();
-                sec.AddAccessRule(new FileSystemAccessRule(identity, FileSystemRights.FullControl, AccessControlType.Allow));
+                // The service's BITS job writes the files; users only read them.
+                sec.AddAccessRule(new FileSystemAccessRule(identity, FileSystemRights.ReadAndExecute, AccessControlType.Allow));
 
                 DirectoryInfo localDir = new DirectoryInfo(updateItem.Update.LocalDirectory);
                 if (!localDir.Exists)

@@ -74,6 +74,7 @@ namespace Torlalor.UpdateManager.PushLib
                     using (MemoryStream stream = new MemoryStream(File.ReadAllBytes(cachePath)))
                     {
                         IFormatter formatter = new BinaryFormatter();
+                        formatter.Binder = new CacheTypesBinder();
                                        
                         while (stream.Position != stream.Length)
                         {
@@ -339,5 +340,42 @@ namespace Torlalor.UpdateManager.PushLib
 
 
         #endregion
+
+        /// <summary>
+        /// Admits only the types a saved cache holds: the push update jobs, their updates, file and push
+        /// information and enumerations, and the primitives, strings, dates, Guids, lists and arrays in them.
+        /// Any other type in the file fails the load.
+        /// </summary>
+        private sealed class CacheTypesBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !IsCacheType(type))
+                {
+                    throw new SerializationException("PushUpdateJobCache.UnexpectedType");
+                }
+                return type;
+            }
+
+            private static bool IsCacheType(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsCacheType(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    return type.GetGenericTypeDefinition() == typeof(List<>) && IsCacheType(type.GetGenericArguments()[0]);
+                }
+                if (type.IsPrimitive || type == typeof(string) || type == typeof(DateTime) || type == typeof(Guid))
+                {
+                    return true;
+                }
+                return type.Assembly == typeof(PushUpdateJob).Assembly
+                    && (type.IsEnum || type == typeof(PushUpdateJob) || type == typeof(PushInformation)
+                        || typeof(Update).IsAssignableFrom(type) || typeof(FileInformation).IsAssignableFrom(type));
+            }
+        }
     }
 }
