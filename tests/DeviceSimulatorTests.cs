@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Text;
 using Briridex;
@@ -46,18 +49,45 @@ namespace Torlalor.Tests
             Assert.Equal(129, server.SendMessage(sender, new byte[] { 1 }, 1, 0, 0));
         }
 
+        [Fact]
+        public void Rp1210MockServerListensOnLoopbackOnly()
+        {
+            Assert.NotNull(Nemesis.RP1210MockServerFactory.Instance);
+            Assert.Equal(new[] { IPAddress.Loopback }, ListenersOn(1210));
+        }
+
+        /// <summary>The addresses the TCP listeners on a port are bound to.</summary>
+        private static IPAddress[] ListenersOn(int port)
+        {
+            return IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Where(e => e.Port == port).Select(e => e.Address).Distinct().ToArray();
+        }
+
         /// <summary>Starts the server and connects a client of the factory's instance.</summary>
         private static void StartSerialMockServer()
         {
             AppDomain.CurrentDomain.SetData("reader", SerialMockServerFactory.Instance.SerialClientConnect(0));
         }
 
+        // Both factories register a channel named "http": the serial server runs in a domain of its own,
+        // started once for the tests that use it.
+        private static readonly Lazy<AppDomain> SerialDomain = new Lazy<AppDomain>(() =>
+        {
+            AppDomain domain = AppDomain.CreateDomain("SerialMockServer", null, new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(typeof(DeviceSimulatorTests).Assembly.Location) });
+            domain.DoCallBack(StartSerialMockServer);
+            return domain;
+        });
+
+        [Fact]
+        public void SerialMockServerListensOnLoopbackOnly()
+        {
+            Assert.NotNull(SerialDomain.Value);
+            Assert.Equal(new[] { IPAddress.Loopback }, ListenersOn(1220));
+        }
+
         [Fact]
         public void SerialMockServerCopiesAWriteToTheOtherClient()
         {
-            // Both factories register a channel named "http": the serial server runs in a domain of its own.
-            AppDomain domain = AppDomain.CreateDomain("SerialMockServer", null, new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(typeof(DeviceSimulatorTests).Assembly.Location) });
-            domain.DoCallBack(StartSerialMockServer);
+            AppDomain domain = SerialDomain.Value;
             var server = (ISerialMockServer)Activator.GetObject(typeof(ISerialMockServer), "http://127.0.0.1:1220/SerialMockServer");
             short writer = server.SerialClientConnect(0);
             short reader = (short)domain.GetData("reader");

@@ -230,7 +230,11 @@ namespace Nemesis
                         {
                             instance = new Briridex.RP1210MockServer ( ) ;
 
-                            System.Runtime.Remoting.Channels.Http.HttpChannel serverChannel = new System.Runtime.Remoting.Channels.Http.HttpChannel ( 1210 ) ;
+                            // Bound to the loopback address: the server's clients run on this machine.
+                            System.Collections.Hashtable properties = new System.Collections.Hashtable ( ) ;
+                            properties [ "port" ] = 1210 ;
+                            properties [ "bindTo" ] = "127.0.0.1" ;
+                            System.Runtime.Remoting.Channels.Http.HttpChannel serverChannel = new System.Runtime.Remoting.Channels.Http.HttpChannel ( properties , null , null ) ;
                             RegisterChannel ( serverChannel , false ) ;
                             Publish ( instance , BoxValue ( 0 ) ) ;
                         }

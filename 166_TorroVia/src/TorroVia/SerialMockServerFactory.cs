@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
@@ -24,7 +25,11 @@ namespace TorroVia
                         if (instance == null)
                         {
                             instance = new SerialMockServer();
-                            HttpChannel channel = new HttpChannel(1220);
+                            // Bound to the loopback address: the server's clients run on this machine.
+                            Hashtable properties = new Hashtable();
+                            properties["port"] = 1220;
+                            properties["bindTo"] = "127.0.0.1";
+                            HttpChannel channel = new HttpChannel(properties, null, null);
                             ChannelServices.RegisterChannel(channel, false);
                             // The factory's own server object is the one remote clients reach.
                             RemotingServices.Marshal(instance, "SerialMockServer");
