@@ -36,7 +36,7 @@ namespace Torlalor.Tests
         /// (ToolSecurityServicesAPILib.IToolLevelRegistration, an embedded interop type of the
         /// library that the tests cannot name, so the class is made at run time).
         /// </summary>
-        private static ECMServices ShellKernel(string toolLevel)
+        internal static ECMServices ShellKernel(string toolLevel)
         {
             Type registration = typeof(ECMServices).Assembly.GetType("ToolSecurityServicesAPILib.IToolLevelRegistration", true);
             ModuleBuilder module = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ShellKernel"), AssemblyBuilderAccess.Run).DefineDynamicModule("ShellKernel");
@@ -111,10 +111,10 @@ namespace Torlalor.Tests
         }
 
         /// <summary>
-        /// The page opened by the host on a second simulator connection of a shell whose user has
-        /// the given tool level.
+        /// The page (this one unless others are named) opened by the host on a second simulator
+        /// connection of a shell whose user has the given tool level.
         /// </summary>
-        private static Form OpenAt(string toolLevel, out IConnection connection)
+        internal static Form OpenAt(string toolLevel, out IConnection connection, string viewProgId = ViewProgId, string modelProgId = ModelProgId)
         {
             string root = UpdateManagerTests.RepositoryRoot();
             string metadata = Path.Combine(root, "123_TorlalorINSITEKernelMetadataServ", "data");
@@ -123,7 +123,7 @@ namespace Torlalor.Tests
                 Path.Combine(root, "032_EcuModuleAccess", "data"), Path.Combine(root, "148_ConfigMetadataCaching", "data", "Sample.pcfg"), null, null);
             connection = kernel.Connections.Add(ConnectionType.Simulator, true);
             ((ISystemConnector)connection).Connect(new SimulatorConnectionConfiguration());
-            return Host.Open(kernel, connection, ViewProgId, ModelProgId, new ErrorDisplay());
+            return Host.Open(kernel, connection, viewProgId, modelProgId, new ErrorDisplay());
         }
 
         private static string Status(Form page)

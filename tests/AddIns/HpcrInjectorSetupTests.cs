@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Nemesis;
 using Torlalor.INSITE.CNL.Errors.Dialogs;
+using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Xunit;
 using static Torlalor.Tests.AddInHostTests;
 
@@ -185,6 +186,28 @@ namespace Torlalor.Tests
                 Click(page, "Apply");
                 Assert.Contains("The barcodes cannot be written on this connection", TakeError());
                 Assert.Equal("104857312", device.DataManager.GetStringParameterValue(Bank1Injector1));
+            });
+        }
+
+        [Fact]
+        public void AtTheBasicToolLevelThePageShowsNoBarcodesAndWritesNone()
+        {
+            OnPage(ViewProgId, ModelProgId, (hostPage, device, hostConnection) =>
+            {
+                IConnection connection;
+                Form page = FuelInjectorControlResetTests.OpenAt("Basic", out connection, ViewProgId, ModelProgId);
+                try
+                {
+                    Pump(500);
+                    Assert.Equal("You do not have the rights to change the injector barcodes.", page.Controls.Find("lblStatus", true).Single().Text);
+                    Assert.DoesNotContain("104857312", Enumerable.Range(0, Grid(page, 1).Rows.Count).SelectMany(row => Row(Grid(page, 1), row)));
+                    Assert.False(Find(page, "Apply").Enabled);
+                }
+                finally
+                {
+                    page.Close();
+                    connection.Disconnect(false);
+                }
             });
         }
 

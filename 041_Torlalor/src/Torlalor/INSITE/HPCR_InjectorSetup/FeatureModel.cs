@@ -181,8 +181,10 @@ namespace Torlalor.INSITE.HPCR_InjectorSetup
         /// </summary>
         public bool HasUserRights()
         {
-            // Grants rights to every caller.
-            return true;
+            // The user's tool level as the shell's kernel tells it: the Basic level may not change
+            // the barcodes; a kernel that tells no tool level refuses no one.
+            ToolSecurityServicesAPILib.IToolLevelRegistration registration = ECMServices as ToolSecurityServicesAPILib.IToolLevelRegistration;
+            return registration == null || !string.Equals(registration.GetCurrentToolLevel(), "Basic", StringComparison.Ordinal);
         }
 
         /// <summary>
