@@ -88,6 +88,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
             {
                 case RequestType.SingleWrite:
                     newRequest = new SingleWriteRequest(parameter, value, connectionId, sourceAddress, protocol);
+                    newRequest.SetSynchronousMode(synchronous);
                     break;
 
                 default:

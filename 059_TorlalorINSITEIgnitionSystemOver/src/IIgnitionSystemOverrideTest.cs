@@ -102,7 +102,7 @@ namespace Torlalor.INSITE.IgnitionSystemOverrideTest
         /// <summary>
         /// Test is in one of the invalid argument state.
         /// </summary>
-        InvalidArg = 1
+        InvalidArg
     }
 
     /// <summary>

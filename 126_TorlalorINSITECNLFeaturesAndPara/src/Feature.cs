@@ -455,13 +455,13 @@ namespace Torlalor.INSITE.CNL.FeaturesAndParametersDataOM
                 // we have to set values from customer xml if values are not available other wise value will be set to null always 
                 if (param.HasUsage(UsageType.LimitUpperBound))
                 {
-                    param.MinRawValueForLimit = param.OriginalValue;
+                    param.MaxRawValueForLimit = param.OriginalValue;
                     param.OriginalLimitUpperBoundValue = param.OriginalValue;
                 }
 
                 if (param.HasUsage(UsageType.LimitLowerBound))
                 {
-                    param.MaxRawValueForLimit = param.OriginalValue;
+                    param.MinRawValueForLimit = param.OriginalValue;
                     param.OriginalLimitLowerBoundValue = param.OriginalValue;
                 }
             }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Nemesis;
 using Torlalor.INSITE.CNL.Security;
+using Torlalor.Insite.AddIns.FeaturesAndParameters.Model;
 using Xunit;
 using static Torlalor.Tests.AddInHostTests;
 
@@ -77,6 +78,21 @@ namespace Torlalor.Tests
                 Assert.Equal("750", Convert.ToString(grid[idle, 1]));
                 Assert.Equal("750", device.DataManager.GetStringParameterValue(IdleSpeed));
             });
+        }
+
+        [Fact]
+        public void AModuleIndexTheModelHoldsNoModuleForGivesTheEcm()
+        {
+            IFnPModel model = new FnPModel(ToolSecurity.GetInstance("FNP"));
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { 1, 2, 3 }.Select(model.GetModuleId));
+        }
+
+        [Fact]
+        public void AKernelThatKeepsNoConnectionsGivesNoConnectionType()
+        {
+            IFnPModel model = new FnPModel(ToolSecurity.GetInstance("FNP"));
+            model.Initialize(new object(), null);
+            Assert.Equal(Torlalor.Insite.AddIns.FeaturesAndParameters.ConnectionType.None, model.GetConnectionType("1"));
         }
 
         [Fact]

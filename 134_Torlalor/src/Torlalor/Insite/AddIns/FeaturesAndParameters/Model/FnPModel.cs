@@ -112,12 +112,11 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
 
         ConnectionType IFnPModel.GetConnectionType(string connectionId)
         {
-            if (kernel != null)
+            if (kernel as IConnections != null)
             {
                 IConnections connectionContext = kernel as IConnections;
                 // connectionId must be a ConnectionsEnum member name or a numeric string.
-                // Otherwise Enum.Parse throws. A kernel that is not IConnections leaves
-                // connectionContext null, and the next line then throws NullReferenceException.
+                // Otherwise Enum.Parse throws.
                 ConnectionsEnum connectionsEnum = (ConnectionsEnum)Enum.Parse(typeof(ConnectionsEnum), connectionId);
                 ConnectionTypesEnum connTypesEnum = connectionContext.GetConnectionType((ConnectionsEnum)connectionsEnum);
                 return (ConnectionType)connTypesEnum;
@@ -440,12 +439,18 @@ namespace Torlalor.Insite.AddIns.FeaturesAndParameters.Model {
         }
 
         /// <summary>
-        /// FnPFeaturesList is never filled here, so index 1 to 3 throws ArgumentOutOfRangeException
-        /// unless items are added. Every other index, and any mismatch, yields the ECM id.
+        /// Index 1 to 3 yields the ECM, transmission or aftertreatment id where FnPFeaturesList
+        /// holds that module at the index. Every other index, one the list does not hold, and any
+        /// mismatch, yields the ECM id.
         /// </summary>
         int IFnPModel.GetModuleId(int index)
         {
             int moduleId = (int)Torlalor.INSITE.CNL.FeaturesAndParametersDataOM.Helper.Enums.FeatureIdentifier.ECM;
+
+            if (index >= this.FnPFeaturesList.Count)
+            {
+                return moduleId;
+            }
 
             switch (index)
             {
