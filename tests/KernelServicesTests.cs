@@ -79,6 +79,14 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void AFaultDescriptionMissingFromTheDataPackTableIsNull()
+        {
+            // No data pack is installed here, so the table of descriptions is never loaded.
+            Assert.False(CreateKernel().MetadataServices.LoadDataPackFaultInfoXml());
+            Assert.Null(new Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions.FaultInformation(1, 0).GetDescription(5));
+        }
+
+        [Fact]
         public void TheFeatureHierarchyOfAParameterNamesItsFeature()
         {
             ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
@@ -124,6 +132,40 @@ namespace Torlalor.Tests
             {
                 KernelTests.Stop(device);
             }
+        }
+
+        [Fact]
+        public void AWriteListenerThatUnsubscribesWhileNotifiedLeavesTheNextOneCalled()
+        {
+            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
+            try
+            {
+                ECMServices kernel = CreateKernel();
+                IConnection connection = Connect(kernel);
+                var dataServices = (DataServices)kernel.GetDataServices(connection.ConnectionId);
+                IECUDataService data = dataServices.AddECUDataService(connection.ConnectionId);
+                var secondCalled = new ManualResetEventSlim();
+                Action<int, object, bool> first = null;
+                first = (id, value, raw) => dataServices.UnSubscribeFromParameterWrite(connection.ConnectionId, 0, first);
+                dataServices.SubscribeToParameterWrite(connection.ConnectionId, 0, first);
+                dataServices.SubscribeToParameterWrite(connection.ConnectionId, 0, (id, value, raw) => secondCalled.Set());
+
+                data.WriteParameter(0x00120003, (object)"750", false, false);
+                Assert.True(secondCalled.Wait(5000));
+            }
+            finally
+            {
+                KernelTests.Stop(device);
+            }
+        }
+
+        [Fact]
+        public void RepeatedDM30AndTableReadsKeepTheirRepeatPeriod()
+        {
+            var protocol = Torlalor.INSITE.Kernel.ECMServicesCommonTypes.Protocol.Simulator;
+            var spns = new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(0x00120001, 0) };
+            Assert.Equal(500, RequestFactory.CreateNewRequest(RequestType.DM30MessageRead, null, spns, 1, 0, protocol, false, 500).RequestRepeatPeriod);
+            Assert.Equal(500, RequestFactory.CreateNewRequest(RequestType.ZAxisParameterRead, 0x00120001, "TABLE", 2, 2, 1, 0, protocol, false, 500).RequestRepeatPeriod);
         }
 
         [Fact]

@@ -196,9 +196,10 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
 
             if (null != computedRequest)
             {
-                // The overload already set synchronous mode on the fallback path. Setting it again
-                // has the same effect.
+                // The overload already set synchronous mode and the repeat period on the fallback
+                // path. Setting them again has the same effect.
                 computedRequest.SetSynchronousMode(synchronous);
+                computedRequest.RequestRepeatPeriod = repeatPeriod;
             }
 
             return computedRequest;
@@ -222,6 +223,7 @@ namespace Torlalor.INSITE.Kernel.CommunicationServices
             if (null != computedRequest)
             {
                 computedRequest.SetSynchronousMode(synchronous);
+                computedRequest.RequestRepeatPeriod = repeatPeriod;
             }
 
             return computedRequest;

@@ -441,9 +441,9 @@ namespace Torlalor.INSITE.Kernel.DataServices
             if (Service.ContextVariables.Variables.Instance.IsProgrammingMode)
                 return;
 
-            // The list is enumerated lazily across awaits. Adding or removing a write callback
-            // while notifications are running can make the enumeration throw.
-            foreach (var _cb in _writeCallbacks.Where(x => x.Item1 == _currentECUSourceAddress))
+            // The matching callbacks are copied before the first await, so adding or removing a
+            // write callback while notifications are running does not change the sequence.
+            foreach (var _cb in _writeCallbacks.Where(x => x.Item1 == _currentECUSourceAddress).ToList())
             {
                 await Task.Run(() => { _cb.Item2(identifier, value, valueIsRaw); });
             }
@@ -458,7 +458,7 @@ namespace Torlalor.INSITE.Kernel.DataServices
             if (Service.ContextVariables.Variables.Instance.IsProgrammingMode)
                 return;
 
-            foreach (var _cb in _operationCallbacks.Where(x => x.Item1 == _currentECUSourceAddress))
+            foreach (var _cb in _operationCallbacks.Where(x => x.Item1 == _currentECUSourceAddress).ToList())
             {
                 await Task.Run(() => _cb.Item2(operationId, inputArgs));
             }

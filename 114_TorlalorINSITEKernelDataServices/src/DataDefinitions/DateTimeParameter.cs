@@ -138,8 +138,9 @@ namespace Torlalor.INSITE.Kernel.DataServices.DataDefinitions
         private string GetRawValue_level2()
         {
             // The raw count is in quarter-day steps, written as lowercase hex with a 0x prefix;
-            // for example 4 days gives 16, which is "0x10".
-            var val = ((_yearTwosComplementOffset * 365.0) + _monthsTwosComplementOffset + _dayTwosComplementOffset) / 0.25;
+            // for example 4 days gives 16, which is "0x10". A month counts as a twelfth of the
+            // 365-day year.
+            var val = ((_yearTwosComplementOffset * 365.0) + (_monthsTwosComplementOffset * 365.0 / 12) + _dayTwosComplementOffset) / 0.25;
 
             return string.Concat("0x", ((long)val).ToString("x2", CultureInfo.InvariantCulture));
         }

@@ -222,10 +222,9 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetDescription(int ResourceId)
         {
-            // Throws NullReferenceException when the table has no entry for this id or was never
-            // loaded, since SelectSingleNode then returns null. The integer id is built into the
-            // XPath query as text.
-            return _localization.SelectSingleNode("ResourceStringTable/ResourceString[@ResourceId='" + ResourceId + "']/@Description").Value;
+            // Null when the table has no entry for this id or was never loaded. The integer id is
+            // built into the XPath query as text.
+            return _localization?.SelectSingleNode("ResourceStringTable/ResourceString[@ResourceId='" + ResourceId + "']/@Description")?.Value;
         }
 
         #endregion

@@ -101,7 +101,7 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.MetadataProviders
 
         public static readonly string GetParametersForECUFromNonStdQuery = "select NonStandardParameter.Name as Name, NonStandardParameter.Id, NonStandardParameter.ByteNumber, NonStandardParameter.mask as NonStandard from NonStandardParameter INNER JOIN Features_NSP FNSP ON NonStandardParameter.Id = FNSP.NspId INNER JOIN Features F ON FNSP.FeatureId=F.Id INNER JOIN Ecu ON F.EcuId=Ecu.Id where Ecu.Name='{0}' ORDER BY NonStandardParameter.Name";
 
-        public static readonly string GetProductInfoQueryByProductId = "SELECT DISTINCT Family.Name AS 'CR_DESCRIPTION', Family.Name AS 'SYSTEM', Ecu.Name AS 'ECU', Features.Name AS 'FEATURE_NAME',SubFeatures.Name AS 'SUBFEATURE_NAME' FROM Ecu INNER JOIN Module ON Ecu.ModuleId = Module.Id INNER JOIN Filter ON Filter.ModuleId = Module.Id WHERE = Filter.ModuleId INNER JOIN  ON Family.Id = Ecu.FamilyId;";
+        public static readonly string GetProductInfoQueryByProductId = "SELECT DISTINCT Family.Name AS 'CR_DESCRIPTION', Family.Name AS 'SYSTEM', Ecu.Name AS 'ECU', Features.Name AS 'FEATURE_NAME',SubFeatures.Name AS 'SUBFEATURE_NAME' FROM Ecu INNER JOIN Module ON Ecu.ModuleId = Module.Id INNER JOIN Filter ON Filter.ModuleId = Module.Id INNER JOIN Family ON Family.Id = Ecu.FamilyId INNER JOIN Features ON Features.EcuId = Ecu.Id INNER JOIN SubFeatures ON Features.Id = SubFeatures.ParentFeatureId WHERE @ProductId = Filter.ModuleId;";
 
         public static readonly string GetFATParamaterQuery = "SELECT ECUAccessMethods, FormatRules.Value, FormatRules.Comparison  FROM FormatRules where FormatRules.ECUAccessMethods = 4 or FormatRules.ECUAccessMethods = 1  ORDER BY Format, Value";
 
