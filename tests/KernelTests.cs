@@ -302,6 +302,18 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void PreGtisLogKeepsLoggingAfterASaveToAFileThatExists()
+        {
+            string logFile = Path.GetTempFileName(), copy = Path.GetTempFileName();
+            var log = new Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.LogFiles.XmlLogfile(logFile);
+            // The copy's file exists already: the save fails, and the log goes on.
+            Assert.Throws<IOException>(() => log.SaveTo(copy));
+            log.AddHeaderInfo("Engine", "ISX15");
+            log.Save();
+            Assert.Contains("ISX15", File.ReadAllText(logFile));
+        }
+
+        [Fact]
         public void EcuModuleAccessServesTheIclDefinitionsTheKernelWasGiven()
         {
             CreateKernel();

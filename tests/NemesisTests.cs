@@ -135,6 +135,19 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void ModifiesAStartStopTaskInPlace()
+        {
+            var parameters = new StartStopTaskParameters { EventID = 1 };
+            var tasks = new TaskDispatcher();
+            var task = (StartStopTask)tasks.DispatchTask(null, parameters, 0, ManipulationType.Create);
+            parameters.EventID = 2;
+            parameters.SelectedIndex = 1;
+            Assert.Same(task, tasks.DispatchTask(task, parameters, 0, ManipulationType.Modify));
+            Assert.Equal(2, task.EventId);
+            Assert.Equal(StartStopEnum_t.Stop, task.Action);
+        }
+
+        [Fact]
         public void PlaysABroadcastTableOnTheDatalink()
         {
             Briridex.RP1210MockServer datalink = Nemesis.RP1210MockServerFactory.Instance;

@@ -142,10 +142,10 @@ namespace Nemesis
                         if (-1 != this.ValidateDeviceConfiguration(deviceConfig))
                         {
                             // A device already selected in DeviceManager, for example by a prior
-                            // load, is reused and registered under the new name. Its config fields
-                            // are then overwritten with the values passed in. A new
-                            // ProtocolSimDevice is made only when nothing is selected.
-                            if (null != DeviceManager.Instance.CurrentSelectedDevice)
+                            // load, is reused and registered under the new name unless another name
+                            // holds it already. Its config fields are then overwritten with the
+                            // values passed in. Otherwise a new ProtocolSimDevice is made.
+                            if (null != DeviceManager.Instance.CurrentSelectedDevice && !simDevices.ContainsValue(DeviceManager.Instance.CurrentSelectedDevice))
                             {
                                 simDev = DeviceManager.Instance.CurrentSelectedDevice;
                             }

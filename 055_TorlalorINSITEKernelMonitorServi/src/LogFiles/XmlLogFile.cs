@@ -257,15 +257,19 @@ namespace Torlalor.INSITE.Kernel.MonitorServicesPreGTIS45.LogFiles
 			lock (objLock)
 			{
 				//Resume logging after logfile is saved.
-				if (CloseLogfile() && File.Exists(filename))
+				if (CloseLogfile())
 				{
-					// File.Copy throws if outputFileName already exists, and objLock is still held
-					// when it does.
-					File.Copy(filename, outputFileName);
-
-					// Logging resumes into a fresh document at the same path, so samples written
-					// before the save remain only in the copy.
-					OpenWriter(filename);
+					try
+					{
+						// File.Copy throws if outputFileName already exists.
+						if (File.Exists(filename)) File.Copy(filename, outputFileName);
+					}
+					finally
+					{
+						// Logging resumes into a fresh document at the same path, so samples written
+						// before the save remain only in the copy.
+						OpenWriter(filename);
+					}
 				}
 			}
 		}

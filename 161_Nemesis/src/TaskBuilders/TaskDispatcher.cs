@@ -88,7 +88,6 @@ namespace TaskBuilders
         {
             StartStopTask retVal = o as StartStopTask;
             Nemesis.StartStopTaskParameters param = s as Nemesis.StartStopTaskParameters;
-            // Only Save is handled. On Modify, the existing task is returned unchanged.
             if (v == Nemesis.ManipulationType.Save)
             {
                 // Index 1 means Stop; every other index, including out-of-range ones, means Start.
@@ -102,6 +101,11 @@ namespace TaskBuilders
                     retVal = new StartStopTask(param.EventID, StartStopEnum_t.Start
                                  , param.RepeatCount, param.Delay, u);
                 }
+            }
+            else if (v == Nemesis.ManipulationType.Modify)
+            {
+                retVal.EventId = param.EventID;
+                retVal.Action = (param.SelectedIndex == 1) ? StartStopEnum_t.Stop : StartStopEnum_t.Start;
             }
             return retVal;
         }
