@@ -1,3 +1,4 @@
+using Torlalor.CNL.Events;
 using Torlalor.INSITE.Unified.Factory;
 using Torlalor.K2.Automation.Common;
 using Torlalor.K2.Automation.Factory;
@@ -17,7 +18,8 @@ namespace Torlalor.INSITE.ExhaustThrottleActuatorTest
     internal class ProtoOperation
     {
         /// <summary>
-        /// Holds the last result received by any instance; it stays 0 until a reply arrives.
+        /// Holds the last result (or a failed request's error code) received by any instance;
+        /// it stays 0 until a reply arrives.
         /// </summary>
         private static uint operationStatus = 0;
 
@@ -71,9 +73,13 @@ namespace Torlalor.INSITE.ExhaustThrottleActuatorTest
         }
 
         /// <summary>
-        /// Errors are ignored, so OperationStatus keeps its previous value.
+        /// A failed request leaves its error's code as OperationStatus, so the status does not
+        /// read as an earlier or default success.
         /// </summary>
         private bool handleRequestError(Dictionary<string, object> errorItems)
-         => true;
+        {
+            operationStatus = (uint)errorItems.Values.OfType<IError>().First().Code;
+            return true;
+        }
     }
 }

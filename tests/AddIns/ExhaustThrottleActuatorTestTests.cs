@@ -6,6 +6,9 @@ using C1.Win.C1FlexGrid;
 using ECMTESTAPILib;
 using Nemesis;
 using Torlalor.INSITE.CNL.Errors.Dialogs;
+using Torlalor.INSITE.ExhaustThrottleActuatorTest;
+using Torlalor.K2.Unified;
+using Torlalor.SI.Error;
 using Xunit;
 using static Torlalor.Tests.AddInHostTests;
 
@@ -138,6 +141,14 @@ namespace Torlalor.Tests
                 error.Close();
             });
             Assert.Empty(Application.OpenForms.OfType<ErrorDialog>());
+        }
+
+        [Fact]
+        public void AProtocolModeRequestThatDoesNotReachTheEcmLeavesItsErrorAsTheStatus()
+        {
+            // No ECU data service: the request is not run, and its error is the status, not a success.
+            new ProtoOperation(new InsiteKernel(null), OperationInputArgument.Start);
+            Assert.True(PumpUntil(() => ProtoOperation.OperationStatus == unchecked((uint)OperationError.NotRun)));
         }
 
         private static string[] Row(C1FlexGrid grid, int row)

@@ -106,6 +106,14 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void WithoutItsEcmTheCheckAnswersInvalidApplicationState()
+        {
+            FeatureSupportedStatus supported = ((IFuelInjectorResetHelper)new FuelInjectorResetLogic()).IsFeatureSupported();
+            Assert.False(supported.IsSupported);
+            Assert.Equal(FuelInjectorResetConstants.InvalidApplicationState, supported.StatusCode);
+        }
+
+        [Fact]
         public void EcmSupportsTheResetWhenBit12OfItsCapabilityIsSet()
         {
             OnPage(ViewProgId, ModelProgId, (page, device, connection) =>

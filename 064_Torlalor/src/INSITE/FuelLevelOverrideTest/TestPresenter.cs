@@ -61,6 +61,11 @@ namespace Torlalor.INSITE.FuelLevelOverrideTest
         public void Init(string regKeyPath, object errorDisplayValue, object kernel)
         {
             localizedStringProvider = testModel.Initialize(regKeyPath);
+            // The monitor rows follow the model's monitor parameters in their order.
+            for (int index = 0; index < testModel.SupportedMonitorParametersList.Count; index++)
+            {
+                parameterRowMapping[testModel.SupportedMonitorParametersList[index]] = TestConstants.RoWOfMonitorParamater1 + index;
+            }
             errorDisplay = errorDisplayValue as IErrorDisplay;
             this.kernel = kernel;
             eventPublisher = kernel as IEventPublisher;

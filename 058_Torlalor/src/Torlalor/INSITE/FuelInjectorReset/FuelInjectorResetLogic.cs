@@ -110,6 +110,16 @@ namespace Torlalor.INSITE.FuelInjectorReset
 
         FeatureSupportedStatus IFuelInjectorResetHelper.IsFeatureSupported()
         {
+            var featureSupported = FeatureSupportedStatus.Updating;
+
+            // Any missing context returns InvalidApplicationState before the module is read.
+            if (this.ECMObject == null || this._dataService == null || this.SelectedSAIDs == null || this.SelectedSAIDs.Length <= 0)
+            {
+                featureSupported.IsSupported = false;
+                featureSupported.StatusCode = FuelInjectorResetConstants.InvalidApplicationState;
+                return featureSupported;
+            }
+
             //Setup logger
             var logger = ECMObject.GetLoggerService();
 
@@ -121,16 +131,6 @@ namespace Torlalor.INSITE.FuelInjectorReset
                 ValidOps = logger.ValidOperations(ValidOps);
             else
                 logger.ValidOperations(ValidOps);
-
-            var featureSupported = FeatureSupportedStatus.Updating;
-
-            // Any missing context returns InvalidApplicationState before the module is read.
-            if (this.ECMObject == null || this._dataService == null || this.SelectedSAIDs == null || this.SelectedSAIDs.Length <= 0)
-            {
-                featureSupported.IsSupported = false;
-                featureSupported.StatusCode = FuelInjectorResetConstants.InvalidApplicationState;
-                return featureSupported;
-            }
 
             var value = logger.ReadParameterValue("IFS:Features.16824632.Capability");
 
