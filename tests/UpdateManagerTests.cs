@@ -15,6 +15,7 @@ using Torlalor.Stubs;
 using Torlalor.UpdateManager;
 using Torlalor.UpdateManager.Errors;
 using Torlalor.UpdateManager.PushApp;
+using Torlalor.UpdateManager.PushLib;
 using Torlalor.UpdateManager.Remoting;
 using Torlalor.UpdateManager.UpdateModel;
 using Torlalor.UpdateManager.UpdateModel.Xml;
@@ -313,6 +314,13 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void GenericProduct_NotInstalledTakesAnUpdateOfAnyVersion()
+        {
+            // A product whose installation is not found (no detection in its definition).
+            Assert.True(new GenericProduct().UpdateApplies(new Update { CurrentProductVersion = "1.0.0.0" }));
+        }
+
+        [Fact]
         public void UpdateDefinitions_ReadsTheDefinitionOfTheNumericallyHighestVersion()
         {
             string definition = "<UpdateDefinition Location=\"{0}\"><CheckFor ProductName=\"P\" ProductID=\"{{P}}\"><SpecificLanguage Language=\"All\" ShowError=\"true\">{0}</SpecificLanguage></CheckFor></UpdateDefinition>";
@@ -408,6 +416,70 @@ namespace Torlalor.Tests
                 Assert.Empty(updates);
                 Assert.Equal(TimeSpan.FromDays(1), pushFrequency);
                 Assert.Equal(Torlalor.UpdateManager.Localization.Strings.INSITEName, controller.GetProductName(UpdateManagerConstants.INSITEProductID));
+            }
+        }
+
+        [Fact]
+        public void PushManager_NetworkCopiesThatFailAreEachTriedOnce()
+        {
+            // Two push updates of a product not installed, whose files on the network drive are missing.
+            UpdateProvider.ProductList["{P}"] = new GenericProduct();
+            RunPushManager((manager, jobs) =>
+            {
+                foreach (string name in new[] { "A", "B" })
+                {
+                    jobs.Add(new PushUpdateJob(new Update { Name = name, ProductId = "{P}", CurrentProductVersion = "1.0.0.0", PushInformation = new PushInformation(), UpdateLocation = UpdateLocation.NetworkDrive, IsOnNetworkDrive = true,
+                        LocalDirectory = Path.Combine(insiteFolder, name) + Path.DirectorySeparatorChar, Files = { new FileInformation { FileName = name, Location = Path.Combine(insiteFolder, "missing") } } }));
+                }
+                typeof(PushManager).GetField("_pushUI", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, new PushAppController(new ManualResetEvent(false)));
+                using (new Timer(state =>
+                {
+                    Form reminder = Application.OpenForms.OfType<ErrorReminderDialog>().FirstOrDefault(f => f.Visible);
+                    reminder?.BeginInvoke(new MethodInvoker(() => reminder.AcceptButton.PerformClick()));
+                }, null, 500, 200))
+                {
+                    typeof(PushManager).GetMethod("ProcessAllPushUpdates", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, null);
+                }
+            });
+
+            // The second copy was tried too: it made its folder before it failed.
+            Assert.True(Directory.Exists(Path.Combine(insiteFolder, "B")));
+        }
+
+        [Fact]
+        public void PushManager_OrderingPrerequisitesKeepsTheJobsDownload()
+        {
+            // A job reloaded from the cache with its unfinished download, and the prerequisite it waits for.
+            SharpBits.Base.BitsJob download = new SharpBits.Base.BitsManager().CreateJob("B", SharpBits.Base.JobType.Download);
+            PushUpdateJob job = new PushUpdateJob(new Update { Name = "B", Prerequisites = { new Update() }, PrerequisitesId = { "A" }, PushInformation = new PushInformation() }) { BitsJob = download };
+            RunPushManager((manager, jobs) =>
+            {
+                jobs.Add(job);
+                jobs.Add(new PushUpdateJob(new Update { Name = "A", UpdateId = "A", IsPrerequisite = true, PushInformation = new PushInformation() }));
+
+                typeof(PushManager).GetMethod("UpdatePrerequisites", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { job, jobs });
+
+                Assert.Equal("A", jobs[0].Update.Name);
+                Assert.Same(download, job.BitsJob);
+            });
+        }
+
+        /// <summary>Runs a push manager on an empty job cache, and deletes the cache that it saves.</summary>
+        private static void RunPushManager(Action<PushManager, PushUpdateJobCache> run)
+        {
+            string cache = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Torlalor\InvalidCache.Bin";
+            File.Delete(cache);
+            try
+            {
+                using (PushManager manager = new PushManager(null))
+                {
+                    manager.Initialize();
+                    run(manager, (PushUpdateJobCache)Field(manager, "_pushUpdateJobs"));
+                }
+            }
+            finally
+            {
+                File.Delete(cache);
             }
         }
 

@@ -775,8 +775,8 @@ namespace Torlalor.UpdateManager.UpdateService
             Dictionary<string, string> nextlist = new Dictionary<string, string>();
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\SMS\\Site_GUD" + name
-                   + ":SMS_InstalledSoftware");
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\SMS\\Site_GUD" + name,
+                   "SELECT * FROM SMS_InstalledSoftware");
                 foreach (ManagementObject managementObject in searcher.Get())
                 {
                     string DisplayName = managementObject["ProductName"] as string;

@@ -253,7 +253,9 @@ namespace Torlalor.UpdateManager.UpdateModel
         public override bool UpdateApplies(Update update)
         {
             bool updateApplies = false;
-            Version installedVersion = new Version(this.GetInstalledVersion());
+            string installedProductVersion = this.GetInstalledVersion();
+            // A product that is not installed has no version yet: it counts as the lowest one.
+            Version installedVersion = installedProductVersion.Contains("Not Installed") ? new Version() : new Version(installedProductVersion);
             if (update == null)
             {
                 updateApplies = false;

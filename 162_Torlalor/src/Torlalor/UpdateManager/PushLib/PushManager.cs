@@ -461,8 +461,6 @@ namespace Torlalor.UpdateManager.PushLib
 
                     _pushUI.ShowErrorReminderDialog((int)WinUpdateManagerErrors.PushDownloadFailed);
 
-                    this.OnFailedJob(updateItem);
-
                     fCopied = false;
                 }
 
@@ -483,7 +481,6 @@ namespace Torlalor.UpdateManager.PushLib
 
 
                         _pushUI.ShowErrorReminderDialog((int)PushErrors.CopyFromNetworkDriveFailure);
-                        this.OnFailedJob(updateItem);
 
                         copySucceeded = false;
                     }
@@ -1983,8 +1980,6 @@ namespace Torlalor.UpdateManager.PushLib
         {
             try
             {
-                using (job)
-
                     if (job.Update.IsPrerequisite)
                     {
                         //Iterate all updates checking the individual prerequisites.
