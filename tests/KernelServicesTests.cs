@@ -116,34 +116,15 @@ namespace Torlalor.Tests
             {
                 ECMServices kernel = CreateKernel();
                 IConnection connection = Connect(kernel);
-                IECUDataService data = kernel.GetDataServices(connection.ConnectionId).AddECUDataService(connection.ConnectionId);
+                var dataServices = (DataServices)kernel.GetDataServices(connection.ConnectionId);
+                IECUDataService data = dataServices.AddECUDataService(connection.ConnectionId);
 
                 IParameter speed = data.ReadParameter(0x00120001);
                 Assert.Equal(800, speed.RawValueAs<int>());
                 Assert.Equal("800.000", speed.DisplayValue);
                 Assert.Equal("Auto", data.ReadParameter(0x00130001).DisplayValue);
 
-                data.WriteParameter(0x00120003, (object)"750", false, false);
-                Assert.Equal(750, data.ReadParameter(0x00120003).RawValueAs<int>());
-
-                Assert.Equal(ECMServicesErrorCodes.ErrorFromECU, data.ReadParameter(0x00999999).LastReadStatus);
-            }
-            finally
-            {
-                KernelTests.Stop(device);
-            }
-        }
-
-        [Fact]
-        public void AWriteListenerThatUnsubscribesWhileNotifiedLeavesTheNextOneCalled()
-        {
-            ProtocolSimDevice device = KernelTests.StartSimulatedEcm();
-            try
-            {
-                ECMServices kernel = CreateKernel();
-                IConnection connection = Connect(kernel);
-                var dataServices = (DataServices)kernel.GetDataServices(connection.ConnectionId);
-                IECUDataService data = dataServices.AddECUDataService(connection.ConnectionId);
+                // A write listener that unsubscribes while notified leaves the next one called.
                 var secondCalled = new ManualResetEventSlim();
                 Action<int, object, bool> first = null;
                 first = (id, value, raw) => dataServices.UnSubscribeFromParameterWrite(connection.ConnectionId, 0, first);
@@ -151,7 +132,10 @@ namespace Torlalor.Tests
                 dataServices.SubscribeToParameterWrite(connection.ConnectionId, 0, (id, value, raw) => secondCalled.Set());
 
                 data.WriteParameter(0x00120003, (object)"750", false, false);
+                Assert.Equal(750, data.ReadParameter(0x00120003).RawValueAs<int>());
                 Assert.True(secondCalled.Wait(5000));
+
+                Assert.Equal(ECMServicesErrorCodes.ErrorFromECU, data.ReadParameter(0x00999999).LastReadStatus);
             }
             finally
             {
