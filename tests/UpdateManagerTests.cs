@@ -230,6 +230,49 @@ namespace Torlalor.Tests
         }
 
         [Fact]
+        public void UpdateService_StopAfterTheStartGateRegisteredNothingEndsCleanly()
+        {
+            UpdateService service = new UpdateService();
+            service.OnStart(new string[0], new Torlalor.UpdateManager.UpdateServiceShared.UpdateServiceCallbackProxy());
+
+            service.OnStop();
+        }
+
+        [Fact]
+        public void UpdateService_SchedulerFirstRunImportsTheRegistryScheduleWithThreePostponements()
+        {
+            var settings = Torlalor.UpdateManager.UpdateService.Properties.Settings.Default;
+            settings.FirstRun = true;
+            // A daily check at 10:30, as an installer writes it (DWORD values).
+            string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Torlalor\UM";
+            Registry.SetValue(key, "ScheduleType", (int)ScheduleType.Daily);
+            Registry.SetValue(key, "Hour", 10);
+            Registry.SetValue(key, "Minute", 30);
+            Registry.SetValue(key, "AutomaticallyInstallUpdates", 1);
+            Registry.SetValue(key, "CountDownTime", 30);
+            try
+            {
+                using (UpdateScheduler scheduler = new UpdateScheduler())
+                {
+                    scheduler.LoadSettings();
+                    scheduler.RestartDelayNotification(TimeSpan.FromHours(1));
+                    scheduler.AppRunningDelayNotification(TimeSpan.FromHours(1));
+                    scheduler.Stop();
+
+                    Assert.Equal(ScheduleType.Daily, scheduler.Schedule.Type);
+                    Assert.Equal(10, scheduler.Schedule.Hour);
+                    Assert.True(scheduler.Schedule.AutomaticallyInstallUpdates);
+                    Assert.Equal(3, scheduler.RestartDelayedAttempts);
+                    Assert.Equal(3, scheduler.AppRunningDelayedAttempts);
+                }
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Torlalor\UM", false);
+            }
+        }
+
+        [Fact]
         public void UpdateProcess_DownloadsVerifiesAndInstallsTheUpdatesFromTheServer()
         {
             File.Copy(Path.Combine(Samples, "internet", UpdateManagerConstants.UpdatesDefinitionLocation), Path.Combine(UpdateManagerConstants.SettingsFolder, UpdateManagerConstants.UpdatesDefinitionLocation), true);
@@ -318,6 +361,55 @@ namespace Torlalor.Tests
         {
             // A product whose installation is not found (no detection in its definition).
             Assert.True(new GenericProduct().UpdateApplies(new Update { CurrentProductVersion = "1.0.0.0" }));
+        }
+
+        [Fact]
+        public void GenericProduct_FileMissingBelowItsSpecialFolderIsNotInstalled()
+        {
+            ProductXmlDefinition definition = new ProductXmlDefinition();
+            definition.InstalledVerInformation.productRegInfo.ProductVersionDetection = CheckType.EnvironmentVariableCheck;
+            definition.InstalledVerInformation.productRegInfo.EnvironmentVariable = SpecialFolders.CommonApplicationData;
+            definition.InstalledVerInformation.productRegInfo.RelativeFilePath = Path.Combine("Missing-" + Guid.NewGuid().ToString("N"), "App.exe");
+            GenericProduct product = new GenericProduct(definition);
+
+            Assert.False(product.IsInstalled());
+            Assert.Equal("Not Installed", product.GetInstalledVersion());
+        }
+
+        [Fact]
+        public void GenericProduct_LockHoldsEveryMutexOrNoneAfterTheRunningCheck()
+        {
+            string first = "GP-" + Guid.NewGuid().ToString("N"), second = "GP-" + Guid.NewGuid().ToString("N");
+            ProductXmlDefinition definition = new ProductXmlDefinition();
+            definition.InstalledVerInformation.ProgramRunningIdentifier = new List<string> { first, second };
+            GenericProduct product = new GenericProduct(definition);
+            bool running = true, locked = false, createdNew;
+            // Each call runs on a thread that then ends: under Mono a named mutex outlives its closed
+            // handles while the thread that owns it runs.
+            Action<Action> onThread = call => { Thread thread = new Thread(() => call()); thread.Start(); thread.Join(); };
+
+            // Not running: the lock that follows the check holds the product's mutexes.
+            onThread(() => running = product.Running);
+            onThread(() => locked = product.Lock());
+            Assert.False(running);
+            Assert.True(locked);
+            using (new Mutex(false, first, out createdNew))
+            {
+                Assert.False(createdNew);
+            }
+            product.Unlock();
+
+            // The product holds its second mutex: the lock fails and keeps none of the mutexes it opened.
+            using (Mutex productRunning = new Mutex(true, second))
+            {
+                onThread(() => locked = product.Lock());
+                Assert.False(locked);
+                using (new Mutex(false, first, out createdNew))
+                {
+                    Assert.True(createdNew);
+                }
+                productRunning.ReleaseMutex();
+            }
         }
 
         [Fact]

@@ -172,7 +172,7 @@ namespace Torlalor.UpdateManager.UpdateService
                             if (150 != Convert.ToInt32(args[0]))
                             {
                                 string tempArgsString = string.Empty;
-                                ProcessSpawner.SpawnProcessAsActiveUser(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + UpdateManagerConstants.ApplicationBase), tempArgsString);
+                                ProcessSpawner.SpawnProcessAsActiveUser(Path.Combine(UpdateManagerConstants.ApplicationBase, UpdateManagerConstants.UpdateManagerFileName), tempArgsString);
                                 Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.UMLogs.FIRENUM));
                                 Properties.Settings.Default.UMLaunchRequired = false;
                             }
@@ -180,7 +180,7 @@ namespace Torlalor.UpdateManager.UpdateService
                         else if (Properties.Settings.Default.UMLaunchRequired && RemotingProvider.IsServiceRunning())
                         {
                             string tempArgsString = string.Empty;
-                            ProcessSpawner.SpawnProcessAsActiveUser(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + UpdateManagerConstants.ApplicationBase), tempArgsString);
+                            ProcessSpawner.SpawnProcessAsActiveUser(Path.Combine(UpdateManagerConstants.ApplicationBase, UpdateManagerConstants.UpdateManagerFileName), tempArgsString);
                             Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.UMLogs.FIRENUM));
                             Properties.Settings.Default.UMLaunchRequired = false;
                         }
@@ -352,12 +352,15 @@ namespace Torlalor.UpdateManager.UpdateService
         {
             Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.UMLogs.ONSTOP));
 
-            // stop the scheduler (stops/abort the timer thread)
-            updateScheduler.Stop();
-            pushScheduler.Stop();
+            // stop the scheduler (stops/abort the timer thread); none is there when OnStart skipped the setup
+            if (null != updateScheduler && null != pushScheduler)
+            {
+                updateScheduler.Stop();
+                pushScheduler.Stop();
 
-            updateScheduler.SaveSettings();
-            pushScheduler.SaveSettings();
+                updateScheduler.SaveSettings();
+                pushScheduler.SaveSettings();
+            }
 
             // close the IPC connection for ui clients to connect
             try

@@ -159,7 +159,7 @@ namespace Torlalor.UpdateManager.UpdateModel
         public override bool Running
         {
             // Reading this property is not side-effect free. It recreates and closes the product
-            // mutexes and may change isHoldingLock.
+            // mutexes.
             get { return CheckIfMutexExists(); }
         }
 
@@ -442,7 +442,8 @@ namespace Torlalor.UpdateManager.UpdateModel
             try
             {
                 // The path is either a file path, a version string or a marker text, depending on
-                // the detection type.
+                // the detection type. A path built below a special folder counts only when its
+                // file exists.
                 string path = GetInstalledPathname();
                 if (!string.IsNullOrEmpty(path))
                 {
@@ -450,7 +451,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                     {
                         retVal = true;
                     }
-                    else if (!path.Contains("Not Installed"))
+                    else if (CheckType.EnvironmentVariableCheck != productVersionDetection && !path.Contains("Not Installed"))
                     {
                         retVal = true;
                     }
@@ -499,9 +500,9 @@ namespace Torlalor.UpdateManager.UpdateModel
                 {
                     return true;
                 }
-                // This stays false when progRunProcessIdentifiers is empty, so Lock then returns
-                // false.
-                bool createdNew = false;
+                // With no progRunProcessIdentifiers there is nothing to hold, so Lock returns
+                // true, as the running check reports such a product never running.
+                bool createdNew = 0 == progRunProcessIdentifiers.Count;
                 try
                 {
                     Mutex mutex = null;
@@ -514,8 +515,7 @@ namespace Torlalor.UpdateManager.UpdateModel
                         productMutexes.Add(mutex);
                         if (!createdNew)
                         {
-                            // Names after the first existing one are never opened. The mutexes
-                            // opened so far stay in productMutexes.
+                            // Names after the first existing one are never opened.
                             break;
                         }
                     }
@@ -540,9 +540,11 @@ namespace Torlalor.UpdateManager.UpdateModel
                 }
 
                 // Only the last name tried decides the result. The lock is held only when every
-                // name was newly created.
+                // name was newly created; otherwise the mutexes opened so far are closed again.
                 if (!createdNew)
                 {
+                    CloseMutex();
+                    productMutexes.Clear();
                     isHoldingLock = false;
                     return false;
                 }
@@ -664,9 +666,9 @@ namespace Torlalor.UpdateManager.UpdateModel
                     return true;
                 }
 
-                // The flag is set even though the probe mutexes were just closed, so a later Lock
-                // call returns true at once without creating new ones.
-                isHoldingLock = true;
+                // The probe mutexes were just closed, so no lock is held: a later Lock call
+                // creates the mutexes anew.
+                isHoldingLock = false;
                 return false;
             }
         }
