@@ -74,6 +74,7 @@ namespace Torlalor.Tests
         {
             IFeatureDefinitions features = CreateKernel().MetadataServices.FeatureDefinitions;
             Assert.Null(features.GetFeatureDefinition(1, 999));
+            Assert.False(features.IsParameterInFeature(1, 999, 1179649));
             Assert.DoesNotContain(999, features.GetFeaturesForECU(1));
             Assert.Empty(features.GetFeaturesForParameter(1, 1179649));
         }

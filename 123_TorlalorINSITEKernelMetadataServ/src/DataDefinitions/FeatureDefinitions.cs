@@ -413,8 +413,8 @@ namespace Torlalor.INSITE.Kernel.MetadataServices.DataDefinitions
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsParameterInFeature(int ecuType, int featureId, int parameterId)
         {
-            // Throws NullReferenceException when the feature is not supported for this ECU type.
-            return GetFeatureDefinition(ecuType, featureId).Parameters.Contains(parameterId);
+            IFeatureDefinition xFeatureDefinition = GetFeatureDefinition(ecuType, featureId);
+            return xFeatureDefinition != null && xFeatureDefinition.Parameters.Contains(parameterId);
         }
 
         /// <summary>

@@ -157,7 +157,7 @@ namespace Printing
                 printtool.FontName = _PrintFormat.CellFontName;
                 printtool.FontSize = _PrintFormat.CellFontSize;
                 printtool.FontBold = true;
-                // Rows start 80 units down; each printed column then advances the position by 22.
+                // The header starts 80 units down; each row is drawn 22 units below the one before.
                 float tmp_textPosition = 80;
                                             //Draw Image Header 
                 PrintStringRow(printtool, 0, tmp_textPosition, "Module", 0);
@@ -169,6 +169,7 @@ namespace Printing
                 printtool.FontBold = false;
                 foreach (DataRow row in dataTable.Rows)
                 {
+                    tmp_textPosition += 22;
                     foreach (DataColumn col in dataTable.Columns)
                     {
                         if (col.Ordinal != (int)enFnPGridColumns.StatusImage)
@@ -185,8 +186,7 @@ namespace Printing
                                             _ParamValue = string.Empty;
                                         }
                                         // One module, parameter and value line is drawn only when
-                                        // the loop reaches the Value column; other columns just
-                                        // move the position down.
+                                        // the loop reaches the Value column.
                                         PrintStringRow(printtool, 0, tmp_textPosition, row[(int)enFnPGridColumns.Module].ToString(), 0);
                                         PrintStringRow(printtool, 37, tmp_textPosition, row[(int)enFnPGridColumns.Label].ToString(), 2);
                                         PrintStringRow(printtool, 55, tmp_textPosition, _ParamValue + " " + row[(int)enFnPGridColumns.Unit].ToString(), 2);
@@ -197,9 +197,6 @@ namespace Printing
                                         break;
                                     }
                             }
-                            // The position advances for every column except StatusImage, not once
-                            // per row, so spacing grows with the column count.
-                            tmp_textPosition += 22;
                         }
                     }
 
