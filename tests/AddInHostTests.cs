@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Nemesis;
 using Torlalor.INSITE.CNL.Errors;
+using Torlalor.INSITE.EngineStartStopOverride;
 using Torlalor.INSITE.Kernel.ECMServices;
 using Torlalor.INSITE.Kernel.ECMServicesAPI;
 using Xunit;
@@ -140,6 +141,13 @@ namespace Torlalor.Tests
                 C1FlexGrid grid = FindGrid(page);
                 Assert.Equal("Inactive", Convert.ToString(grid[1, 1]));
                 Assert.Equal("00:05:00", Convert.ToString(grid[2, 1]));
+
+                // A blank row is passed over when the page looks for the state's row; with none
+                // found, nothing stays highlighted.
+                grid.Rows.Add();
+                grid.Select(1, 1);
+                ((IEngineStartStopOverrideView)page).UpdateEngineStartStopOverrideState("Active");
+                Assert.Equal(-1, grid.RowSel);
 
                 Answer("No");
                 ((Button)Find(page, "Start")).PerformClick();

@@ -250,10 +250,9 @@ namespace Torlalor.INSITE.EngineStartStopOverride
             for (int i = 0; i < gridInfomation.Rows.Count; i++)
             {
                 row = this.gridInfomation.Rows[i];
-                // Equals is called on the cell value, so a row with an empty cell 0 would throw
-                // before the match is tested. The match is exact and case-sensitive, so the text
-                // must equal the grid's own cell text.
-                if (row[0].Equals(engineStartStopOverrideState))
+                // A row with an empty cell 0 (a blank row) is no match. The match is exact and
+                // case-sensitive, so the text must equal the grid's own cell text.
+                if (Equals(row[0], engineStartStopOverrideState))
                 {
                     // Selects the matching row from column 0 through column 3.
                     this.gridInfomation.Select(i, 3);
