@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using Timer = System.Threading.Timer;
 using System.Windows.Forms;
@@ -464,6 +466,70 @@ namespace Torlalor.Tests
             });
         }
 
+        [Fact]
+        public void PushManager_UIThatCannotCheckNowDelaysThePushWithoutAnError()
+        {
+            // The push UI answers that no check can be made now (no Internet connection); an error dialog is recorded, not shown.
+            PushUIStandIn ui = new PushUIStandIn(new Dictionary<string, object> { ["CanCheckForUpdates"] = false, ["ShowErrorReminderDialog"] = null });
+            TimeSpan? delay = null;
+            RunPushManager((manager, jobs) =>
+            {
+                manager.PushDelayRequested += (s, e) => delay = e.Delay;
+                typeof(PushManager).GetField("_pushUI", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, ui.GetTransparentProxy());
+
+                manager.Process();
+            });
+
+            Assert.Equal(TimeSpan.FromMinutes(PushManager.PushSchedulerDelayTime), delay);
+            lock (ui.Calls)
+            {
+                Assert.DoesNotContain("ShowErrorReminderDialog", ui.Calls);
+            }
+        }
+
+        [Fact]
+        public void PushManager_PingThreadEndsWhenThePushUIIsGone()
+        {
+            // The push UI connection that the end of processing has disposed while the ping thread runs.
+            PushAppRemotingProxy ui = new PushAppRemotingProxy();
+            ui.Dispose();
+            RunPushManager((manager, jobs) =>
+            {
+                typeof(PushManager).GetField("_pushUI", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, ui);
+
+                typeof(PushManager).GetMethod("PingThreadProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, null);
+                typeof(PushManager).GetField("_pushUI", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, null);
+            });
+        }
+
+        [Fact]
+        public void PushManager_EachStopRequestWaitsUntilTheDownloadIsCancelled()
+        {
+            // Two push downloads from a server that cannot be reached, one after the other, each stopped.
+            RunPushManager((manager, jobs) =>
+            {
+                foreach (string name in new[] { "A", "B" })
+                {
+                    PushUpdateJob job = new PushUpdateJob(new Update { Name = name, PushInformation = new PushInformation(), LocalDirectory = Path.Combine(insiteFolder, name) + Path.DirectorySeparatorChar,
+                        Files = { new FileInformation { FileName = name, Location = "http://127.0.0.1:1/" + name } } });
+                    object downloaded = null;
+                    Thread download = new Thread(() => downloaded = typeof(PushManager).GetMethod("DownloadAndValidate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { job }));
+                    download.Start();
+                    while (Field(manager, "_updateJob") == null && download.IsAlive)
+                    {
+                        Thread.Sleep(20);
+                    }
+
+                    manager.StopPushDownload();
+
+                    // The download was cancelled before the stop returned.
+                    Assert.Null(Field(manager, "_updateJob"));
+                    download.Join();
+                    Assert.Equal((object)false, downloaded);
+                }
+            });
+        }
+
         /// <summary>Runs a push manager on an empty job cache, and deletes the cache that it saves.</summary>
         private static void RunPushManager(Action<PushManager, PushUpdateJobCache> run)
         {
@@ -480,6 +546,34 @@ namespace Torlalor.Tests
             finally
             {
                 File.Delete(cache);
+            }
+        }
+
+        /// <summary>
+        /// A push UI that gives the listed answers by method name and leaves the other calls to a
+        /// PushApp controller; it records the calls made.
+        /// </summary>
+        private sealed class PushUIStandIn : RealProxy
+        {
+            private readonly PushAppController controller = new PushAppController(new ManualResetEvent(false));
+            private readonly Dictionary<string, object> answers;
+
+            public PushUIStandIn(Dictionary<string, object> answers)
+                : base(typeof(IPushApp))
+            {
+                this.answers = answers;
+            }
+
+            public List<string> Calls { get; } = new List<string>();
+
+            public override IMessage Invoke(IMessage message)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)message;
+                lock (Calls)
+                {
+                    Calls.Add(call.MethodName);
+                }
+                return answers.TryGetValue(call.MethodName, out object answer) ? new ReturnMessage(answer, null, 0, call.LogicalCallContext, call) : RemotingServices.ExecuteMessage(controller, call);
             }
         }
 

@@ -139,6 +139,7 @@ namespace Torlalor.UpdateManager.PushLib
         private UpdateManagerInstallationLogs _updateManagerInstallationLogs = null;
         private DialogResult userResult;
         private bool _predecessorFailed = false;
+        private bool _checkDelayed = false;
 
         #endregion
 
@@ -257,8 +258,13 @@ namespace Torlalor.UpdateManager.PushLib
                     if (InitializeProxy())
                     {
                         bool updatesAvailable = true;
+                        _checkDelayed = false;
                         if (!CheckForUpdates())
                         {
+                            if (_checkDelayed)
+                            {
+                                return _pingDuration;
+                            }
                             Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.CheckForUpdatesFailed));
                             updatesAvailable = false;
                             throw new ErrorException(CheckForUpdatesError);
@@ -811,6 +817,7 @@ namespace Torlalor.UpdateManager.PushLib
                 else
                 {
                     OnPushDelayRequested(TimeSpan.FromMinutes(PushSchedulerDelayTime));
+                    _checkDelayed = true;
                     b = false;
                 }
             }
@@ -1030,6 +1037,7 @@ namespace Torlalor.UpdateManager.PushLib
         {
             if (CloseBITSCommunicationThread)
             {
+                _acknoledge.Reset();
                 LockDownloadJob = true;
                 _semaphore.Set();
                 _acknoledge.WaitOne();
@@ -1959,14 +1967,24 @@ namespace Torlalor.UpdateManager.PushLib
         /// </summary>
         private void PingThreadProc()
         {
-            while (!QuitPingThread)
+            IPushApp pushUI = _pushUI;
+            while (!QuitPingThread && pushUI == _pushUI)
             {
-                if (_pushUI == null)
+                if (pushUI == null)
                 {
                     break;
                 }
 
-                _pushUI.Ping();
+                try
+                {
+                    pushUI.Ping();
+                }
+                catch (Exception ex)
+                {
+                    Logger.DefaultInstance.TryLog(this, LogMessages.GetLogMessage(LogMessages.PushUIReferenceUnavailable));
+                    Logger.DefaultInstance.TryLog(this, ex);
+                    break;
+                }
                 Thread.Sleep(60000);
             }
         }
